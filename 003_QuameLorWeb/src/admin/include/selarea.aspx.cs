@@ -1,0 +1,20 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using QuameLor.Common.WebPage;
+using QuameLor.Common.Common;
+
+namespace QuameLor.Web.admin.include
+{
+    public class selarea : System.Web.UI.Page
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+ 
+        }
+    }
+}

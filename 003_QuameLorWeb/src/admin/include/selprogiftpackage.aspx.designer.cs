@@ -1,0 +1,10 @@
+namespace QuameLor.Web.admin.include
+{
+    public partial class selprogiftpackage
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.WebControls.TextBox w_l_name;
+        protected global::System.Web.UI.WebControls.Button butSearch;
+        protected global::System.Web.UI.WebControls.Literal Literal1;
+    }
+}

@@ -1,0 +1,8 @@
+namespace QuameLor.Web.admin.member
+{
+    public partial class member_color_list
+    {
+        protected global::System.Web.UI.WebControls.HyperLink returnLink;
+        protected global::System.Web.UI.WebControls.Literal lblList;
+    }
+}

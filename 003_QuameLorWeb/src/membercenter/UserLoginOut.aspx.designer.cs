@@ -1,0 +1,7 @@
+namespace QuameLor.Web.membercenter
+{
+    public partial class UserLoginOut
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}
