@@ -6,7 +6,6 @@ using System.Data.SqlClient;
 using QuameLor.IDAL.Accessories;
 using QuameLor.Common.DataBase;
 using QuameLor.Model.Accessories;
-using QuameLor.Common.CacheHelper;
 
 namespace QuameLor.SQLServerDAL.Accessories
 {

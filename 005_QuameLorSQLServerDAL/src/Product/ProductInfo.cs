@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using QuameLor.Common.DataBase;
 using QuameLor.Common.Common;
 using QuameLor.Model.Product;
+using M = QuameLor.Model.Product;
 using QuameLor.IDAL.Product;
 
 namespace QuameLor.SQLServerDAL.Product
@@ -1379,14 +1380,14 @@ namespace QuameLor.SQLServerDAL.Product
         /// </summary>
         public List<QuameLor.Model.Product.ProductInfo> GetGiftPackageInfo()
         {
-            List<ProGiftGroup> giftgroup = GetGiftInfo("");
+            List<M.ProGiftGroup> giftgroup = GetGiftInfo("");
             if (giftgroup != null)
             {
                 StringBuilder strSql = new StringBuilder();
                 List<QuameLor.Model.Product.ProductInfo> list = new List<QuameLor.Model.Product.ProductInfo>();
                 QuameLor.Model.Product.ProductInfo pro = null;
                 string giftpack = "";
-                foreach (ProGiftGroup group in giftgroup)
+                foreach (M.ProGiftGroup group in giftgroup)
                 {
                     giftpack += group.Groupcid+",";
                 }
@@ -1440,10 +1441,10 @@ namespace QuameLor.SQLServerDAL.Product
         /// <summary>
         /// 根据商品最外层ID
         /// </summary>
-        public List<ProGiftPackage> GetGiftPackage()
+        public List<M.ProGiftPackage> GetGiftPackage()
         {
-            List<ProGiftPackage> list = new List<ProGiftPackage>();
-            ProGiftPackage pro = null;
+            List<M.ProGiftPackage> list = new List<M.ProGiftPackage>();
+            M.ProGiftPackage pro = null;
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select * from mx_giftpackage");
             using (SqlDataReader dr = SQLServerHelper.ExecuteReader(strSql.ToString()))
@@ -1452,7 +1453,7 @@ namespace QuameLor.SQLServerDAL.Product
                 {
                     while (dr.Read())
                     {
-                        pro = new ProGiftPackage();
+                        pro = new M.ProGiftPackage();
                         pro.Groupid = dr["Groupid"].ToString();
                         list.Add(pro);
                     }
@@ -1466,18 +1467,18 @@ namespace QuameLor.SQLServerDAL.Product
         /// <summary>
         /// 商品赠品组ID
         /// </summary>
-        public List<ProGiftGroup> GetGiftInfo(string where)
+        public List<M.ProGiftGroup> GetGiftInfo(string where)
         {
-            List<ProGiftPackage> giftid = GetGiftPackage();
+            List<M.ProGiftPackage> giftid = GetGiftPackage();
             if (giftid !=null)
             {
-                    List<ProGiftGroup> list = new List<ProGiftGroup>();
+                    List<M.ProGiftGroup> list = new List<M.ProGiftGroup>();
                     if (where != "")
                     {
-                        ProGiftGroup pro = null;
+                        M.ProGiftGroup pro = null;
                         StringBuilder strSql = new StringBuilder();
                         string gitid = "";
-                        foreach (ProGiftPackage group in giftid)
+                        foreach (M.ProGiftPackage group in giftid)
                         {
                             gitid += group.Groupid + ',';
                         }
@@ -1489,7 +1490,7 @@ namespace QuameLor.SQLServerDAL.Product
                             {
                                 while (dr.Read())
                                 {
-                                    pro = new ProGiftGroup();
+                                    pro = new M.ProGiftGroup();
                                     pro.Groupcid = dr["Groupcid"].ToString();
                                     list.Add(pro);
                                 }
@@ -1509,12 +1510,12 @@ namespace QuameLor.SQLServerDAL.Product
         /// </summary>
         public List<QuameLor.Model.Product.ProductInfo> GetGiftPackageInfo(int id)
         {
-            List<ProGiftGroup> giftgroup = GetGiftInfo("");
+            List<M.ProGiftGroup> giftgroup = GetGiftInfo("");
             StringBuilder strSql = new StringBuilder();
             List<QuameLor.Model.Product.ProductInfo> list = new List<QuameLor.Model.Product.ProductInfo>();
             QuameLor.Model.Product.ProductInfo pro = null;
             string giftpack = "";
-            foreach (ProGiftGroup group in giftgroup)
+            foreach (M.ProGiftGroup group in giftgroup)
             {
                 giftpack += group.Groupcid + ',';
             }
@@ -1558,12 +1559,12 @@ namespace QuameLor.SQLServerDAL.Product
         /// </summary>
         public List<QuameLor.Model.Product.ProductInfo> GetGiftInfo(string sqlWhere,string top)
         {
-            List<ProGiftGroup> giftgroup = GetGiftInfo("");
+            List<M.ProGiftGroup> giftgroup = GetGiftInfo("");
             StringBuilder strSql = new StringBuilder();
             List<QuameLor.Model.Product.ProductInfo> list = new List<QuameLor.Model.Product.ProductInfo>();
             QuameLor.Model.Product.ProductInfo pro = null;
             string giftpack = "";
-            foreach (ProGiftGroup group in giftgroup)
+            foreach (M.ProGiftGroup group in giftgroup)
             {
                 giftpack += group.Groupcid + ',';
             }
@@ -1796,8 +1797,8 @@ namespace QuameLor.SQLServerDAL.Product
         /// </summary>
         public string GetGiftPackageId(string id)
         {
-            List<ProGiftGroup> giftgroup = new List<ProGiftGroup>();
-            ProGiftGroup group = null;
+            List<M.ProGiftGroup> giftgroup = new List<M.ProGiftGroup>();
+            M.ProGiftGroup group = null;
             StringBuilder strSql = new StringBuilder();
             string giftpack = "";
             strSql.Append("select id from mx_giftgroup where Groupcid like '%"+SqlQuote(id)+"%'");
@@ -1807,7 +1808,7 @@ namespace QuameLor.SQLServerDAL.Product
                 {
                     while (dr.Read())
                     {
-                        group = new ProGiftGroup();
+                        group = new M.ProGiftGroup();
                         group.id = Convert.ToInt32(dr["id"].ToString());
                         giftpack +=group.id.ToString()+',';
                         giftgroup.Add(group);
@@ -1816,8 +1817,8 @@ namespace QuameLor.SQLServerDAL.Product
             }
             giftpack = giftpack.TrimEnd(',');
             StringBuilder strsql = new StringBuilder();
-            List<ProGiftPackage> list = new List<ProGiftPackage>();
-            ProGiftPackage pro = null;
+            List<M.ProGiftPackage> list = new List<M.ProGiftPackage>();
+            M.ProGiftPackage pro = null;
             strsql.Append("select * from mx_giftpackage where Groupid like ('%" + giftpack + "%')");
             string aa = "";
             using (SqlDataReader dr = SQLServerHelper.ExecuteReader(strsql.ToString()))
@@ -1826,7 +1827,7 @@ namespace QuameLor.SQLServerDAL.Product
                 {
                     while (dr.Read())
                     {
-                        pro = new ProGiftPackage();
+                        pro = new M.ProGiftPackage();
                         pro.id = Convert.ToInt32(dr["id"].ToString());
                         aa =pro.id.ToString();
                         list.Add(pro);

@@ -6,7 +6,6 @@ using System.Data.SqlClient;
 using QuameLor.IDAL.Shop;
 using QuameLor.Common.DataBase;
 using QuameLor.Model.Shop;
-using QuameLor.Common.CacheHelper;
 
 namespace QuameLor.SQLServerDAL.Shop
 {

@@ -1,0 +1,20 @@
+using System;
+
+namespace QuameLor.Model.Product
+{
+    /// <summary>
+    /// 商品咨询
+    /// </summary>
+    public class ProductAsk
+    {
+        public int ID { get; set; }
+        public int ProId { get; set; }
+        public int uId { get; set; }
+        public string userId { get; set; }
+        public string Title { get; set; }
+        public string Body { get; set; }
+        public DateTime CreateDate { get; set; }
+        public int replyCount { get; set; }
+        public int State { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace QuameLor.IDAL.Accessories
+{
+	/// <summary>
+	/// 接口层Leaveword
+	/// </summary>
+	public interface ILeaveword
+	{
+	}
+}

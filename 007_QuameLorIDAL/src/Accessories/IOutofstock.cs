@@ -1,0 +1,9 @@
+namespace QuameLor.IDAL.Accessories
+{
+	/// <summary>
+	/// 接口层Outofstock
+	/// </summary>
+	public interface IOutofstock
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace QuameLor.IDAL.Member
+{
+	/// <summary>
+	/// 接口层Message
+	/// </summary>
+	public interface IMessage
+	{
+	}
+}

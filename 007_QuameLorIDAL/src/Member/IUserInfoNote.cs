@@ -1,0 +1,9 @@
+namespace QuameLor.IDAL.Member
+{
+	/// <summary>
+	/// 接口层UserInfoNote
+	/// </summary>
+	public interface IUserInfoNote
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace QuameLor.IDAL.Order
+{
+	/// <summary>
+	/// 接口层ConsignMent
+	/// </summary>
+	public interface IConsignMent
+	{
+	}
+}

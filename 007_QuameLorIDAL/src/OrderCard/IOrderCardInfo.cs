@@ -1,0 +1,9 @@
+namespace QuameLor.IDAL.OrderCard
+{
+	/// <summary>
+	/// 接口层OrderCardInfo
+	/// </summary>
+	public interface IOrderCardInfo
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace QuameLor.IDAL.Product
+{
+	/// <summary>
+	/// 接口层ProGifts
+	/// </summary>
+	public interface IProGifts
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace QuameLor.IDAL.Product
+{
+	/// <summary>
+	/// 接口层Product_Auction_Bid
+	/// </summary>
+	public interface IProduct_Auction_Bid
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace QuameLor.IDAL.Product
+{
+	/// <summary>
+	/// 接口层Productclass
+	/// </summary>
+	public interface IProductclass
+	{
+	}
+}

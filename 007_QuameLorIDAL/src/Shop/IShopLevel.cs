@@ -1,0 +1,9 @@
+namespace QuameLor.IDAL.Shop
+{
+	/// <summary>
+	/// 接口层ShopLevel
+	/// </summary>
+	public interface IShopLevel
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace QuameLor.IDAL.ShopAalliance.Advertising
+{
+	/// <summary>
+	/// 接口层Advertising
+	/// </summary>
+	public interface IAdvertising
+	{
+	}
+}

@@ -1,0 +1,20 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.Text;
+using QuameLor.Common.DataBase;
+namespace QuameLor.IDAL.ShopAalliance.SystemInfo
+{
+	/// <summary>
+	/// 接口层WebSetting
+	/// </summary>
+	public interface IWebSetting
+	{
+		bool Exists(int Id);
+		int Add();
+		int Update();
+		int Delete(int Id);
+		void GetModel();
+		DataSet GetList(string strWhere);
+	}
+}

@@ -1,0 +1,27 @@
+using QuameLor.Common.DataBase;
+using QuameLor.Model.SystemInfo;
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using System.Text;
+namespace QuameLor.IDAL.SystemInfo
+{
+	/// <summary>
+	/// 接口层EmailTemplate
+	/// </summary>
+	public interface IEmailTemplate
+	{
+		int Add(QuameLor.Model.SystemInfo.EmailTemplate model);
+		void Amend(QuameLor.Model.SystemInfo.EmailTemplate model);
+		void Delete(string id);
+		int Amend(int id, string columnName, object value);
+		QuameLor.Model.SystemInfo.EmailTemplate GetModelByID(int id);
+		List<QuameLor.Model.SystemInfo.EmailTemplate> GetAll();
+		List<QuameLor.Model.SystemInfo.EmailTemplate> GetAll(string strWhere);
+		QuameLor.Common.DataBase.DataByPage GetList(string strWhere);
+		QuameLor.Common.DataBase.DataByPage GetList();
+		System.Data.IDbDataParameter[] ValueParas(QuameLor.Model.SystemInfo.EmailTemplate model);
+		IDbDataParameter[] ValueIDPara(int id);
+	}
+}

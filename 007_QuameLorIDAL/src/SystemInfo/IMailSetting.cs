@@ -1,0 +1,9 @@
+namespace QuameLor.IDAL.SystemInfo
+{
+	/// <summary>
+	/// 接口层MailSetting
+	/// </summary>
+	public interface IMailSetting
+	{
+	}
+}

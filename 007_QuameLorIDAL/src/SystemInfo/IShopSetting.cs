@@ -1,0 +1,18 @@
+using System;
+using System.Data;
+using System.Text;
+using System.Data.SqlClient;
+using QuameLor.Common.DataBase;
+using QuameLor.Model.SystemInfo;
+namespace QuameLor.IDAL.SystemInfo
+{
+	/// <summary>
+	/// 接口层ShopSetting
+	/// </summary>
+	public interface IShopSetting
+	{
+		int Add(QuameLor.Model.SystemInfo.ShopSetting model);
+		void Update(QuameLor.Model.SystemInfo.ShopSetting model);
+		QuameLor.Model.SystemInfo.ShopSetting GetModel();
+	}
+}

@@ -1,0 +1,9 @@
+namespace QuameLor.IDAL.Templates
+{
+	/// <summary>
+	/// 接口层Label
+	/// </summary>
+	public interface ILabel
+	{
+	}
+}

@@ -1,0 +1,24 @@
+using System;
+using System.Data;
+using System.Text;
+using System.Security.Cryptography;
+using System.Data.SqlClient;
+using System.Collections.Generic;
+using QuameLor.Model.Templates;
+using QuameLor.Common.DataBase;
+using QuameLor.Common;
+namespace QuameLor.IDAL.Templates
+{
+	/// <summary>
+	/// 接口层LabelType
+	/// </summary>
+	public interface ILabelType
+	{
+		int Add(QuameLor.Model.Templates.LabelType model);
+		int Update(QuameLor.Model.Templates.LabelType model);
+		int Delete(int id);
+		QuameLor.Model.Templates.LabelType GetModel(int id);
+		List<QuameLor.Model.Templates.LabelType> GetAll();
+		DataByPage GetList();
+	}
+}
