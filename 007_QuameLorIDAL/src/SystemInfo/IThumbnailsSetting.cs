@@ -5,5 +5,8 @@ namespace QuameLor.IDAL.SystemInfo
 	/// </summary>
 	public interface IThumbnailsSetting
 	{
+		int Add(QuameLor.Model.SystemInfo.ThumbnailsSetting model);
+		void Update(QuameLor.Model.SystemInfo.ThumbnailsSetting model);
+		QuameLor.Model.SystemInfo.ThumbnailsSetting GetModel();
 	}
 }

@@ -5,5 +5,8 @@ namespace QuameLor.IDAL.SystemInfo
 	/// </summary>
 	public interface IWebSetting
 	{
+		void AddOrUpdate(QuameLor.Model.SystemInfo.WebSetting model);
+		int Amend(int id, string columnName, object value);
+		QuameLor.Model.SystemInfo.WebSetting GetModel();
 	}
 }

@@ -1,0 +1,140 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using System.Diagnostics;
+using System.IO;
+using System.Text;
+using QuameLor.Common.DataBase;
+using Xunit;
+
+namespace QuameLor.Tests
+{
+    /// <summary>The SQL Server stand-in alone, with a fresh database loaded from the installer's structure.sql.</summary>
+    public class DatabaseFixture : IDisposable
+    {
+        readonly Process server;
+
+        public DatabaseFixture()
+        {
+            server = TestStack.StartSqlServer(TestStack.NewRunFolder("db"));
+            // split as install/index.aspx.cs does: a batch ends at a one-line /* ... */ comment
+            string path = Path.Combine(TestStack.RepoRoot, "003_QuameLorWeb/src/install/versions/utf-8/structure.sql");
+            var batch = new StringBuilder();
+            using (var conn = SQLServerHelper.Connection)
+            {
+                conn.Open();
+                foreach (string line in File.ReadAllLines(path, Encoding.UTF8))
+                {
+                    string t = line.Trim();
+                    if (t == "" || t == "GO") continue;
+                    if (t.StartsWith("/*") && t.EndsWith("*/"))
+                    {
+                        if (batch.Length > 0) new SqlCommand(batch.ToString(), conn).ExecuteNonQuery();
+                        batch.Clear();
+                        continue;
+                    }
+                    batch.AppendLine(line);
+                }
+            }
+        }
+
+        public void Dispose()
+        {
+            try { server.Kill(); } catch (InvalidOperationException) { }
+        }
+    }
+
+    public class DalTests : IClassFixture<DatabaseFixture>
+    {
+        [Fact]
+        public void EarningsRoundTripKeepsEveryType()
+        {
+            var dal = new QuameLor.SQLServerDAL.ShopAalliance.Rebate.Earnings();
+            var when = new DateTime(2024, 1, 5, 13, 4, 5);
+            var model = new QuameLor.Model.ShopAalliance.Rebate.Earnings
+            {
+                ETime = when, MemberName = "O'Neil 张三", UnOredrsCount = 3, UsCommissionMoeney = 12.34m,
+                TreatmentName = "", AuditName = "", RebateName = "", OrderIds = "1,2", Notes = "备注"
+            };
+            int id = dal.Add(model);
+            Assert.True(id > 0);
+
+            var back = dal.GetModel(id);
+            Assert.Equal(when, back.ETime);
+            Assert.Equal("O'Neil 张三", back.MemberName);
+            Assert.Equal(3, back.UnOredrsCount);
+            Assert.Equal(12.34m, back.UsCommissionMoeney);
+
+            back.UsCommissionMoeney = 99.5m;
+            back.Notes = "改过";
+            Assert.Equal(1, dal.Update(back));
+            Assert.Equal(99.5m, dal.GetModel(id).UsCommissionMoeney);
+
+            Assert.Single(dal.GetList("MemberName like '%张三%' and UsCommissionMoeney > 50").Tables[0].Rows);
+            Assert.Empty(dal.GetList("MemberName = 'nobody'").Tables[0].Rows);
+
+            Assert.Equal(1, dal.Delete(id));
+            Assert.Empty(dal.GetList("Id=" + id).Tables[0].Rows);
+        }
+
+        [Fact]
+        public void BankInfoReadsBackWithTopAndAmendsOneColumn()
+        {
+            var dal = new QuameLor.SQLServerDAL.SystemInfo.BankInfo();
+            int id = dal.Add(new QuameLor.Model.SystemInfo.BankInfo
+            { BankName = "工商银行", BankLogo = "a.gif", AddDate = DateTime.Today, AdminId = "1", Sort = 2, State = 1 });
+            Assert.Equal("工商银行", dal.GetModelByID(id).BankName);
+
+            dal.Amend(id, "sort", 7);
+            Assert.Equal(7, dal.GetModelByID(id).Sort);
+            Assert.Contains(dal.GetAll(), b => b.ID == id);
+            dal.Delete(id.ToString());
+            Assert.DoesNotContain(dal.GetAll(), b => b.ID == id);
+        }
+
+        [Fact]
+        public void BitColumnsReadAsBooleanAndCompareWithTrue()
+        {
+            SQLServerHelper.ExecuteSql("insert into mx_article(Title,IsTop) values(@t,@top)",
+                new SqlParameter("@t", "置顶"), new SqlParameter("@top", SqlDbType.Bit) { Value = true });
+            using (var dr = SQLServerHelper.ExecuteReader("select top 1 Title,IsTop from mx_article where IsTop='True'"))
+            {
+                Assert.True(dr.Read());
+                Assert.Equal("置顶", dr.GetString(0));
+                Assert.True(dr.GetBoolean(1));
+                Assert.True(Convert.ToBoolean(dr["IsTop"].ToString()));
+            }
+        }
+
+        [Fact]
+        public void PageListProcedureCountsAndPagesWithPageCtrlParameters()
+        {
+            var dal = new QuameLor.SQLServerDAL.Member.MemberColor();
+            var ids = new List<int>();
+            for (int i = 1; i <= 5; i++)
+                ids.Add(dal.Add(new QuameLor.Model.Member.MemberColor { Name = "c" + i, Color = "#00000" + i, Sort = i, State = 1 }));
+
+            Assert.Equal(5, Convert.ToInt32(PageList(1, true).Rows[0][0]));
+            DataTable page2 = PageList(2, false);
+            Assert.Equal(2, page2.Rows.Count);
+            Assert.Equal("c3", page2.Rows[0]["name"]);
+            dal.Delete(string.Join(",", ids));
+        }
+
+        static DataTable PageList(int pageIndex, bool isCount)
+        {
+            // the parameters as 001 PageCtrl.cs passes them
+            SqlParameter[] parameters = {
+                new SqlParameter("@tblName", SqlDbType.VarChar, 255), new SqlParameter("@strGotFields", SqlDbType.VarChar, 1000),
+                new SqlParameter("@strSort", SqlDbType.VarChar, 200), new SqlParameter("@OrderType", SqlDbType.Bit),
+                new SqlParameter("@PageSize", SqlDbType.Int), new SqlParameter("@PageIndex", SqlDbType.Int),
+                new SqlParameter("@strWhere", SqlDbType.VarChar, 2000), new SqlParameter("@isCount", SqlDbType.Bit),
+                new SqlParameter("@PKName", SqlDbType.VarChar, 200) };
+            parameters[0].Value = "mx_membercolor"; parameters[1].Value = "*"; parameters[2].Value = "sort";
+            parameters[3].Value = 0; parameters[4].Value = 2; parameters[5].Value = pageIndex;
+            parameters[6].Value = "name like 'c%'"; parameters[7].Value = isCount; parameters[8].Value = "id";
+            return SQLServerHelper.RunProcedure("pPageList", parameters, "pagelist").Tables[0];
+        }
+    }
+}
