@@ -76,7 +76,7 @@ namespace QuameLor.Web
             // 在新会话启动时运行的代码
         }
 
-        void Application_BeginRequest(Object sender, EventArgs e)
+        protected void Application_BeginRequest(Object sender, EventArgs e)
         {
             StartProcessRequest();
             ProcessCookie(string.Empty, string.Empty);

@@ -41,7 +41,8 @@ namespace QuameLor.Tests
 
         public void Dispose()
         {
-            try { server.Kill(); } catch (InvalidOperationException) { }
+            SqlConnection.ClearAllPools();
+            try { server.Kill(); server.WaitForExit(); } catch (InvalidOperationException) { }
         }
     }
 

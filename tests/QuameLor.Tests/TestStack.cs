@@ -5,6 +5,9 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 
+// the stand-in of the DAL tests and the site's share the test port: one at a time
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace QuameLor.Tests
 {
     /// <summary>

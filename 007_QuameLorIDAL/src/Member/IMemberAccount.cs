@@ -5,5 +5,6 @@ namespace QuameLor.IDAL.Member
 	/// </summary>
 	public interface IMemberAccount
 	{
+		QuameLor.Model.Member.MemberAccount GetModel(string UserId);
 	}
 }

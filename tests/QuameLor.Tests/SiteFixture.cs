@@ -1,0 +1,83 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Text;
+using Xunit;
+
+namespace QuameLor.Tests
+{
+    /// <summary>
+    /// The running site (stand-in, SMTP sink, FastCGI host, nginx) in a run folder of its own, installed once
+    /// through the installer the way a new user does it, with the demo data.
+    /// </summary>
+    public class SiteFixture : IDisposable
+    {
+        public const string AdminName = "admin", AdminPassword = "admin888";
+        public readonly string RunDir;
+        public readonly string InstallPage;
+
+        public SiteFixture()
+        {
+            RunDir = TestStack.NewRunFolder("site");
+            TestStack.Site(RunDir);
+            using (var user = new Browser())
+            {
+                user.Get("/install/index.aspx");
+                user.Post("/install/index.aspx", "step", "1");
+                InstallPage = user.Post("/install/index.aspx", "step", "3", "server", "127.0.0.1," + TestStack.SqlPort,
+                    "dbname", "quamelor", "uid", "sa", "pwd", "quamelor", "tbl", "mx_", "site", "", "name", AdminName,
+                    "pass", AdminPassword, "encoding", "utf-8", "installData", "true");
+            }
+        }
+
+        public string SitePath(string relative) { return Path.Combine(RunDir, "site", relative); }
+
+        public void Dispose() { TestStack.Site(RunDir, true); }
+    }
+
+    [CollectionDefinition("site")]
+    public class SiteCollection : ICollectionFixture<SiteFixture> { }
+
+    /// <summary>A user's browser: keeps cookies, follows redirects, reads pages as UTF-8 text.</summary>
+    public class Browser : IDisposable
+    {
+        public readonly CookieContainer Cookies = new CookieContainer();
+        readonly HttpClient client;
+
+        public Browser()
+        {
+            client = new HttpClient(new HttpClientHandler { CookieContainer = Cookies, AllowAutoRedirect = true })
+            { BaseAddress = new Uri("http://127.0.0.1:" + TestStack.SitePort), Timeout = TimeSpan.FromSeconds(120) };
+        }
+
+        public HttpResponseMessage Send(HttpMethod method, string path, HttpContent content = null)
+        {
+            return client.SendAsync(new HttpRequestMessage(method, path) { Content = content }).Result;
+        }
+
+        public string Get(string path) { return Read(Send(HttpMethod.Get, path)); }
+
+        /// <summary>Posts form fields given as name, value, name, value, ...</summary>
+        public string Post(string path, params string[] fields)
+        {
+            var pairs = new List<KeyValuePair<string, string>>();
+            for (int i = 0; i < fields.Length; i += 2) pairs.Add(new KeyValuePair<string, string>(fields[i], fields[i + 1]));
+            return Read(Send(HttpMethod.Post, path, new FormUrlEncodedContent(pairs)));
+        }
+
+        public string Cookie(string name)
+        {
+            Cookie c = Cookies.GetCookies(client.BaseAddress)[name];
+            return c == null ? null : c.Value;
+        }
+
+        static string Read(HttpResponseMessage response)
+        {
+            return Encoding.UTF8.GetString(response.Content.ReadAsByteArrayAsync().Result);
+        }
+
+        public void Dispose() { client.Dispose(); }
+    }
+}
