@@ -66,6 +66,7 @@ http {
       include /etc/nginx/fastcgi_params;
       fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
       fastcgi_param PATH_INFO "";
+      fastcgi_param HTTP_HOST \$host:\$server_port;
       fastcgi_pass 127.0.0.1:$FCGI_PORT;
     }
   }

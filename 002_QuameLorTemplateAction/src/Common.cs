@@ -9,7 +9,6 @@ namespace QuameLor.TemplateAction
     using QuameLor.Web.UI;
     using QuameLor.Common;
     using QuameLor.Common.DataBase;
-    using QuameLor.Common.Extend;
 
     /// <summary>   
     /// 通用类   

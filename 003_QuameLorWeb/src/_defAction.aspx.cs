@@ -15,7 +15,6 @@ using QuameLor.BLL.SystemInfo;
 using QuameLor.TemplateAction;
 using QuameLor.TemplateAction.Data;
 using QuameLor.BLL.Accessories;
-using QuameLor.TemplateAction.Controller;
 
 using sp = QuameLor.Web.UI.SysParameter;
 using QuameLor.Web.App_DataAccess;

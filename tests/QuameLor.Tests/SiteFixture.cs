@@ -73,6 +73,16 @@ namespace QuameLor.Tests
             return c == null ? null : c.Value;
         }
 
+        /// <summary>Signs in at /admin/ as the installed admin with the code the image sets in the CheckCode cookie; returns the admin home.</summary>
+        public string SignInAsAdmin()
+        {
+            Send(HttpMethod.Get, "/admin/plugin/check_code.aspx");
+            string home = Post("/admin/index.aspx", "txtUserLoginName", SiteFixture.AdminName,
+                "txtUserLoginPwd", SiteFixture.AdminPassword, "txtCheckCode", Cookie("CheckCode"));
+            Assert.Contains("index.aspx?act=logout", home);
+            return home;
+        }
+
         static string Read(HttpResponseMessage response)
         {
             return Encoding.UTF8.GetString(response.Content.ReadAsByteArrayAsync().Result);

@@ -1230,10 +1230,10 @@ namespace QuameLor.TemplateAction.Data
         /// 得到商品相关文章
         /// </summary>
         /// <returns></returns>
-        public List<Article> GetProductCorrelationArticleList(ProductInfo pimodel)
+        public List<Model.SystemInfo.Article> GetProductCorrelationArticleList(ProductInfo pimodel)
         {
-            DataByPage all = new BLL.SystemInfo.Article().GetList(" and Id in (" + pimodel.pro_RelatingArtID + ")");
-            List<Article> list = new List<Article>();
+            DataByPage all = new BLL.SystemInfo.Article().GetList(" and Id in (0" + pimodel.pro_RelatingArtID + ")");
+            List<Model.SystemInfo.Article> list = new List<Model.SystemInfo.Article>();
             SqlDataReader dr = all.DataReader;
             try
             {
@@ -1243,7 +1243,7 @@ namespace QuameLor.TemplateAction.Data
                     {
                         while (dr.Read())
                         {
-                            Article model = new Article();
+                            Model.SystemInfo.Article model = new Model.SystemInfo.Article();
                             model.Id = Convert.ToInt32(dr["Id"].ToString());
                             model.Channel = dr["Title"].ToString();
                             model.Title = dr["Title"].ToString();
@@ -1566,7 +1566,7 @@ namespace QuameLor.TemplateAction.Data
             Orders order = new Orders();
             OrderProduct op = new OrderProduct();
 
-            DataByPage all = op.GetListByPage("ProId=" + q_proId.ToString());
+            DataByPage all = op.GetListByPage(" and ProId=" + q_proId.ToString());
             List<QuameLor.Model.Order.Orders> list = new List<QuameLor.Model.Order.Orders>();
             SqlDataReader dr = all.DataReader;
             try

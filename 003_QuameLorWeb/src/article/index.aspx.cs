@@ -13,8 +13,6 @@ using QuameLor.Common.DataBase;
 using QuameLor.Common.WebPage;
 using QuameLor.BLL.SystemInfo;
 using QuameLor.Model.SystemInfo;
-using QuameLor.BLL.DistributionManage;
-using QuameLor.Model.DistributionManage;
 using QuameLor.Web.UI;
 
 namespace QuameLor.Web.article

@@ -6,7 +6,6 @@ using System.Web.Security;
 using QuameLor.Common.WebPage;
 using QuameLor.Web.UI;
 using QuameLor.BLL.Member;
-using QuameLor.Common.DataFormat;
 using QuameLor.Model.Member;
 namespace QuameLor.Web.filehandle
 {

@@ -1,8 +1,6 @@
 using System;
 using System.Web;
 using System.Web.Services;
-using QuameLor.Web.UI.Page;
-using QuameLor.BLL.ForumExtend;
 using QuameLor.Common;
 using QuameLor.Common.WebPage;
 using System.Xml;

@@ -22,6 +22,7 @@ namespace QuameLor.Web.filehandle
             ImagesHelper imagesHelper = new ImagesHelper();
             string checkCode = DEncryptHelper.GetRandWord(5);
             context.Response.Cookies.Add(new HttpCookie("loginCheckCode", checkCode));
+            context.Response.Cookies.Add(new HttpCookie("registerCheckCode", checkCode));
             imagesHelper.CreateCheckImage(checkCode); 
 
             imagesHelper = null;

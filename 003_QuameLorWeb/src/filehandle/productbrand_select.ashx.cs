@@ -9,7 +9,6 @@ using QuameLor.BLL;
 using QuameLor.BLL.Product;
 using QuameLor.Common.DataBase;
 using QuameLor.Common.WebPage;
-using QuameLor.BLL.Tools;
 
 namespace QuameLor.Web.filehandle
 {

@@ -35,7 +35,7 @@ namespace QuameLor.Web.filehandle
             SysParameter sysconfig = new SysParameter();
             QuameLor.BLL.Member.MemberAccount bll = new QuameLor.BLL.Member.MemberAccount();
             QuameLor.Model.Member.MemberAccount member = new QuameLor.Model.Member.MemberAccount();
-            MemberInfo memberInfo = new MemberInfo();
+            Model.Member.MemberInfo memberInfo = new Model.Member.MemberInfo();
 
             string vode = PageRequest.GetFormString("txtValidateCode");
             string username = PageRequest.GetFormString("txtName");

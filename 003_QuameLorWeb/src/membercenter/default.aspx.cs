@@ -2,7 +2,6 @@ using System;
 using System.Data.SqlClient;
 using System.Collections.Generic;
 using System.Linq;
-using QuameLor.Common.Tools;
 using QuameLor.Common.WebPage;
 
 namespace QuameLor.Web.membercenter

@@ -25,7 +25,6 @@ using QuameLor.BLL.SystemInfo;
 using QuameLor.TemplateAction;
 using QuameLor.TemplateAction.Data;
 using QuameLor.BLL.Accessories;
-using QuameLor.TemplateAction.Controller;
 
 namespace QuameLor.Web.membercenter
 {

@@ -15,7 +15,7 @@ using QuameLor.BLL.SystemInfo;
 using QuameLor.Common;
 using QuameLor.TemplateAction.Data;
 using QuameLor.Web.App_DataAccess;
-using QuameLor.BLL.Base;
+using Productclass = QuameLor.Model.Product.Productclass;
 
 namespace QuameLor.Web.product
 {
@@ -122,7 +122,7 @@ namespace QuameLor.Web.product
                 }
                 #endregion
                 #region "浏览历史"
-                List<ProductCookesModel> ProductInfoListCookies = product.GetProductCookies(string.Empty);
+                var ProductInfoListCookies = product.GetProductCookies(string.Empty);
                 tplView.Assign("ProductInfoListCookies", ProductInfoListCookies);
                 #endregion
 

@@ -9,7 +9,6 @@ using QuameLor.TemplateAction.Data;
 using QuameLor.Model.Product;
 using QuameLor.Model.Member;
 using QuameLor.BLL.Member;
-using QuameLor.BLL.Seller;
 using QuameLor.Web.UI;
 using YZS.ViewEngine;
 using Product = QuameLor.TemplateAction.Data.Product;

@@ -6,7 +6,6 @@ namespace QuameLor.Web.product
     using System.Linq;
     using QuameLor.BLL.Product;
     using QuameLor.BLL.SystemInfo;
-    using QuameLor.BLL.WebSite;
     using QuameLor.Common.WebPage;
     using QuameLor.TemplateAction.Data;
     using QuameLor.Web.UI;

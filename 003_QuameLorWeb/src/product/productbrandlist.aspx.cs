@@ -16,7 +16,7 @@ using QuameLor.BLL.Shop;
 using QuameLor.Common;
 using QuameLor.TemplateAction.Data;
 using QuameLor.Web.App_DataAccess;
-using QuameLor.BLL.Base;
+using Productclass = QuameLor.Model.Product.Productclass;
 
 namespace QuameLor.Web.product
 {
@@ -104,7 +104,7 @@ namespace QuameLor.Web.product
               
                     // Only ids above 1 filter brands by class; 0 and 1 both get the full brand
                     // list.
-                    List<ProductBrand> ProductBrandList = QProId >1 ? product.GetProductBrandList(QProId) : product.GetProductBrandList();
+                    var ProductBrandList = QProId >1 ? product.GetProductBrandList(QProId) : product.GetProductBrandList();
                     tplView.Assign("ProductBrandList", ProductBrandList);
                 
                 tplView.Assign("QuameLor", new App_DataAccess.QuameLorDataContext());

@@ -12,7 +12,7 @@ using QuameLor.TemplateAction.Data;
 using QuameLor.Model.Member;
 using QuameLor.BLL.Member;
 using QuameLor.Web.UI;
-using QuameLor.Method;
+using Productclass = QuameLor.Model.Product.Productclass;
 
 namespace QuameLor.Web.product
 {
@@ -86,7 +86,7 @@ namespace QuameLor.Web.product
                     view.Assign(Session.Keys[i], Session[i]);//引用Session变量
                 // int.Parse throws if MemberGroup is not numeric.
                 if (Session["MemberGroup"] != null)
-                    view.Assign("MemberRank", new MemberRank().GetModel(int.Parse(Session["MemberGroup"].ToString())));//输出会员分组
+                    view.Assign("MemberRank", new BLL.Member.MemberRank().GetModel(int.Parse(Session["MemberGroup"].ToString())));//输出会员分组
 
                 int price1 = PageRequest.GetInt("price1");
                 int price2 = PageRequest.GetInt("price2");

@@ -7,19 +7,15 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using YZS.ViewEngine;
-using QuameLor.Common.Cache;
 using QuameLor.TemplateAction.Data;
 using System.Collections.Generic;
 using QuameLor.Common.WebPage;
-using QuameLor.ExceptionCollection;
 using QuameLor.Common.Common;
 using QuameLor.BLL.Product;
-using QuameLor.BLL.Data;
 using QuameLor.Model.Product;
 using QuameLor.Model.SystemInfo;
 using System.Linq;
 using QuameLor.Web.App_DataAccess;
-using QuameLor.BLL.SystemSet;
 using QuameLor.BLL.SystemInfo;
 using QuameLor.Web.UI;
 
@@ -43,7 +39,7 @@ namespace QuameLor.Web.product
                 int proId = PageRequest.GetInt("q_proId");
                 var pClasses = data.ProductClassListData;
                 var pClasseses = data.ProductClassListDatas;
-                Productclass qClass = pClasses.Keys.Contains("id_" + proId) ? pClasses["id_" + proId] : new Productclass();
+                Model.Product.Productclass qClass = pClasses.Keys.Contains("id_" + proId) ? pClasses["id_" + proId] : new Model.Product.Productclass();
                 if (proId != qClass.ID) proId = 0;
                 tpl.Assign("QueryProductClass", qClass);
 
@@ -59,7 +55,7 @@ namespace QuameLor.Web.product
                 tpl.Assign("QueryProductClass_level", qclsd);
 
                 var ks = qclsd.Split('_').ToList();
-                var qClss = new List<Productclass>();
+                var qClss = new List<Model.Product.Productclass>();
                 while (ks.Count > 0)
                 {
                     qClss.Add(pClasses[string.Join("_", ks.ToArray())]);
@@ -99,7 +95,7 @@ namespace QuameLor.Web.product
                 tpl.Assign("ProductInfoListCookies", data.GetProductCookies(string.Empty));
 
                 tpl.Assign("QuameLor", new QuameLorDataContext());
-                tpl.Display(new MouldInfo().GetModelName(PageRequest.GetInt("all") < 0 ? "productlist" : "productallclass").WebPagePath, true);
+                tpl.Display(new BLL.SystemInfo.MouldInfo().GetModelName(PageRequest.GetInt("all") < 0 ? "productlist" : "productallclass").WebPagePath, true);
             }
         }
     }

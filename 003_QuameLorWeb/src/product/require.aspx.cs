@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Data.Linq;
 using System.Linq;
 using QuameLor.Common.WebPage;
-using QuameLor.Common.Tools;
 
 namespace QuameLor.Web.product
 {

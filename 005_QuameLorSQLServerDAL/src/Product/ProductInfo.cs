@@ -1105,9 +1105,9 @@ namespace QuameLor.SQLServerDAL.Product
         /// <summary>
         /// 商品分页类别
         /// </summary>
-        public Productclass GetProductPagination(int pid)
+        public M.Productclass GetProductPagination(int pid)
         {
-            Productclass pro = null;
+            M.Productclass pro = null;
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select name from mx_productclass where cid =");
             strSql.Append(pid);
@@ -1117,7 +1117,7 @@ namespace QuameLor.SQLServerDAL.Product
                 {
                     while (sql.Read())
                     {
-                        pro = new Productclass();
+                        pro = new M.Productclass();
                         pro.Name = sql["name"].ToString();
                     }
                 }
@@ -1130,9 +1130,9 @@ namespace QuameLor.SQLServerDAL.Product
         /// <summary>
         /// 用ID类型找出商品
         /// </summary>
-        public Productclass GetProductModel(int pid)
+        public M.Productclass GetProductModel(int pid)
         {
-            Productclass pro = null;
+            M.Productclass pro = null;
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select * from mx_productclass where cid= ");
             strSql.Append(pid);
@@ -1143,7 +1143,7 @@ namespace QuameLor.SQLServerDAL.Product
                 {
                     while (sql.Read())
                     {
-                        pro = new Productclass();
+                        pro = new M.Productclass();
                         pro.Name = sql["name"].ToString();
                     }
                 }

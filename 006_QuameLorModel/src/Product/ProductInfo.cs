@@ -10,7 +10,7 @@ namespace QuameLor.Model.Product
         public int pro_ID { get; set; }
         public string pro_Property { get; set; }
         public string pro_CID { get; set; }
-        public int pro_BrandID { get; set; }
+        public int? pro_BrandID { get; set; }
         public string pro_Name { get; set; }
         public string pro_Model { get; set; }
         public string pro_NO { get; set; }

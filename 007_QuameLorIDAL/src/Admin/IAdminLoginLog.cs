@@ -5,5 +5,6 @@ namespace QuameLor.IDAL.Admin
 	/// </summary>
 	public interface IAdminLoginLog
 	{
+		int Add(QuameLor.Model.Admin.AdminLoginLog model);
 	}
 }

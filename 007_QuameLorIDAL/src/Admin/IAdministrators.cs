@@ -5,5 +5,7 @@ namespace QuameLor.IDAL.Admin
 	/// </summary>
 	public interface IAdministrators
 	{
+		QuameLor.Model.Admin.Administrators GetModelByAdminName(string adminName);
+		QuameLor.Model.Admin.Administrators GetModel(int id);
 	}
 }

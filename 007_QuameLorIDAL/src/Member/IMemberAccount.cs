@@ -6,5 +6,12 @@ namespace QuameLor.IDAL.Member
 	public interface IMemberAccount
 	{
 		QuameLor.Model.Member.MemberAccount GetModel(string UserId);
+		QuameLor.Model.Member.MemberAccount GetModel(int UID);
+		bool Exists(string UserId);
+		bool ExistEmail(string Email);
+		int Add(QuameLor.Model.Member.MemberAccount model, QuameLor.Model.Member.MemberInfo memberInfo);
+		void Update(QuameLor.Model.Member.MemberAccount model);
+		int Amend(int UID, string columnName, object value);
+		QuameLor.Model.Member.MemberAccount GetModelByNameAndPassword(string UserId, string PassWord);
 	}
 }

@@ -5,5 +5,7 @@ namespace QuameLor.IDAL.Member
 	/// </summary>
 	public interface IMemberInfo
 	{
+		QuameLor.Model.Member.MemberInfo GetModel(int UID);
+		void Update(QuameLor.Model.Member.MemberInfo model);
 	}
 }

@@ -5,5 +5,7 @@ namespace QuameLor.IDAL.Member
 	/// </summary>
 	public interface IMemberRank
 	{
+		QuameLor.Model.Member.MemberRank GetModel(int id);
+		System.Collections.Generic.List<QuameLor.Model.Member.MemberRank> GetNextList(int priority);
 	}
 }

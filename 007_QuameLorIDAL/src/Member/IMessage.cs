@@ -5,5 +5,6 @@ namespace QuameLor.IDAL.Member
 	/// </summary>
 	public interface IMessage
 	{
+		int Add(QuameLor.Model.Member.Message model);
 	}
 }

@@ -5,5 +5,10 @@ namespace QuameLor.IDAL.Member
 	/// </summary>
 	public interface IReceAddress
 	{
+		int Add(QuameLor.Model.Member.ReceAddress model);
+		void Amend(QuameLor.Model.Member.ReceAddress model);
+		void Delete(string id);
+		QuameLor.Model.Member.ReceAddress GetModelByID(int id);
+		System.Collections.Generic.List<QuameLor.Model.Member.ReceAddress> GetAll(string strWhere);
 	}
 }

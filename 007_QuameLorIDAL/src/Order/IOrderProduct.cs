@@ -5,5 +5,6 @@ namespace QuameLor.IDAL.Order
 	/// </summary>
 	public interface IOrderProduct
 	{
+		QuameLor.Common.DataBase.DataByPage GetListByPage(string strWhere);
 	}
 }

@@ -5,5 +5,13 @@ namespace QuameLor.IDAL.Order
 	/// </summary>
 	public interface IOrders
 	{
+		QuameLor.Model.Order.Orders GetModel(string OrderId);
+		int GetSumByProductId(int ProId);
+		QuameLor.Model.Order.Orders GetModel(int Id);
+		void Update(QuameLor.Model.Order.Orders model);
+		decimal GetSumByUserId(string UserId);
+		System.Data.DataTable OrderCount(string UserId, int OrderStatus);
+		QuameLor.Common.DataBase.DataByPage GetListByWhereAndOrder(string strWhere, int pageSize, string orderBy);
+		QuameLor.Common.DataBase.DataByPage GetListByPage(string strWhere);
 	}
 }

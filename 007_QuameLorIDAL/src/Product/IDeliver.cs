@@ -5,5 +5,6 @@ namespace QuameLor.IDAL.Product
 	/// </summary>
 	public interface IDeliver
 	{
+		QuameLor.Model.Product.Deliver GetModelByID(int id);
 	}
 }

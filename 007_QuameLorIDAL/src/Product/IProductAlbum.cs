@@ -5,5 +5,6 @@ namespace QuameLor.IDAL.Product
 	/// </summary>
 	public interface IProductAlbum
 	{
+		System.Data.DataTable GetProAlbumAll(int productid);
 	}
 }

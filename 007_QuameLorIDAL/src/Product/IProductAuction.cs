@@ -5,5 +5,6 @@ namespace QuameLor.IDAL.Product
 	/// </summary>
 	public interface IProductAuction
 	{
+		QuameLor.Model.Product.ProductAuction GetModelProductID(int ProductId);
 	}
 }

@@ -5,5 +5,9 @@ namespace QuameLor.IDAL.Product
 	/// </summary>
 	public interface IProductBrand
 	{
+		QuameLor.Model.Product.ProductBrand GetModelID(int id);
+		QuameLor.Common.DataBase.DataByPage GetList();
+		QuameLor.Common.DataBase.DataByPage GetList(string orderfield, int pagesize, string Conditions);
+		System.Data.DataTable GetBrandList(string cid);
 	}
 }

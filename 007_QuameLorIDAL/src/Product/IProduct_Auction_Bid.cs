@@ -5,5 +5,6 @@ namespace QuameLor.IDAL.Product
 	/// </summary>
 	public interface IProduct_Auction_Bid
 	{
+		string maxValues(string columnName, string productid);
 	}
 }

@@ -5,5 +5,8 @@ namespace QuameLor.IDAL.Product
 	/// </summary>
 	public interface IProductclass
 	{
+		QuameLor.Model.Product.Productclass GetModelID(int cid);
+		QuameLor.Model.Product.Productclass GetPriceById(int proId, string type);
+		System.Data.DataTable GetFatherList(int fatherid);
 	}
 }

@@ -5,5 +5,8 @@ namespace QuameLor.IDAL.Shop
 	/// </summary>
 	public interface IShopLevel
 	{
+		int Add(QuameLor.Model.Shop.ShopLevel model);
+		void Amend(QuameLor.Model.Shop.ShopLevel model);
+		QuameLor.Model.Shop.ShopLevel GetModelByID(int id);
 	}
 }

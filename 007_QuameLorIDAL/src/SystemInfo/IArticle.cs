@@ -5,5 +5,7 @@ namespace QuameLor.IDAL.SystemInfo
 	/// </summary>
 	public interface IArticle
 	{
+		QuameLor.Common.DataBase.DataByPage GetList(string strWhere);
+		QuameLor.Model.SystemInfo.Article GetModel(int Id);
 	}
 }

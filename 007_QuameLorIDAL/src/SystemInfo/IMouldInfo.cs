@@ -5,5 +5,11 @@ namespace QuameLor.IDAL.SystemInfo
 	/// </summary>
 	public interface IMouldInfo
 	{
+		QuameLor.Model.SystemInfo.MouldInfo GetModelName(string Name);
+		int Add(QuameLor.Model.SystemInfo.MouldInfo model);
+		void Update(QuameLor.Model.SystemInfo.MouldInfo model);
+		void Delete(int id);
+		QuameLor.Model.SystemInfo.MouldInfo GetModel(int id);
+		System.Data.DataTable GetList(int mouldType);
 	}
 }

@@ -5,5 +5,8 @@ namespace QuameLor.IDAL.SystemInfo
 	/// </summary>
 	public interface IProvinces
 	{
+		int Amend(int id, string columnName, object value);
+		QuameLor.Model.SystemInfo.Provinces GetModel(int id);
+		System.Data.DataTable GetList(int parentId);
 	}
 }

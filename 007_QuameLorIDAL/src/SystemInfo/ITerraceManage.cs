@@ -5,5 +5,6 @@ namespace QuameLor.IDAL.SystemInfo
 	/// </summary>
 	public interface ITerraceManage
 	{
+		QuameLor.Model.SystemInfo.TerraceManage GetModelById(int id);
 	}
 }

@@ -4,16 +4,16 @@ using System.Web;
 namespace QuameLor.Common.WebPage
 {
     /// <summary>
-    /// 向页面输出提示脚本。输出后结束当前请求，调用之后的代码不再执行。
+    /// 向页面输出提示脚本。除 Alert 外，输出后结束当前请求，调用之后的代码不再执行。
     /// </summary>
     public static class Script
     {
         /// <summary>
-        /// 弹出提示
+        /// 弹出提示（只输出脚本，不结束请求）
         /// </summary>
         public static void Alert(string message)
         {
-            Write("alert('" + JsString(message) + "');");
+            HttpContext.Current.Response.Write("<script type=\"text/javascript\">alert('" + JsString(message) + "');</script>");
         }
 
         /// <summary>

@@ -6,8 +6,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using QuameLor.Common.Common;
-using QuameLor.Common.FileControl;
-using QuameLor.Common.WebHttp;
 using QuameLor.Common.WebPage;
 using QuameLor.BLL.SystemInfo;
 using QuameLor.Web.UI;

@@ -3,8 +3,6 @@ using System.Web;
 using System.Web.Security;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
-using QuameLor.Model.SystemSet;
-using QuameLor.BLL.SystemSet;
 using QuameLor.Common.Common;
 using QuameLor.Common.WebPage;
 using System.Data.SqlClient;

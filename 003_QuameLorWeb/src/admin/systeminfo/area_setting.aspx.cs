@@ -7,7 +7,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
 using QuameLor.Common.WebPage;
-using QuameLor.Common.Configuration;
 using QuameLor.Common.DataBase;
 using QuameLor.Common.Common;
 using QuameLor.Common;

@@ -9,7 +9,6 @@ using System.Web.UI.HtmlControls;
 using QuameLor.Common;
 using QuameLor.Common.WebPage;
 using QuameLor.Common.DataBase;
-using QuameLor.Model.Article;
 using QuameLor.Model.SystemInfo;
 using QuameLor.BLL.SystemInfo;
 using QuameLor.BLL.Admin;
@@ -21,7 +20,7 @@ namespace QuameLor.Web.admin.systeminfo
 {
     public partial class bank_list : System.Web.UI.Page
     {
-        private BankAccount bankBll = new BankAccount();
+        private BLL.SystemInfo.BankAccount bankBll = new BLL.SystemInfo.BankAccount();
         protected void Page_Load(object sender, EventArgs e)
         {
             if (!IsPostBack)

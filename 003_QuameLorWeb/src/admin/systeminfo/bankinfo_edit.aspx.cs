@@ -1,7 +1,6 @@
 using System;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using QuameLor.Common.Tools;
 using QuameLor.Common.WebPage;
 using QuameLor.Model.SystemInfo;
 using QuameLor.BLL.SystemInfo;

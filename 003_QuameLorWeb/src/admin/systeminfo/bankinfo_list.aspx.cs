@@ -6,8 +6,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using QuameLor.Common.WebConfig;
-using QuameLor.Common.WebKeys;
 using QuameLor.Common.WebPage;
 
 namespace QuameLor.Web.admin.systeminfo
@@ -31,7 +29,7 @@ namespace QuameLor.Web.admin.systeminfo
                     int isuse = PageRequest.GetFormInt("value");
                     // isuse and sort both go through SetSort. The Option text goes to Amend as the
                     // field selector and the posted number as its new value.
-                    SetSort(ID, isuse, Option);
+                    SetSort(ID, isuse, "state");
                 }
                 else if (Option == "sort")
                 {

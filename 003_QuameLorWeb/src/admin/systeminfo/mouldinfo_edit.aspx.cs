@@ -12,6 +12,7 @@ using QuameLor.Common.WebPage;
 using QuameLor.Common.Common;
 using QuameLor.BLL.SystemInfo;
 using QuameLor.Web.UI;
+using WebControl = QuameLor.Common.WebPage.WebControl;
 
 namespace QuameLor.Web.admin.systeminfo
 {

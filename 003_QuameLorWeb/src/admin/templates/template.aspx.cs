@@ -12,7 +12,6 @@ using System.Text;
 using System.Data.SqlClient;
 using QuameLor.Common.DataBase;
 using QuameLor.Common;
-using QuameLor.Common.Serialization;
 
 
 namespace QuameLor.Web.admin.templates

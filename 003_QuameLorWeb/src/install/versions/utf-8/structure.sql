@@ -227,7 +227,9 @@ CREATE TABLE [mx_memberrank] (
 	[Id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[Name] nvarchar(50) NOT NULL DEFAULT '',
 	[Discount] decimal(18,2) NOT NULL DEFAULT 100,
-	[Priority] int NOT NULL DEFAULT 0
+	[Priority] int NOT NULL DEFAULT 0,
+	[UpgradeMoney] decimal(18,2) NULL,
+	[FastToBe] decimal(18,2) NULL
 )
 /* mx_memberaccount: UserId is the login name; columns from filehandle/userregform.ashx.cs, Global.asax.cs, admin/welcome.aspx.cs, member_bank_remit.aspx.cs */
 CREATE TABLE [mx_memberaccount] (

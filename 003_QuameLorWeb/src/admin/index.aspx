@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="index.cs" Inherits="QuameLor.Web.Admin.index" %>

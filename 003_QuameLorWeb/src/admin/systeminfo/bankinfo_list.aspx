@@ -1,0 +1,21 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="bankinfo_list.aspx.cs" Inherits="QuameLor.Web.admin.systeminfo.bankinfo_list" %>
+
+<!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head>
+    <title>银行管理</title>
+</head>
+<body>
+    <form runat="server">
+    <div id="iframe_page">
+        <div class="iframe_content">
+            <ul id="menu_tab">
+                <li><a href="bankinfo_edit.aspx">添加银行</a>
+                    <asp:LinkButton ID="lbtnSearch" runat="server" OnClick="lbtnSearch_Click">刷新</asp:LinkButton></li>
+            </ul>
+            <asp:Literal ID="lblList" runat="server"></asp:Literal>
+        </div>
+    </div>
+    </form>
+</body>
+</html>

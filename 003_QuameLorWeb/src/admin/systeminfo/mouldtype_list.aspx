@@ -1,0 +1,18 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="mouldtype_list.aspx.cs" Inherits="QuameLor.Web.admin.systeminfo.mouldtype_list" %>
+
+<!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head>
+    <title>模型类别管理</title>
+</head>
+<body>
+    <div id="iframe_page">
+        <div class="iframe_content">
+            <ul id="menu_tab">
+                <li><a href="mouldtype_edit.aspx">添加模型类别</a></li>
+            </ul>
+            <asp:Literal ID="Literal1" runat="server"></asp:Literal>
+        </div>
+    </div>
+</body>
+</html>

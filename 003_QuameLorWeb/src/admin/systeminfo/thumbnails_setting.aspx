@@ -1,0 +1,89 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="thumbnails_setting.aspx.cs" Inherits="QuameLor.Web.admin.systeminfo.thumbnails_setting" %>
+
+<!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head>
+    <title>缩略图及水印设置</title>
+</head>
+<body>
+    <form runat="server" enctype="multipart/form-data">
+    <div id="iframe_page">
+        <div class="iframe_content">
+            <ul id="menu_tab">
+                <li><asp:LinkButton ID="btnSave" runat="server" OnClick="btnSave_Click">保存设置</asp:LinkButton></li>
+            </ul>
+            <asp:Panel ID="pnlMsg" runat="server" Visible="False">
+                <h4>操作提示：</h4>
+                <asp:Literal ID="ltlMsg" runat="server"></asp:Literal>
+            </asp:Panel>
+            <asp:HiddenField ID="txtId" runat="server" />
+            <table>
+                <tr>
+                    <td>缩略图宽度:</td>
+                    <td><asp:TextBox ID="txtThumbnailsWidth" runat="server"></asp:TextBox>
+                        <asp:Panel ID="txtThumbnailsWidthTip" runat="server"></asp:Panel></td>
+                </tr>
+                <tr>
+                    <td>缩略图高度:</td>
+                    <td><asp:TextBox ID="txtThumbnailsHeight" runat="server"></asp:TextBox>
+                        <asp:Panel ID="txtThumbnailsHeightTip" runat="server"></asp:Panel></td>
+                </tr>
+                <tr>
+                    <td>详细图宽度:</td>
+                    <td><asp:TextBox ID="txtImageWidth" runat="server"></asp:TextBox>
+                        <asp:Panel ID="txtImageWidthTip" runat="server"></asp:Panel></td>
+                </tr>
+                <tr>
+                    <td>详细图高度:</td>
+                    <td><asp:TextBox ID="txtImageHeight" runat="server"></asp:TextBox>
+                        <asp:Panel ID="txtImageHeightTip" runat="server"></asp:Panel></td>
+                </tr>
+                <tr>
+                    <td>水印类型:</td>
+                    <td><asp:RadioButtonList ID="ckbType" runat="server" RepeatDirection="Horizontal">
+                            <asp:ListItem Value="0" Selected="True">文字水印</asp:ListItem>
+                            <asp:ListItem Value="1">图片水印</asp:ListItem>
+                        </asp:RadioButtonList></td>
+                </tr>
+                <tr>
+                    <td>图片水印透明度:</td>
+                    <td><asp:TextBox ID="txtImgTransparent" runat="server"></asp:TextBox>
+                        <asp:Panel ID="txtImgTransparentTip" runat="server"></asp:Panel></td>
+                </tr>
+                <tr>
+                    <td>文字水印透明度:</td>
+                    <td><asp:TextBox ID="txtCharTransparent" runat="server"></asp:TextBox>
+                        <asp:Panel ID="txtCharTransparentTip" runat="server"></asp:Panel></td>
+                </tr>
+                <tr>
+                    <td>水印图片:</td>
+                    <td><asp:Image ID="txtWatermarkPicturePathImg" runat="server" />
+                        <asp:HiddenField ID="txtWatermarkPicturePathUrl" runat="server" />
+                        <asp:FileUpload ID="txtWatermarkPicturePath" runat="server" />
+                        <asp:Panel ID="txtWatermarkPicturePathTip" runat="server"></asp:Panel></td>
+                </tr>
+                <tr>
+                    <td>水印文字:</td>
+                    <td><asp:TextBox ID="txtCharacters" runat="server"></asp:TextBox>
+                        <asp:Panel ID="txtCharactersTip" runat="server"></asp:Panel></td>
+                </tr>
+                <tr>
+                    <td>水印位置:</td>
+                    <td><asp:DropDownList ID="ddlWatermarkPosition" runat="server">
+                            <asp:ListItem Value="1">左上</asp:ListItem>
+                            <asp:ListItem Value="2">中上</asp:ListItem>
+                            <asp:ListItem Value="3">右上</asp:ListItem>
+                            <asp:ListItem Value="4">左中</asp:ListItem>
+                            <asp:ListItem Value="5">正中</asp:ListItem>
+                            <asp:ListItem Value="6">右中</asp:ListItem>
+                            <asp:ListItem Value="7">左下</asp:ListItem>
+                            <asp:ListItem Value="8">中下</asp:ListItem>
+                            <asp:ListItem Value="9" Selected="True">右下</asp:ListItem>
+                        </asp:DropDownList></td>
+                </tr>
+            </table>
+        </div>
+    </div>
+    </form>
+</body>
+</html>

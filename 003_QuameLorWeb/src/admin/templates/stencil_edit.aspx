@@ -1,0 +1,28 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="stencil_edit.aspx.cs" Inherits="QuameLor.Web.admin.templates.stencil_edit" ValidateRequest="false" %>
+
+<%@ Register TagPrefix="FCKeditorV2" Namespace="FredCK.FCKeditorV2" Assembly="FredCK.FCKeditorV2" %>
+<!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head>
+    <title>编辑模板文件</title>
+</head>
+<body>
+    <form runat="server">
+    <div id="iframe_page">
+        <div class="iframe_content">
+            <ul id="menu_tab">
+                <li><asp:HyperLink ID="returnLink" runat="server">返回模板文件管理</asp:HyperLink>
+                    <asp:LinkButton ID="LinkButton1" runat="server" OnClick="LinkButton1_Click">保存模板</asp:LinkButton></li>
+            </ul>
+            <asp:Panel ID="pnlMsg" runat="server" Visible="False">
+                <h4>操作提示：</h4>
+                <asp:Literal ID="ltlMsg" runat="server"></asp:Literal>
+            </asp:Panel>
+            <p><asp:DropDownList ID="ddlSpecialnessTag" runat="server"></asp:DropDownList>
+                <asp:DropDownList ID="ddlPathTag" runat="server"></asp:DropDownList></p>
+            <FCKeditorV2:FCKeditor ID="txtContent" runat="server" />
+        </div>
+    </div>
+    </form>
+</body>
+</html>

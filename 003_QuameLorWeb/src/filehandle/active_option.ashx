@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="active_option.ashx.cs" Class="QuameLor.Web.filehandle.active_option" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="require.aspx.cs" Inherits="QuameLor.Web.product.IndexRequire" %>

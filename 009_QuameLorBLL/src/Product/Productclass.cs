@@ -1,0 +1,37 @@
+using System;
+using QuameLor.DALFactory;
+using QuameLor.IDAL.Product;
+namespace QuameLor.BLL.Product
+{
+	/// <summary>
+	/// 业务逻辑类:Productclass(商品分类)
+	/// </summary>
+	public class Productclass
+	{
+		private readonly IProductclass dal = DataAccess.CreateProductcalss();
+
+		/// <summary>
+		/// 得到一个对象实体（没有时为 null）
+		/// </summary>
+		public QuameLor.Model.Product.Productclass GetModelID(int cid)
+		{
+			return dal.GetModelID(cid);
+		}
+
+		/// <summary>
+		/// 商品所属分类（分类价格），没有时为 null
+		/// </summary>
+		public QuameLor.Model.Product.Productclass GetPriceById(int proId, string type)
+		{
+			return dal.GetPriceById(proId, type);
+		}
+
+		/// <summary>
+		/// 下级分类（fatherid=0 为顶级）
+		/// </summary>
+		public System.Data.DataTable GetFatherList(int fatherid)
+		{
+			return dal.GetFatherList(fatherid);
+		}
+	}
+}

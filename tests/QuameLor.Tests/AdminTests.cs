@@ -1,0 +1,85 @@
+using System;
+using System.Data.SqlClient;
+using QuameLor.Common.DataBase;
+using Xunit;
+
+namespace QuameLor.Tests
+{
+    [Collection("site")]
+    public class AdminTests
+    {
+        readonly SiteFixture site;
+        public AdminTests(SiteFixture site) { this.site = site; }
+
+        static int LogCount(string note)
+        {
+            return Convert.ToInt32(SQLServerHelper.GetSingle("select count(*) from mx_adminloginlog where OperateNote=@note", new SqlParameter("@note", note)));
+        }
+
+        static string TrySignIn(Browser user, string name, string password, string code = null)
+        {
+            user.Get("/admin/plugin/check_code.aspx");
+            return user.Post("/admin/index.aspx", "txtUserLoginName", name, "txtUserLoginPwd", password,
+                "txtCheckCode", code ?? user.Cookie("CheckCode"));
+        }
+
+        [Fact]
+        public void AdminSignsInWithTheImagesCodeSeesTheHomeAndSignsOut()
+        {
+            using (var user = new Browser())
+            {
+                int logged = LogCount("登陆成功!");
+                string home = user.SignInAsAdmin();
+                Assert.Contains("欢迎您，" + SiteFixture.AdminName, home);
+                Assert.Contains("/admin/welcome.aspx", home);
+                Assert.Equal(logged + 1, LogCount("登陆成功!"));
+
+                Assert.Contains("txtUserLoginName", user.Get("/admin/index.aspx?act=logout"));
+                Assert.Contains("txtUserLoginName", user.Get("/admin/"));
+            }
+        }
+
+        [Fact]
+        public void EachRefusedSignInGetsItsOwnMessage()
+        {
+            SQLServerHelper.ExecuteSql("insert into mx_administrators(name,password,state,managebegintime,manageendtime) " +
+                "select 'frozen',password,0,managebegintime,manageendtime from mx_administrators where name=@name", new SqlParameter("@name", SiteFixture.AdminName));
+            try
+            {
+                using (var user = new Browser())
+                {
+                    int logged = LogCount("密码错误!");
+                    Assert.Contains("温馨提示:密码错误!", TrySignIn(user, SiteFixture.AdminName, "wrong"));
+                    Assert.Equal(logged + 1, LogCount("密码错误!"));
+                    Assert.Contains("温馨提示:用户名错误!", TrySignIn(user, "nobody", SiteFixture.AdminPassword));
+                    Assert.Contains("温馨提示:验证码错误", TrySignIn(user, SiteFixture.AdminName, SiteFixture.AdminPassword, "?"));
+                    Assert.Contains("温馨提示:您输入的账户已被冻结!", TrySignIn(user, "frozen", SiteFixture.AdminPassword));
+                    Assert.DoesNotContain("act=logout", user.Get("/admin/"));
+                }
+            }
+            finally { SQLServerHelper.ExecuteSql("delete from mx_administrators where name='frozen'"); }
+        }
+
+        [Fact]
+        public void WelcomeShowsTheCounts()
+        {
+            using (var user = new Browser())
+            {
+                user.SignInAsAdmin();
+                string page = user.Get("/admin/welcome.aspx");
+                Assert.Contains("<span id=\"Label1\">" + SQLServerHelper.GetSingle("select count(*) from mx_product") + "</span>", page);
+                Assert.Contains("<span id=\"Label5\">" + SQLServerHelper.GetSingle("select count(*) from mx_memberaccount") + "</span>", page);
+            }
+        }
+
+        [Fact]
+        public void ErrorAndRightPagesShowTheirKey()
+        {
+            using (var user = new Browser())
+            {
+                Assert.Contains("<p>没有权限</p>", user.Get("/admin/member/right.aspx?Key=" + Uri.EscapeDataString("没有权限")));
+                Assert.Contains("<p>&lt;b&gt;</p>", user.Get("/admin/member/error.aspx?Key=%3Cb%3E"));
+            }
+        }
+    }
+}
