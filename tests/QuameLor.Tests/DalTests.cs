@@ -18,6 +18,12 @@ namespace QuameLor.Tests
         public DatabaseFixture()
         {
             server = TestStack.StartSqlServer(TestStack.NewRunFolder("db"));
+            try { LoadStructure(); }
+            catch { Dispose(); throw; }
+        }
+
+        static void LoadStructure()
+        {
             // split as install/index.aspx.cs does: a batch ends at a one-line /* ... */ comment
             string path = Path.Combine(TestStack.RepoRoot, "003_QuameLorWeb/src/install/versions/utf-8/structure.sql");
             var batch = new StringBuilder();

@@ -16,12 +16,18 @@ namespace QuameLor.Tests
     {
         public const string AdminName = "admin", AdminPassword = "admin888";
         public readonly string RunDir;
-        public readonly string InstallPage;
+        public string InstallPage;
 
         public SiteFixture()
         {
             RunDir = TestStack.NewRunFolder("site");
             TestStack.Site(RunDir);
+            try { Install(); }
+            catch { Dispose(); throw; }
+        }
+
+        void Install()
+        {
             using (var user = new Browser())
             {
                 user.Get("/install/index.aspx");
@@ -81,6 +87,27 @@ namespace QuameLor.Tests
                 "txtUserLoginPwd", SiteFixture.AdminPassword, "txtCheckCode", Cookie("CheckCode"));
             Assert.Contains("index.aspx?act=logout", home);
             return home;
+        }
+
+        public const string MemberPassword = "Member123";
+
+        /// <summary>Signs up on the sign-in page as a new member (e-mail: the name if it is one, else name@example.com;
+        /// password MemberPassword) with the code the image sets, which also signs the member in.</summary>
+        public void SignUpAndSignInAsMember(string name)
+        {
+            Get("/membercenter/UserLogin.aspx");
+            Send(HttpMethod.Get, "/filehandle/loginVerifyCodeImg.ashx");
+            Assert.Contains("注册成功！", Post("/filehandle/userregform.ashx", "txtName", name,
+                "txtEmail", name.Contains("@") ? name : name + "@example.com", "txtPassword", MemberPassword,
+                "txtValidateCode", Cookie("registerCheckCode")));
+        }
+
+        /// <summary>Posts the sign-in form with the code the image sets (or the given one); returns the answer.</summary>
+        public string SignInAsMember(string name, string password, string code = null)
+        {
+            Send(HttpMethod.Get, "/filehandle/loginVerifyCodeImg.ashx");
+            return Post("/filehandle/loginform.ashx", "txtLoginName", name, "txtLoginPassword", password,
+                "txtValidateCode", code ?? Cookie("loginCheckCode"));
         }
 
         static string Read(HttpResponseMessage response)

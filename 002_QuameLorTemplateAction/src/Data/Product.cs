@@ -840,7 +840,7 @@ namespace QuameLor.TemplateAction.Data
                     brow.Value = brow.Value + "," + pimodel.pro_ID.ToString();
                 }
             }
-            brow.Domain = HttpContext.Current.Request.ServerVariables["HTTP_HOST"];
+            brow.Domain = HttpContext.Current.Request.Url.Host;
             HttpContext.Current.Response.AppendCookie(brow);
         }
 

@@ -94,7 +94,7 @@ namespace QuameLor.Web.product
                 int psize = PageRequest.GetInt("pagesize"); if (psize < 15) psize = 15;
                 int pindex = PageRequest.GetInt("pageindex");
 
-                view.Assign("ProductAskReply", data.GetProductAskReply(askId,1,ref datapage));
+                view.Assign("ProductAskReply", data.GetProductAskReply(proId,ref datapage));
                 view.Assign("DataByPage", datapage);
                 view.Assign("ProAskReply", prModel);
              

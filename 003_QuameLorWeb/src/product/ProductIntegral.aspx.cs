@@ -68,7 +68,7 @@ namespace QuameLor.Web.product
                     price2 = PageRequest.GetInt("price2"),
                     brand = PageRequest.GetInt("brand");
 
-                string where = " and pro_SaleType=1 and pro_DonateIntegral > 0 ";
+                string where = " pro_SaleType=1 and pro_DonateIntegral > 0 ";
                 int order = PageRequest.GetInt("order"); if (order < 1) order = 3;
                 int pagesize = PageRequest.GetInt("pagesize"),
                     pageindex = PageRequest.GetInt("pageindex");

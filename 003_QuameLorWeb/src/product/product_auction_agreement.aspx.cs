@@ -73,7 +73,7 @@ namespace QuameLor.Web.product
                 int price1 = PageRequest.GetInt("price1");
                 int price2 = PageRequest.GetInt("price2");
                 int brand = PageRequest.GetInt("brand");
-                string attr = " and pro_isgift=1 ";
+                string attr = " pro_isgift=1 ";
                 int order = PageRequest.GetInt("order");
                 // An order below 1 falls back to sort 3.
                 if (order < 1)

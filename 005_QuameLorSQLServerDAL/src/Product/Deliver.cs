@@ -39,6 +39,45 @@ namespace QuameLor.SQLServerDAL.Product
 			}
 			return model;
 		}
+
+		/// <summary>
+		/// 分页获取配送方式列表
+		/// </summary>
+		public DataByPage GetList()
+		{
+			DataByPage list = new DataByPage();
+			list.Sql = "[select] * [from] mx_deliver [where] 1=1 [order by] sort asc";
+			list.GetRecordSetByPage();
+			return list;
+		}
+
+		/// <summary>
+		/// 删除一条数据
+		/// </summary>
+		public void Delete(string id)
+		{
+			SqlParameter[] parameters = {
+					new SqlParameter("@id", SqlDbType.Int,4)};
+			parameters[0].Value = Convert.ToInt32(id);
+			SQLServerHelper.ExecuteSql("delete from mx_deliver where id=@id ", parameters);
+		}
+
+		/// <summary>
+		/// 更新一个字段，返回受影响的行数
+		/// </summary>
+		public int Amend(int id, string columnName, object value)
+		{
+			StringBuilder strSql = new StringBuilder();
+			strSql.Append("update mx_deliver set ");
+			// 列名不能作参数，加方括号并把 "]" 写成 "]]"
+			strSql.Append("[" + (columnName ?? string.Empty).Replace("]", "]]") + "]=@Value");
+			strSql.Append(" where id=@id ");
+			SqlParameter[] parameters = {
+					new SqlParameter("@Value", value),
+					new SqlParameter("@id", SqlDbType.Int,4)};
+			parameters[1].Value = id;
+			return SQLServerHelper.ExecuteSql(strSql.ToString(), parameters);
+		}
 		#endregion
 	}
 }

@@ -79,6 +79,83 @@ namespace QuameLor.SQLServerDAL.Product
 			parameters[0].Value = cid ?? string.Empty;
 			return SQLServerHelper.Query(strSql.ToString(), parameters).Tables[0];
 		}
+
+		/// <summary>
+		/// 增加一条数据，返回新的 bid
+		/// </summary>
+		public int Add(QuameLor.Model.Product.ProductBrand model)
+		{
+			StringBuilder strSql = new StringBuilder();
+			strSql.Append("insert into mx_productbrand(");
+			strSql.Append("cid,name,description,attirbute,image,isrecommend,sort)");
+			strSql.Append(" values (");
+			strSql.Append("@cid,@name,@description,@attirbute,@image,@isrecommend,@sort)");
+			strSql.Append(";select @@IDENTITY");
+			object obj = SQLServerHelper.GetSingle(strSql.ToString(), ValueParas(model));
+			return obj == null ? 0 : Convert.ToInt32(obj);
+		}
+
+		/// <summary>
+		/// 更新一条数据，返回受影响的行数
+		/// </summary>
+		public int Update(QuameLor.Model.Product.ProductBrand model)
+		{
+			StringBuilder strSql = new StringBuilder();
+			strSql.Append("update mx_productbrand set ");
+			strSql.Append("cid=@cid,name=@name,description=@description,attirbute=@attirbute,image=@image,isrecommend=@isrecommend,sort=@sort");
+			strSql.Append(" where bid=@bid ");
+			return SQLServerHelper.ExecuteSql(strSql.ToString(), ValueParas(model));
+		}
+
+		/// <summary>
+		/// 删除一条数据
+		/// </summary>
+		public void Delete(int id)
+		{
+			SqlParameter[] parameters = {
+					new SqlParameter("@bid", SqlDbType.Int,4)};
+			parameters[0].Value = id;
+			SQLServerHelper.ExecuteSql("delete from mx_productbrand where bid=@bid ", parameters);
+		}
+
+		/// <summary>
+		/// 更新一个字段，返回受影响的行数
+		/// </summary>
+		public int Amend(int id, string columnName, object value)
+		{
+			StringBuilder strSql = new StringBuilder();
+			strSql.Append("update mx_productbrand set ");
+			// 列名不能作参数，加方括号并把 "]" 写成 "]]"
+			strSql.Append("[" + (columnName ?? string.Empty).Replace("]", "]]") + "]=@Value");
+			strSql.Append(" where bid=@bid ");
+			SqlParameter[] parameters = {
+					new SqlParameter("@Value", value),
+					new SqlParameter("@bid", SqlDbType.Int,4)};
+			parameters[1].Value = id;
+			return SQLServerHelper.ExecuteSql(strSql.ToString(), parameters);
+		}
+
+		private SqlParameter[] ValueParas(QuameLor.Model.Product.ProductBrand model)
+		{
+			SqlParameter[] parameters = {
+					new SqlParameter("@bid", SqlDbType.Int,4),
+					new SqlParameter("@cid", SqlDbType.VarChar,100),
+					new SqlParameter("@name", SqlDbType.NVarChar,100),
+					new SqlParameter("@description", SqlDbType.NVarChar,2000),
+					new SqlParameter("@attirbute", SqlDbType.VarChar,100),
+					new SqlParameter("@image", SqlDbType.VarChar,200),
+					new SqlParameter("@isrecommend", SqlDbType.Int,4),
+					new SqlParameter("@sort", SqlDbType.Int,4)};
+			parameters[0].Value = model.ID;
+			parameters[1].Value = model.CID ?? "0";
+			parameters[2].Value = model.Name ?? string.Empty;
+			parameters[3].Value = model.Description ?? string.Empty;
+			parameters[4].Value = model.Attirbute ?? string.Empty;
+			parameters[5].Value = model.Images ?? string.Empty;
+			parameters[6].Value = model.Isrecommend;
+			parameters[7].Value = model.Sort;
+			return parameters;
+		}
 		#endregion
 	}
 }

@@ -55,6 +55,28 @@ namespace QuameLor.SQLServerDAL.Product
 			return SQLServerHelper.Query(strSql.ToString(), parameters).Tables[0];
 		}
 
+		/// <summary>
+		/// 多个分类的名称（strId 为逗号分隔的分类编号，如 "1,3"）
+		/// </summary>
+		public DataTable GetMoreThanClassName(string strId)
+		{
+			string[] ids = (strId ?? string.Empty).Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+			StringBuilder strSql = new StringBuilder();
+			strSql.Append("select cid,name from mx_productclass ");
+			strSql.Append(" where cid in (0");
+			SqlParameter[] parameters = new SqlParameter[ids.Length];
+			for (int i = 0; i < ids.Length; i++)
+			{
+				int cid;
+				int.TryParse(ids[i].Trim(), out cid);
+				strSql.Append(",@cid" + i);
+				parameters[i] = new SqlParameter("@cid" + i, SqlDbType.Int, 4);
+				parameters[i].Value = cid;
+			}
+			strSql.Append(") order by sort asc,cid asc");
+			return SQLServerHelper.Query(strSql.ToString(), parameters).Tables[0];
+		}
+
 		private QuameLor.Model.Product.Productclass GetModel(string strSql, SqlParameter[] parameters)
 		{
 			QuameLor.Model.Product.Productclass model = null;

@@ -64,7 +64,7 @@ namespace QuameLor.SQLServerDAL.SystemInfo
 		}
 
 		/// <summary>
-		/// 频道及其下级频道（Id,Name,Class_Depth），channelId 为空时取全部
+		/// 频道及其下级频道（Id,Name,Class_Depth），channelId 为空或 "0"（顶级）时取全部
 		/// </summary>
 		public SqlDataReader GetAll(string channelId)
 		{
@@ -73,7 +73,7 @@ namespace QuameLor.SQLServerDAL.SystemInfo
 			strSql.Append(" where Id like @Id order by Id asc");
 			SqlParameter[] parameters = {
 					new SqlParameter("@Id", SqlDbType.VarChar,500)};
-			parameters[0].Value = (channelId ?? string.Empty) + "%";
+			parameters[0].Value = (channelId == "0" ? string.Empty : channelId ?? string.Empty) + "%";
 			return SQLServerHelper.ExecuteReader(strSql.ToString(), parameters);
 		}
 		#endregion

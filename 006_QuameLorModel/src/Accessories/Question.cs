@@ -11,7 +11,7 @@ namespace QuameLor.Model.Accessories
         public int QuestionId { get; set; }
         public string QuestionContent { get; set; }
         public int QuestionType { get; set; }
-        public string QuestionDiscription { get; set; }
+        public string QuestionDiscription { get; set; } = string.Empty;
         public int Necessarily { get; set; }
         public DateTime InvestigateStateDate { get; set; }
         public DateTime InvestigateEndDate { get; set; }

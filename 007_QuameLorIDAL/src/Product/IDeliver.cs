@@ -6,5 +6,8 @@ namespace QuameLor.IDAL.Product
 	public interface IDeliver
 	{
 		QuameLor.Model.Product.Deliver GetModelByID(int id);
+		QuameLor.Common.DataBase.DataByPage GetList();
+		void Delete(string id);
+		int Amend(int id, string columnName, object value);
 	}
 }

@@ -9,5 +9,9 @@ namespace QuameLor.IDAL.Product
 		QuameLor.Common.DataBase.DataByPage GetList();
 		QuameLor.Common.DataBase.DataByPage GetList(string orderfield, int pagesize, string Conditions);
 		System.Data.DataTable GetBrandList(string cid);
+		int Add(QuameLor.Model.Product.ProductBrand model);
+		int Update(QuameLor.Model.Product.ProductBrand model);
+		void Delete(int id);
+		int Amend(int id, string columnName, object value);
 	}
 }

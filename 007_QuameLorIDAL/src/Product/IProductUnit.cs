@@ -5,5 +5,9 @@ namespace QuameLor.IDAL.Product
 	/// </summary>
 	public interface IProductUnit
 	{
+		int Update(QuameLor.Model.Product.ProductUnit model);
+		void Delete(int id);
+		QuameLor.Model.Product.ProductUnit GetModelID(int id);
+		QuameLor.Common.DataBase.DataByPage GetList();
 	}
 }

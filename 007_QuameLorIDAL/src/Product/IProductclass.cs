@@ -8,5 +8,6 @@ namespace QuameLor.IDAL.Product
 		QuameLor.Model.Product.Productclass GetModelID(int cid);
 		QuameLor.Model.Product.Productclass GetPriceById(int proId, string type);
 		System.Data.DataTable GetFatherList(int fatherid);
+		System.Data.DataTable GetMoreThanClassName(string strId);
 	}
 }

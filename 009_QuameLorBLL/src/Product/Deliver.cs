@@ -17,5 +17,29 @@ namespace QuameLor.BLL.Product
 		{
 			return dal.GetModelByID(id);
 		}
+
+		/// <summary>
+		/// 分页获取配送方式列表
+		/// </summary>
+		public QuameLor.Common.DataBase.DataByPage GetList()
+		{
+			return dal.GetList();
+		}
+
+		/// <summary>
+		/// 删除一条数据
+		/// </summary>
+		public void Delete(string id)
+		{
+			dal.Delete(id);
+		}
+
+		/// <summary>
+		/// 更新一个字段，返回受影响的行数
+		/// </summary>
+		public int Amend(int id, string columnName, object value)
+		{
+			return dal.Amend(id, columnName, value);
+		}
 	}
 }

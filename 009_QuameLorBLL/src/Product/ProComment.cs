@@ -49,5 +49,45 @@ namespace QuameLor.BLL.Product
 		{
 			return dal.GetAll(pagesize, strWhere);
 		}
+
+		/// <summary>
+		/// 按条件分页获取评论
+		/// </summary>
+		public QuameLor.Common.DataBase.DataByPage GetList(string strWhere)
+		{
+			return dal.GetList(strWhere);
+		}
+
+		/// <summary>
+		/// 删除数据（编号以逗号分隔）
+		/// </summary>
+		public void Delete(string id)
+		{
+			dal.Delete(id);
+		}
+
+		/// <summary>
+		/// 得到一个对象实体
+		/// </summary>
+		public QuameLor.Model.Product.ProComment GetModelByID(int id)
+		{
+			return dal.GetModelByID(id);
+		}
+
+		/// <summary>
+		/// 修改一行中某一列的值
+		/// </summary>
+		public int Amend(int id, string columnName, object value)
+		{
+			return dal.Amend(id, columnName, value);
+		}
+
+		/// <summary>
+		/// 修改一条数据
+		/// </summary>
+		public void Amend(QuameLor.Model.Product.ProComment model)
+		{
+			dal.Amend(model);
+		}
 	}
 }

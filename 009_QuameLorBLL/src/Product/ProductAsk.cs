@@ -25,5 +25,37 @@ namespace QuameLor.BLL.Product
 		{
 			return dal.GetList(strWhere);
 		}
+
+		/// <summary>
+		/// 删除数据（编号以逗号分隔）
+		/// </summary>
+		public void Delete(string id)
+		{
+			dal.Delete(id);
+		}
+
+		/// <summary>
+		/// 得到一个对象实体
+		/// </summary>
+		public QuameLor.Model.Product.ProductAsk GetModelByID(int id)
+		{
+			return dal.GetModelByID(id);
+		}
+
+		/// <summary>
+		/// 修改一行中某一列的值
+		/// </summary>
+		public int Amend(int id, string columnName, object value)
+		{
+			return dal.Amend(id, columnName, value);
+		}
+
+		/// <summary>
+		/// 修改一条数据
+		/// </summary>
+		public void Amend(QuameLor.Model.Product.ProductAsk model)
+		{
+			dal.Amend(model);
+		}
 	}
 }

@@ -41,5 +41,37 @@ namespace QuameLor.BLL.Product
 		{
 			return dal.GetBrandList(cid);
 		}
+
+		/// <summary>
+		/// 增加一条数据
+		/// </summary>
+		public int Add(QuameLor.Model.Product.ProductBrand model)
+		{
+			return dal.Add(model);
+		}
+
+		/// <summary>
+		/// 更新一条数据
+		/// </summary>
+		public int Update(QuameLor.Model.Product.ProductBrand model)
+		{
+			return dal.Update(model);
+		}
+
+		/// <summary>
+		/// 删除一条数据
+		/// </summary>
+		public void Delete(int id)
+		{
+			dal.Delete(id);
+		}
+
+		/// <summary>
+		/// 更新一个字段，返回受影响的行数
+		/// </summary>
+		public int Amend(int id, string columnName, object value)
+		{
+			return dal.Amend(id, columnName, value);
+		}
 	}
 }

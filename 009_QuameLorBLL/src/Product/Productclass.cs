@@ -33,5 +33,13 @@ namespace QuameLor.BLL.Product
 		{
 			return dal.GetFatherList(fatherid);
 		}
+
+		/// <summary>
+		/// 多个分类的名称（strId 为逗号分隔的分类编号）
+		/// </summary>
+		public System.Data.DataTable GetMoreThanClassName(string strId)
+		{
+			return dal.GetMoreThanClassName(strId);
+		}
 	}
 }

@@ -17,5 +17,29 @@ namespace QuameLor.BLL.Product
 		{
 			return dal.GetAllInfoById(id);
 		}
+
+		/// <summary>
+		/// 增加一条数据，返回新的 ID
+		/// </summary>
+		public int Add(QuameLor.Model.Product.WashType model)
+		{
+			return dal.Add(model);
+		}
+
+		/// <summary>
+		/// 更新一条数据
+		/// </summary>
+		public void Amend(QuameLor.Model.Product.WashType model)
+		{
+			dal.Amend(model);
+		}
+
+		/// <summary>
+		/// 得到一个对象实体
+		/// </summary>
+		public QuameLor.Model.Product.WashType GetModelByID(int id)
+		{
+			return dal.GetModelByID(id);
+		}
 	}
 }

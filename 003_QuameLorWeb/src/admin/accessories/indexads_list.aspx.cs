@@ -13,6 +13,7 @@ using QuameLor.Common.DataBase;
 using QuameLor.BLL.Accessories;
 using QuameLor.Common.Common;
 using QuameLor.Web.UI;
+using Table = QuameLor.Common.WebPage.Table;
 
 namespace QuameLor.Web.admin.accessories
 {

@@ -32,7 +32,7 @@ namespace QuameLor.Web.admin.accessories
         QuameLor.Model.Member.Magazine model = new QuameLor.Model.Member.Magazine();
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (Common.WebPage.PageRequest.GetInt("id") > 0)
+            if (!IsPostBack && Common.WebPage.PageRequest.GetInt("id") > 0)
             {
                 BandInfo(Common.WebPage.PageRequest.GetInt("id"));
                 

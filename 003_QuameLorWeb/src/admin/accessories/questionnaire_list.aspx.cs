@@ -7,6 +7,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
 using QuameLor.Common.WebPage;
+using Table = QuameLor.Common.WebPage.Table;
 
 
 namespace QuameLor.Web.admin.accessories

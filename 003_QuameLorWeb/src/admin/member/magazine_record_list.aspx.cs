@@ -11,6 +11,7 @@ using QuameLor.Common.Common;
 using QuameLor.Model.Member;
 using QuameLor.Common.DataBase;
 using System.Data.SqlClient;
+using Table = QuameLor.Common.WebPage.Table;
 namespace QuameLor.Web.admin.member
 {
     public class magazine_record_list : System.Web.UI.Page

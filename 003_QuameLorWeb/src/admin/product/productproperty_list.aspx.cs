@@ -9,12 +9,12 @@ using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
 using System.Text.RegularExpressions;
 using QuameLor.Common.WebPage;
-using QuameLor.Common.Configuration;
 using QuameLor.Common.DataBase;
 using QuameLor.Common.Common;
 using QuameLor.TemplateAction.Data;
 using QuameLor.BLL.Product;
 using QuameLor.Model.Product;
+using Table = QuameLor.Common.WebPage.Table;
 
 namespace QuameLor.Web.admin.product
 {
@@ -207,7 +207,7 @@ namespace QuameLor.Web.admin.product
 
             if ( !string.IsNullOrEmpty(strId) )
             {
-                Productclass bll = new Productclass();
+                BLL.Product.Productclass bll = new BLL.Product.Productclass();
                 DataTable dt = bll.GetMoreThanClassName(strId);
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {

@@ -12,9 +12,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Text;
 
 using QuameLor.TemplateAction.Data;
-using QuameLor.TemplateAction.Data.Option;
 using QuameLor.Common;
-using QuameLor.Common.OptionHelper;
 using QuameLor.Common.Common;
 using QuameLor.BLL.Product;
 

@@ -11,6 +11,7 @@ using QuameLor.Common.Common;
 using QuameLor.Common.WebPage;
 using QuameLor.BLL.Product;
 using QuameLor.Common.DataBase;
+using Table = QuameLor.Common.WebPage.Table;
 
 /// <summary>
 /// 尺寸属性列表

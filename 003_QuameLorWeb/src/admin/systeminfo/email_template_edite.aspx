@@ -8,6 +8,7 @@
 </head>
 <body>
     <form runat="server">
+    <input type="hidden" name="shoppassed" value="1" />
     <div id="iframe_page">
         <div class="iframe_content">
             <ul id="menu_tab">

@@ -19,7 +19,7 @@ namespace QuameLor.Web.admin.templates
                 txtContent.FullPage = true;
                 string dir = PageRequest.GetQueryString("dir");
                 string filename = PageRequest.GetQueryString("filename");
-                returnLink.NavigateUrl = "stencil_list.aspx?name=" + dir.Replace("~\\", "");
+                returnLink.NavigateUrl = "stencil_list.aspx?name=" + dir.Replace("~/", "");
 
                 if (filename != string.Empty)
                 {
@@ -82,7 +82,7 @@ namespace QuameLor.Web.admin.templates
         /// </summary>
         private string GetTemplateFilePath(string dir, string filename)
         {
-            string baseDir = System.IO.Path.GetFullPath(Server.MapPath(dir)).TrimEnd('\\', '/') + "\\";
+            string baseDir = System.IO.Path.GetFullPath(Server.MapPath(dir)).TrimEnd('\\', '/') + "/";
             string fullPath = System.IO.Path.GetFullPath(baseDir + filename);
             if (!fullPath.StartsWith(baseDir, StringComparison.OrdinalIgnoreCase))
             {

@@ -72,7 +72,7 @@ namespace QuameLor.Web.admin.templates
 
         public void Get(string name)
         {
-            string s = "~\\" + name;
+            string s = "~/" + name;
 
 
             lbpath.Text = name;
@@ -121,8 +121,8 @@ namespace QuameLor.Web.admin.templates
 
         private string MapTemplatePath(string path, bool allowRoot)
         {
-            string root = Path.GetFullPath(Server.MapPath("~\\templates")).TrimEnd(Path.DirectorySeparatorChar);
-            string full = Path.GetFullPath(Server.MapPath("~\\" + path)).TrimEnd(Path.DirectorySeparatorChar);
+            string root = Path.GetFullPath(Server.MapPath("~/templates")).TrimEnd(Path.DirectorySeparatorChar);
+            string full = Path.GetFullPath(Server.MapPath("~/" + path.Replace('\\', '/'))).TrimEnd(Path.DirectorySeparatorChar);
             if (full.StartsWith(root + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase)
                 || (allowRoot && string.Equals(full, root, StringComparison.OrdinalIgnoreCase)))
             {

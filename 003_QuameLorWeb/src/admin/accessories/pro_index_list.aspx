@@ -1,0 +1,24 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="pro_index_list.aspx.cs" Inherits="QuameLor.Web.admin.accessories.pro_index_list" %>
+
+<!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head>
+    <title>目录索取管理</title>
+</head>
+<body>
+    <form runat="server">
+    <div id="iframe_page">
+        <div class="iframe_content">
+            <p>用户名称: <asp:TextBox ID="w_l_recivename" runat="server"></asp:TextBox>
+                <asp:DropDownList ID="w_d_state" runat="server">
+                            <asp:ListItem Value="">全部</asp:ListItem>
+                            <asp:ListItem Value="0">未发</asp:ListItem>
+                            <asp:ListItem Value="1">已发</asp:ListItem>
+                        </asp:DropDownList>
+                <asp:LinkButton ID="lbtnSearch" runat="server" OnClick="lbtnSearch_Click">搜索</asp:LinkButton></p>
+            <asp:Literal ID="lblList" runat="server"></asp:Literal>
+        </div>
+    </div>
+    </form>
+</body>
+</html>

@@ -1,0 +1,48 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="size_edit.aspx.cs" Inherits="QuameLor.Web.admin.product.size_edit" %>
+
+<!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head>
+    <title>商品尺码</title>
+</head>
+<body>
+    <form runat="server">
+    <div id="iframe_page">
+        <div class="iframe_content">
+            <ul id="menu_tab">
+                <li><asp:HyperLink ID="returnLink" runat="server" NavigateUrl="size_list.aspx">返回商品尺码管理</asp:HyperLink>
+                    <asp:LinkButton ID="lbtnSave" runat="server" OnClick="lbtnSave_Click">保存数据</asp:LinkButton></li>
+            </ul>
+            <asp:Panel ID="pnlMsg" runat="server" Visible="False">
+                <h4>操作提示：</h4>
+                <asp:Literal ID="ltlMsg" runat="server"></asp:Literal>
+            </asp:Panel>
+            <table>
+                <tr>
+                    <td>商品分类:</td>
+                    <td><input type="text" name="cat_id" value="<%: Request.QueryString["cid"] %>" />
+                        <asp:Panel ID="txtCidTip" runat="server"></asp:Panel></td>
+                </tr>
+                <tr>
+                    <td>尺码大小值:</td>
+                    <td><asp:Literal ID="txtName" runat="server"></asp:Literal>
+                        <asp:HiddenField ID="txtNameValue" runat="server" /></td>
+                </tr>
+                <tr>
+                    <td>排序:</td>
+                    <td><asp:TextBox ID="txtSort" runat="server" MaxLength="10">0</asp:TextBox>
+                        <asp:Panel ID="txtSortTip" runat="server"></asp:Panel></td>
+                </tr>
+                <tr>
+                    <td>是否可用:</td>
+                    <td><asp:RadioButtonList ID="radState" runat="server" RepeatDirection="Horizontal">
+                            <asp:ListItem Value="1" Selected="True">可用</asp:ListItem>
+                            <asp:ListItem Value="0">不可用</asp:ListItem>
+                        </asp:RadioButtonList></td>
+                </tr>
+            </table>
+        </div>
+    </div>
+    </form>
+</body>
+</html>

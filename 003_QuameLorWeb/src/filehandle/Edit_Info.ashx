@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="Edit_Info.ashx.cs" Class="QuameLor.Web.filehandle.Edit_Info" %>

@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="JsonCheckUserName.ashx.cs" Class="QuameLor.Web.filehandle.JsonCheckUserName" %>

@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="JsonCheckVCode.ashx.cs" Class="QuameLor.Web.filehandle.JsonCheckVCode" %>

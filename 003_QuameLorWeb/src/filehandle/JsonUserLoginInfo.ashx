@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="JsonUserLoginInfo.ashx.cs" Class="QuameLor.Web.filehandle.JsonUserLoginInfo" %>

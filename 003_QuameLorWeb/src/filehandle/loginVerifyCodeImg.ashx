@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="loginVerifyCodeImg.ashx.cs" Class="QuameLor.Web.filehandle.loginVerifyCodeImg" %>

@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="loginform.ashx.cs" Class="QuameLor.Web.filehandle.loginform" %>

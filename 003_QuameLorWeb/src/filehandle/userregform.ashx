@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="userregform.ashx.cs" Class="QuameLor.Web.filehandle.userregform" %>

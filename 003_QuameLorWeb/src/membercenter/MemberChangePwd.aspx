@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="MemberChangePwd.cs" Inherits="QuameLor.Web.membercenter.MemberChangePwd" %>

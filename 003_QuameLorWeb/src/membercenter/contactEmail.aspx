@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="contactEmail.aspx.cs" Inherits="QuameLor.Web.membercenter.ContactEmail" %>

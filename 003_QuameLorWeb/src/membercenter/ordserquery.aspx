@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="ordserquery.aspx.cs" Inherits="QuameLor.Web.membercenter.MemberOrderQuery" %>

@@ -1,0 +1,286 @@
+using System;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
+using QuameLor.Common.Common;
+using QuameLor.Common.DataBase;
+using Xunit;
+
+namespace QuameLor.Tests
+{
+    [Collection("site")]
+    public class MemberTests
+    {
+        readonly SiteFixture site;
+        public MemberTests(SiteFixture site) { this.site = site; }
+
+        static object Single(string sql, string name)
+        {
+            return SQLServerHelper.GetSingle(sql, new SqlParameter("@name", name));
+        }
+
+        static string Welcome(Browser user)
+        {
+            return user.Get("/filehandle/JsonUserLoginInfo.ashx");
+        }
+
+        [Fact]
+        public void M01_SignUpWithTheCodeFromTheImageStoresTheMemberAndSignsIn()
+        {
+            using (var user = new Browser())
+            {
+                Assert.Contains("filehandle/userregform.ashx", user.Get("/membercenter/UserLogin.aspx"));
+                user.SignUpAndSignInAsMember("m01");
+                Assert.Contains("您好，m01。", Welcome(user));
+                Assert.Equal(DEncryptHelper.Encrypt(Browser.MemberPassword, 1), Single("select PassWord from mx_memberaccount where UserId=@name", "m01"));
+                Assert.Equal(1, Convert.ToInt32(Single("select count(*) from mx_memberinfo i inner join mx_memberaccount a on a.UID=i.UID where a.UserId=@name", "m01")));
+            }
+        }
+
+        [Fact]
+        public void M01_SignUpRefusesAWrongCodeATakenNameOrEmailAndAShortPassword()
+        {
+            using (var user = new Browser())
+            {
+                user.SignUpAndSignInAsMember("m01taken");
+                user.Send(System.Net.Http.HttpMethod.Get, "/filehandle/loginVerifyCodeImg.ashx");
+                string code = user.Cookie("registerCheckCode");
+                Func<string, string, string, string, string> signUp = (name, email, password, vcode) => user.Post("/filehandle/userregform.ashx",
+                    "ajax", "1", "txtName", name, "txtEmail", email, "txtPassword", password, "txtValidateCode", vcode);
+                Assert.Equal("{error:{message:'验证码错误！'}}", signUp("m01new", "m01new@example.com", "Secret123", "?"));
+                Assert.Equal("{error:{message:'已经存在该账号！'}}", signUp("m01taken", "m01new@example.com", "Secret123", code));
+                Assert.Equal("{error:{message:'已经存在该邮箱！'}}", signUp("m01new", "m01taken@example.com", "Secret123", code));
+                Assert.Equal("{error:{message:'密码不能小于6位！'}}", signUp("m01new", "m01new@example.com", "12345", code));
+                Assert.Equal("true", user.Get("/filehandle/JsonCheckUserName.ashx?UserName=m01new"));
+                Assert.Equal("已经存在该账号", user.Get("/filehandle/JsonCheckUserName.ashx?UserName=m01taken"));
+            }
+        }
+
+        [Fact]
+        public void M01_M02_TheOlderPagesSignUpAndInWithTheCheckCodeCookie()
+        {
+            using (var user = new Browser())
+            {
+                user.Get("/admin/plugin/check_code.aspx");
+                Assert.Equal("true", user.Get("/filehandle/JsonCheckVCode.ashx?VCode=" + user.Cookie("CheckCode")));
+                Assert.Contains("注册成功！", user.Post("/filehandle/UserNew.aspx", "txtValidate_Code", user.Cookie("CheckCode"),
+                    "txtEmail", "old01@example.com", "txtPassWord", "Secret123"));
+                user.Get("/membercenter/UserLoginOut.aspx");
+                Assert.Contains("输入用户名或密码错误", user.Post("/filehandle/LoginForm.aspx", "txtLoginName", "old01@example.com", "txtLoginPassword", "Wrong123"));
+                user.Post("/filehandle/LoginForm.aspx", "txtLoginName", "old01@example.com", "txtLoginPassword", "Secret123");
+                Assert.Contains("您好，old01@example.com。", Welcome(user));
+            }
+        }
+
+        [Fact]
+        public void M02_SignOutThenAWrongCodeAndAWrongPasswordEachGetTheirMessageAndTheRightOnesSignIn()
+        {
+            using (var user = new Browser())
+            {
+                user.SignUpAndSignInAsMember("m02");
+                user.Get("/membercenter/UserLoginOut.aspx");
+                Assert.Contains("登录</a>", Welcome(user));
+                Assert.Equal("{checked:'0'}", user.Post("/filehandle/loginform.ashx", "ajax", "1", "check", "1"));
+
+                Assert.Contains("验证码错误！", user.SignInAsMember("m02", Browser.MemberPassword, "?"));
+                Assert.Contains("输入用户名或密码错误！", user.SignInAsMember("m02", "Wrong123"));
+                user.SignInAsMember("m02", Browser.MemberPassword);
+                Assert.Contains("您好，m02。", Welcome(user));
+                Assert.Equal("{checked:'1'}", user.Post("/filehandle/loginform.ashx", "ajax", "1", "check", "1"));
+                // the sign-in saved the login count without touching the password: signing in again works
+                user.Get("/membercenter/UserLoginOut.aspx");
+                user.Send(System.Net.Http.HttpMethod.Get, "/filehandle/loginVerifyCodeImg.ashx");
+                Assert.StartsWith("{success:", user.Post("/filehandle/loginform.ashx", "ajax", "1", "txtLoginName", "m02",
+                    "txtLoginPassword", Browser.MemberPassword, "txtValidateCode", user.Cookie("loginCheckCode")));
+                Assert.Equal(2, Convert.ToInt32(Single("select LoginTimes from mx_memberaccount where UserId=@name", "m02")));
+            }
+        }
+
+        [Fact]
+        public void M03_AForgottenPasswordIsResetThroughTheLinkInTheMail()
+        {
+            const string name = "m03@example.com";
+            using (var owner = new Browser())
+                owner.SignUpAndSignInAsMember(name);
+            using (var user = new Browser())
+            {
+                Assert.Contains("Email地址不存在！", user.Post("/membercenter/GetPwdStep1.aspx", "txtEmail", "nobody@example.com"));
+                Assert.Contains("重设密码的链接已发送", user.Post("/membercenter/GetPwdStep1.aspx", "txtEmail", name));
+
+                string link = Regex.Match(MailTo(name), @"http://\S+GetPwdStep3\.aspx\?r=\S+&g=[0-9a-f-]+").Value;
+                Assert.Contains("txtRePwd1", user.Get(link));
+                Assert.Contains("标识不正确!", user.Post(link.Substring(0, link.IndexOf("&g=")) + "&g=x", "txtRePwd1", "Fresh123", "txtRePwd2", "Fresh123"));
+                Assert.Contains("输入密码不一致", user.Post(link, "txtRePwd1", "Fresh123", "txtRePwd2", "Fresh124"));
+                Assert.Contains("密码修改成功!", user.Post(link, "txtRePwd1", "Fresh123", "txtRePwd2", "Fresh123"));
+
+                user.SignInAsMember(name, "Fresh123");
+                Assert.Contains("您好，" + name + "。", Welcome(user));
+            }
+        }
+
+        string MailTo(string address)
+        {
+            string file = Directory.GetFiles(Path.Combine(site.RunDir, "mail"), "*.eml").OrderBy(f => f)
+                .Last(f => File.ReadAllText(f).Contains("To: " + address));
+            string text = File.ReadAllText(file);
+            int body = text.IndexOf("\r\n\r\n") >= 0 ? text.IndexOf("\r\n\r\n") : text.IndexOf("\n\n");
+            return text.Contains("Content-Transfer-Encoding: base64")
+                ? Encoding.UTF8.GetString(Convert.FromBase64String(text.Substring(body).Trim())) : text;
+        }
+
+        [Fact]
+        public void M04_TheMemberCentreShowsTheAccountAndRank()
+        {
+            using (var user = new Browser())
+            {
+                user.SignUpAndSignInAsMember("m04");
+                string home = user.Get("/membercenter/default.aspx");
+                Assert.Contains("账号：m04", home);
+                Assert.Contains("会员等级：普通会员", home);
+                Assert.Equal("m04", user.Post("/membercenter/default.aspx", "Option", "getMemberName"));
+            }
+        }
+
+        [Fact]
+        public void M05_ProfileEmailAndPasswordAreSaved()
+        {
+            using (var user = new Browser())
+            {
+                user.SignUpAndSignInAsMember("m05");
+                Assert.Contains("txtTrueName", user.Get("/membercenter/contactmodify_LE.aspx"));
+                Assert.Contains("请填写正确的邮政编码！", user.Post("/filehandle/Edit_Info.ashx", "txtEmail", "m05@example.com", "txtTrueName", "Wang",
+                    "txtBirthday", "1990-05-03", "ddlProvince", "a", "ddlCity", "b", "ddlBorough", "c", "txtZip", "1"));
+                Assert.Contains("更新成功！", user.Post("/filehandle/Edit_Info.ashx", "txtEmail", "m05@example.com", "txtTrueName", "Wang",
+                    "txtBirthday", "1990-05-03", "ddlSex", "0", "ddlProvince", "北京", "ddlCity", "北京市", "ddlBorough", "东城区",
+                    "txtAddress", "长安街1号", "txtZip", "100000"));
+                Assert.Equal("Wang", Single("select i.TrueName from mx_memberinfo i inner join mx_memberaccount a on a.UID=i.UID where a.UserId=@name", "m05"));
+
+                Assert.Contains("op=update_email", user.Get("/membercenter/contactEmail.aspx"));
+                user.Post("/filehandle/Edit_Info.ashx?op=update_email", "txtEmail", "m05new@example.com");
+                Assert.Equal("m05new@example.com", Single("select Email from mx_memberaccount where UserId=@name", "m05"));
+
+                Assert.Contains("op=update_pwd", user.Get("/membercenter/MemberChangePwd.aspx"));
+                string changePwd = "/filehandle/Edit_Info.ashx?op=update_pwd";
+                Assert.Contains("旧密码错误！", user.Post(changePwd, "txtPwd", "Wrong123", "txtRePwd1", "Newpass1", "txtRePwd2", "Newpass1"));
+                Assert.Contains("两次密码不一样！", user.Post(changePwd, "txtPwd", Browser.MemberPassword, "txtRePwd1", "Newpass1", "txtRePwd2", "Newpass2"));
+                Assert.Contains("新密码错误！", user.Post(changePwd, "txtPwd", Browser.MemberPassword, "txtRePwd1", "abc", "txtRePwd2", "abc"));
+                Assert.Contains("密码修改成功！", user.Post(changePwd, "txtPwd", Browser.MemberPassword, "txtRePwd1", "Newpass1", "txtRePwd2", "Newpass1"));
+                user.Get("/membercenter/UserLoginOut.aspx");
+                user.SignInAsMember("m05", "Newpass1");
+                Assert.Contains("您好，m05。", Welcome(user));
+            }
+        }
+
+        [Fact]
+        public void M06_AnAddressIsAddedAndDeletedOnlyByItsOwner()
+        {
+            using (var user = new Browser())
+            using (var other = new Browser())
+            {
+                user.SignUpAndSignInAsMember("m06");
+                other.SignUpAndSignInAsMember("m06other");
+                Assert.Contains("添加成功！", user.Post("/membercenter/memberDeliveryInfo.aspx", "txtUserName", "张三", "ddlProvince", "北京",
+                    "ddlCity", "北京市", "ddlBorough", "东城区", "txtAddress", "长安街1号", "txtZip", "100000", "txtMobile", "13800000000"));
+                Assert.Contains("长安街1号", user.Get("/membercenter/memberDeliveryInfo.aspx"));
+                string id = Single("select max(ID) from mx_receaddress where UserId=@name", "m06").ToString();
+
+                Assert.Equal("", other.Post("/membercenter/memberDeliveryInfo.aspx", "Option", "del", "id", id));
+                Assert.Equal("ok", user.Post("/membercenter/memberDeliveryInfo.aspx", "Option", "del", "id", id));
+                Assert.Equal(0, Convert.ToInt32(Single("select count(*) from mx_receaddress where UserId=@name", "m06")));
+            }
+        }
+
+        [Fact]
+        public void M07_AnOrderWaitingForPaymentIsShownAndCancelledOnlyByItsMember()
+        {
+            using (var user = new Browser())
+            using (var other = new Browser())
+            {
+                user.SignUpAndSignInAsMember("m07");
+                other.SignUpAndSignInAsMember("m07other");
+                // checkout is another issue: the order row is written here as checkout would leave it
+                SQLServerHelper.ExecuteSql("insert into mx_orders(OrderId,UserId,OrderStatus,PaymentStatus,PaymentType,TotalPrice,FactPrice,ConsigneeName,ConsigneeProvince,ConsigneeAddress) " +
+                    "values ('MX-M07',@name,0,0,'2',59,69,'张三','1,4,7','长安街1号')", new SqlParameter("@name", "m07"));
+                string id = Single("select Id from mx_orders where UserId=@name", "m07").ToString();
+
+                string list = user.Get("/membercenter/ordserquery.aspx");
+                Assert.Contains("MX-M07", list);
+                Assert.Contains("等待付款", list);
+                string detail = user.Get("/membercenter/OrderDetail.aspx?q_orderId=" + id);
+                Assert.Contains("订单 MX-M07", detail);
+                Assert.Contains("北京-北京市-东城区", detail);
+
+                Assert.Equal("err", other.Post("/membercenter/ordserquery.aspx", "Option", "cancel", "id", id));
+                Assert.Equal("ok", user.Post("/membercenter/ordserquery.aspx", "Option", "cancel", "id", id));
+                Assert.Equal("err", user.Post("/membercenter/ordserquery.aspx", "Option", "cancel", "id", id));
+                Assert.Equal(5, Convert.ToInt32(Single("select OrderStatus from mx_orders where UserId=@name", "m07")));
+                Assert.Contains("无效", user.Get("/membercenter/ordserquery.aspx"));
+            }
+        }
+
+        [Fact]
+        public void M08_AFavouriteIsAddedOnceListedAndDeleted()
+        {
+            using (var user = new Browser())
+            {
+                user.SignUpAndSignInAsMember("m08");
+                Assert.Equal("ok", user.Post("/membercenter/Favourite.aspx", "AddCart", "1"));
+                Assert.Equal("ok", user.Post("/membercenter/Favourite.aspx", "AddCart", "1"));
+                Assert.Contains("q_proId=1", user.Get("/membercenter/Favourite.aspx"));
+                string id = Single("select c.id from mx_collection c inner join mx_memberaccount a on a.UID=c.CollectionUid where a.UserId=@name", "m08").ToString();
+                Assert.Equal("ok", user.Post("/membercenter/Favourite.aspx", "Option", "del", "id", id));
+                Assert.Contains("没有相关记录", user.Get("/membercenter/Favourite.aspx"));
+            }
+        }
+
+        [Fact]
+        public void M09_ThePointsPageShowsThePointOfEachSignIn()
+        {
+            using (var user = new Browser())
+            {
+                user.SignUpAndSignInAsMember("m09");
+                user.SignInAsMember("m09", Browser.MemberPassword);
+                Assert.Contains("积分：1.00", user.Get("/membercenter/memberARQuery_LE.aspx"));
+            }
+        }
+
+        [Fact]
+        public void M10_AComplaintIsStoredAndAnEmptyOrTooLongOneIsRefused()
+        {
+            using (var user = new Browser())
+            {
+                user.SignUpAndSignInAsMember("m10");
+                Assert.Contains("name=\"complaint\"", user.Get("/membercenter/MemberComplaint.aspx"));
+                Assert.Contains("提交成功", user.Post("/membercenter/MemberComplaint.aspx", "complaint", "送货太慢了，希望改进。"));
+                Assert.Equal("送货太慢了，希望改进。", Single("select Content from mx_message where UserId=@name", "m10"));
+                Assert.Contains("提交失败", user.Post("/membercenter/MemberComplaint.aspx", "complaint", ""));
+                Assert.Contains("提交失败", user.Post("/membercenter/MemberComplaint.aspx", "complaint", new string('长', 2000)));
+                Assert.Equal(1, Convert.ToInt32(Single("select count(*) from mx_message where UserId=@name", "m10")));
+            }
+        }
+
+        [Fact]
+        public void S03_TheForumLinkSignsNoOneInWhileTheForumIsOff()
+        {
+            using (var owner = new Browser())
+                owner.SignUpAndSignInAsMember("s03");
+            using (var user = new Browser())
+            {
+                Assert.Equal("", user.Get("/filehandle/Forum.DNT.ashx?action=login&user_name=s03"));
+                Assert.Contains("登录</a>", Welcome(user));
+            }
+        }
+
+        [Fact]
+        public void AMemberPageOpenedSignedOutSendsTheVisitorToSignIn()
+        {
+            using (var user = new Browser())
+            {
+                Assert.Contains("parent.location.href='/membercenter/UserLogin.aspx'", user.Get("/membercenter/ordserquery.aspx"));
+                Assert.Contains("filehandle/loginform.ashx", user.Get("/membercenter/UserLogin.aspx"));
+            }
+        }
+    }
+}

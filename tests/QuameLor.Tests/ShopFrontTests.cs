@@ -1,0 +1,136 @@
+using System;
+using System.Data.SqlClient;
+using QuameLor.Common.DataBase;
+using Xunit;
+
+namespace QuameLor.Tests
+{
+    /// <summary>The shop front on the demo data: home, finding products, a product, a catalogue request, articles, the small handlers.</summary>
+    [Collection("site")]
+    public class ShopFrontTests
+    {
+        const string Tee = "纯棉圆领T恤", Striped = "条纹V领T恤", Shoes = "轻便跑步鞋";
+        readonly SiteFixture site;
+        public ShopFrontTests(SiteFixture site) { this.site = site; }
+
+        static int Count(string sql, string value)
+        {
+            return Convert.ToInt32(SQLServerHelper.GetSingle(sql, new SqlParameter("@v", value)));
+        }
+
+        [Fact]
+        public void HomeShowsProductsBrandsAndAnArticle_AndAClosedSiteOnlyItsMessage()
+        {
+            using (var user = new Browser())
+            {
+                string home = user.Get("/");
+                Assert.Contains(Tee, home);
+                Assert.Contains(Shoes, home);
+                Assert.Contains("Lor Sport", home);
+                Assert.Contains("QuameLor网上商城开业了", home);
+
+                SQLServerHelper.ExecuteSql("update mx_websetting set CloseWebSite=1");
+                try { Assert.Equal("网站维护中，请稍后访问。", user.Get("/default.aspx")); }
+                finally { SQLServerHelper.ExecuteSql("update mx_websetting set CloseWebSite=0"); }
+            }
+        }
+
+        [Fact]
+        public void AClassListsItsProducts_FilteredByBrandAndPrice_OrderedByPrice()
+        {
+            using (var user = new Browser())
+            {
+                string page = user.Get("/product/productclass.aspx?q_proId=1&order=2");
+                Assert.DoesNotContain(Shoes, page.Substring(page.IndexOf("class=\"filter\"")));
+                Assert.True(page.IndexOf(Tee) < page.IndexOf(Striped), "price low to high");
+                page = user.Get("/product/productclass.aspx?q_proId=1&order=-2");
+                Assert.True(page.IndexOf(Striped) < page.IndexOf(Tee), "price high to low");
+
+                Assert.Contains("没有找到符合条件的商品。", user.Get("/product/productclass.aspx?q_proId=1&brand=2"));
+                Assert.Contains(Shoes, user.Get("/product/productclass.aspx?brand=2"));
+                // the price range is compared with the cost price when there is one: 30 and 40 here
+                page = user.Get("/product/productclass.aspx?q_proId=1&price1=35&price2=50");
+                Assert.Contains("共 2 件商品", page);
+                Assert.DoesNotContain(Tee, page.Substring(page.IndexOf("class=\"filter\""), page.IndexOf("class=\"pager\"") - page.IndexOf("class=\"filter\"")));
+            }
+        }
+
+        [Fact]
+        public void AKeywordFindsAProduct_ANonsenseOneShowsTheEmptyResult()
+        {
+            using (var user = new Browser())
+            {
+                Assert.Contains(Shoes, user.Get("/product/search.aspx?keyword=" + Uri.EscapeDataString("跑步鞋")));
+                Assert.Contains("没有找到符合条件的商品。", user.Get("/product/search.aspx?keyword=qxzvwk"));
+            }
+        }
+
+        [Fact]
+        public void AProductShowsItsSizesAndAlbum_RemembersItAsViewed_AndAnUnknownOneGoesHome()
+        {
+            using (var user = new Browser())
+            {
+                string page = user.Get("/product/product_content.aspx?q_proId=1");
+                Assert.Contains("<span class=\"size\">M</span>", page);
+                Assert.Contains("S/165", page);
+                Assert.Contains("/uploadfiles/product/list/t001-2.jpg", page);
+                Assert.Contains("可机洗", page);
+                Assert.Contains("T恤两件套", page);
+
+                page = user.Get("/product/product_content.aspx?q_proId=2");
+                Assert.Contains(Tee, page.Substring(page.IndexOf("id=\"history\"")));
+
+                Assert.Contains("推荐品牌", user.Get("/product/product_content.aspx?q_proId=9999"));
+            }
+        }
+
+        [Fact]
+        public void ACatalogueRequestIsStored_AnIncompleteOneIsNot()
+        {
+            using (var user = new Browser())
+            {
+                string name = "req" + DateTime.Now.Ticks % 100000;
+                Assert.Contains("提交成功！", user.Post("/product/require.aspx", "textName", name, "ddlProvince", "北京", "ddlCity", "北京",
+                    "ddlBorough", "东城区", "Address", "长安街1号", "Zip", "100000", "Tel", "", "Mobile", "13800000000"));
+                Assert.Equal(1, Count("select count(*) from mx_magazine where recivename=@v and mobile='13800000000'", name));
+
+                string page = user.Post("/product/require.aspx", "textName", name + "x", "ddlProvince", "北京", "ddlCity", "北京",
+                    "ddlBorough", "东城区", "Address", "长安街1号", "Zip", "", "Tel", "", "Mobile", "13800000000");
+                Assert.Contains("name=\"textName\"", page);
+                Assert.Equal(0, Count("select count(*) from mx_magazine where recivename=@v", name + "x"));
+            }
+        }
+
+        [Fact]
+        public void AnArticleOpensFromItsChannel()
+        {
+            using (var user = new Browser())
+            {
+                string list = user.Get("/article/index.aspx?q_Id=001");
+                Assert.Contains("商城公告", list);
+                int at = list.IndexOf("/article/read.aspx?q_Id=");
+                Assert.True(at > 0, list);
+                string read = user.Get(list.Substring(at, list.IndexOf('"', at) - at));
+                Assert.Contains("欢迎光临QuameLor网上商城", read);
+                Assert.Contains("没有文章。", user.Get("/article/index.aspx?q_Id=001&keyword=qxzvwk"));
+            }
+        }
+
+        [Fact]
+        public void TheHandlersAnswerWithTheirOptions_SourceAndCityPagesForward()
+        {
+            using (var user = new Browser())
+            {
+                Assert.Contains("<option value=\"3\">&nbsp;&nbsp;&nbsp;T恤</option>", user.Get("/filehandle/GetProduct_category_select.ashx"));
+                Assert.Contains("\"value\":3,\"selected\":true", user.Get("/filehandle/GetProduct_category_select.ashx?json=1&value=3"));
+                Assert.Contains("<option value=\"2\" selected=\"selected\">Lor Sport</option>", user.Get("/filehandle/productbrand_select.ashx?name=brand&value=2"));
+                Assert.Equal("→顶级类别|0,┝商城公告|001", user.Get("/filehandle/active_option.ashx?channelId=0"));
+
+                Assert.Contains("跑步鞋", user.Get("/websource/websource.aspx?source=ad1&url=" + Uri.EscapeDataString("/product/search.aspx?keyword=" + Uri.EscapeDataString("跑步鞋"))));
+                Assert.Equal("ad1", user.Cookie("asFrom"));
+                Assert.Contains("推荐品牌", user.Get("/websource/websource.aspx?url=http://example.com/"));
+                Assert.Contains("推荐品牌", user.Get("/controls/cookie.aspx"));
+            }
+        }
+    }
+}
