@@ -5,8 +5,6 @@ namespace QuameLor.TemplateAction.Data
     using QuameLor.Common;
     using QuameLor.Model.Shop;
     using QuameLor.BLL.Shop;
-    using QuameLor.Model.StoreMag;
-    using QuameLor.BLL.StoreMag;
     using QuameLor.Model.SystemInfo;
     using QuameLor.BLL.SystemInfo;
     using QuameLor.BLL.Member;

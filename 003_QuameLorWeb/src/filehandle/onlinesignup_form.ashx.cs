@@ -6,11 +6,9 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Web.Services;
-using QuameLor.Common.WebControl;
 using QuameLor.Common.WebPage;
 using QuameLor.Common.Common;
 
-using QuameLor.Common.Function;
 using QuameLor.Common;
 using QuameLor.Common.DataBase;
 

@@ -17,6 +17,7 @@ using System.Data.SqlClient;
 using QuameLor.Model.Member;
 using QuameLor.Model.Product;
 using QuameLor.BLL.SystemInfo;
+using Productclass = QuameLor.Model.Product.Productclass;
 
 namespace QuameLor.Web.membercenter
 {

@@ -10,10 +10,10 @@ using System.Collections.Generic;
 using System.Linq;
 using QuameLor.Common;
 using QuameLor.Common.WebPage;
-using QuameLor.Common.Numeric;
 using QuameLor.Model.Product;
 using QuameLor.BLL.Product;
 using QuameLor.Common.DataBase;
+using Productclass = QuameLor.Model.Product.Productclass;
 
 namespace QuameLor.Web.product
 {

@@ -1,25 +1,21 @@
 using System;
-using QuameLor.Common.DotNetEncrypt;
-using QuameLor.Common.WebControls;
 using QuameLor.Common.WebPage;
-using QuameLor.Model.KeyValuePair;
 using QuameLor.Model.Member;
 using QuameLor.Model.Order;
 using QuameLor.Model.Product;
 using QuameLor.Model.SystemInfo;
-using QuameLor.BLL.Area;
 using QuameLor.BLL.Member;
 using QuameLor.BLL.SystemInfo;
 using QuameLor.Common.DataBase;
 using QuameLor.TemplateAction.Data;
 using YZS.ViewEngine;
-using QuameLor.BLL.KeyValuePair;
 using QuameLor.BLL.Order;
 using QuameLor.Web.UI;
 using QuameLor.Model.Product;
 using QuameLor.BLL.Product;
 using System.Collections.Generic;
 using System.Linq;
+using Productclass = QuameLor.Model.Product.Productclass;
 
 
 namespace QuameLor.Web.product

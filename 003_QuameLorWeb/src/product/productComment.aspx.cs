@@ -9,7 +9,6 @@ using QuameLor.BLL;
 using QuameLor.BLL.SystemInfo;
 using QuameLor.Common.WebPage;
 using QuameLor.Common.DataBase;
-using QuameLor.Common.File;
 using QuameLor.Common;
 using YZS.ViewEngine;
 using QuameLor.TemplateAction.Data;
@@ -19,11 +18,10 @@ using QuameLor.Model.Member;
 using QuameLor.BLL.Member;
 using QuameLor.Model.Product;
 using QuameLor.BLL.Product;
-using QuameLor.Model.ShoppingCart;
-using QuameLor.BLL.ShoppingCart;
-using QuameLor.BLL.CollectionInfo;
-using QuameLor.Method;
-using QuameLor.BLL.Sales;
+using Productclass = QuameLor.Model.Product.Productclass;
+using MemberInfo = QuameLor.Web.UI.MemberInfo;
+using MemberRank = QuameLor.BLL.Member.MemberRank;
+using MouldInfo = QuameLor.BLL.SystemInfo.MouldInfo;
 namespace QuameLor.Web.product
 {
     public class productComment : System.Web.UI.Page

@@ -172,6 +172,59 @@ namespace QuameLor.SQLServerDAL.Member
             return SQLServerHelper.Exists(strSql.ToString(), parameters) ? GetModel(UserId) : null;
         }
 
+        /// <summary>
+        /// 会员列表（含等级名称）；UserId 模糊匹配，UserGroup、State 小于 0 时不限
+        /// </summary>
+        public DataTable GetList(string UserId, int UserGroup, int State)
+        {
+            StringBuilder strSql = new StringBuilder();
+            strSql.Append("select a.UID,a.UserId,a.Email,a.State,a.Capital,a.Coupons,a.Points,a.RegisterDate,r.Name as GroupName");
+            strSql.Append(" from mx_memberaccount a left join mx_memberrank r on r.Id=a.UserGroup");
+            strSql.Append(" where a.UserId like @UserId and (@UserGroup<0 or a.UserGroup=@UserGroup) and (@State<0 or a.State=@State)");
+            strSql.Append(" order by a.UID desc");
+            SqlParameter[] parameters = {
+					new SqlParameter("@UserId", SqlDbType.NVarChar,52),
+					new SqlParameter("@UserGroup", SqlDbType.Int,4),
+					new SqlParameter("@State", SqlDbType.Int,4)};
+            parameters[0].Value = "%" + (UserId ?? string.Empty) + "%";
+            parameters[1].Value = UserGroup;
+            parameters[2].Value = State;
+            return SQLServerHelper.Query(strSql.ToString(), parameters).Tables[0];
+        }
+
+        /// <summary>
+        /// 删除会员的账户和资料（UID 以逗号分隔）
+        /// </summary>
+        public void DeleteAll(string id)
+        {
+            if (id == null || !System.Text.RegularExpressions.Regex.IsMatch(id, @"^\s*\d+(\s*,\s*\d+)*\s*$"))
+            {
+                return;
+            }
+            StringBuilder strSql = new StringBuilder();
+            strSql.Append("delete from mx_memberinfo where UID in (" + id + ");");
+            strSql.Append("delete from mx_memberaccount where UID in (" + id + ")");
+            SQLServerHelper.ExecuteSql(strSql.ToString());
+        }
+
+        /// <summary>
+        /// 锁定（State=1）或解锁（State=0）会员（UID 以逗号分隔）
+        /// </summary>
+        public void LockAddUnLock(string id, bool locked)
+        {
+            if (id == null || !System.Text.RegularExpressions.Regex.IsMatch(id, @"^\s*\d+(\s*,\s*\d+)*\s*$"))
+            {
+                return;
+            }
+            StringBuilder strSql = new StringBuilder();
+            strSql.Append("update mx_memberaccount set State=@State");
+            strSql.Append(" where UID in (" + id + ")");
+            SqlParameter[] parameters = {
+					new SqlParameter("@State", SqlDbType.Int,4)};
+            parameters[0].Value = locked ? 1 : 0;
+            SQLServerHelper.ExecuteSql(strSql.ToString(), parameters);
+        }
+
         public IDbDataParameter[] ValueParas(QuameLor.Model.Member.MemberAccount model)
         {
             SqlParameter[] parameters = {

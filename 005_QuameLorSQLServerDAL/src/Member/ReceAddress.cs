@@ -85,6 +85,17 @@ namespace QuameLor.SQLServerDAL.Member
 			return GetList(strSql.ToString());
 		}
 
+		/// <summary>
+		/// 分页获取全部会员的地址
+		/// </summary>
+		public DataByPage GetList()
+		{
+			DataByPage dataByPage = new DataByPage();
+			dataByPage.Sql = "[select] * [from] mx_receaddress [where] 1=1 [order by] ID desc";
+			dataByPage.GetRecordSetByPage();
+			return dataByPage;
+		}
+
 		private System.Collections.Generic.List<QuameLor.Model.Member.ReceAddress> GetList(string sql, params SqlParameter[] parameters)
 		{
 			System.Collections.Generic.List<QuameLor.Model.Member.ReceAddress> list = new System.Collections.Generic.List<QuameLor.Model.Member.ReceAddress>();

@@ -5,5 +5,7 @@ namespace QuameLor.IDAL.Member
 	/// </summary>
 	public interface IIntegral
 	{
+		QuameLor.Common.DataBase.DataByPage GetList(string strWhere);
+		void Delete(string id);
 	}
 }

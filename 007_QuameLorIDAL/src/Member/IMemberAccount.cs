@@ -13,5 +13,8 @@ namespace QuameLor.IDAL.Member
 		void Update(QuameLor.Model.Member.MemberAccount model);
 		int Amend(int UID, string columnName, object value);
 		QuameLor.Model.Member.MemberAccount GetModelByNameAndPassword(string UserId, string PassWord);
+		System.Data.DataTable GetList(string UserId, int UserGroup, int State);
+		void DeleteAll(string id);
+		void LockAddUnLock(string id, bool locked);
 	}
 }

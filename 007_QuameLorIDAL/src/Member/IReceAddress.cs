@@ -10,5 +10,6 @@ namespace QuameLor.IDAL.Member
 		void Delete(string id);
 		QuameLor.Model.Member.ReceAddress GetModelByID(int id);
 		System.Collections.Generic.List<QuameLor.Model.Member.ReceAddress> GetAll(string strWhere);
+		QuameLor.Common.DataBase.DataByPage GetList();
 	}
 }

@@ -5,5 +5,6 @@ namespace QuameLor.IDAL.Member
 	/// </summary>
 	public interface IUserInfoNote
 	{
+		int Add(QuameLor.Model.Member.UserInfoNote model);
 	}
 }

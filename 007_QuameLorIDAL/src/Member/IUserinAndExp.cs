@@ -5,5 +5,6 @@ namespace QuameLor.IDAL.Member
 	/// </summary>
 	public interface IUserinAndExp
 	{
+		int Add(QuameLor.Model.Member.UserinAndExp model);
 	}
 }

@@ -1,7 +1,10 @@
 using System;
+using System.Data;
+using System.Web;
 using QuameLor.DALFactory;
 using QuameLor.IDAL.Member;
 using QuameLor.Common.Common;
+using QuameLor.Common.WebPage;
 namespace QuameLor.BLL.Member
 {
 	/// <summary>
@@ -78,6 +81,59 @@ namespace QuameLor.BLL.Member
 		public QuameLor.Model.Member.MemberAccount GetModelByNameAndPassword(string UserId, string PassWord)
 		{
 			return dal.GetModelByNameAndPassword(UserId, DEncryptHelper.Encrypt(PassWord ?? string.Empty, 1));
+		}
+
+		/// <summary>
+		/// 会员列表（汇款、锁定/解锁、删除链接）；按表单 w_l_userid、w_d_UserGroup、w_d_State 搜索
+		/// </summary>
+		public string GetList()
+		{
+			Table table = new Table();
+			table.AddHeadCol("", "<input type=\"checkbox\" id=\"chkAll\" onclick=\"CheckAll(this.form)\" alt=\"全选/取消\" />选择");
+			table.AddHeadCol("", "用户账号");
+			table.AddHeadCol("", "邮箱");
+			table.AddHeadCol("", "会员等级");
+			table.AddHeadCol("", "资金");
+			table.AddHeadCol("", "点券");
+			table.AddHeadCol("", "积分");
+			table.AddHeadCol("", "注册时间");
+			table.AddHeadCol("", "状态");
+			table.AddHeadCol("", "操作");
+			table.AddRow();
+			foreach (DataRow row in dal.GetList(PageRequest.GetString("w_l_userid").Trim(), PageRequest.GetInt("w_d_UserGroup"), PageRequest.GetInt("w_d_State")).Rows)
+			{
+				string uid = row["UID"].ToString();
+				bool locked = row["State"].ToString() == "1";
+				table.AddCol("<input ID=\"cBox\" type=\"checkbox\" value=\"" + uid + "\" />");
+				table.AddCol(HttpUtility.HtmlEncode(row["UserId"].ToString()));
+				table.AddCol(HttpUtility.HtmlEncode(row["Email"].ToString()));
+				table.AddCol(HttpUtility.HtmlEncode(row["GroupName"].ToString()));
+				table.AddCol(row["Capital"].ToString());
+				table.AddCol(row["Coupons"].ToString());
+				table.AddCol(row["Points"].ToString());
+				table.AddCol(row["RegisterDate"].ToString());
+				table.AddCol(locked ? "锁定" : "正常");
+				table.AddCol(string.Format("<a href=\"member_bank_remit.aspx?uid={0}\">汇款</a> <a href='javascript:void(0)' onclick='{1}({0},this)'>{2}</a> <a href='javascript:void(0)' onclick='Del({0},this)'>删除</a>",
+					uid, locked ? "Unlocked" : "locked", locked ? "解锁" : "锁定"));
+				table.AddRow();
+			}
+			return table.GetTable();
+		}
+
+		/// <summary>
+		/// 删除会员的账户和资料（UID 以逗号分隔）
+		/// </summary>
+		public void DeleteAll(string id)
+		{
+			dal.DeleteAll(id);
+		}
+
+		/// <summary>
+		/// 锁定或解锁会员（UID 以逗号分隔）
+		/// </summary>
+		public void LockAddUnLock(string id, bool locked)
+		{
+			dal.LockAddUnLock(id, locked);
 		}
 	}
 }

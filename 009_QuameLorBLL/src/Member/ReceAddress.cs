@@ -49,5 +49,13 @@ namespace QuameLor.BLL.Member
 		{
 			return dal.GetAll(strWhere);
 		}
+
+		/// <summary>
+		/// 全部会员的地址（分页）
+		/// </summary>
+		public QuameLor.Common.DataBase.DataByPage GetList()
+		{
+			return dal.GetList();
+		}
 	}
 }
