@@ -12,11 +12,14 @@ RUN=${RUN_DIR:-$top/run}
 PORT=${PORT:-8080}; SQL_PORT=${SQL_PORT:-14330}; SMTP_PORT=${SMTP_PORT:-2525}; FCGI_PORT=${FCGI_PORT:-9000}
 
 stop() {
-  [ -f "$RUN/nginx.pid" ] && kill "$(cat "$RUN/nginx.pid")" 2>/dev/null || true
-  for p in fastcgi smtp sql; do
-    [ -f "$RUN/$p.pid" ] && kill "$(cat "$RUN/$p.pid")" 2>/dev/null || true
+  local pids=""
+  for p in nginx fastcgi smtp sql; do
+    [ -f "$RUN/$p.pid" ] && pids="$pids $(cat "$RUN/$p.pid")"
     rm -f "$RUN/$p.pid"
   done
+  kill $pids 2>/dev/null || true
+  # wait until they are gone, so that their ports are free for the next start
+  for _ in $(seq 1 50); do kill -0 $pids 2>/dev/null || return 0; sleep 0.1; done
 }
 if [ "${1:-}" = stop ]; then stop; exit 0; fi
 
@@ -43,7 +46,10 @@ mono "$top/stubs/SmtpSink/bin/Debug/net48/SmtpSink.exe" --port "$SMTP_PORT" --di
 echo $! > "$RUN/smtp.pid"
 wait_port "$SQL_PORT"; wait_port "$SMTP_PORT"
 
-MONO_IOMAP=all fastcgi-mono-server4 /applications=/:"$RUN/site" /socket=tcp:127.0.0.1:"$FCGI_PORT" \
+# Mono's System.Data.OleDb throws in the constructor and again in the finalizer of the half-made connection, which
+# would end the host (admin/product/product_import.aspx); the legacy policy lets the finalizer's exception go by.
+sed 's|</configuration>|<runtime><legacyUnhandledExceptionPolicy enabled="1"/></runtime></configuration>|' /etc/mono/config > "$RUN/mono.config"
+MONO_OPTIONS="--config $RUN/mono.config" MONO_IOMAP=all fastcgi-mono-server4 /applications=/:"$RUN/site" /socket=tcp:127.0.0.1:"$FCGI_PORT" \
   /logfile="$RUN/logs/fastcgi.log" /loglevels=Standard > "$RUN/logs/fastcgi.out" 2>&1 &
 echo $! > "$RUN/fastcgi.pid"
 wait_port "$FCGI_PORT"

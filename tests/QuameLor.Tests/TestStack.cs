@@ -39,6 +39,7 @@ namespace QuameLor.Tests
 
         public static Process StartSqlServer(string dataDir)
         {
+            System.Data.SqlClient.SqlConnection.ClearAllPools();
             string dll = Path.Combine(RepoRoot, "stubs/SqlServer/bin/Debug/net10.0/SqlServerStandIn.dll");
             var psi = new ProcessStartInfo("dotnet", "\"" + dll + "\" --port " + SqlPort + " --data \"" + dataDir + "\"")
             { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
@@ -63,6 +64,7 @@ namespace QuameLor.Tests
         /// <summary>Runs start.sh (or "start.sh stop") for a run folder, on the test ports.</summary>
         public static void Site(string runDir, bool stop = false)
         {
+            System.Data.SqlClient.SqlConnection.ClearAllPools();
             var psi = new ProcessStartInfo("bash", "\"" + Path.Combine(RepoRoot, "start.sh") + "\"" + (stop ? " stop" : ""))
             { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
             psi.EnvironmentVariables["RUN_DIR"] = runDir;

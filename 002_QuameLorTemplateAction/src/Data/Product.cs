@@ -1578,7 +1578,7 @@ namespace QuameLor.TemplateAction.Data
                         while (dr.Read())
                         {
                             QuameLor.Model.Order.Orders model = new QuameLor.Model.Order.Orders();
-                            model = order.GetModel(dr["OrderId"].ToString());
+                            model = order.GetModel((int)dr["OrderId"]);
                             model.CustomData = dr["ProId"].ToString() + "|" + dr["ProName"].ToString() + "|" + dr["ProNum"].ToString();
                             list.Add(model);
                         }

@@ -130,7 +130,7 @@ namespace QuameLor.Web.membercenter
                     {
                         proId = Convert.ToInt32(dr["ProId"].ToString());
                         pmod = bp.GetModel(proId);
-                        Url4 = QuameLor.TemplateAction.Common.UrlStr("ProductAskReplyList", "q_askId=" + dr["askId"].ToString(), "product/");
+                        Url4 = QuameLor.TemplateAction.Common.UrlStr("ProductAskReplyList", "q_askId=" + dr["askId"].ToString() + ";q_proId=" + dr["ProId"], "product/");
                         Url3 = string.Format("回复<font color=\"#A20000\">(<a href=\"{1}\"  style=\"color:#A20000\"  target=\"_blank\">{0}</a>)</font>", dr["replyCount"].ToString(), Url4);
                         Url1 = QuameLor.TemplateAction.Common.UrlStr("ProductAskList", "q_proId=" + dr["ProId"].ToString(), "product/");
                         Url2 = string.Format("此商品全部问答<font color=\"#A20000\">(<a href=\"{0}\"  style=\"color:#A20000\" target=\"_blank\">{1}</a>)</font>",Url1, bPA.GetCounyByPid(proId));                        

@@ -105,7 +105,7 @@ namespace QuameLor.Web.membercenter
                     if (dr != null)
                         while (dr.Read())
                         {
-                            if (text.IndexOf("[#list]") > -1)
+                            if (text.IndexOf("[#list]") == -1)
                             {
                                 prowid = Convert.ToInt32(dr["pro_ID"].ToString());
                                 quUrl0 = sp.DummyPaht + "membercenter/CommentSend.aspx?q_proId=" + prowid + "";

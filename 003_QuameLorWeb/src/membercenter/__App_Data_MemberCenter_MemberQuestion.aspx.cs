@@ -119,7 +119,7 @@ namespace QuameLor.Web.membercenter
                     {
 
                         proId = Convert.ToInt32(drP["ProId"].ToString());
-                        yReplyUrl =TemplateAction.Common.UrlStr( "ProductAskReplyList","q_askId="+ drP["id"].ToString(),"product/");
+                        yReplyUrl =TemplateAction.Common.UrlStr( "ProductAskReplyList","q_askId="+ drP["id"].ToString()+";q_proId="+drP["ProId"],"product/");
                         yReply = string.Format("回复<font color=\"#A20000\">(<a href=\"{1}\"  style=\"color:#A20000\" target=\"_blank\">{0}</a>)</font>", drP["replyCount"].ToString(), yReplyUrl);
                         uAskUrl = TemplateAction.Common.UrlStr("ProductAskList", "q_proId=" + drP["ProId"].ToString(), "product/");
                      

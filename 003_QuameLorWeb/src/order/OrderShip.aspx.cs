@@ -19,7 +19,6 @@ using QuameLor.Model.Order;
 using QuameLor.Common;
 using QuameLor.BLL.Member;
 using QuameLor.BLL.Product;
-using QuameLor.Model.MarketingSet;
 using QuameLor.TemplateAction;
 namespace QuameLor.Web.order { 
    public class OrderShip :Page

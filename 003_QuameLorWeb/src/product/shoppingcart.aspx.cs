@@ -12,6 +12,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using QuameLor.BLL.Product;
 using QuameLor.Common.WebPage;
+using WebPage = QuameLor.Common.WebPage;
 using QuameLor.Web.UI;
 using QuameLor.TemplateAction.Data;
 using YZS.ViewEngine;
@@ -42,8 +43,8 @@ namespace QuameLor.Web.product
             #region 处理购物车游客
             if (Session["MemberID"] != null)
             {
-                uid = MemberInfo.GetMemeberId();
-                userid = MemberInfo.GetMemeberName();
+                uid = QuameLor.Web.UI.MemberInfo.GetMemeberId();
+                userid = QuameLor.Web.UI.MemberInfo.GetMemeberName();
                 string name = ru.GetHostName() + ru.GetMacAddress();
                 if (GetShoppingCart(name).Count > 0)
                 {
@@ -680,9 +681,9 @@ namespace QuameLor.Web.product
             RandomUser ru = new RandomUser();
             StringBuilder sb = new StringBuilder();
             var bllpackage = new QuameLor.BLL.Product.ProGiftPackage();
-            var bllgiftgroup = new ProGiftGroup();
+            var bllgiftgroup = new QuameLor.BLL.Product.ProGiftGroup();
             var bllpro = new QuameLor.BLL.Product.ProductInfo();
-            var bllsize = new ProSize();
+            var bllsize = new QuameLor.BLL.Product.ProSize();
             string where = "";
             string name = "";
             if (HttpContext.Current.Session["MemberID"] != null && HttpContext.Current.Session["MemberName"] != null)

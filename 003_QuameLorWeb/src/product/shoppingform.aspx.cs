@@ -6,8 +6,6 @@ using System.Web.UI;
 using QuameLor.Web.UI;
 using QuameLor.Common;
 using QuameLor.Common.WebPage;
-using QuameLor.Model.Common;
-using QuameLor.BLL.Transaction;
 using QuameLor.Web.App_DataAccess;
 using QuameLor.BLL.Order;
 using System.Text;

@@ -157,6 +157,22 @@ namespace QuameLor.SQLServerDAL.Member
         }
 
         /// <summary>
+        /// 修改会员积分
+        /// </summary>
+        public void UpdatePoints(string UID, string Points)
+        {
+            StringBuilder strSql = new StringBuilder();
+            strSql.Append("update mx_memberaccount set Points=@Points");
+            strSql.Append(" where UID=@UID ");
+            SqlParameter[] parameters = {
+                    new SqlParameter("@Points", SqlDbType.Decimal),
+                    new SqlParameter("@UID", SqlDbType.Int,4)};
+            parameters[0].Value = Convert.ToDecimal(Points);
+            parameters[1].Value = Convert.ToInt32(UID);
+            SQLServerHelper.ExecuteSql(strSql.ToString(), parameters);
+        }
+
+        /// <summary>
         /// 按登录名和密码（已加密）得到一个对象实体，不符时为 null
         /// </summary>
         public QuameLor.Model.Member.MemberAccount GetModelByNameAndPassword(string UserId, string PassWord)

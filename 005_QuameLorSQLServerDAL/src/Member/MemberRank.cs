@@ -67,6 +67,17 @@ namespace QuameLor.SQLServerDAL.Member
 			}
 			return list;
 		}
+
+		/// <summary>
+		/// 全部会员等级（按 Priority 从低到高）
+		/// </summary>
+		public DataTable GetList()
+		{
+			StringBuilder strSql = new StringBuilder();
+			strSql.Append("select Id,Name,Discount,Priority from mx_memberrank ");
+			strSql.Append(" order by Priority asc");
+			return SQLServerHelper.Query(strSql.ToString()).Tables[0];
+		}
 		#endregion
 	}
 }

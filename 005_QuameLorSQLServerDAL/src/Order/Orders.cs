@@ -247,14 +247,50 @@ namespace QuameLor.SQLServerDAL.Order
 		}
 
 		/// <summary>
-		/// 分页获取订单（strWhere 以 " and " 开头）
+		/// 分页获取订单（strWhere 是条件，或以 " and " 开头的附加条件）
 		/// </summary>
 		public DataByPage GetListByPage(string strWhere)
 		{
 			DataByPage list = new DataByPage();
-			list.Sql = "[select] * [from] mx_orders [where] 1=1 " + strWhere + " [order by] Id desc";
+			if (strWhere.TrimStart().StartsWith("and ", StringComparison.OrdinalIgnoreCase))
+				strWhere = "1=1 " + strWhere;
+			list.Sql = "[select] * [from] mx_orders [where] " + strWhere + " [order by] Id desc";
 			list.GetRecordSetByPage();
 			return list;
+		}
+
+		/// <summary>
+		/// 增加一条数据（先插入订单号，其余各列由 Update 写入），返回新编号
+		/// </summary>
+		public int Add(QuameLor.Model.Order.Orders model)
+		{
+			StringBuilder strSql = new StringBuilder();
+			strSql.Append("insert into mx_orders(OrderId) values (@OrderId)");
+			strSql.Append(";select @@IDENTITY");
+			SqlParameter[] parameters = {
+					new SqlParameter("@OrderId", SqlDbType.VarChar,50)};
+			parameters[0].Value = model.OrderId;
+			object obj = SQLServerHelper.GetSingle(strSql.ToString(), parameters);
+			if (obj == null)
+				return 0;
+			model.Id = Convert.ToInt32(obj);
+			Update(model);
+			return model.Id;
+		}
+
+		/// <summary>
+		/// 修改一行中某一列的值，返回受影响的行数
+		/// </summary>
+		public int Amend(int Id, string columnName, object value)
+		{
+			StringBuilder strSql = new StringBuilder();
+			strSql.Append("update mx_orders set [" + (columnName ?? string.Empty).Replace("]", "]]") + "]=@Value ");
+			strSql.Append(" where Id=@Id ");
+			SqlParameter[] parameters = {
+					new SqlParameter("@Value", value),
+					new SqlParameter("@Id", SqlDbType.Int,4)};
+			parameters[1].Value = Id;
+			return SQLServerHelper.ExecuteSql(strSql.ToString(), parameters);
 		}
 		#endregion
 	}

@@ -41,6 +41,31 @@ namespace QuameLor.SQLServerDAL.Product
 		}
 
 		/// <summary>
+		/// 启用的配送方式（按排序）
+		/// </summary>
+		public System.Collections.Generic.List<QuameLor.Model.Product.Deliver> GetAll()
+		{
+			System.Collections.Generic.List<QuameLor.Model.Product.Deliver> list = new System.Collections.Generic.List<QuameLor.Model.Product.Deliver>();
+			StringBuilder strSql = new StringBuilder();
+			strSql.Append("select id,name,description,inceptprice,isused from mx_deliver ");
+			strSql.Append(" where isused=1 order by sort asc,id asc ");
+			using (SqlDataReader dataReader = SQLServerHelper.ExecuteReader(strSql.ToString()))
+			{
+				while (dataReader != null && dataReader.Read())
+				{
+					QuameLor.Model.Product.Deliver model = new QuameLor.Model.Product.Deliver();
+					model.ID = Convert.ToInt32(dataReader["id"]);
+					model.Name = Convert.ToString(dataReader["name"]);
+					model.Description = Convert.ToString(dataReader["description"]);
+					model.InceptPrice = Convert.ToDecimal(dataReader["inceptprice"]);
+					model.IsUsed = Convert.ToInt32(dataReader["isused"]);
+					list.Add(model);
+				}
+			}
+			return list;
+		}
+
+		/// <summary>
 		/// 分页获取配送方式列表
 		/// </summary>
 		public DataByPage GetList()

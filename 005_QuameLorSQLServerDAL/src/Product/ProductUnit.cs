@@ -78,6 +78,62 @@ namespace QuameLor.SQLServerDAL.Product
 			list.GetRecordSetByPage();
 			return list;
 		}
+
+		/// <summary>
+		/// 增加一条数据
+		/// </summary>
+		public int Add(QuameLor.Model.Product.ProductUnit model)
+		{
+			StringBuilder strSql = new StringBuilder();
+			strSql.Append("insert into mx_productunit(name,sort)");
+			strSql.Append(" values (@name,@sort)");
+			strSql.Append(";select @@IDENTITY");
+			SqlParameter[] parameters = {
+					new SqlParameter("@name", SqlDbType.NVarChar,50),
+					new SqlParameter("@sort", SqlDbType.Int,4)};
+			parameters[0].Value = model.Name ?? string.Empty;
+			parameters[1].Value = model.Sort;
+			object obj = SQLServerHelper.GetSingle(strSql.ToString(), parameters);
+			return obj == null ? 0 : Convert.ToInt32(obj);
+		}
+
+		/// <summary>
+		/// 是否已有该名称的单位
+		/// </summary>
+		public bool ExistName(string name)
+		{
+			SqlParameter[] parameters = {
+					new SqlParameter("@name", SqlDbType.NVarChar,50)};
+			parameters[0].Value = name ?? string.Empty;
+			return Convert.ToInt32(SQLServerHelper.GetSingle("select count(1) from mx_productunit where name=@name", parameters)) > 0;
+		}
+
+		/// <summary>
+		/// 按条件获取单位列表
+		/// </summary>
+		public System.Collections.Generic.List<QuameLor.Model.Product.ProductUnit> GetAll(string strWhere)
+		{
+			System.Collections.Generic.List<QuameLor.Model.Product.ProductUnit> list = new System.Collections.Generic.List<QuameLor.Model.Product.ProductUnit>();
+			StringBuilder strSql = new StringBuilder();
+			strSql.Append("select id,name,sort from mx_productunit ");
+			if (!string.IsNullOrEmpty(strWhere))
+			{
+				strSql.Append(" where " + strWhere);
+			}
+			strSql.Append(" order by sort asc");
+			using (SqlDataReader dataReader = SQLServerHelper.ExecuteReader(strSql.ToString()))
+			{
+				while (dataReader != null && dataReader.Read())
+				{
+					QuameLor.Model.Product.ProductUnit model = new QuameLor.Model.Product.ProductUnit();
+					model.ID = Convert.ToInt32(dataReader["id"]);
+					model.Name = Convert.ToString(dataReader["name"]);
+					model.Sort = Convert.ToInt32(dataReader["sort"]);
+					list.Add(model);
+				}
+			}
+			return list;
+		}
 		#endregion
 	}
 }

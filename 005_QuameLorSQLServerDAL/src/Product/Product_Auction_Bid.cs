@@ -28,6 +28,17 @@ namespace QuameLor.SQLServerDAL.Product
 			parameters[0].Value = id;
 			return Convert.ToString(SQLServerHelper.GetSingle(strSql.ToString(), parameters));
 		}
+
+		/// <summary>
+		/// 出价记录（分页）
+		/// </summary>
+		public DataByPage GetListByPage()
+		{
+			DataByPage data = new DataByPage();
+			data.Sql = "[select] * [from] mx_product_auction_bid [where] 1=1 [order by] id desc";
+			data.GetRecordSetByPage();
+			return data;
+		}
 		#endregion
 	}
 }

@@ -77,6 +77,25 @@ namespace QuameLor.SQLServerDAL.Product
 			return SQLServerHelper.Query(strSql.ToString(), parameters).Tables[0];
 		}
 
+		/// <summary>
+		/// 按编号取分类（StrID 为逗号分隔的分类编号）
+		/// </summary>
+		public DataTable GetPartData(string StrID)
+		{
+			return GetMoreThanClassName(StrID);
+		}
+
+		/// <summary>
+		/// 全部分类（分页）
+		/// </summary>
+		public DataByPage GetCList()
+		{
+			DataByPage data = new DataByPage();
+			data.Sql = "[select] cid,fatherid,name,parentpath,sort [from] mx_productclass [order by] sort asc,cid asc";
+			data.GetRecordSetByPage();
+			return data;
+		}
+
 		private QuameLor.Model.Product.Productclass GetModel(string strSql, SqlParameter[] parameters)
 		{
 			QuameLor.Model.Product.Productclass model = null;

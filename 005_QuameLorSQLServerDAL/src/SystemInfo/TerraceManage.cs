@@ -45,6 +45,37 @@ namespace QuameLor.SQLServerDAL.SystemInfo
 			}
 			return model;
 		}
+
+		/// <summary>
+		/// 启用的支付方式（按排序）
+		/// </summary>
+		public System.Collections.Generic.List<QuameLor.Model.SystemInfo.TerraceManage> GetAll()
+		{
+			System.Collections.Generic.List<QuameLor.Model.SystemInfo.TerraceManage> list = new System.Collections.Generic.List<QuameLor.Model.SystemInfo.TerraceManage>();
+			StringBuilder strSql = new StringBuilder();
+			strSql.Append("select * from mx_terracemanage ");
+			strSql.Append(" where Tmsetup=1 order by Tmtaxis asc,Tmid asc ");
+			using (SqlDataReader dataReader = SQLServerHelper.ExecuteReader(strSql.ToString()))
+			{
+				while (dataReader != null && dataReader.Read())
+				{
+					QuameLor.Model.SystemInfo.TerraceManage model = new QuameLor.Model.SystemInfo.TerraceManage();
+					model.Tmid = Convert.ToInt32(dataReader["Tmid"]);
+					model.Tmname = Convert.ToString(dataReader["Tmname"]);
+					model.Tmgarden = Convert.ToString(dataReader["Tmgarden"]);
+					model.Tmseller = Convert.ToString(dataReader["Tmseller"]);
+					model.Tmkey = Convert.ToString(dataReader["Tmkey"]);
+					model.Tmaccount = Convert.ToString(dataReader["Tmaccount"]);
+					model.Tmexpenses = Convert.ToString(dataReader["Tmexpenses"]);
+					model.Tmputoutid = Convert.ToInt32(dataReader["Tmputoutid"]);
+					model.Tmputouttypeid = Convert.ToInt32(dataReader["Tmputouttypeid"]);
+					model.Tmsetup = Convert.ToInt32(dataReader["Tmsetup"]);
+					model.Tmtaxis = Convert.ToInt32(dataReader["Tmtaxis"]);
+					list.Add(model);
+				}
+			}
+			return list;
+		}
 		#endregion
 	}
 }

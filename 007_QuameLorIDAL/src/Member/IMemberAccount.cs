@@ -12,6 +12,7 @@ namespace QuameLor.IDAL.Member
 		int Add(QuameLor.Model.Member.MemberAccount model, QuameLor.Model.Member.MemberInfo memberInfo);
 		void Update(QuameLor.Model.Member.MemberAccount model);
 		int Amend(int UID, string columnName, object value);
+		void UpdatePoints(string UID, string Points);
 		QuameLor.Model.Member.MemberAccount GetModelByNameAndPassword(string UserId, string PassWord);
 		System.Data.DataTable GetList(string UserId, int UserGroup, int State);
 		void DeleteAll(string id);

@@ -7,5 +7,6 @@ namespace QuameLor.IDAL.Member
 	{
 		QuameLor.Model.Member.MemberRank GetModel(int id);
 		System.Collections.Generic.List<QuameLor.Model.Member.MemberRank> GetNextList(int priority);
+		System.Data.DataTable GetList();
 	}
 }

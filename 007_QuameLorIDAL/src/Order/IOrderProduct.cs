@@ -6,5 +6,6 @@ namespace QuameLor.IDAL.Order
 	public interface IOrderProduct
 	{
 		QuameLor.Common.DataBase.DataByPage GetListByPage(string strWhere);
+		int Add(QuameLor.Model.Order.OrderProduct model);
 	}
 }

@@ -13,5 +13,7 @@ namespace QuameLor.IDAL.Order
 		System.Data.DataTable OrderCount(string UserId, int OrderStatus);
 		QuameLor.Common.DataBase.DataByPage GetListByWhereAndOrder(string strWhere, int pageSize, string orderBy);
 		QuameLor.Common.DataBase.DataByPage GetListByPage(string strWhere);
+		int Add(QuameLor.Model.Order.Orders model);
+		int Amend(int Id, string columnName, object value);
 	}
 }

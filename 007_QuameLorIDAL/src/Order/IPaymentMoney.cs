@@ -5,5 +5,6 @@ namespace QuameLor.IDAL.Order
 	/// </summary>
 	public interface IPaymentMoney
 	{
+		int Add(QuameLor.Model.Order.PaymentMoney model);
 	}
 }

@@ -5,5 +5,6 @@ namespace QuameLor.IDAL.OrderCard
 	/// </summary>
 	public interface IOrderCardInfo
 	{
+		QuameLor.Model.OrderCard.OrderCardInfo GetModelProductID(int ProductId);
 	}
 }

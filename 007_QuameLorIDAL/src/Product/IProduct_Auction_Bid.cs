@@ -6,5 +6,6 @@ namespace QuameLor.IDAL.Product
 	public interface IProduct_Auction_Bid
 	{
 		string maxValues(string columnName, string productid);
+		QuameLor.Common.DataBase.DataByPage GetListByPage();
 	}
 }

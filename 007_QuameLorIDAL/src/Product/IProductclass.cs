@@ -9,5 +9,7 @@ namespace QuameLor.IDAL.Product
 		QuameLor.Model.Product.Productclass GetPriceById(int proId, string type);
 		System.Data.DataTable GetFatherList(int fatherid);
 		System.Data.DataTable GetMoreThanClassName(string strId);
+		System.Data.DataTable GetPartData(string StrID);
+		QuameLor.Common.DataBase.DataByPage GetCList();
 	}
 }

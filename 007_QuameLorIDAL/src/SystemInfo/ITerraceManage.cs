@@ -6,5 +6,6 @@ namespace QuameLor.IDAL.SystemInfo
 	public interface ITerraceManage
 	{
 		QuameLor.Model.SystemInfo.TerraceManage GetModelById(int id);
+		System.Collections.Generic.List<QuameLor.Model.SystemInfo.TerraceManage> GetAll();
 	}
 }

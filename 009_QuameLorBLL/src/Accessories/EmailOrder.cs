@@ -41,5 +41,21 @@ namespace QuameLor.BLL.Accessories
 		{
 			return dal.GetList();
 		}
+
+		/// <summary>
+		/// 是否已订阅该邮箱
+		/// </summary>
+		public bool Exists(string email)
+		{
+			return dal.Exists(email);
+		}
+
+		/// <summary>
+		/// 增加一条数据
+		/// </summary>
+		public int Add(QuameLor.Model.Accessories.EmailOrder model)
+		{
+			return dal.Add(model);
+		}
 	}
 }

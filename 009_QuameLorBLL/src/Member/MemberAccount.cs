@@ -76,6 +76,14 @@ namespace QuameLor.BLL.Member
 		}
 
 		/// <summary>
+		/// 修改会员积分
+		/// </summary>
+		public void UpdatePoints(string UID, string Points)
+		{
+			dal.UpdatePoints(UID, Points);
+		}
+
+		/// <summary>
 		/// 按登录名和密码得到一个对象实体，不符时为 null
 		/// </summary>
 		public QuameLor.Model.Member.MemberAccount GetModelByNameAndPassword(string UserId, string PassWord)

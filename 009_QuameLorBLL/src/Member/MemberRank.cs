@@ -25,5 +25,13 @@ namespace QuameLor.BLL.Member
 		{
 			return dal.GetNextList(priority);
 		}
+
+		/// <summary>
+		/// 全部会员等级
+		/// </summary>
+		public System.Data.DataTable GetList()
+		{
+			return dal.GetList();
+		}
 	}
 }

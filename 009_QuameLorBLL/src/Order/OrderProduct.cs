@@ -17,5 +17,13 @@ namespace QuameLor.BLL.Order
 		{
 			return dal.GetListByPage(strWhere);
 		}
+
+		/// <summary>
+		/// 增加一条数据
+		/// </summary>
+		public int Add(QuameLor.Model.Order.OrderProduct model)
+		{
+			return dal.Add(model);
+		}
 	}
 }

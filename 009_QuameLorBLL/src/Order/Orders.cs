@@ -73,5 +73,21 @@ namespace QuameLor.BLL.Order
 		{
 			return dal.GetListByPage(strWhere);
 		}
+
+		/// <summary>
+		/// 增加一条数据，返回新编号
+		/// </summary>
+		public int Add(QuameLor.Model.Order.Orders model)
+		{
+			return dal.Add(model);
+		}
+
+		/// <summary>
+		/// 修改一行中某一列的值，返回受影响的行数
+		/// </summary>
+		public int Amend(int Id, string columnName, object value)
+		{
+			return dal.Amend(Id, columnName, value);
+		}
 	}
 }

@@ -19,6 +19,14 @@ namespace QuameLor.BLL.Product
 		}
 
 		/// <summary>
+		/// 启用的配送方式（按排序）
+		/// </summary>
+		public System.Collections.Generic.List<QuameLor.Model.Product.Deliver> GetAll()
+		{
+			return dal.GetAll();
+		}
+
+		/// <summary>
 		/// 分页获取配送方式列表
 		/// </summary>
 		public QuameLor.Common.DataBase.DataByPage GetList()

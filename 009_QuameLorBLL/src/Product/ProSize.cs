@@ -59,11 +59,27 @@ namespace QuameLor.BLL.Product
 		}
 
 		/// <summary>
+		/// 按编号（逗号分隔）取尺码
+		/// </summary>
+		public System.Data.DataTable GetSize(string id)
+		{
+			return dal.GetSize(id);
+		}
+
+		/// <summary>
 		/// 分页获取数据列表
 		/// </summary>
 		public QuameLor.Common.DataBase.DataByPage GetList(string strWhere)
 		{
 			return dal.GetList(strWhere);
+		}
+
+		/// <summary>
+		/// 按条件获得数据列表
+		/// </summary>
+		public System.Collections.Generic.List<QuameLor.Model.Product.ProSize> GetAll(string strWhere)
+		{
+			return dal.GetAll(strWhere);
 		}
 	}
 }

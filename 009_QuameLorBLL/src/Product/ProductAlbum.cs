@@ -17,5 +17,37 @@ namespace QuameLor.BLL.Product
 		{
 			return dal.GetProAlbumAll(productid);
 		}
+
+		/// <summary>
+		/// 增加一张相册图片
+		/// </summary>
+		public int Add(QuameLor.Model.Product.ProductAlbum model)
+		{
+			return dal.Add(model);
+		}
+
+		/// <summary>
+		/// 删除一张相册图片
+		/// </summary>
+		public void Delete(int id)
+		{
+			dal.Delete(id);
+		}
+
+		/// <summary>
+		/// 删除商品（编号逗号分隔）的全部相册图片
+		/// </summary>
+		public void DelAll(string productid)
+		{
+			dal.DelAll(productid);
+		}
+
+		/// <summary>
+		/// 得到一张相册图片（没有时为 null）
+		/// </summary>
+		public QuameLor.Model.Product.ProductAlbum GetModelID(int id)
+		{
+			return dal.GetModelID(id);
+		}
 	}
 }

@@ -57,5 +57,13 @@ namespace QuameLor.BLL.Product
 		{
 			dal.Amend(model);
 		}
+
+		/// <summary>
+		/// 增加一条数据
+		/// </summary>
+		public int Add(QuameLor.Model.Product.ProductAsk model)
+		{
+			return dal.Add(model);
+		}
 	}
 }

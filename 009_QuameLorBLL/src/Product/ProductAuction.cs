@@ -17,5 +17,45 @@ namespace QuameLor.BLL.Product
 		{
 			return dal.GetModelProductID(ProductId);
 		}
+
+		/// <summary>
+		/// 得到一个对象实体（没有时为 null）
+		/// </summary>
+		public QuameLor.Model.Product.ProductAuction GetModelID(int id)
+		{
+			return dal.GetModelID(id);
+		}
+
+		/// <summary>
+		/// 增加一条数据
+		/// </summary>
+		public int Add(QuameLor.Model.Product.ProductAuction model)
+		{
+			return dal.Add(model);
+		}
+
+		/// <summary>
+		/// 更新一条数据
+		/// </summary>
+		public int Update(QuameLor.Model.Product.ProductAuction model)
+		{
+			return dal.Update(model);
+		}
+
+		/// <summary>
+		/// 删除数据
+		/// </summary>
+		public void Delete(string id)
+		{
+			dal.Delete(id);
+		}
+
+		/// <summary>
+		/// 获得数据列表（分页）
+		/// </summary>
+		public QuameLor.Common.DataBase.DataByPage GetList()
+		{
+			return dal.GetList();
+		}
 	}
 }

@@ -41,5 +41,29 @@ namespace QuameLor.BLL.Product
 		{
 			return dal.GetList();
 		}
+
+		/// <summary>
+		/// 增加一条数据
+		/// </summary>
+		public int Add(QuameLor.Model.Product.ProductUnit model)
+		{
+			return dal.Add(model);
+		}
+
+		/// <summary>
+		/// 是否已有该名称的单位
+		/// </summary>
+		public bool ExistName(string name)
+		{
+			return dal.ExistName(name);
+		}
+
+		/// <summary>
+		/// 按条件获取单位列表
+		/// </summary>
+		public System.Collections.Generic.List<QuameLor.Model.Product.ProductUnit> GetAll(string strWhere)
+		{
+			return dal.GetAll(strWhere);
+		}
 	}
 }

@@ -17,5 +17,13 @@ namespace QuameLor.BLL.Product
 		{
 			return dal.maxValues(columnName, productid);
 		}
+
+		/// <summary>
+		/// 出价记录（分页）
+		/// </summary>
+		public QuameLor.Common.DataBase.DataByPage GetListByPage()
+		{
+			return dal.GetListByPage();
+		}
 	}
 }

@@ -41,5 +41,21 @@ namespace QuameLor.BLL.Product
 		{
 			return dal.GetMoreThanClassName(strId);
 		}
+
+		/// <summary>
+		/// 按编号取分类（StrID 为逗号分隔的分类编号）
+		/// </summary>
+		public System.Data.DataTable GetPartData(string StrID)
+		{
+			return dal.GetPartData(StrID);
+		}
+
+		/// <summary>
+		/// 全部分类（分页）
+		/// </summary>
+		public QuameLor.Common.DataBase.DataByPage GetCList()
+		{
+			return dal.GetCList();
+		}
 	}
 }

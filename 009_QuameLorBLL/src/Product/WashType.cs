@@ -41,5 +41,13 @@ namespace QuameLor.BLL.Product
 		{
 			return dal.GetModelByID(id);
 		}
+
+		/// <summary>
+		/// 获得全部洗涤类型
+		/// </summary>
+		public System.Collections.Generic.List<QuameLor.Model.Product.WashType> GetAll()
+		{
+			return dal.GetAll();
+		}
 	}
 }

@@ -17,5 +17,13 @@ namespace QuameLor.BLL.SystemInfo
 		{
 			return dal.GetModelById(id);
 		}
+
+		/// <summary>
+		/// 启用的支付方式（按排序）
+		/// </summary>
+		public System.Collections.Generic.List<QuameLor.Model.SystemInfo.TerraceManage> GetAll()
+		{
+			return dal.GetAll();
+		}
 	}
 }

@@ -2,6 +2,7 @@ using System;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using QuameLor.Common.WebPage;
+using WebControl = QuameLor.Common.WebPage.WebControl;
 using QuameLor.Model;
 using QuameLor.BLL.Member;
 namespace QuameLor.Web.admin.member

@@ -3,6 +3,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using QuameLor.BLL;
 using QuameLor.Common.WebPage;
+using WebControl = QuameLor.Common.WebPage.WebControl;
 using QuameLor.Model;
 using QuameLor.BLL.Member;
 using QuameLor.Model.Member;

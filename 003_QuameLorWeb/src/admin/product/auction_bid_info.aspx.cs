@@ -9,10 +9,7 @@ using QuameLor.Common.DataBase;
 using QuameLor.Common.Common;
 using QuameLor.BLL.Product;
 using QuameLor.BLL;
-using QuameLor.BLL.SmallPlugs;
 using System.Data.SqlClient;
-using QuameLor.Common.SmallPlugs;
-using QuameLor.Model.SmallPlugs;
 
 namespace QuameLor.Web.admin.product
 {
@@ -66,7 +63,7 @@ namespace QuameLor.Web.admin.product
                         productid = reader["productid"].ToString();
                         // Looks up the auction once for every bid row, keyed by the bid's product
                         // id.
-                        auction_mod = auction_bll.GetModelID(Convert.ToInt32(productid));
+                        auction_mod = auction_bll.GetModelProductID(Convert.ToInt32(productid));
 
                         table.AddCol("No." + HttpUtility.HtmlEncode(reader["id"].ToString()));
                         table.AddCol(HttpUtility.HtmlEncode(reader["username"].ToString()));

@@ -11,7 +11,6 @@ using QuameLor.Common.WebPage;
 using QuameLor.Web.UI;
 using QuameLor.BLL.Product;
 using QuameLor.Common.DataBase;
-using QuameLor.Common.Utility;
 
 namespace QuameLor.Web.admin.product
 {

@@ -5,7 +5,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using QuameLor.Common.WebPage;
 using QuameLor.Common;
-using QuameLor.IBLL;
 using QuameLor.BLL;
 using QuameLor.BLL.Product;
 using QuameLor.BLL.Member;

@@ -5,7 +5,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using QuameLor.Common.WebPage;
 using QuameLor.Common;
-using QuameLor.IBLL;
 using QuameLor.BLL;
 using QuameLor.BLL.Product;
 using QuameLor.Model;
@@ -26,7 +25,7 @@ namespace QuameLor.Web.admin.product
         {
             // An id above zero means edit mode. The stored group is loaded into the form before
             // the controls are set up.
-            if (PageRequest.GetInt("id") > 0)
+            if (!IsPostBack && PageRequest.GetInt("id") > 0)
             {
                 BandInfo(PageRequest.GetInt("id"));
             }

@@ -7,8 +7,8 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
 using QuameLor.Common.WebPage;
-using QuameLor.Common.Configuration;
 using QuameLor.Common.DataBase;
+using Table = QuameLor.Common.WebPage.Table;
 
 namespace QuameLor.Web.admin.product
 {

@@ -12,6 +12,7 @@ using QuameLor.Common.WebPage;
 using System.Web.SessionState;
 using System.Security.Cryptography;
 using System.Text;
+using WebControl = QuameLor.Common.WebPage.WebControl;
 
 namespace QuameLor.Web.admin.product
 {
@@ -21,7 +22,7 @@ namespace QuameLor.Web.admin.product
         protected int strid; 
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (PageRequest.GetString("q_id")!="")
+            if (!IsPostBack && PageRequest.GetString("q_id")!="")
             {
                 BandInfo(Convert.ToInt32(PageRequest.GetString("q_id")));
             }

@@ -10,9 +10,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 
 using QuameLor.Model.Product;
-using QuameLor.TemplateAction.Data.Option;
 using QuameLor.Common;
-using QuameLor.Common.OptionHelper;
 using QuameLor.Common.WebPage;
 using QuameLor.BLL.Product;
 

@@ -5,5 +5,6 @@ namespace QuameLor.IDAL.ShopAalliance.Member
 	/// </summary>
 	public interface IMemberAccount
 	{
+		QuameLor.Model.ShopAalliance.Member.MemberAccount GetPwdModel(string UPwd);
 	}
 }

@@ -34,4 +34,6 @@ INSERT INTO [mx_indexAds] ([Name], [picUrl], [linkUrl], [Sort], [State]) VALUES 
 INSERT INTO [mx_proindexalbum] ([albumname], [firstpic], [sort], [state]) VALUES (N'春夏新品目录', '/uploadfiles/album/cover1.jpg', 1, 1);
 INSERT INTO [mx_productindexphoto] ([albumId], [picurl], [picurl2], [linkurl], [name], [sort], [state]) VALUES (1, '/uploadfiles/album/p1.jpg', '', '/uploadfiles/album/p1-big.jpg', N'第1页', 1, 1);
 INSERT INTO [mx_productindexphoto] ([albumId], [picurl], [picurl2], [linkurl], [name], [sort], [state]) VALUES (1, '/uploadfiles/album/p2.jpg', '', '/uploadfiles/album/p2-big.jpg', N'第2页', 2, 1);
+/* cart (product/shoppingcart.aspx): pro_isInvocation 1 keeps a product's own price in the cart, 0 takes its class's nowPrice */
+UPDATE [mx_product] SET [pro_isInvocation] = 1;
 /* end */

@@ -616,7 +616,7 @@ CREATE TABLE [mx_productask] (
 	[id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[ProId] int NOT NULL DEFAULT 0,
 	[uId] int NOT NULL DEFAULT 0,
-	[userId] varchar(50) NOT NULL DEFAULT '',
+	[userId] varchar(50) NULL,
 	[Title] varchar(100) NOT NULL DEFAULT '',
 	[Body] varchar(500) NOT NULL DEFAULT '',
 	[CreateDate] datetime NOT NULL DEFAULT getdate(),
@@ -635,7 +635,7 @@ CREATE TABLE [mx_proaskreply] (
 	[id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[askId] int NOT NULL DEFAULT 0,
 	[uId] int NOT NULL DEFAULT 0,
-	[userId] varchar(50) NOT NULL DEFAULT '',
+	[userId] varchar(50) NULL,
 	[Body] varchar(500) NOT NULL DEFAULT '',
 	[CreateDate] datetime NOT NULL DEFAULT getdate(),
 	[State] int NOT NULL DEFAULT 0

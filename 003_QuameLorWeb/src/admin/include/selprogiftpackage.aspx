@@ -1,0 +1,15 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="selprogiftpackage.aspx.cs" Inherits="QuameLor.Web.admin.include.selprogiftpackage" %>
+
+<!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head>
+    <title>分类选择</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+    <p><asp:TextBox ID="w_l_name" runat="server"></asp:TextBox>
+        <asp:Button ID="butSearch" runat="server" Text="搜索" OnClick="lbSearch_Click" /></p>
+    <asp:Literal ID="Literal1" runat="server"></asp:Literal>
+    </form>
+</body>
+</html>

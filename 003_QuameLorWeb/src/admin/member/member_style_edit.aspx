@@ -1,0 +1,33 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="member_style_edit.aspx.cs" Inherits="QuameLor.Web.admin.member.member_style_edit" %>
+
+<!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head>
+    <title>会员风格编辑</title>
+</head>
+<body>
+    <form runat="server">
+    <div id="iframe_page">
+        <div class="iframe_content">
+            <ul id="menu_tab">
+                <li><asp:HyperLink ID="returnLink" runat="server" NavigateUrl="member_style_list.aspx">返回会员风格管理</asp:HyperLink><asp:LinkButton ID="lbtnSave" runat="server" OnClick="lbtnSave_Click">保存数据</asp:LinkButton></li>
+            </ul>
+            <asp:Panel ID="pnlMsg" runat="server" Visible="False">
+                <h4>操作提示：</h4>
+                <asp:Literal ID="ltlMsg" runat="server"></asp:Literal>
+            </asp:Panel>
+            <table>
+                <tr><td>风格名称:</td><td><asp:TextBox ID="txtName" runat="server" MaxLength="50"></asp:TextBox>
+                    <asp:Panel ID="txtNameTip" runat="server"></asp:Panel></td></tr>
+                <tr><td>排序:</td><td><asp:TextBox ID="txtSort" runat="server">0</asp:TextBox>
+                    <asp:Panel ID="txtSortTip" runat="server"></asp:Panel></td></tr>
+                <tr><td>是否启用:</td><td><asp:RadioButtonList ID="radState" runat="server" RepeatDirection="Horizontal">
+                    <asp:ListItem Selected="True" Value="1">启用</asp:ListItem>
+                    <asp:ListItem Value="0">不启用</asp:ListItem>
+                </asp:RadioButtonList></td></tr>
+            </table>
+        </div>
+    </div>
+    </form>
+</body>
+</html>

@@ -1,0 +1,59 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="product_auction_edit.aspx.cs" Inherits="QuameLor.Web.admin.product.product_auction_edit" %>
+
+<!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head>
+    <title>拍卖</title>
+</head>
+<body>
+    <form runat="server">
+    <div id="iframe_page">
+        <div class="iframe_content">
+            <ul id="menu_tab">
+                <li><a href="product_auction_list.aspx">返回拍卖管理</a>
+                    <asp:LinkButton ID="LinkButton1" runat="server" OnClick="LinkButton1_Click">保存数据</asp:LinkButton></li>
+            </ul>
+            <asp:Panel ID="pnlMsg" runat="server" Visible="False">
+                <h4>操作提示：</h4>
+                <asp:Literal ID="ltlMsg" runat="server"></asp:Literal>
+            </asp:Panel>
+            <table>
+                <tr>
+                    <td>拍卖名称:</td>
+                    <td><asp:TextBox ID="txtAuctionName" runat="server" MaxLength="200"></asp:TextBox></td>
+                </tr>
+                <tr>
+                    <td>拍卖商品:</td>
+                    <td><asp:TextBox ID="txtProductName" runat="server"></asp:TextBox>
+                        <asp:HiddenField ID="hfid" runat="server" /></td>
+                </tr>
+                <tr>
+                    <td>开始时间:</td>
+                    <td><asp:TextBox ID="txtStartTime" runat="server"></asp:TextBox></td>
+                </tr>
+                <tr>
+                    <td>结束时间:</td>
+                    <td><asp:TextBox ID="txtEndTime" runat="server"></asp:TextBox></td>
+                </tr>
+                <tr>
+                    <td>起拍价:</td>
+                    <td><asp:TextBox ID="txtStartPrice" runat="server"></asp:TextBox></td>
+                </tr>
+                <tr>
+                    <td>加价幅度:</td>
+                    <td><asp:TextBox ID="txtAddPrice" runat="server"></asp:TextBox></td>
+                </tr>
+                <tr>
+                    <td>保证金:</td>
+                    <td><asp:TextBox ID="txtDeposit" runat="server"></asp:TextBox></td>
+                </tr>
+                <tr>
+                    <td>拍卖说明:</td>
+                    <td><asp:TextBox ID="txtDescription" runat="server" TextMode="MultiLine"></asp:TextBox></td>
+                </tr>
+            </table>
+        </div>
+    </div>
+    </form>
+</body>
+</html>

@@ -1,0 +1,20 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="product_giftgroup_list.aspx.cs" Inherits="QuameLor.Web.admin.product.product_giftgroup_list" %>
+
+<!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head>
+    <title>礼品包组管理</title>
+</head>
+<body>
+    <form runat="server">
+    <div id="iframe_page">
+        <div class="iframe_content">
+            <ul id="menu_tab">
+                <li><a href="product_giftgroup_edit.aspx">添加礼品包组</a></li>
+            </ul>
+            <asp:Literal ID="lblList" runat="server"></asp:Literal>
+        </div>
+    </div>
+    </form>
+</body>
+</html>

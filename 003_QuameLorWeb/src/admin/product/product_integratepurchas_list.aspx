@@ -1,0 +1,24 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="product_integratepurchas_list.aspx.cs" Inherits="QuameLor.Web.admin.product.product_integratepurchas_list" %>
+
+<!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head>
+    <title>团购管理</title>
+</head>
+<body>
+    <form runat="server">
+    <div id="iframe_page">
+        <div class="iframe_content">
+            <ul id="menu_tab">
+                <li><a href="product_integratepurchas_edit.aspx">添加团购</a></li>
+            </ul>
+            <p>商品名称: <asp:TextBox ID="w_l_productName" runat="server"></asp:TextBox>
+                开始时间: <asp:TextBox ID="w_g_startime" runat="server"></asp:TextBox>
+                结束时间: <asp:TextBox ID="w_e_endtime" runat="server"></asp:TextBox>
+                <asp:LinkButton ID="hlSearch" runat="server" OnClick="hlSearch_Click">搜索</asp:LinkButton></p>
+            <asp:Literal ID="Literal1" runat="server"></asp:Literal>
+        </div>
+    </div>
+    </form>
+</body>
+</html>

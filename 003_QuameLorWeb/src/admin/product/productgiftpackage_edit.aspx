@@ -1,0 +1,70 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="productgiftpackage_edit.aspx.cs" Inherits="QuameLor.Web.admin.product.productgiftpackage_edit" %>
+
+<!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head>
+    <title>礼品包</title>
+</head>
+<body>
+    <form runat="server">
+    <div id="iframe_page">
+        <div class="iframe_content">
+            <ul id="menu_tab">
+                <li><asp:HyperLink ID="returnLink" runat="server" NavigateUrl="product_giftpackage_list.aspx">返回礼品包管理</asp:HyperLink>
+                    <asp:LinkButton ID="LinkButton1" runat="server" OnClick="LinkButton1_Click">保存数据</asp:LinkButton></li>
+            </ul>
+            <asp:Panel ID="pnlMsg" runat="server" Visible="False">
+                <h4>操作提示：</h4>
+                <asp:Literal ID="ltlMsg" runat="server"></asp:Literal>
+            </asp:Panel>
+            <table>
+                <tr>
+                    <td>礼品包名称:</td>
+                    <td><asp:TextBox ID="txtName" runat="server" MaxLength="50"></asp:TextBox>
+                        <asp:Panel ID="txtNameTip" runat="server"></asp:Panel></td>
+                </tr>
+                <tr>
+                    <td>类型:</td>
+                    <td><asp:RadioButtonList ID="rbl_gift" runat="server" RepeatDirection="Horizontal" AutoPostBack="True" OnSelectedIndexChanged="rbl_gift_SelectedIndexChanged">
+                            <asp:ListItem Value="0" Selected="True">商品套装</asp:ListItem>
+                            <asp:ListItem Value="1">满额赠送</asp:ListItem>
+                            <asp:ListItem Value="3">特价礼包</asp:ListItem>
+                        </asp:RadioButtonList></td>
+                </tr>
+                <tr id="giftprc3" runat="server">
+                    <td>价格:</td>
+                    <td><asp:TextBox ID="txtPrice" runat="server">0</asp:TextBox>
+                        <asp:Panel ID="txtPriceTip" runat="server"></asp:Panel></td>
+                </tr>
+                <tr id="giftprc2" runat="server">
+                    <td>赠送金额:</td>
+                    <td><asp:TextBox ID="txtGift" runat="server">0</asp:TextBox>
+                        <asp:Panel ID="txtGiftTip" runat="server"></asp:Panel></td>
+                </tr>
+                <tr>
+                    <td>礼品包商品:</td>
+                    <td><select name="Groupid" multiple="multiple"><asp:Literal ID="ltRelatingProduct" runat="server"></asp:Literal></select></td>
+                </tr>
+                <tr>
+                    <td>是否可用:</td>
+                    <td><asp:RadioButtonList ID="radState" runat="server" RepeatDirection="Horizontal">
+                            <asp:ListItem Value="1" Selected="True">可用</asp:ListItem>
+                            <asp:ListItem Value="0">不可用</asp:ListItem>
+                        </asp:RadioButtonList></td>
+                </tr>
+                <tr>
+                    <td>排序:</td>
+                    <td><asp:TextBox ID="txtSort" runat="server" MaxLength="10">0</asp:TextBox>
+                        <asp:Panel ID="txtSortTip" runat="server"></asp:Panel></td>
+                </tr>
+                <tr>
+                    <td>介绍:</td>
+                    <td><asp:TextBox ID="txtNotes" runat="server" TextMode="MultiLine"></asp:TextBox>
+                        <asp:Panel ID="txtNotesTip" runat="server"></asp:Panel></td>
+                </tr>
+            </table>
+        </div>
+    </div>
+    </form>
+</body>
+</html>

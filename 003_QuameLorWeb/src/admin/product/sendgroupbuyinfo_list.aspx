@@ -1,0 +1,20 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="sendgroupbuyinfo_list.aspx.cs" Inherits="QuameLor.Web.admin.product.sendgroupbuyinfo_list" %>
+
+<!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head>
+    <title>团购申请信息</title>
+</head>
+<body>
+    <form runat="server">
+    <div id="iframe_page">
+        <div class="iframe_content">
+            <ul id="menu_tab">
+                <li><a href="product_integratepurchas_list.aspx">返回团购管理</a></li>
+            </ul>
+            <asp:Literal ID="litInfo" runat="server"></asp:Literal>
+        </div>
+    </div>
+    </form>
+</body>
+</html>

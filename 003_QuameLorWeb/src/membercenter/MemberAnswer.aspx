@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="MemberAnswer.aspx.cs" Inherits="QuameLor.Web.membercenter.MemberAnswer" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="MemberComment.aspx.cs" Inherits="QuameLor.Web.membercenter.MemberComment" %>

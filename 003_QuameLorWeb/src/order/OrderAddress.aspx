@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="OrderAddress.aspx.cs" Inherits="QuameLor.Web.order.OrderAddress" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="ProductAskList.aspx.cs" Inherits="QuameLor.Web.product.ProductAskList" %>

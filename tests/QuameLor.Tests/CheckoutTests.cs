@@ -1,0 +1,154 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Security.Cryptography;
+using System.Text;
+using System.Text.RegularExpressions;
+using QuameLor.Common.DataBase;
+using Xunit;
+
+namespace QuameLor.Tests
+{
+    [Collection("site")]
+    public class CheckoutTests
+    {
+        const string Cart = "/product/shoppingcart.aspx", Form = "/product/shoppingform.aspx";
+        readonly SiteFixture site;
+        public CheckoutTests(SiteFixture site) { this.site = site; }
+
+        static DataRow Row(string sql, string v)
+        {
+            return SQLServerHelper.Query(sql, new SqlParameter("@v", v)).Tables[0].Rows[0];
+        }
+
+        static string Terrace(string name) { return Row("select Tmid from mx_terracemanage where Tmname=@v", name)[0].ToString(); }
+
+        /// <summary>A cart line as the product page posts it: image+name+colour+size+price+type+id+gift+points+quantity.</summary>
+        static string Line(int id, string name, string size, int price, int quantity)
+        {
+            return "/p.jpg+" + name + "+白色+" + size + "+" + price + "+0+" + id + "+0+0+" + quantity + "|";
+        }
+
+        static string[] Address(string zip, params string[] more)
+        {
+            return new[] { "txtUserName", "张三", "ddlProvince", "1", "ddlCity", "2", "ddlBorough", "3", "txtAddress", "长安街1号",
+                "txtZip", zip, "txtPhone", "010-12345678" }.Concat(more).ToArray();
+        }
+
+        static string OrderId(string page)
+        {
+            Match m = Regex.Match(page, "id=\"orderid\">(\\w+)<");
+            Assert.True(m.Success, page);
+            return m.Groups[1].Value;
+        }
+
+        [Fact]
+        public void F11_AGuestAddsTwoProductsChangesAQuantityAndRemovesOne()
+        {
+            using (var guest = new Browser())
+            {
+                Assert.Equal("ok", guest.Post(Cart, "Option", "add", "productinfo", Line(1, "纯棉圆领T恤", "M", 59, 2)));
+                Assert.Equal("ok", guest.Post(Cart, "Option", "add", "productinfo", Line(2, "条纹V领T恤", "", 79, 1)));
+                Assert.Contains("<td>M</td>", guest.Get(Cart));
+                string user = "127.0.0.1" + guest.Cookie("quamelor_visitor");
+                guest.Post(Cart, "Option", "update", "quantity", "3", "id", Row("select id from mx_cart where userid=@v and productid='1'", user)[0].ToString());
+                guest.Post(Cart, "Option", "delete", "type", "0", "id", Row("select id from mx_cart where userid=@v and productid='2'", user)[0].ToString());
+                Assert.Contains("{\"count\":1,\"sumprice\":177.00,", guest.Post(Cart, "Option", "getshoppingcartcount"));
+            }
+        }
+
+        [Fact]
+        public void F12_AGuestChecksOutInFourStepsAndAnEmptyAddressFieldGetsThePagesMessage()
+        {
+            using (var guest = new Browser())
+            {
+                guest.Post(Cart, "Option", "add", "productinfo", Line(1, "纯棉圆领T恤", "L", 59, 3));
+                Assert.Contains("请填写完整的收货地址", guest.Post("/order/OrderAddress.aspx", Address("")));
+                string ship = guest.Post("/order/OrderAddress.aspx", Address("100000"));
+                string address = Regex.Match(ship, "name=\"address\" value=\"(\\d+)\"").Groups[1].Value;
+                string bank = Terrace("银行汇款");
+                Assert.Contains("name=\"terrace\" value=\"" + bank + "\"", guest.Post("/order/OrderShip.aspx?address=" + address, "address", address, "deliver", "1"));
+                string order = OrderId(guest.Post("/order/OrderPayment.aspx?address=" + address + "&deliver=1", "address", address, "deliver", "1", "terrace", bank));
+
+                DataRow o = Row("select Id, UserId, FactPrice, PaymentType, Courier, ConsigneeName from mx_orders where OrderId=@v", order);
+                Assert.Equal(new object[] { "127.0.0.1" + guest.Cookie("quamelor_visitor"), 187m, bank, "普通快递", "张三" }, o.ItemArray.Skip(1).ToArray());
+                DataRow p = Row("select ProId, ProNum, ProYardage, ProPrice from mx_orderproduct where OrderId=@v", o["Id"].ToString());
+                Assert.Equal(new object[] { 1, 3m, "L", 59m }, p.ItemArray);
+                Assert.Contains("购物车中没有商品", guest.Get(Cart));
+            }
+        }
+
+        [Fact]
+        public void F12_AMemberFromAnAllianceLinkChecksOutOnOnePageAtTheMemberPriceAndGetsTheMail()
+        {
+            using (var member = new Browser())
+            {
+                member.Post(Form, "Option", "add", "productinfo", Line(2, "条纹V领T恤", "L", 79, 2));
+                member.SignUpAndSignInAsMember("c15m");
+                SQLServerHelper.ExecuteSql("insert into mx_memberrank(Name,Discount,Priority) values (N'八折会员',80,9)");
+                SQLServerHelper.ExecuteSql("update mx_memberaccount set UserGroup=(select max(Id) from mx_memberrank) where UserId='c15m'");
+                member.Get("/websource/websource.aspx?source=demo01");
+                member.SignInAsMember("c15m", Browser.MemberPassword);
+                Assert.Contains("商品金额：￥126.40（会员价）", member.Get(Form));
+                string order = OrderId(member.Post(Form, Address("200000", "deliver", "2", "terrace", Terrace("银行汇款"))));
+
+                DataRow o = Row("select UserId, TotalPrice, FactPrice, FromWhere, RebateMoney, OrderType from mx_orders where OrderId=@v", order);
+                Assert.Equal(new object[] { "c15m", 158m, 146.40m, "demo01", 7.32m, 2 }, o.ItemArray);
+                string mail = File.ReadAllText(Directory.GetFiles(Path.Combine(site.RunDir, "mail"), "*.eml").OrderBy(f => f)
+                    .Last(f => File.ReadAllText(f).Contains("To: c15m@example.com")));
+                Assert.Contains(order, Encoding.UTF8.GetString(Convert.FromBase64String(Regex.Split(mail, "\r?\n\r?\n")[1].Trim())));
+            }
+        }
+
+        static string Sign(IEnumerable<KeyValuePair<string, string>> query, string key)
+        {
+            string text = string.Join("&", query.Where(p => p.Key != "sign" && p.Key != "sign_type" && p.Value != "")
+                .OrderBy(p => p.Key, StringComparer.Ordinal).Select(p => p.Key + "=" + p.Value)) + key;
+            using (MD5 md5 = MD5.Create())
+                return string.Concat(md5.ComputeHash(Encoding.UTF8.GetBytes(text)).Select(b => b.ToString("x2")));
+        }
+
+        [Fact]
+        public void S04_TheAlipayRequestIsSignedAndOnlyAVerifiedCallbackWithTheShopsKeyMarksTheOrderPaid()
+        {
+            SQLServerHelper.ExecuteSql("update mx_terracemanage set Tmseller='2088000000000001', Tmkey='c15key', Tmaccount='pay@example.com' where Tmname=N'支付宝'");
+            using (var guest = new Browser())
+            using (var raw = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false }) { BaseAddress = new Uri("http://127.0.0.1:" + TestStack.SitePort) })
+            {
+                guest.Post(Cart, "Option", "add", "productinfo", Line(1, "纯棉圆领T恤", "S", 59, 1));
+                string order = OrderId(guest.Post(Form, Address("100000", "deliver", "1", "terrace", Terrace("支付宝"))));
+                Assert.Contains("订单无效或者已经过期", guest.Get("/onlinepayment/alipay/Default.aspx?OrderId=MX0"));
+
+                string gateway = raw.GetAsync("/onlinepayment/alipay/Default.aspx?OrderId=" + order).Result.Headers.Location.ToString();
+                Assert.StartsWith("https://www.alipay.com/cooperate/gateway.do?", gateway);
+                var query = gateway.Substring(gateway.IndexOf('?') + 1).Split('&').Select(p => p.Split('='))
+                    .ToDictionary(p => p[0], p => Uri.UnescapeDataString(p[1].Replace('+', ' ')));
+                Assert.Equal(new[] { order, "69.00", Sign(query, "c15key") }, new[] { query["out_trade_no"], query["price"], query["sign"] });
+
+                File.WriteAllText(site.SitePath("data/alipay_verified.txt"), "c15-n1\n");
+                Func<string, string, string> callback = (key, notifyId) =>
+                {
+                    var back = new Dictionary<string, string> { { "out_trade_no", order }, { "subject", "订单号:" + order },
+                        { "trade_no", "2010000001" }, { "trade_status", "WAIT_SELLER_SEND_GOODS" }, { "notify_id", notifyId } };
+                    back["sign"] = Sign(back, key);
+                    return guest.Get("/onlinepayment/alipay/return_url.aspx?" + string.Join("&", back.Select(p => p.Key + "=" + Uri.EscapeDataString(p.Value))) + "&sign_type=MD5");
+                };
+                Assert.Contains("验证失败", callback("forged", "c15-n1"));
+                Assert.Contains("验证失败", callback("c15key", "c15-n2"));
+                Assert.Equal(0, Row("select PaymentStatus from mx_orders where OrderId=@v", order)[0]);
+                Assert.Contains("支付成功！", callback("c15key", "c15-n1"));
+                Assert.Equal(4, Row("select PaymentStatus from mx_orders where OrderId=@v", order)[0]);
+                Assert.Equal(59m, Row("select gatheringmoney from mx_paymentmoney where orderid=@v", order)[0]);
+
+                string tenpay = raw.GetAsync("/tenpaymd5/md5_pay.aspx?OrdersID=" + order + "&MerchantId=1234567890&MD5Key=k&TotalPrice=69.00").Result.Headers.Location.ToString();
+                Assert.Contains("pay_gate.cgi?cmdno=1&", tenpay);
+                Assert.Contains("&sp_billno=" + order + "&total_fee=6900&", tenpay);
+            }
+        }
+    }
+}
