@@ -292,6 +292,20 @@ namespace QuameLor.SQLServerDAL.Order
 			parameters[1].Value = Id;
 			return SQLServerHelper.ExecuteSql(strSql.ToString(), parameters);
 		}
+
+		/// <summary>
+		/// 删除一条数据
+		/// </summary>
+		public void Delete(int Id)
+		{
+			StringBuilder strSql = new StringBuilder();
+			strSql.Append("delete from mx_orders ");
+			strSql.Append(" where Id=@Id ");
+			SqlParameter[] parameters = {
+					new SqlParameter("@Id", SqlDbType.Int,4)};
+			parameters[0].Value = Id;
+			SQLServerHelper.ExecuteSql(strSql.ToString(), parameters);
+		}
 		#endregion
 	}
 }

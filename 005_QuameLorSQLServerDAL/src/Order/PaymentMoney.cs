@@ -44,6 +44,46 @@ namespace QuameLor.SQLServerDAL.Order
 			object obj = SQLServerHelper.GetSingle(strSql.ToString(), parameters);
 			return obj == null ? 0 : Convert.ToInt32(obj);
 		}
+
+		/// <summary>
+		/// 按条件获取收款记录
+		/// </summary>
+		public System.Collections.Generic.List<QuameLor.Model.Order.PaymentMoney> GetAll(string strWhere)
+		{
+			StringBuilder strSql = new StringBuilder();
+			strSql.Append("select orderid,username,gatheringdate,gatheringmoney,PresentTicket,remark,NoteName,NoteDate from mx_paymentmoney ");
+			if (!string.IsNullOrEmpty(strWhere))
+				strSql.Append(" where " + strWhere);
+			System.Collections.Generic.List<QuameLor.Model.Order.PaymentMoney> list = new System.Collections.Generic.List<QuameLor.Model.Order.PaymentMoney>();
+			using (SqlDataReader dataReader = SQLServerHelper.ExecuteReader(strSql.ToString()))
+			{
+				while (dataReader != null && dataReader.Read())
+				{
+					QuameLor.Model.Order.PaymentMoney model = new QuameLor.Model.Order.PaymentMoney();
+					model.OrderId = Convert.ToString(dataReader["orderid"]);
+					model.UserName = Convert.ToString(dataReader["username"]);
+					model.GatheringDate = Convert.ToDateTime(dataReader["gatheringdate"]);
+					model.GatheringMoney = Convert.ToDecimal(dataReader["gatheringmoney"]);
+					model.PresentTicket = Convert.ToString(dataReader["PresentTicket"]);
+					model.Remark = Convert.ToString(dataReader["remark"]);
+					model.NoteName = Convert.ToString(dataReader["NoteName"]);
+					model.NoteDate = Convert.ToDateTime(dataReader["NoteDate"]);
+					list.Add(model);
+				}
+			}
+			return list;
+		}
+
+		/// <summary>
+		/// 分页获取收款记录
+		/// </summary>
+		public DataByPage GetList(string strWhere)
+		{
+			DataByPage dataByPage = new DataByPage();
+			dataByPage.Sql = "[select] * [from] mx_paymentmoney [where] " + strWhere + " [order by] id desc";
+			dataByPage.GetRecordSetByPage();
+			return dataByPage;
+		}
 		#endregion
 	}
 }

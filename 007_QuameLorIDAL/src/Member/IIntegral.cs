@@ -7,5 +7,6 @@ namespace QuameLor.IDAL.Member
 	{
 		QuameLor.Common.DataBase.DataByPage GetList(string strWhere);
 		void Delete(string id);
+		int Add(QuameLor.Model.Member.Integral model);
 	}
 }

@@ -5,5 +5,6 @@ namespace QuameLor.IDAL.Member
 	/// </summary>
 	public interface IMailReceiver
 	{
+		int Add(QuameLor.Model.Member.MailReceiver model);
 	}
 }

@@ -5,5 +5,6 @@ namespace QuameLor.IDAL.Order
 	/// </summary>
 	public interface IConsignMent
 	{
+		QuameLor.Common.DataBase.DataByPage GetList(string strWhere);
 	}
 }

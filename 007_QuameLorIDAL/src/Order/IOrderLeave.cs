@@ -5,5 +5,6 @@ namespace QuameLor.IDAL.Order
 	/// </summary>
 	public interface IOrderLeave
 	{
+		void Delete(string id);
 	}
 }

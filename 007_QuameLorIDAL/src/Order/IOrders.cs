@@ -15,5 +15,6 @@ namespace QuameLor.IDAL.Order
 		QuameLor.Common.DataBase.DataByPage GetListByPage(string strWhere);
 		int Add(QuameLor.Model.Order.Orders model);
 		int Amend(int Id, string columnName, object value);
+		void Delete(int Id);
 	}
 }

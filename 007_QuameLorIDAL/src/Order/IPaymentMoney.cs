@@ -6,5 +6,7 @@ namespace QuameLor.IDAL.Order
 	public interface IPaymentMoney
 	{
 		int Add(QuameLor.Model.Order.PaymentMoney model);
+		System.Collections.Generic.List<QuameLor.Model.Order.PaymentMoney> GetAll(string strWhere);
+		QuameLor.Common.DataBase.DataByPage GetList(string strWhere);
 	}
 }

@@ -5,5 +5,6 @@ namespace QuameLor.IDAL.Order
 	/// </summary>
 	public interface IPrepayMoney
 	{
+		System.Collections.Generic.List<QuameLor.Model.Order.PrepayMoney> GetAll(string strWhere);
 	}
 }

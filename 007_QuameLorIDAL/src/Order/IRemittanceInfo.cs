@@ -5,5 +5,7 @@ namespace QuameLor.IDAL.Order
 	/// </summary>
 	public interface IRemittanceInfo
 	{
+		int Add(QuameLor.Model.Order.RemittanceInfo model);
+		System.Collections.Generic.List<QuameLor.Model.Order.RemittanceInfo> GetAll(string strWhere);
 	}
 }

@@ -5,5 +5,6 @@ namespace QuameLor.IDAL.SystemInfo
 	/// </summary>
 	public interface IMailSetting
 	{
+		QuameLor.Model.SystemInfo.MailSetting GetModel();
 	}
 }

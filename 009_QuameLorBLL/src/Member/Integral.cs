@@ -25,5 +25,13 @@ namespace QuameLor.BLL.Member
 		{
 			dal.Delete(id);
 		}
+
+		/// <summary>
+		/// 增加一条积分记录
+		/// </summary>
+		public int Add(QuameLor.Model.Member.Integral model)
+		{
+			return dal.Add(model);
+		}
 	}
 }

@@ -90,5 +90,13 @@ namespace QuameLor.BLL.Order
 		{
 			return dal.CardUser(where);
 		}
+
+		/// <summary>
+		/// 分页获取购物车明细（后台）
+		/// </summary>
+		public QuameLor.Common.DataBase.DataByPage GetList(string strWhere)
+		{
+			return dal.GetList(strWhere);
+		}
 	}
 }

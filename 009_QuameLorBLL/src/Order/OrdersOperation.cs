@@ -17,5 +17,13 @@ namespace QuameLor.BLL.Order
 		{
 			return dal.Add(model);
 		}
+
+		/// <summary>
+		/// 分页获取操作记录
+		/// </summary>
+		public QuameLor.Common.DataBase.DataByPage GetList(string strWhere)
+		{
+			return dal.GetList(strWhere);
+		}
 	}
 }

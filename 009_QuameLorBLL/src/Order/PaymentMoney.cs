@@ -17,5 +17,21 @@ namespace QuameLor.BLL.Order
 		{
 			return dal.Add(model);
 		}
+
+		/// <summary>
+		/// 按条件获取收款记录
+		/// </summary>
+		public System.Collections.Generic.List<QuameLor.Model.Order.PaymentMoney> GetAll(string strWhere)
+		{
+			return dal.GetAll(strWhere);
+		}
+
+		/// <summary>
+		/// 分页获取收款记录
+		/// </summary>
+		public QuameLor.Common.DataBase.DataByPage GetList(string strWhere)
+		{
+			return dal.GetList(strWhere);
+		}
 	}
 }

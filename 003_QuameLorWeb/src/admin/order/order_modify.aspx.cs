@@ -9,20 +9,15 @@ using System.Web.UI.HtmlControls;
 using QuameLor.Web.UI;
 using QuameLor.BLL.Member;
 using QuameLor.Model.Member;
-using QuameLor.BLL.ShopCart;
 using QuameLor.Model.Order;
-using QuameLor.BLL.Receiver;
 using QuameLor.BLL.Order;
-using QuameLor.Web.Asp;
 using System.Data.SqlClient;
 using QuameLor.BLL.Product;
 using QuameLor.Common.Common;
 using QuameLor.Model.Product;
-using QuameLor.Model.ShopCart;
 using QuameLor.Model.SystemInfo;
 using QuameLor.Common.WebPage;
 using QuameLor.BLL.SystemInfo;
-using QuameLor.Common.DataType;
 using QuameLor.Common.DataBase;
 
 namespace QuameLor.Web.admin.order

@@ -144,7 +144,7 @@ namespace QuameLor.Web.admin.order
                 operModel.OperationIP = Request.UserHostAddress;
                 if (operBLL.Add(operModel) > 0)
                 {
-                    if (StatusType.Equals("无效"))
+                    if (StatusType.Equals("已取消"))
                     {
                         QuameLor.BLL.SystemInfo.EmailTemplate emailbll = new QuameLor.BLL.SystemInfo.EmailTemplate();
                         QuameLor.Model.SystemInfo.EmailTemplate emailmodel = new QuameLor.Model.SystemInfo.EmailTemplate();

@@ -158,7 +158,7 @@ namespace QuameLor.Web.admin.order
                 if ((OrderOperation.Add(OrderO)) > 0)
                 {
                     //-----------------------取消订单 发送邮件----begin---------
-                    if (StatusType.Equals("无效"))
+                    if (StatusType.Equals("已取消"))
                     {
                         QuameLor.BLL.SystemInfo.EmailTemplate ET = new QuameLor.BLL.SystemInfo.EmailTemplate();
                         QuameLor.Model.SystemInfo.EmailTemplate ETM = new QuameLor.Model.SystemInfo.EmailTemplate();

@@ -16,8 +16,8 @@
             </ul>
             <asp:Panel ID="pnlMsg" runat="server" Visible="False">
                 <h4>操作提示：</h4>
-                <asp:Literal ID="ltlMsg" runat="server"></asp:Literal>
             </asp:Panel>
+            <asp:Literal ID="ltlMsg" runat="server"></asp:Literal>
             <table>
                 <tr>
                     <td>商品分类:</td>
@@ -212,7 +212,7 @@
                 <tr>
                     <td>相册图片:</td>
                     <td><asp:FileUpload ID="fuSmallImages" runat="server" />
-                        <input type="text" name="description" /></td>
+                        <input type="file" name="album" /> <input type="text" name="description" /></td>
                 </tr>
                 <tr>
                     <asp:Literal ID="litaAlbum" runat="server"></asp:Literal>

@@ -449,7 +449,7 @@ CREATE TABLE [mx_productbrand] (
 	[isrecommend] int NOT NULL DEFAULT 0,
 	[sort] int NOT NULL DEFAULT 0
 )
-/* mx_product: as the LINQ entity App_DataAccess/mx_product.cs and 005 Product/ProductInfo.cs; pro_State is a comma list of 0/1 flags */
+/* mx_product: as the LINQ entity App_DataAccess/mx_product.cs and 005 Product/ProductInfo.cs; pro_State and pro_Designation are lists of 0/1 flags each ended by '|' (admin/product), pro_Area an area id */
 CREATE TABLE [mx_product] (
 	[pro_ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[pro_Property] varchar(2000) NOT NULL DEFAULT '',
@@ -479,8 +479,8 @@ CREATE TABLE [mx_product] (
 	[pro_Alarm] int NOT NULL DEFAULT 0,
 	[pro_AuditCount] int NOT NULL DEFAULT 0,
 	[pro_Audit] int NOT NULL DEFAULT 1,
-	[pro_State] varchar(200) NOT NULL DEFAULT '0,0,0,0,0,0',
-	[pro_Designation] varchar(100) NOT NULL DEFAULT '',
+	[pro_State] varchar(200) NOT NULL DEFAULT '0|0|0|0|0|0|',
+	[pro_Designation] varchar(100) NOT NULL DEFAULT '1|0|0|0|0|',
 	[pro_RelatingproID] varchar(1000) NOT NULL DEFAULT '',
 	[pro_RelatingArtID] varchar(1000) NOT NULL DEFAULT '',
 	[pro_CreateTime] datetime NOT NULL DEFAULT getdate(),
@@ -494,7 +494,7 @@ CREATE TABLE [mx_product] (
 	[pro_IsAuto] int NOT NULL DEFAULT 0,
 	[pro_SaleType] int NOT NULL DEFAULT 0,
 	[pro_IntegralPrice] float NOT NULL DEFAULT 0,
-	[pro_Area] varchar(50) NOT NULL DEFAULT '',
+	[pro_Area] varchar(50) NOT NULL DEFAULT '0',
 	[pro_PutoutID] int NOT NULL DEFAULT 0,
 	[pro_PutoutType] int NOT NULL DEFAULT 0,
 	[pro_Templates] nvarchar(50) NOT NULL DEFAULT '',
