@@ -79,6 +79,11 @@ namespace QuameLor.Web
         protected void Application_BeginRequest(Object sender, EventArgs e)
         {
             StartProcessRequest();
+        }
+
+        // the member cookie signs in once the session is there (BeginRequest has none yet)
+        protected void Application_AcquireRequestState(Object sender, EventArgs e)
+        {
             ProcessCookie(string.Empty, string.Empty);
         }
 
@@ -162,7 +167,7 @@ namespace QuameLor.Web
             string memberkey = "MEMBER_COOKIE_KEY";
             string cookieName = QuameLor.Common.Common.DEncryptHelper.Encrypt("quamelor-member", memberkey);
             HttpCookie Cook = System.Web.HttpContext.Current.Request.Cookies[cookieName];
-            if (Cook != null && Cook.Domain == System.Web.HttpContext.Current.Request.ServerVariables["HTTP_HOST"])
+            if (Cook != null)
             {
                 string HCook = Cook.Value;
                 HCook = QuameLor.Common.Common.DEncryptHelper.Decrypt(HCook, memberkey);
@@ -171,7 +176,7 @@ namespace QuameLor.Web
                 System.Web.HttpContext.Current.Response.Cookies["comeUrl"].Domain = System.Web.HttpContext.Current.Request.ServerVariables["HTTP_HOST"];
                 System.Web.HttpContext.Current.Response.Cookies["comeUrl"].Value = System.Web.HttpContext.Current.Request.Url.ToString();
 
-                if (System.Web.HttpContext.Current.Session == null || System.Web.HttpContext.Current.Session["MemberID"] == null || System.Web.HttpContext.Current.Session["MemberName"] == null)
+                if (System.Web.HttpContext.Current.Session != null && (System.Web.HttpContext.Current.Session["MemberID"] == null || System.Web.HttpContext.Current.Session["MemberName"] == null))
                 {
 
                     QuameLor.Model.Member.MemberAccount Manager = new QuameLor.BLL.Member.MemberAccount().GetModel(value[1]); //获取用户信息模型
@@ -189,7 +194,7 @@ namespace QuameLor.Web
                         System.Xml.XmlDocument xmlDoc = new System.Xml.XmlDocument();
                         xmlDoc.XmlResolver = null;
                         string ForumURl = "filehandle/Forum.DNT.ashx?action=login&uid=" + Manager.UID.ToString() + "&user_name=" + Manager.UserId;
-                        xmlDoc.Load(ForumURl);
+                        if (new QuameLor.Web.UI.SysParameter().IsOpenBBS) xmlDoc.Load(ForumURl);
                     }
                 }
 

@@ -1,4 +1,8 @@
 using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using QuameLor.Common.Common;
 using QuameLor.Common.DataBase;
 using Xunit;
 
@@ -31,6 +35,33 @@ namespace QuameLor.Tests
                     "uid", "sa", "pwd", "quamelor", "name", "x", "pass", "y");
                 Assert.Contains("当前数据库链接的参数填写不完整。", page);
             }
+        }
+
+        [Fact]
+        public void AMembersCookieSignsTheMemberInOnALaterVisit()
+        {
+            string name = DEncryptHelper.Encrypt("quamelor-member", "MEMBER_COOKIE_KEY"), value;
+            using (var member = new Browser())
+            {
+                member.SignUpAndSignInAsMember("cookie01");
+                member.Send(HttpMethod.Get, "/filehandle/loginVerifyCodeImg.ashx");
+                HttpResponseMessage signIn = member.Send(HttpMethod.Post, "/filehandle/loginform.ashx", new FormUrlEncodedContent(new[] {
+                    Field("ajax", "1"), Field("txtLoginName", "cookie01"), Field("txtLoginPassword", Browser.MemberPassword),
+                    Field("txtValidateCode", member.Cookie("loginCheckCode")) }));
+                // the site writes the cookie with its host and port as the domain, which a client keeps only by hand
+                value = signIn.Headers.GetValues("Set-Cookie").First(c => c.StartsWith(name + "=")).Split(';')[0].Substring(name.Length + 1);
+            }
+            using (var later = new Browser())
+            {
+                Assert.DoesNotContain("账号：cookie01", later.Get("/membercenter/default.aspx"));
+                later.Cookies.Add(new System.Uri("http://127.0.0.1:" + TestStack.SitePort), new Cookie(name, value));
+                Assert.Contains("账号：cookie01", later.Get("/membercenter/default.aspx"));
+            }
+        }
+
+        static System.Collections.Generic.KeyValuePair<string, string> Field(string key, string value)
+        {
+            return new System.Collections.Generic.KeyValuePair<string, string>(key, value);
         }
 
         [Fact]

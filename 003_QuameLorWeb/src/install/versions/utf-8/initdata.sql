@@ -71,6 +71,8 @@ INSERT INTO [mx_emailtemplate] ([name], [path], [remark], [state], [emailcontent
 INSERT INTO [mx_emailtemplate] ([name], [path], [remark], [state], [emailcontent]) VALUES (N'特惠订阅', '', N'发给订阅特惠信息的邮箱', 1, N'本站最新特惠商品已经上架，欢迎选购。');
 INSERT INTO [mx_emailtemplate] ([name], [path], [remark], [state], [emailcontent]) VALUES (N'发货通知', '', N'未启用', 0, N'尊敬的{#用户账号}：您的订单{#订单号}已发货。');
 INSERT INTO [mx_emailtemplate] ([name], [path], [remark], [state], [emailcontent]) VALUES (N'订单提交通知', '', N'会员下单后发送', 1, N'尊敬的{用户帐号}：您的订单{订单号}已提交成功，我们会尽快为您处理。');
+/* mx_mailsetting: the mail server of admin/order/order_bank_pay.aspx (its code fixes port 587 and SSL) */
+INSERT INTO [mx_mailsetting] ([SmtpServerIP], [MailId], [MailPassword]) VALUES ('127.0.0.1', 'shop@quamelor.local', '');
 /* mx_bankinfo: bank types offered by admin/systeminfo/bank_edit.aspx (it needs at least one) */
 INSERT INTO [mx_bankinfo] ([bankname], [banklogo], [adddate], [adminid], [sort], [state]) VALUES (N'中国工商银行', '', getdate(), 'admin', 1, 1);
 INSERT INTO [mx_bankinfo] ([bankname], [banklogo], [adddate], [adminid], [sort], [state]) VALUES (N'中国建设银行', '', getdate(), 'admin', 2, 1);

@@ -1,0 +1,58 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="order_order_list.aspx.cs" Inherits="QuameLor.Web.admin.order.order_order_list" %>
+
+<!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head>
+    <title>订单管理</title>
+    <script type="text/javascript"><asp:Literal ID="script" runat="server"></asp:Literal></script>
+</head>
+<body>
+    <form runat="server">
+    <div id="iframe_page">
+        <div class="iframe_content">
+            <asp:Panel ID="PanelTel" runat="server" Visible="False">
+                订单号: <asp:TextBox ID="w_l_OrderId" runat="server"></asp:TextBox>
+                用户名: <asp:TextBox ID="w_l_UserId" runat="server"></asp:TextBox>
+                收货人: <asp:TextBox ID="w_l_ConsigneeName" runat="server"></asp:TextBox>
+                订单类型: <asp:DropDownList ID="w_d_OrderType" runat="server"></asp:DropDownList>
+                <asp:LinkButton ID="linkBtnTel" runat="server">搜索</asp:LinkButton>
+            </asp:Panel>
+            <p>下单日期: <input type="text" name="ShoppingDateD" /> 至 <input type="text" name="ShoppingDateX" />
+                订单状态: <asp:DropDownList ID="w_d_OrderStatus" runat="server">
+                    <asp:ListItem Value="">全部</asp:ListItem>
+                    <asp:ListItem Value="0">等待付款</asp:ListItem>
+                    <asp:ListItem Value="1">已确认</asp:ListItem>
+                    <asp:ListItem Value="2">已取消</asp:ListItem>
+                    <asp:ListItem Value="3">交易完成</asp:ListItem>
+                    <asp:ListItem Value="4">交易成功</asp:ListItem>
+                    <asp:ListItem Value="5">取消交易</asp:ListItem>
+                </asp:DropDownList>
+                付款状态: <asp:DropDownList ID="w_d_PaymentStatus" runat="server">
+                    <asp:ListItem Value="">全部</asp:ListItem>
+                    <asp:ListItem Value="0">未付款</asp:ListItem>
+                    <asp:ListItem Value="1">付款</asp:ListItem>
+                    <asp:ListItem Value="2">付款中</asp:ListItem>
+                    <asp:ListItem Value="3">已付清</asp:ListItem>
+                    <asp:ListItem Value="4">Payment</asp:ListItem>
+                    <asp:ListItem Value="5">已付款</asp:ListItem>
+                </asp:DropDownList>
+                物流状态: <asp:DropDownList ID="w_d_OgisticsStatus" runat="server">
+                    <asp:ListItem Value="">全部</asp:ListItem>
+                    <asp:ListItem Value="0">未发货</asp:ListItem>
+                    <asp:ListItem Value="1">配货中</asp:ListItem>
+                    <asp:ListItem Value="2">已发货</asp:ListItem>
+                    <asp:ListItem Value="3">物流验收成功</asp:ListItem>
+                    <asp:ListItem Value="4">配货完成</asp:ListItem>
+                    <asp:ListItem Value="5">已签收</asp:ListItem>
+                </asp:DropDownList>
+                <asp:LinkButton ID="btnOk" runat="server" OnClick="btnOk_Click">搜索</asp:LinkButton></p>
+            <asp:Panel ID="pnlMsg" runat="server" Visible="False">
+                <h4>操作提示：</h4>
+                <asp:Literal ID="ltlMsg" runat="server"></asp:Literal>
+            </asp:Panel>
+            <asp:Literal ID="ltlView" runat="server"></asp:Literal>
+        </div>
+    </div>
+    </form>
+</body>
+</html>

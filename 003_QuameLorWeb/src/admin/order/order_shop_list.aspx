@@ -1,0 +1,24 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="order_shop_list.aspx.cs" Inherits="QuameLor.Web.admin.order.order_shop_list" %>
+
+<!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head>
+    <title>购物车管理</title>
+</head>
+<body>
+    <form runat="server">
+    <div id="iframe_page">
+        <div class="iframe_content">
+            <p>加入日期: <input type="text" name="ShoppingDateD" /> 至 <input type="text" name="ShoppingDateX" />
+                用户账号: <input type="text" name="UserName" />
+                <asp:Button ID="Button1" runat="server" Text="搜索" OnClick="Button1_Click" /></p>
+            <asp:Panel ID="pnlMsg" runat="server" Visible="False">
+                <h4>操作提示：</h4>
+                <asp:Literal ID="ltlMsg" runat="server"></asp:Literal>
+            </asp:Panel>
+            <asp:Literal ID="lblList" runat="server"></asp:Literal>
+        </div>
+    </div>
+    </form>
+</body>
+</html>
