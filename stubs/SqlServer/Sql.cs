@@ -404,11 +404,11 @@ namespace SqlServerStandIn
             return int.TryParse(a[index], out int v) ? v : dflt;
         }
 
-        static readonly Regex Ymd = new Regex(@"^\s*(\d{4})[-/.](\d{1,2})[-/.](\d{1,2})(?:[ T]+(\d{1,2}):(\d{1,2})(?::(\d{1,2})(?:\.(\d{1,7}))?)?\s*(AM|PM|上午|下午)?)?\s*$", RegexOptions.IgnoreCase);
-        static readonly Regex Mdy = new Regex(@"^\s*(\d{1,2})/(\d{1,2})/(\d{4})(?:\s+(\d{1,2}):(\d{1,2})(?::(\d{1,2})(?:\.(\d{1,7}))?)?\s*(AM|PM|上午|下午)?)?\s*$", RegexOptions.IgnoreCase);
+        static readonly Regex Ymd = new Regex(@"^\s*(\d{4})[-/.](\d{1,2})[-/.](\d{1,2})(?:[ T]+(\d{1,2}):(\d{1,2})(?::(\d{1,2})(?:[.:](\d{1,7}))?)?\s*(AM|PM|上午|下午)?)?\s*$", RegexOptions.IgnoreCase);
+        static readonly Regex Mdy = new Regex(@"^\s*(\d{1,2})/(\d{1,2})/(\d{4})(?:\s+(\d{1,2}):(\d{1,2})(?::(\d{1,2})(?:[.:](\d{1,7}))?)?\s*(AM|PM|上午|下午)?)?\s*$", RegexOptions.IgnoreCase);
         public const string DateFormat = "yyyy-MM-dd HH:mm:ss.fff";
 
-        /// <summary>Parses the date texts the code writes (2024/1/5 0:00:00, 2024-01-05 10:20:30, 1/5/2024 12:00:00 AM).</summary>
+        /// <summary>Parses the date texts the code writes (2024/1/5 0:00:00, 2024-01-05 10:20:30, 1/5/2024 12:00:00 AM, 1/5/2024 2:6:7:164 with milliseconds after a colon).</summary>
         public static bool TryDate(string s, out DateTime d, out bool hasTime)
         {
             d = default; hasTime = false;
@@ -428,7 +428,7 @@ namespace SqlServerStandIn
                 hasTime = true;
                 h = int.Parse(m.Groups[4].Value); mi = int.Parse(m.Groups[5].Value);
                 if (m.Groups[6].Success) se = int.Parse(m.Groups[6].Value);
-                if (m.Groups[7].Success) frac = double.Parse("0." + m.Groups[7].Value, CultureInfo.InvariantCulture);
+                if (m.Groups[7].Success) frac = s[m.Groups[7].Index - 1] == ':' ? int.Parse(m.Groups[7].Value) / 1000.0 : double.Parse("0." + m.Groups[7].Value, CultureInfo.InvariantCulture);
                 string ap = m.Groups[8].Value.ToUpperInvariant();
                 if ((ap == "PM" || ap == "下午") && h < 12) h += 12;
                 if ((ap == "AM" || ap == "上午") && h == 12) h = 0;

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/admin/admin_page.master" AutoEventWireup="true" CodeBehind="order_order_TelSend.aspx.cs" Inherits="QuameLor.Web.admin.order.order_order_TelSend" %>
+<%@ Page Language="C#" MasterPageFile="~/admin/admin_page.master" AutoEventWireup="true" EnableEventValidation="false" CodeBehind="order_order_TelSend.aspx.cs" Inherits="QuameLor.Web.admin.order.order_order_TelSend" %>
 
 <asp:Content ID="Content1" ContentPlaceHolderID="workspace" runat="server">
     <ul id="menu_tab">

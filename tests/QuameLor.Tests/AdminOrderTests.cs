@@ -1,0 +1,200 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text;
+using System.Text.RegularExpressions;
+using QuameLor.Common.DataBase;
+using Xunit;
+
+namespace QuameLor.Tests
+{
+    /// <summary>Admin pages for orders and customers' carts (jobs A20, A21).</summary>
+    [Collection("site")]
+    public class AdminOrderTests
+    {
+        const string Order = "/admin/order/", List = Order + "order_order_list.aspx", Ok = "操作成功，已保存该信息";
+        readonly SiteFixture site;
+        public AdminOrderTests(SiteFixture site) { this.site = site; }
+
+        static string One(string sql, string v) { return Convert.ToString(SQLServerHelper.GetSingle(sql, new SqlParameter("@v", v))); }
+
+        static Browser Admin()
+        {
+            var user = new Browser();
+            user.SignInAsAdmin();
+            return user;
+        }
+
+        /// <summary>Checks out one product on the one-page form (bank remittance, 普通快递 at 10); returns the order number.</summary>
+        static string PlaceOrder(Browser user, int product, string name, int price, int points)
+        {
+            user.Post("/product/shoppingform.aspx", "Option", "add", "productinfo", "/p.jpg+" + name + "+白色+M+" + price + "+0+" + product + "+0+" + points + "+1|");
+            string page = user.Post("/product/shoppingform.aspx", "txtUserName", "张三", "ddlProvince", "1", "ddlCity", "2", "ddlBorough", "3",
+                "txtAddress", "长安街1号", "txtZip", "100000", "txtPhone", "010-12345678", "deliver", "1",
+                "terrace", One("select Tmid from mx_terracemanage where Tmname=@v", "银行汇款"));
+            Match m = Regex.Match(page, "id=\"orderid\">(\\w+)<");
+            Assert.True(m.Success, page);
+            return m.Groups[1].Value;
+        }
+
+        static string Member(Browser user, string name, int product, string productName, int price, int points)
+        {
+            user.SignUpAndSignInAsMember(name);
+            return PlaceOrder(user, product, productName, price, points);
+        }
+
+        /// <summary>Posts a page back with its text, hidden and checked fields and its lists' first options, changed by the name/value pairs;
+        /// target is a LinkButton's name or "btn:" and a button's name.</summary>
+        static string PostBack(Browser user, string path, string target, params string[] changes)
+        {
+            string page = user.Get(path);
+            var fields = new Dictionary<string, string>();
+            foreach (Match m in Regex.Matches(page, "<input ([^>]*)>"))
+            {
+                string a = m.Groups[1].Value, type = Attr(a, "type"), name = Attr(a, "name");
+                if (name != null && (type == "hidden" || type == "text" || a.Contains("checked"))) fields[name] = Attr(a, "value") ?? (type == "text" ? "" : "on");
+            }
+            foreach (Match m in Regex.Matches(page, "<select name=\"([^\"]+)\"[^>]*>\\s*<option (?:selected=\"selected\" )?value=\"([^\"]*)\""))
+                fields[m.Groups[1].Value] = m.Groups[2].Value;
+            if (target.StartsWith("btn:")) fields[target.Substring(4)] = "x";
+            else fields["__EVENTTARGET"] = target;
+            for (int i = 0; i < changes.Length; i += 2) fields[changes[i]] = changes[i + 1];
+            return user.Post(path, fields.SelectMany(f => new[] { f.Key, f.Value }).ToArray());
+        }
+
+        static string Attr(string attributes, string name)
+        {
+            Match m = Regex.Match(attributes, "\\b" + name + "=\"([^\"]*)\"");
+            return m.Success ? WebUtility.HtmlDecode(m.Groups[1].Value) : null;
+        }
+
+        [Fact]
+        public void A20_AFrontOrderIsFoundByDateAndStatusConfirmedPaidInCashDispatchedAndFinishedWithPointsAndRank()
+        {
+            SQLServerHelper.ExecuteSql("insert into mx_memberrank(Name,Discount,Priority) values (N'a20银牌',100,500)");
+            SQLServerHelper.ExecuteSql("insert into mx_memberrank(Name,Discount,Priority,FastToBe) values (N'a20金牌',100,1000,1)");
+            try
+            {
+                using (var member = new Browser())
+                using (var admin = Admin())
+                {
+                    string order = Member(member, "a20m", 3, "轻便跑步鞋", 199, 20), id = One("select Id from mx_orders where OrderId=@v", order);
+                    string today = DateTime.Now.ToString("yyyy-MM-dd"), cash = Order + "order_cash_pay.aspx?OrderId=" + id;
+                    Assert.Contains(">" + order + "</a>", PostBack(admin, List, "btnOk", "ShoppingDateD", today, "ShoppingDateX", today, "w_d_OrderStatus", "0"));
+                    Assert.DoesNotContain(order, PostBack(admin, List, "btnOk", "ShoppingDateD", today, "ShoppingDateX", today, "w_d_OrderStatus", "1"));
+                    Assert.Contains("起始日期大于结束日期", PostBack(admin, List, "btnOk", "ShoppingDateD", today, "ShoppingDateX", "2000-01-01"));
+
+                    Assert.Equal("ok", admin.Post(List, "Option", "confirm", "OId", id, "OrderId", order));
+                    // the amount due is the goods' 199 (FanlPrice), not the 209 with the carriage
+                    Assert.Contains("输入的金额错误！", PostBack(admin, cash, "lbtnSave", "rdPayTyep", "货到付款", "txtGatheringMoney", "209"));
+                    Assert.Contains(Ok, PostBack(admin, cash, "lbtnSave", "rdPayTyep", "货到付款", "txtGatheringMoney", "199"));
+                    Assert.Equal("ok", admin.Post(List, "Option", "dis", "OId", id, "OrderId", order));
+                    Assert.Equal("ok", admin.Post(List, "Option", "over", "OId", id, "OrderId", order));
+
+                    string info = admin.Get(Order + "order_order_info.aspx?OrderId=" + id);
+                    Assert.Contains("'>a20m</a>", info);
+                    Assert.Contains("<td>a20m</td><td>" + today + "</td><td>货到付款</td>", info);
+                    var log = Regex.Matches(info, "<td>admin\\(管理员\\)</td><td>([^<]+)</td>").Cast<Match>().Select(m => m.Groups[1].Value);
+                    Assert.Equal(new[] { "交易完成", "配货中", "已经付款", "已确认" }, log);
+                    Assert.Equal("3,1,1", One("select convert(varchar(9),OrderStatus)+','+convert(varchar(9),PaymentStatus)+','+convert(varchar(9),OgisticsStatus) from mx_orders where OrderId=@v", order));
+                    Assert.Equal("20," + One("select Id from mx_memberrank where Name=@v", "a20金牌"),
+                        One("select convert(varchar(20),convert(int,Points))+','+convert(varchar(9),UserGroup) from mx_memberaccount where UserId=@v", "a20m"));
+                    Assert.Equal(One("select UID from mx_memberaccount where UserId=@v", "a20m") + ",20",
+                        One("select convert(varchar(9),userId)+','+convert(varchar(20),convert(int,integral)) from mx_integral where orderid=@v", order));
+                }
+            }
+            finally { SQLServerHelper.ExecuteSql("delete from mx_memberrank where Name like N'a20%'"); }
+        }
+
+        [Fact]
+        public void A20_ACancelledOrderGetsTheCancelMailInTheSink()
+        {
+            using (var member = new Browser())
+            using (var admin = Admin())
+            {
+                string order = Member(member, "a20c", 1, "纯棉圆领T恤", 59, 0), id = One("select Id from mx_orders where OrderId=@v", order);
+                Assert.Equal("ok", admin.Post(List, "Option", "cancel", "OId", id, "OrderId", order));
+                Assert.Equal("2", One("select OrderStatus from mx_orders where OrderId=@v", order));
+                var bodies = Directory.GetFiles(Path.Combine(site.RunDir, "mail"), "*.eml").Select(File.ReadAllText).Where(t => t.Contains("To: a20c@example.com"))
+                    .Select(t => Encoding.UTF8.GetString(Convert.FromBase64String(Regex.Split(t, "\r?\n\r?\n")[1].Trim())));
+                Assert.Contains("尊敬的a20c：您的订单" + order + "已被取消", string.Join("|", bodies));
+            }
+        }
+
+        [Fact]
+        public void A20_TheDetailPageRunsItsWorkflowChangesThePriceAndDeletesALeaveMessage()
+        {
+            using (var guest = new Browser())
+            using (var admin = Admin())
+            {
+                string order = PlaceOrder(guest, 1, "纯棉圆领T恤", 59, 0), id = One("select Id from mx_orders where OrderId=@v", order);
+                string info = Order + "order_order_info.aspx?OrderId=" + id;
+                Assert.Contains("href=\"order_modify.aspx?OrderId=" + id + "\"", admin.Get(info));
+                Assert.Contains("alert('操作成功，订单已经确认。')", admin.Get(info + "&option=confirm&OId=" + order));
+                Assert.Contains("<td>admin(管理员)</td><td>已确认</td>", admin.Get(info));
+                Assert.Contains("alert('价格修改成功！')", PostBack(admin, info + "&option=upmon&OId=" + order, "btn:butUpMoney", "drOption", "=", "txtMoney", "50"));
+                Assert.Equal("50", One("select FanlPrice from mx_orders where OrderId=@v", order));
+
+                string leave = Convert.ToString(SQLServerHelper.GetSingle("insert into mx_orderleave default values;select @@IDENTITY"));
+                Assert.Equal("ok", admin.Post(info, "LeaveOption", "delleave", "id", leave));
+                Assert.Equal("0", One("select count(*) from mx_orderleave where id=@v", leave));
+            }
+        }
+
+        [Fact]
+        public void A20_BothModifyPagesNeedTheWholeAreaThenSaveTheConsigneeAndLogIt()
+        {
+            using (var guest = new Browser())
+            using (var admin = Admin())
+            {
+                string order = PlaceOrder(guest, 1, "纯棉圆领T恤", 59, 0), id = One("select Id from mx_orders where OrderId=@v", order);
+                const string W = "ctl00$workspace$";
+                foreach (string page in new[] { "order_modify", "order_order_TelSend" })
+                {
+                    string path = Order + page + ".aspx?OrderId=" + id;
+                    Assert.Contains("操作失败！请选择省市区。", PostBack(admin, path, W + "lbtnSave", W + "ddlProvince", "1"));
+                    Assert.Contains("操作成功，已保存该信息！", PostBack(admin, path, W + "lbtnSave", W + "txtConsigneeName", page,
+                        W + "ddlProvince", "1", W + "ddlCity", "2", W + "ddlBorough", "4", W + "rdInvoice", "1"));
+                    Assert.Equal(page + "|1,2,4|1", One("select ConsigneeName+'|'+ConsigneeProvince+'|'+convert(varchar(9),Invoice) from mx_orders where OrderId=@v", order));
+                }
+                Assert.Equal("2", One("select count(*) from mx_ordersoperation where OperationType=N'修改订单' and OrdersId=@v", order));
+            }
+        }
+
+        [Fact]
+        public void A20_ABankRemittanceOverTheTotalIsRefusedAndTheOneThatCompletesItMarksThePaymentAndTellsTheMember()
+        {
+            using (var member = new Browser())
+            using (var admin = Admin())
+            {
+                string order = Member(member, "a20b", 1, "纯棉圆领T恤", 59, 0), id = One("select Id from mx_orders where OrderId=@v", order);
+                string bank = Order + "order_bank_pay.aspx?OrderId=" + id;
+                Assert.Contains("输入的金额大于了订单总额！", PostBack(admin, bank, "lbtnSave", "txtRemittanceMoney", "70", "txtBosomNote", "b"));
+                Assert.Contains(Ok, PostBack(admin, bank, "lbtnSave", "txtRemittanceMoney", "60", "txtPresentTick", "5", "txtBosomNote", "b"));
+                Assert.Equal("0", One("select PaymentStatus from mx_orders where OrderId=@v", order));
+                Assert.Contains(Ok, PostBack(admin, bank, "lbtnSave", "txtRemittanceMoney", "9", "txtBosomNote", "b", "cbxInformMode$0", "0"));
+                Assert.Equal("1", One("select PaymentStatus from mx_orders where OrderId=@v", order));
+                Assert.Equal("银行资金确认|5", One("select top 1 m.Body+'|'+convert(varchar(20),convert(int,a.Coupons)) from mx_mailreceiver m inner join mx_memberaccount a on a.UID=m.ReceiverId where a.UserId=@v", "a20b"));
+            }
+        }
+
+        [Fact]
+        public void A21_TheAdminFindsACustomersCartLineByUserAndDeletesIt()
+        {
+            using (var guest = new Browser())
+            using (var admin = Admin())
+            {
+                guest.Post("/product/shoppingcart.aspx", "Option", "add", "productinfo", "/p.jpg+纯棉圆领T恤+白色+S+59+0+1+0+0+2|");
+                string user = "127.0.0.1" + guest.Cookie("quamelor_visitor"), shop = Order + "order_shop_list.aspx";
+                Assert.Contains("<td>" + user + "</td>", admin.Get(shop));
+                Assert.Contains("<td>" + user + "</td>", PostBack(admin, shop, "btn:Button1", "UserName", user, "ShoppingDateD", DateTime.Now.ToString("yyyy-MM-dd")));
+                Assert.DoesNotContain("<td>" + user + "</td>", PostBack(admin, shop, "btn:Button1", "UserName", user + "x"));
+                Assert.Equal("ok", admin.Post(shop, "Option", "del", "id", One("select id from mx_cart where userid=@v", user)));
+                Assert.Equal("0", One("select count(*) from mx_cart where userid=@v", user));
+            }
+        }
+    }
+}
