@@ -1,10 +1,6 @@
 using System;
-using System.Collections.Generic;
-using System.Data.SqlClient;
-using System.Net;
-using System.Text.RegularExpressions;
-using QuameLor.Common.DataBase;
 using Xunit;
+using static QuameLor.Tests.Database;
 
 namespace QuameLor.Tests
 {
@@ -16,16 +12,7 @@ namespace QuameLor.Tests
         readonly SiteFixture site;
         public AdminMemberTests(SiteFixture site) { this.site = site; }
 
-        static string One(string sql, string v) { return Convert.ToString(SQLServerHelper.GetSingle(sql, new SqlParameter("@v", v))); }
-
         static string Uid(string name) { return One("select UID from mx_memberaccount where UserId=@v", name); }
-
-        static Browser Admin()
-        {
-            var user = new Browser();
-            user.SignInAsAdmin();
-            return user;
-        }
 
         static void SignUp(params string[] names)
         {
@@ -33,39 +20,12 @@ namespace QuameLor.Tests
                 using (var user = new Browser()) user.SignUpAndSignInAsMember(name);
         }
 
-        /// <summary>Posts a page back with its text, hidden and checked fields and its lists' first options, changed by the name/value pairs;
-        /// target is a LinkButton's id or "btn:" and a button's name.</summary>
-        static string PostBack(Browser user, string path, string target, params string[] changes)
-        {
-            string page = user.Get(path);
-            var fields = new Dictionary<string, string>();
-            foreach (Match m in Regex.Matches(page, "<input ([^>]*)>"))
-            {
-                string a = m.Groups[1].Value, type = Attr(a, "type"), name = Attr(a, "name");
-                if (name != null && (type == "hidden" || type == "text" || a.Contains("checked"))) fields[name] = Attr(a, "value") ?? (type == "text" ? "" : "on");
-            }
-            foreach (Match m in Regex.Matches(page, "<select name=\"([^\"]+)\"[^>]*>\\s*<option (?:selected=\"selected\" )?value=\"([^\"]*)\""))
-                fields[m.Groups[1].Value] = m.Groups[2].Value;
-            if (target.StartsWith("btn:")) fields[target.Substring(4)] = "x";
-            else fields["__EVENTTARGET"] = target;
-            for (int i = 0; i < changes.Length; i += 2) fields[changes[i]] = changes[i + 1];
-            var flat = new List<string>();
-            foreach (var f in fields) { flat.Add(f.Key); flat.Add(f.Value); }
-            return user.Post(path, flat.ToArray());
-        }
-
-        static string Attr(string attributes, string name)
-        {
-            Match m = Regex.Match(attributes, "\\b" + name + "=\"([^\"]*)\"");
-            return m.Success ? WebUtility.HtmlDecode(m.Groups[1].Value) : null;
-        }
-
         [Fact]
         public void A22_TwoNewMembersAreListedOneIsLockedOutUnlockedAndDeleted()
         {
             SignUp("a22one", "a22two");
             string one = Uid("a22one"), two = Uid("a22two"), list = Member + "member_list.aspx";
-            using (var admin = Admin())
+            using (var admin = Browser.SignedInAdmin())
             using (var member = new Browser())
             {
                 Assert.Contains("<td>a22one</td><td>a22one@example.com</td><td>普通会员</td>", admin.Get(list));
@@ -73,7 +33,7 @@ namespace QuameLor.Tests
 
                 admin.Post(list, "Option", "locked", "id", one);
                 Assert.Contains("该用户已被冻结！", member.SignInAsMember("a22one", Browser.MemberPassword));
-                string locked = PostBack(admin, list, "LinkButton1", "w_d_State", "1");
+                string locked = admin.PostBack(list, "LinkButton1", "w_d_State", "1");
                 Assert.Contains("<td>a22one</td>", locked);
                 Assert.Contains("onclick='Unlocked(" + one + ",this)'>解锁</a>", locked);
                 Assert.DoesNotContain("<td>a22two</td>", locked);
@@ -93,19 +53,19 @@ namespace QuameLor.Tests
         {
             SignUp("a23");
             string remit = Member + "member_bank_remit.aspx?uid=" + Uid("a23");
-            using (var admin = Admin())
+            using (var admin = Browser.SignedInAdmin())
             {
                 string page = admin.Get(remit);
                 Assert.Contains("<td>a23</td>", page);
                 // the amount field carries the page's message for the form's check
                 Assert.Contains("validatetype=\"isint\" warning=\"必填\" error=\"该项必须为数字类型\"", page);
 
-                Assert.Contains("操作成功！", PostBack(admin, remit, "lbSave", "txtMoney", "500", "cbxSendCoupons", "on", "txtCoupons", "20", "txtRemark", "工行汇款"));
+                Assert.Contains("操作成功！", admin.PostBack(remit, "lbSave", "txtMoney", "500", "cbxSendCoupons", "on", "txtCoupons", "20", "txtRemark", "工行汇款"));
                 Assert.Contains("<td>a23</td><td>a23@example.com</td><td>普通会员</td><td>500.00</td><td>20.00</td>", admin.Get(Member + "member_list.aspx"));
                 Assert.Equal("1", One("select count(*) from mx_userinandexp where UserId=@v and AdsumMoney=500 and PresentCoupons=20 and Remark='工行汇款' and NoteName='admin'", "a23"));
                 Assert.Equal("1", One("select count(*) from mx_userinfonote where Username=@v and TicketCount=20", "a23"));
 
-                PostBack(admin, remit, "lbSave", "txtMoney", "");
+                admin.PostBack(remit, "lbSave", "txtMoney", "");
                 Assert.Equal("1", One("select count(*) from mx_memberaccount where UserId=@v and Capital=500", "a23"));
                 Assert.Equal("1", One("select count(*) from mx_userinandexp where UserId=@v", "a23"));
             }
@@ -115,15 +75,15 @@ namespace QuameLor.Tests
         static void AddEditSortSwitchDelete(string kind, string table, string[] first, string[] second, string[] edit)
         {
             string list = Member + "member_" + kind + "_list.aspx", edit_ = Member + "member_" + kind + "_edit.aspx";
-            using (var admin = Admin())
+            using (var admin = Browser.SignedInAdmin())
             {
-                Assert.Contains(Ok, PostBack(admin, edit_, "lbtnSave", first));
-                Assert.Contains(Ok, PostBack(admin, edit_, "lbtnSave", second));
+                Assert.Contains(Ok, admin.PostBack(edit_, "lbtnSave", first));
+                Assert.Contains(Ok, admin.PostBack(edit_, "lbtnSave", second));
                 string a = One("select max(id) from " + table + " where name=@v", first[1]), b = One("select max(id) from " + table + " where name=@v", second[1]);
                 Func<string, int> at = name => admin.Get(list).IndexOf("<td>" + name + "</td>");
                 Assert.True(at(first[1]) >= 0 && at(first[1]) < at(second[1]));
 
-                Assert.Contains(Ok, PostBack(admin, edit_ + "?id=" + b, "lbtnSave", edit));
+                Assert.Contains(Ok, admin.PostBack(edit_ + "?id=" + b, "lbtnSave", edit));
                 Assert.Equal("ok", admin.Post(list, "Option", "sort", "id", b, "SortID", "0"));
                 Assert.True(at(edit[1]) >= 0 && at(edit[1]) < at(first[1]));
                 Assert.Equal("ok", admin.Post(list, "Option", "isuse", "id", a));
@@ -131,7 +91,7 @@ namespace QuameLor.Tests
                 Assert.Equal("ok", admin.Post(list, "Option", "del", "id", a));
                 Assert.DoesNotContain("<td>" + first[1] + "</td>", admin.Get(list));
                 // a sort that is not a number gets the page's message
-                Assert.Contains("操作失败，请查看数据格式是否符合要求", PostBack(admin, edit_, "lbtnSave", "txtName", "x", "txtSort", ""));
+                Assert.Contains("操作失败，请查看数据格式是否符合要求", admin.PostBack(edit_, "lbtnSave", "txtName", "x", "txtSort", ""));
             }
         }
 
@@ -161,7 +121,7 @@ namespace QuameLor.Tests
                         "ddlCity", "北京市", "ddlBorough", "东城区", "txtAddress", name + "路1号", "txtZip", "100000", "txtMobile", "13800000000"));
                 }
             const string list = "/admin/accessories/ReciveAddress.aspx";
-            using (var admin = Admin())
+            using (var admin = Browser.SignedInAdmin())
             {
                 Assert.Contains("<td>a26one</td><td>收件a26one</td><td>a26one路1号</td><td>13800000000", admin.Get(list));
                 Assert.Contains("<td>a26two</td>", admin.Get(list));
@@ -178,10 +138,10 @@ namespace QuameLor.Tests
             foreach (string name in new[] { "a27one", "a27two" })
                 One("insert into mx_integral(userId,orderid,integral,integralStatus,origin) select UID,'',15,0,'购买商品赠送积分。' from mx_memberaccount where UserId=@v", name);
             const string list = "/admin/accessories/pro_points_list.aspx";
-            using (var admin = Admin())
+            using (var admin = Browser.SignedInAdmin())
             {
                 Assert.Contains("<td>a27one</td><td> - </td><td>15.00</td><td>购买商品赠送积分。</td><td>收入</td>", admin.Get(list));
-                string found = PostBack(admin, list, "btn:btnSearch", "w_l_username", "a27two");
+                string found = admin.PostBack(list, "btn:btnSearch", "w_l_username", "a27two");
                 Assert.Contains("<td>a27two</td>", found);
                 Assert.DoesNotContain("<td>a27one</td>", found);
 

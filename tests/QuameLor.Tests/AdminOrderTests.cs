@@ -1,13 +1,11 @@
 using System;
-using System.Collections.Generic;
-using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
-using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
 using QuameLor.Common.DataBase;
 using Xunit;
+using static QuameLor.Tests.Database;
 
 namespace QuameLor.Tests
 {
@@ -18,15 +16,6 @@ namespace QuameLor.Tests
         const string Order = "/admin/order/", List = Order + "order_order_list.aspx", Ok = "操作成功，已保存该信息";
         readonly SiteFixture site;
         public AdminOrderTests(SiteFixture site) { this.site = site; }
-
-        static string One(string sql, string v) { return Convert.ToString(SQLServerHelper.GetSingle(sql, new SqlParameter("@v", v))); }
-
-        static Browser Admin()
-        {
-            var user = new Browser();
-            user.SignInAsAdmin();
-            return user;
-        }
 
         /// <summary>Checks out one product on the one-page form (bank remittance, 普通快递 at 10); returns the order number.</summary>
         static string PlaceOrder(Browser user, int product, string name, int price, int points)
@@ -46,31 +35,6 @@ namespace QuameLor.Tests
             return PlaceOrder(user, product, productName, price, points);
         }
 
-        /// <summary>Posts a page back with its text, hidden and checked fields and its lists' first options, changed by the name/value pairs;
-        /// target is a LinkButton's name or "btn:" and a button's name.</summary>
-        static string PostBack(Browser user, string path, string target, params string[] changes)
-        {
-            string page = user.Get(path);
-            var fields = new Dictionary<string, string>();
-            foreach (Match m in Regex.Matches(page, "<input ([^>]*)>"))
-            {
-                string a = m.Groups[1].Value, type = Attr(a, "type"), name = Attr(a, "name");
-                if (name != null && (type == "hidden" || type == "text" || a.Contains("checked"))) fields[name] = Attr(a, "value") ?? (type == "text" ? "" : "on");
-            }
-            foreach (Match m in Regex.Matches(page, "<select name=\"([^\"]+)\"[^>]*>\\s*<option (?:selected=\"selected\" )?value=\"([^\"]*)\""))
-                fields[m.Groups[1].Value] = m.Groups[2].Value;
-            if (target.StartsWith("btn:")) fields[target.Substring(4)] = "x";
-            else fields["__EVENTTARGET"] = target;
-            for (int i = 0; i < changes.Length; i += 2) fields[changes[i]] = changes[i + 1];
-            return user.Post(path, fields.SelectMany(f => new[] { f.Key, f.Value }).ToArray());
-        }
-
-        static string Attr(string attributes, string name)
-        {
-            Match m = Regex.Match(attributes, "\\b" + name + "=\"([^\"]*)\"");
-            return m.Success ? WebUtility.HtmlDecode(m.Groups[1].Value) : null;
-        }
-
         [Fact]
         public void A20_AFrontOrderIsFoundByDateAndStatusConfirmedPaidInCashDispatchedAndFinishedWithPointsAndRank()
         {
@@ -79,18 +43,18 @@ namespace QuameLor.Tests
             try
             {
                 using (var member = new Browser())
-                using (var admin = Admin())
+                using (var admin = Browser.SignedInAdmin())
                 {
                     string order = Member(member, "a20m", 3, "轻便跑步鞋", 199, 20), id = One("select Id from mx_orders where OrderId=@v", order);
                     string today = DateTime.Now.ToString("yyyy-MM-dd"), cash = Order + "order_cash_pay.aspx?OrderId=" + id;
-                    Assert.Contains(">" + order + "</a>", PostBack(admin, List, "btnOk", "ShoppingDateD", today, "ShoppingDateX", today, "w_d_OrderStatus", "0"));
-                    Assert.DoesNotContain(order, PostBack(admin, List, "btnOk", "ShoppingDateD", today, "ShoppingDateX", today, "w_d_OrderStatus", "1"));
-                    Assert.Contains("起始日期大于结束日期", PostBack(admin, List, "btnOk", "ShoppingDateD", today, "ShoppingDateX", "2000-01-01"));
+                    Assert.Contains(">" + order + "</a>", admin.PostBack(List, "btnOk", "ShoppingDateD", today, "ShoppingDateX", today, "w_d_OrderStatus", "0"));
+                    Assert.DoesNotContain(order, admin.PostBack(List, "btnOk", "ShoppingDateD", today, "ShoppingDateX", today, "w_d_OrderStatus", "1"));
+                    Assert.Contains("起始日期大于结束日期", admin.PostBack(List, "btnOk", "ShoppingDateD", today, "ShoppingDateX", "2000-01-01"));
 
                     Assert.Equal("ok", admin.Post(List, "Option", "confirm", "OId", id, "OrderId", order));
                     // the amount due is the goods' 199 (FanlPrice), not the 209 with the carriage
-                    Assert.Contains("输入的金额错误！", PostBack(admin, cash, "lbtnSave", "rdPayTyep", "货到付款", "txtGatheringMoney", "209"));
-                    Assert.Contains(Ok, PostBack(admin, cash, "lbtnSave", "rdPayTyep", "货到付款", "txtGatheringMoney", "199"));
+                    Assert.Contains("输入的金额错误！", admin.PostBack(cash, "lbtnSave", "rdPayTyep", "货到付款", "txtGatheringMoney", "209"));
+                    Assert.Contains(Ok, admin.PostBack(cash, "lbtnSave", "rdPayTyep", "货到付款", "txtGatheringMoney", "199"));
                     Assert.Equal("ok", admin.Post(List, "Option", "dis", "OId", id, "OrderId", order));
                     Assert.Equal("ok", admin.Post(List, "Option", "over", "OId", id, "OrderId", order));
 
@@ -113,7 +77,7 @@ namespace QuameLor.Tests
         public void A20_ACancelledOrderGetsTheCancelMailInTheSink()
         {
             using (var member = new Browser())
-            using (var admin = Admin())
+            using (var admin = Browser.SignedInAdmin())
             {
                 string order = Member(member, "a20c", 1, "纯棉圆领T恤", 59, 0), id = One("select Id from mx_orders where OrderId=@v", order);
                 Assert.Equal("ok", admin.Post(List, "Option", "cancel", "OId", id, "OrderId", order));
@@ -128,17 +92,17 @@ namespace QuameLor.Tests
         public void A20_TheDetailPageRunsItsWorkflowChangesThePriceAndDeletesALeaveMessage()
         {
             using (var guest = new Browser())
-            using (var admin = Admin())
+            using (var admin = Browser.SignedInAdmin())
             {
                 string order = PlaceOrder(guest, 1, "纯棉圆领T恤", 59, 0), id = One("select Id from mx_orders where OrderId=@v", order);
                 string info = Order + "order_order_info.aspx?OrderId=" + id;
                 Assert.Contains("href=\"order_modify.aspx?OrderId=" + id + "\"", admin.Get(info));
                 Assert.Contains("alert('操作成功，订单已经确认。')", admin.Get(info + "&option=confirm&OId=" + order));
                 Assert.Contains("<td>admin(管理员)</td><td>已确认</td>", admin.Get(info));
-                Assert.Contains("alert('价格修改成功！')", PostBack(admin, info + "&option=upmon&OId=" + order, "btn:butUpMoney", "drOption", "=", "txtMoney", "50"));
+                Assert.Contains("alert('价格修改成功！')", admin.PostBack(info + "&option=upmon&OId=" + order, "btn:butUpMoney", "drOption", "=", "txtMoney", "50"));
                 Assert.Equal("50", One("select FanlPrice from mx_orders where OrderId=@v", order));
 
-                string leave = Convert.ToString(SQLServerHelper.GetSingle("insert into mx_orderleave default values;select @@IDENTITY"));
+                string leave = One("insert into mx_orderleave default values;select @@IDENTITY");
                 Assert.Equal("ok", admin.Post(info, "LeaveOption", "delleave", "id", leave));
                 Assert.Equal("0", One("select count(*) from mx_orderleave where id=@v", leave));
             }
@@ -148,15 +112,15 @@ namespace QuameLor.Tests
         public void A20_BothModifyPagesNeedTheWholeAreaThenSaveTheConsigneeAndLogIt()
         {
             using (var guest = new Browser())
-            using (var admin = Admin())
+            using (var admin = Browser.SignedInAdmin())
             {
                 string order = PlaceOrder(guest, 1, "纯棉圆领T恤", 59, 0), id = One("select Id from mx_orders where OrderId=@v", order);
                 const string W = "ctl00$workspace$";
                 foreach (string page in new[] { "order_modify", "order_order_TelSend" })
                 {
                     string path = Order + page + ".aspx?OrderId=" + id;
-                    Assert.Contains("操作失败！请选择省市区。", PostBack(admin, path, W + "lbtnSave", W + "ddlProvince", "1"));
-                    Assert.Contains("操作成功，已保存该信息！", PostBack(admin, path, W + "lbtnSave", W + "txtConsigneeName", page,
+                    Assert.Contains("操作失败！请选择省市区。", admin.PostBack(path, W + "lbtnSave", W + "ddlProvince", "1"));
+                    Assert.Contains("操作成功，已保存该信息！", admin.PostBack(path, W + "lbtnSave", W + "txtConsigneeName", page,
                         W + "ddlProvince", "1", W + "ddlCity", "2", W + "ddlBorough", "4", W + "rdInvoice", "1"));
                     Assert.Equal(page + "|1,2,4|1", One("select ConsigneeName+'|'+ConsigneeProvince+'|'+convert(varchar(9),Invoice) from mx_orders where OrderId=@v", order));
                 }
@@ -168,14 +132,14 @@ namespace QuameLor.Tests
         public void A20_ABankRemittanceOverTheTotalIsRefusedAndTheOneThatCompletesItMarksThePaymentAndTellsTheMember()
         {
             using (var member = new Browser())
-            using (var admin = Admin())
+            using (var admin = Browser.SignedInAdmin())
             {
                 string order = Member(member, "a20b", 1, "纯棉圆领T恤", 59, 0), id = One("select Id from mx_orders where OrderId=@v", order);
                 string bank = Order + "order_bank_pay.aspx?OrderId=" + id;
-                Assert.Contains("输入的金额大于了订单总额！", PostBack(admin, bank, "lbtnSave", "txtRemittanceMoney", "70", "txtBosomNote", "b"));
-                Assert.Contains(Ok, PostBack(admin, bank, "lbtnSave", "txtRemittanceMoney", "60", "txtPresentTick", "5", "txtBosomNote", "b"));
+                Assert.Contains("输入的金额大于了订单总额！", admin.PostBack(bank, "lbtnSave", "txtRemittanceMoney", "70", "txtBosomNote", "b"));
+                Assert.Contains(Ok, admin.PostBack(bank, "lbtnSave", "txtRemittanceMoney", "60", "txtPresentTick", "5", "txtBosomNote", "b"));
                 Assert.Equal("0", One("select PaymentStatus from mx_orders where OrderId=@v", order));
-                Assert.Contains(Ok, PostBack(admin, bank, "lbtnSave", "txtRemittanceMoney", "9", "txtBosomNote", "b", "cbxInformMode$0", "0"));
+                Assert.Contains(Ok, admin.PostBack(bank, "lbtnSave", "txtRemittanceMoney", "9", "txtBosomNote", "b", "cbxInformMode$0", "0"));
                 Assert.Equal("1", One("select PaymentStatus from mx_orders where OrderId=@v", order));
                 Assert.Equal("银行资金确认|5", One("select top 1 m.Body+'|'+convert(varchar(20),convert(int,a.Coupons)) from mx_mailreceiver m inner join mx_memberaccount a on a.UID=m.ReceiverId where a.UserId=@v", "a20b"));
             }
@@ -185,13 +149,13 @@ namespace QuameLor.Tests
         public void A21_TheAdminFindsACustomersCartLineByUserAndDeletesIt()
         {
             using (var guest = new Browser())
-            using (var admin = Admin())
+            using (var admin = Browser.SignedInAdmin())
             {
                 guest.Post("/product/shoppingcart.aspx", "Option", "add", "productinfo", "/p.jpg+纯棉圆领T恤+白色+S+59+0+1+0+0+2|");
                 string user = "127.0.0.1" + guest.Cookie("quamelor_visitor"), shop = Order + "order_shop_list.aspx";
                 Assert.Contains("<td>" + user + "</td>", admin.Get(shop));
-                Assert.Contains("<td>" + user + "</td>", PostBack(admin, shop, "btn:Button1", "UserName", user, "ShoppingDateD", DateTime.Now.ToString("yyyy-MM-dd")));
-                Assert.DoesNotContain("<td>" + user + "</td>", PostBack(admin, shop, "btn:Button1", "UserName", user + "x"));
+                Assert.Contains("<td>" + user + "</td>", admin.PostBack(shop, "btn:Button1", "UserName", user, "ShoppingDateD", DateTime.Now.ToString("yyyy-MM-dd")));
+                Assert.DoesNotContain("<td>" + user + "</td>", admin.PostBack(shop, "btn:Button1", "UserName", user + "x"));
                 Assert.Equal("ok", admin.Post(shop, "Option", "del", "id", One("select id from mx_cart where userid=@v", user)));
                 Assert.Equal("0", One("select count(*) from mx_cart where userid=@v", user));
             }

@@ -1,12 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
-using System.Net;
 using System.Net.Http;
-using System.Text;
-using System.Text.RegularExpressions;
-using QuameLor.Common.DataBase;
 using Xunit;
+using static QuameLor.Tests.Database;
 
 namespace QuameLor.Tests
 {
@@ -15,23 +11,8 @@ namespace QuameLor.Tests
     public class AdminProductTests
     {
         const string Dir = "/admin/product/";
-        // a 1×1 PNG; the upload code checks the file name's extension only, GDI+ reads the content
-        static readonly byte[] Image = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8BQDwAEhQGAhKmMIQAAAABJRU5ErkJggg==");
         readonly SiteFixture site;
         public AdminProductTests(SiteFixture site) { this.site = site; }
-
-        static string One(string sql) { return Convert.ToString(SQLServerHelper.GetSingle(sql)); }
-
-        static string Insert(string sql) { return One(sql + " select scope_identity()"); }
-
-        static Browser Admin()
-        {
-            var user = new Browser();
-            user.SignInAsAdmin();
-            return user;
-        }
-
-        static string Read(HttpResponseMessage response) { return Encoding.UTF8.GetString(response.Content.ReadAsByteArrayAsync().Result); }
 
         static string Get(Browser user, string path, string referer)
         {
@@ -39,47 +20,8 @@ namespace QuameLor.Tests
             {
                 var request = new HttpRequestMessage(HttpMethod.Get, "http://127.0.0.1:" + TestStack.SitePort + path);
                 request.Headers.Referrer = new Uri("http://127.0.0.1/" + referer);
-                return Read(client.SendAsync(request).Result);
+                return Browser.Read(client.SendAsync(request).Result);
             }
-        }
-
-        /// <summary>
-        /// Posts the page (as got) back as its form does: its hidden, text, checked and selected fields, changed by the
-        /// name/value pairs; target is the posting control's name; file = (field, file name, content type) or null.
-        /// </summary>
-        static string PostBack(Browser user, string path, string page, string target, string[] file, params string[] changes)
-        {
-            var fields = new Dictionary<string, string>();
-            foreach (Match m in Regex.Matches(page, "<input ([^>]*)>"))
-            {
-                string a = m.Groups[1].Value, name = Attr(a, "name"), type = Attr(a, "type");
-                if (name != null && (type == "hidden" || type == "text" || a.Contains("checked"))) fields[name] = Attr(a, "value") ?? "";
-            }
-            foreach (Match m in Regex.Matches(page, "<select name=\"([^\"]+)\"[^>]*>(.*?)</select>", RegexOptions.Singleline))
-            {
-                Match o = Regex.Match(m.Groups[2].Value, "<option selected=\"selected\" value=\"([^\"]*)\"");
-                if (!o.Success) o = Regex.Match(m.Groups[2].Value, "<option value=\"([^\"]*)\"");
-                if (o.Success) fields[m.Groups[1].Value] = WebUtility.HtmlDecode(o.Groups[1].Value);
-            }
-            fields["__EVENTTARGET"] = target;
-            for (int i = 0; i < changes.Length; i += 2) fields[changes[i]] = changes[i + 1];
-
-            var content = new MultipartFormDataContent();
-            foreach (var f in fields) content.Add(new StringContent(f.Value, Encoding.UTF8), f.Key);
-            if (file != null)
-            {
-                var bytes = new ByteArrayContent(file[1] == "" ? new byte[0] : Image);
-                bytes.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue(file[2]);
-                bytes.Headers.ContentDisposition = new System.Net.Http.Headers.ContentDispositionHeaderValue("form-data") { Name = "\"" + file[0] + "\"", FileName = "\"" + file[1] + "\"" };
-                content.Add(bytes);
-            }
-            return Read(user.Send(HttpMethod.Post, path, content));
-        }
-
-        static string Attr(string attributes, string name)
-        {
-            Match m = Regex.Match(attributes, "\\b" + name + "=\"([^\"]*)\"");
-            return m.Success ? WebUtility.HtmlDecode(m.Groups[1].Value) : null;
         }
 
         [Fact]
@@ -89,10 +31,10 @@ namespace QuameLor.Tests
             string s = Insert("insert into mx_prosize(cid,name,state,sort) values(" + cid + ",'S',1,1)");
             string m = Insert("insert into mx_prosize(cid,name,state,sort) values(" + cid + ",'M',1,2)");
             string property = Insert("insert into mx_productproperty(cid,filed,datavalue,type,isrequire,sort,state) values('" + cid + "','产地','',4,0,1,1)");
-            using (var user = Admin())
+            using (var user = Browser.SignedInAdmin())
             {
                 string add = Dir + "product_edit.aspx?cid=" + cid;
-                Assert.Contains("H8牛津衬衫", PostBack(user, add, user.Get(add), "butSave", new[] { "fuListPic", "pic.jpg", "image/jpeg" },
+                Assert.Contains("H8牛津衬衫", user.Submit(add, user.Get(add), "butSave", new[] { "fuListPic", "pic.jpg", "image/jpeg" },
                     "txtName", "H8牛津衬衫", "txtShopPrice", "88", "txtStock", "20", "txtUpCount", "10", "selUnit", "件",
                     "cbxProSize$0", s, "cbxProSize$1", m, property, "中国"));
                 string id = One("select pro_ID from mx_product where pro_Name='H8牛津衬衫'");
@@ -107,13 +49,13 @@ namespace QuameLor.Tests
                 Assert.Equal("66.5|0", One("select convert(varchar(10),pro_ShopPrice)+'|'+convert(varchar(10),pro_Audit) from mx_product where pro_ID=" + id));
 
                 string edit = Dir + "product_edit.aspx?cid=" + cid + "&id=" + id;
-                PostBack(user, edit, Get(user, edit, "admin/product/productstepone_edit.aspx"), "butSave", null, "txtName", "H8牛津衬衫二");
+                user.Submit(edit, Get(user, edit, "admin/product/productstepone_edit.aspx"), "butSave", null, "txtName", "H8牛津衬衫二");
                 string copy = One("select pro_ID from mx_product where pro_Name='H8牛津衬衫二'");
                 Assert.Equal(s + "," + m + "|66.5", One("select pro_size+'|'+convert(varchar(10),pro_ShopPrice) from mx_product where pro_ID=" + copy));
 
                 string batch = Dir + "product_batch_edite.aspx?barchId=" + id + "," + copy;
-                string ticked = PostBack(user, batch, user.Get(batch), "ctl00$workspace$cbxItemList$10", null, "ctl00$workspace$cbxItemList$10", "库存");
-                Assert.Contains("更新成功，共更新2条数据", PostBack(user, batch, ticked, "ctl00$workspace$ltbSave", null, "ctl00$workspace$txtStock", "321"));
+                string ticked = user.Submit(batch, user.Get(batch), "ctl00$workspace$cbxItemList$10", null, "ctl00$workspace$cbxItemList$10", "库存");
+                Assert.Contains("更新成功，共更新2条数据", user.Submit(batch, ticked, "ctl00$workspace$ltbSave", null, "ctl00$workspace$txtStock", "321"));
                 Assert.Equal("321|321|66.5", One("select convert(varchar(10),min(pro_Stock))+'|'+convert(varchar(10),max(pro_Stock))+'|'+convert(varchar(10),min(pro_ShopPrice)) from mx_product where pro_ID in (" + id + "," + copy + ")"));
 
                 Assert.Equal("ok", user.Post(Dir + "product_list.aspx", "Option", "del", "id", copy));
@@ -126,7 +68,7 @@ namespace QuameLor.Tests
         {
             string id = Insert("insert into mx_product(pro_Name,pro_Unit,pro_Stock) values('H8拣选商品','件',7)");
             Insert("insert into mx_productintegratepurchase(productid) values(" + id + ")");
-            using (var user = Admin())
+            using (var user = Browser.SignedInAdmin())
             {
                 Assert.Contains("sFiles('" + id + "','H8拣选商品');\">H8拣选商品</span></td><td>7件</td>", user.Get("/admin/include/selproductinfo.aspx"));
                 Assert.Contains("<span style='color:#666666'>H8拣选商品</span>", user.Get("/admin/include/selproductinfo.aspx?w_s_pro_Designation=3"));
@@ -137,11 +79,11 @@ namespace QuameLor.Tests
         [Fact]
         public void A06_AnImportWithoutTheJetProviderShowsTheCaughtError()
         {
-            using (var user = Admin())
+            using (var user = Browser.SignedInAdmin())
             {
                 string path = Dir + "product_import.aspx", form = user.Get(path);
-                Assert.Contains("请导入您要上传的Excel文件!", PostBack(user, path, form, "lbtnSave", new[] { "fuExcecl", "", "application/octet-stream" }));
-                Assert.Contains("OleDb is not implemented.", PostBack(user, path, form, "lbtnSave", new[] { "fuExcecl", "goods.xls", "application/vnd.ms-excel" }));
+                Assert.Contains("请导入您要上传的Excel文件!", user.Submit(path, form, "lbtnSave", new[] { "fuExcecl", "", "application/octet-stream" }));
+                Assert.Contains("OleDb is not implemented.", user.Submit(path, form, "lbtnSave", new[] { "fuExcecl", "goods.xls", "application/vnd.ms-excel" }));
                 Assert.Empty(Directory.GetFiles(site.SitePath("admin/product/file"), "*.xls"));
                 Assert.Contains("商品管理", user.Get(Dir + "product_list.aspx"));
             }
@@ -150,15 +92,15 @@ namespace QuameLor.Tests
         [Fact]
         public void AnEmptyNameAPictureOfTheWrongKindAndABatchWithoutProductsGetTheCodesMessages_DemoProductsOpen()
         {
-            using (var user = Admin())
+            using (var user = Browser.SignedInAdmin())
             {
                 string add = Dir + "product_edit.aspx?cid=3", page = user.Get(add);
                 Assert.Contains("name=\"txtName\" id=\"txtName\" tip=\"输入商品名称的名称\" validatetype=\"isnull\" warning=\"必填\" error=\"该项为必填项\"", page);
-                Assert.Contains("操作失败，只能上传 .gif,.jpg,.jpeg,.bmp 格式的文件！", PostBack(user, add, page, "butSave", new[] { "fuListPic", "pic.png", "image/png" }, "txtName", "H8错图"));
-                Assert.Contains("上架数请不要超过库存数量!", PostBack(user, add, page, "butSave", null, "txtName", "H8超量", "txtStock", "1", "txtUpCount", "5"));
+                Assert.Contains("操作失败，只能上传 .gif,.jpg,.jpeg,.bmp 格式的文件！", user.Submit(add, page, "butSave", new[] { "fuListPic", "pic.png", "image/png" }, "txtName", "H8错图"));
+                Assert.Contains("上架数请不要超过库存数量!", user.Submit(add, page, "butSave", null, "txtName", "H8超量", "txtStock", "1", "txtUpCount", "5"));
                 Assert.Equal("0", One("select count(*) from mx_product where pro_Name like 'H8%图' or pro_Name='H8超量'"));
                 string batch = Dir + "product_batch_edite.aspx";
-                Assert.Contains("操作失败，没有要更新的数据", PostBack(user, batch, user.Get(batch), "ctl00$workspace$ltbSave", null));
+                Assert.Contains("操作失败，没有要更新的数据", user.Submit(batch, user.Get(batch), "ctl00$workspace$ltbSave", null));
                 // the demo products carry the flags and the area the admin pages read
                 Assert.Contains("条纹V领T恤", user.Get(Dir + "product_edit.aspx?cid=3&id=2"));
                 Assert.Equal("ok=0", user.Post(Dir + "product_list.aspx", "Option", "ChangeStates", "id", "2", "index", "3", "value", "0"));

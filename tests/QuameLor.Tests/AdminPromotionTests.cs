@@ -1,13 +1,6 @@
 using System;
-using System.Collections.Generic;
-using System.Data;
-using System.Data.SqlClient;
-using System.Net;
-using System.Net.Http;
-using System.Text;
-using System.Text.RegularExpressions;
-using QuameLor.Common.DataBase;
 using Xunit;
+using static QuameLor.Tests.Database;
 
 namespace QuameLor.Tests
 {
@@ -20,20 +13,6 @@ namespace QuameLor.Tests
 
         const string Dir = "/admin/product/", Ok = "操作成功，已保存该信息", Added = "操作成功，添加信息保存成功。";
 
-        static Browser Admin()
-        {
-            var user = new Browser();
-            user.SignInAsAdmin();
-            return user;
-        }
-
-        /// <summary>The first row's values joined with "|", or null.</summary>
-        static string Row(string sql, object value)
-        {
-            DataTable t = SQLServerHelper.Query(sql, new SqlParameter("@v", value)).Tables[0];
-            return t.Rows.Count == 0 ? null : string.Join("|", t.Rows[0].ItemArray);
-        }
-
         /// <summary>The table row of the page that starts with the given cells, up to its end, or "".</summary>
         static string RowOf(string page, string start)
         {
@@ -43,54 +22,25 @@ namespace QuameLor.Tests
 
         static int NewProduct(string name)
         {
-            return Convert.ToInt32(SQLServerHelper.GetSingle("insert into mx_product(pro_Name,cid) values (@v,'0');select @@IDENTITY", new SqlParameter("@v", name)));
-        }
-
-        /// <summary>Posts the form of the given page back as a browser does: its hidden, text and checked fields and
-        /// text areas, changed by the name/value pairs; target is the LinkButton that posts (or null).</summary>
-        static string Submit(Browser user, string path, string page, string target, params string[] changes)
-        {
-            var fields = new Dictionary<string, string>();
-            foreach (Match m in Regex.Matches(page, "<input ([^>]*)>"))
-            {
-                string a = m.Groups[1].Value, name = Attr(a, "name"), type = Attr(a, "type");
-                if (name != null && (type == "hidden" || type == "text" || type == "radio" && a.Contains("checked")))
-                    fields[name] = Attr(a, "value") ?? "";
-            }
-            foreach (Match m in Regex.Matches(page, "<textarea[^>]*name=\"([^\"]+)\"[^>]*>\r?\n?(.*?)</textarea>", RegexOptions.Singleline))
-                fields[m.Groups[1].Value] = WebUtility.HtmlDecode(m.Groups[2].Value);
-            if (target != null) fields["__EVENTTARGET"] = target;
-            for (int i = 0; i < changes.Length; i += 2) fields[changes[i]] = changes[i + 1];
-            return Encoding.UTF8.GetString(user.Send(HttpMethod.Post, path, new FormUrlEncodedContent(fields)).Content.ReadAsByteArrayAsync().Result);
-        }
-
-        static string PostBack(Browser user, string path, string target, params string[] changes)
-        {
-            return Submit(user, path, user.Get(path), target, changes);
-        }
-
-        static string Attr(string attributes, string name)
-        {
-            Match m = Regex.Match(attributes, "\\b" + name + "=\"([^\"]*)\"");
-            return m.Success ? WebUtility.HtmlDecode(m.Groups[1].Value) : null;
+            return Convert.ToInt32(One("insert into mx_product(pro_Name,cid) values (@v,'0');select @@IDENTITY", name));
         }
 
         [Fact]
         public void A15_GiftGroupIsMadeOfTwoClassesEditedReorderedSwitchedOffAndDeleted()
         {
             string edit = Dir + "product_giftgroup_edit.aspx", list = Dir + "product_giftgroup_list.aspx";
-            using (var user = Admin())
+            using (var user = Browser.SignedInAdmin())
             {
-                Assert.Contains("礼品包组不能为空！", PostBack(user, edit, "LinkButton1", "txtName", "空组"));
-                string page = Submit(user, edit, user.Get(edit), null, "hfid", "1", "ButInsert", "添加");
-                page = Submit(user, edit, page, null, "hfid", "2", "ButInsert", "添加");
+                Assert.Contains("礼品包组不能为空！", user.PostBack(edit, "LinkButton1", "txtName", "空组"));
+                string page = user.Submit(edit, user.Get(edit), null, null, "hfid", "1", "ButInsert", "添加");
+                page = user.Submit(edit, page, null, null, "hfid", "2", "ButInsert", "添加");
                 Assert.Contains("<option value=\"2\">鞋包</option>", page);
-                Assert.Contains(Ok, Submit(user, edit, page, "LinkButton1", "txtName", "赠品组甲", "txtSort", "3"));
+                Assert.Contains(Ok, user.Submit(edit, page, "LinkButton1", null, "txtName", "赠品组甲", "txtSort", "3"));
                 Assert.Contains("<td>赠品组甲</td><td>1,2</td>", user.Get(list));
                 int id = Convert.ToInt32(Row("select id from mx_giftgroup where GroupName=@v", "赠品组甲"));
 
-                page = Submit(user, edit + "?id=" + id, user.Get(edit + "?id=" + id), null, "DropDownList1", "1", "ButDelete", "移除");
-                Assert.Contains(Ok, Submit(user, edit + "?id=" + id, page, "LinkButton1", "txtName", "赠品组乙"));
+                page = user.Submit(edit + "?id=" + id, user.Get(edit + "?id=" + id), null, null, "DropDownList1", "1", "ButDelete", "移除");
+                Assert.Contains(Ok, user.Submit(edit + "?id=" + id, page, "LinkButton1", null, "txtName", "赠品组乙"));
                 Assert.Equal("赠品组乙|2|1|3", Row("select GroupName,Groupcid,State,Sort from mx_giftgroup where id=@v", id));
 
                 Assert.Equal("ok", user.Post(list, "Option", "sort", "id", id.ToString(), "SortID", "8"));
@@ -106,17 +56,17 @@ namespace QuameLor.Tests
         public void A16_GiftPackageOfTwoProductsIsEditedReorderedSwitchedOffAndDeleted()
         {
             string edit = Dir + "productgiftpackage_edit.aspx", list = Dir + "product_giftpackage_list.aspx";
-            using (var user = Admin())
+            using (var user = Browser.SignedInAdmin())
             {
-                Assert.Contains("礼品包商品不能为空！", PostBack(user, edit, "LinkButton1", "txtName", "空包", "Groupid", ""));
-                Assert.Contains(Ok, PostBack(user, edit, "LinkButton1", "txtName", "礼包甲", "txtPrice", "99", "Groupid", "1,2", "txtSort", "5"));
+                Assert.Contains("礼品包商品不能为空！", user.PostBack(edit, "LinkButton1", "txtName", "空包", "Groupid", ""));
+                Assert.Contains(Ok, user.PostBack(edit, "LinkButton1", "txtName", "礼包甲", "txtPrice", "99", "Groupid", "1,2", "txtSort", "5"));
                 Assert.Contains("<td>礼包甲</td><td>99.00</td>", user.Get(list));
                 int id = Convert.ToInt32(Row("select id from mx_giftpackage where GiftName=@v", "礼包甲"));
 
                 string page = user.Get(edit + "?id=" + id);
                 Assert.Contains("<option value=\"1\">", page);
                 Assert.Contains("<option value=\"2\">", page);
-                Assert.Contains(Ok, Submit(user, edit + "?id=" + id, page, "LinkButton1", "txtName", "礼包乙", "txtGift", "5", "Groupid", "1,3"));
+                Assert.Contains(Ok, user.Submit(edit + "?id=" + id, page, "LinkButton1", null, "txtName", "礼包乙", "txtGift", "5", "Groupid", "1,3"));
                 Assert.Equal("礼包乙|1,3|99.00", Row("select GiftName,Groupid,Price from mx_giftpackage where id=@v", id));
 
                 Assert.Equal("ok", user.Post(list, "Option", "sort", "id", id.ToString(), "SortID", "0"));
@@ -134,8 +84,8 @@ namespace QuameLor.Tests
         public void A17_GiftsAreListedReorderedSwitchedOffAndDeleted()
         {
             string list = Dir + "product_giftpackage.aspx";
-            int id = Convert.ToInt32(SQLServerHelper.GetSingle("insert into mx_progifts(cid,name,sort,state) values (1,@v,3,1);select @@IDENTITY", new SqlParameter("@v", "赠品袜子")));
-            using (var user = Admin())
+            int id = Convert.ToInt32(One("insert into mx_progifts(cid,name,sort,state) values (1,@v,3,1);select @@IDENTITY", "赠品袜子"));
+            using (var user = Browser.SignedInAdmin())
             {
                 Assert.Contains("<td>服装</td><td>赠品袜子</td>", user.Get(list));
                 Assert.Equal("ok", user.Post(list, "Option", "sort", "id", id.ToString(), "SortID", "7"));
@@ -153,9 +103,9 @@ namespace QuameLor.Tests
             string edit = Dir + "product_auction_edit.aspx", list = Dir + "product_auction_list.aspx";
             int pid = NewProduct("拍卖用商品");
             string future = DateTime.Now.AddDays(3).ToString("yyyy-MM-dd HH:mm:ss");
-            using (var user = Admin())
+            using (var user = Browser.SignedInAdmin())
             {
-                Assert.Contains(Added, PostBack(user, edit, "LinkButton1", "txtAuctionName", "春季拍卖", "txtProductName", "拍卖用商品",
+                Assert.Contains(Added, user.PostBack(edit, "LinkButton1", "txtAuctionName", "春季拍卖", "txtProductName", "拍卖用商品",
                     "hfid", pid.ToString(), "txtStartTime", "2024-01-01 10:00:00", "txtEndTime", future,
                     "txtStartPrice", "10", "txtAddPrice", "2", "txtDeposit", "5", "txtDescription", "说明"));
                 string rows = user.Get(list);
@@ -163,14 +113,14 @@ namespace QuameLor.Tests
                 Assert.Contains("auction_bid_info.aspx?w_d_productid=" + pid, rows);
                 int id = Convert.ToInt32(Row("select id from mx_productauction where productid=@v", pid));
 
-                SQLServerHelper.ExecuteSql("insert into mx_product_auction_bid(productid,username,orderno,price) values (@v,'竞拍甲','B1',12);" +
-                    "insert into mx_product_auction_bid(productid,username,orderno,price) values (@v,'竞拍乙','B2',16)", new SqlParameter("@v", pid));
+                Execute("insert into mx_product_auction_bid(productid,username,orderno,price) values (@v,'竞拍甲','B1',12);" +
+                    "insert into mx_product_auction_bid(productid,username,orderno,price) values (@v,'竞拍乙','B2',16)", pid);
                 string bids = user.Get(Dir + "auction_bid_info.aspx?w_d_productid=" + pid);
                 Assert.Contains("拍卖用商品的出价记录", bids);
                 Assert.Contains("<td>竞拍乙</td>", bids);
                 Assert.DoesNotContain("转成拍卖订单", bids);
 
-                Assert.Contains(Added, PostBack(user, edit + "?id=" + id, "LinkButton1", "txtEndTime", "2024-02-01 10:00:00", "txtStartPrice", "12"));
+                Assert.Contains(Added, user.PostBack(edit + "?id=" + id, "LinkButton1", "txtEndTime", "2024-02-01 10:00:00", "txtStartPrice", "12"));
                 Assert.Equal("12.00", Row("select price from mx_productauction where id=@v", id));
                 bids = user.Get(Dir + "auction_bid_info.aspx?w_d_productid=" + pid);
                 string low = Row("select id from mx_product_auction_bid where orderno='B1' and productid=@v", pid);
@@ -181,7 +131,7 @@ namespace QuameLor.Tests
                 Assert.Equal("ok", user.Post(list, "Option", "del", "id", id.ToString()));
                 Assert.DoesNotContain("春季拍卖", user.Get(list));
             }
-            SQLServerHelper.ExecuteSql("delete from mx_product_auction_bid where productid=@v;delete from mx_product where pro_ID=@v", new SqlParameter("@v", pid));
+            Execute("delete from mx_product_auction_bid where productid=@v;delete from mx_product where pro_ID=@v", pid);
         }
 
         [Fact]
@@ -190,13 +140,13 @@ namespace QuameLor.Tests
             string edit = Dir + "product_integratepurchas_edit.aspx", list = Dir + "product_integratepurchas_list.aspx";
             string apps = Dir + "sendgroupbuyinfo_list.aspx", signups = Dir + "onlinesignupinfo_list.aspx";
             int pid = NewProduct("团购用商品");
-            using (var user = Admin())
+            using (var user = Browser.SignedInAdmin())
             {
-                Assert.Contains(Added, PostBack(user, edit, "LinkButton1", "txtProductName", "团购用商品", "hfid", pid.ToString(),
+                Assert.Contains(Added, user.PostBack(edit, "LinkButton1", "txtProductName", "团购用商品", "hfid", pid.ToString(),
                     "txtStartTime", "2024-01-01", "txtEndTime", "2030-01-01", "txtDeposit", "20", "txtCount", "50",
                     "txtsl", "10", "txtjg", "80", "Conut", "1"));
                 int id = Convert.ToInt32(Row("select id from mx_productintegratepurchase where productid=@v", pid));
-                Assert.Contains("操作成功，修改信息保存成功。", PostBack(user, edit + "?q_id=" + id, "LinkButton1", "txtDeposit", "25", "Conut", "1"));
+                Assert.Contains("操作成功，修改信息保存成功。", user.PostBack(edit + "?q_id=" + id, "LinkButton1", "txtDeposit", "25", "Conut", "1"));
                 Assert.Equal("25|50|10|80", Row("select deposit,count,laddercount,ladderPrice from mx_productintegratepurchase where id=@v", id));
 
                 new QuameLor.SQLServerDAL.Product.Product_SendGroupBuyInfo().Add(new QuameLor.Model.Product.Product_SendGroupBuyInfo
@@ -214,7 +164,7 @@ namespace QuameLor.Tests
 
                 Assert.Contains("<td>3</td><td><a href=product_integratepurchas_edit.aspx?q_id=" + id + ">", user.Get(list));
                 Assert.Matches("<td>一起买团购用商品</td><td>[^<]*</td><td>3人已报名.*<td>正在召集中...</td><td>未通过</td>", RowOf(user.Get(apps), "No." + sid));
-                Assert.Contains("操作成功.", PostBack(user, Dir + "sendgroupbuyinfo.aspx?id=" + sid, "LinkButton1", "rblA", "1"));
+                Assert.Contains("操作成功.", user.PostBack(Dir + "sendgroupbuyinfo.aspx?id=" + sid, "LinkButton1", "rblA", "1"));
                 Assert.Contains("<td>通过</td>", RowOf(user.Get(apps), "No." + sid));
                 Assert.Contains("<td>报名人丙</td><td>3</td>", user.Get(signups + "?w_d_sid=" + sid));
 
@@ -225,7 +175,7 @@ namespace QuameLor.Tests
                 Assert.Equal("ok", user.Post(list, "Option", "del", "id", id.ToString()));
                 Assert.DoesNotContain("团购用商品", user.Get(list));
             }
-            SQLServerHelper.ExecuteSql("delete from mx_product where pro_ID=@v", new SqlParameter("@v", pid));
+            Execute("delete from mx_product where pro_ID=@v", pid);
         }
     }
 }

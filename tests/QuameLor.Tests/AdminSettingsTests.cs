@@ -1,13 +1,9 @@
 using System;
-using System.Collections.Generic;
-using System.Data.SqlClient;
 using System.IO;
-using System.Net;
-using System.Net.Http;
-using System.Text;
 using System.Text.RegularExpressions;
 using QuameLor.Common.DataBase;
 using Xunit;
+using static QuameLor.Tests.Database;
 
 namespace QuameLor.Tests
 {
@@ -18,73 +14,15 @@ namespace QuameLor.Tests
         readonly SiteFixture site;
         public AdminSettingsTests(SiteFixture site) { this.site = site; }
 
-        // a 1×1 PNG; the upload code checks the file name's extension only, GDI+ reads the content
-        static readonly byte[] Image = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8BQDwAEhQGAhKmMIQAAAABJRU5ErkJggg==");
-
-        static object One(string sql, params SqlParameter[] parameters) { return SQLServerHelper.GetSingle(sql, parameters); }
-
-        static Browser Admin()
-        {
-            var user = new Browser();
-            user.SignInAsAdmin();
-            return user;
-        }
-
-        /// <summary>
-        /// Posts a WebForms page back as its form does: the fields the page holds (hidden, text, checked, selected,
-        /// text areas), changed by the given name/value pairs, and the control that posts (a LinkButton's id, or
-        /// "btn:" and a submit button's name).
-        /// </summary>
-        static string PostBack(Browser user, string path, string target, params string[] changes)
-        {
-            return Upload(user, path, target, null, null, changes);
-        }
-
-        /// <summary>As PostBack, with the test image as the file of the given upload field.</summary>
-        static string Upload(Browser user, string path, string target, string fileField, string fileName, params string[] changes)
-        {
-            string page = user.Get(path);
-            var fields = new Dictionary<string, string>();
-            foreach (Match m in Regex.Matches(page, "<input ([^>]*)>"))
-            {
-                string a = m.Groups[1].Value, type = Attr(a, "type"), name = Attr(a, "name");
-                if (name == null) continue;
-                if (type == "hidden" || type == "text") fields[name] = Attr(a, "value") ?? "";
-                else if ((type == "radio" || type == "checkbox") && a.Contains("checked")) fields[name] = Attr(a, "value") ?? "on";
-            }
-            foreach (Match m in Regex.Matches(page, "<textarea[^>]*name=\"([^\"]+)\"[^>]*>(.*?)</textarea>", RegexOptions.Singleline))
-                fields[WebUtility.HtmlDecode(m.Groups[1].Value)] = WebUtility.HtmlDecode(Regex.Replace(m.Groups[2].Value, "^\r?\n", ""));
-            foreach (Match m in Regex.Matches(page, "<select[^>]*name=\"([^\"]+)\"[^>]*>(.*?)</select>", RegexOptions.Singleline))
-            {
-                Match o = Regex.Match(m.Groups[2].Value, "<option selected=\"selected\" value=\"([^\"]*)\"");
-                if (!o.Success) o = Regex.Match(m.Groups[2].Value, "<option value=\"([^\"]*)\"");
-                if (o.Success) fields[WebUtility.HtmlDecode(m.Groups[1].Value)] = WebUtility.HtmlDecode(o.Groups[1].Value);
-            }
-            if (target.StartsWith("btn:")) fields[target.Substring(4)] = "x";
-            else { fields["__EVENTTARGET"] = target; fields["__EVENTARGUMENT"] = ""; }
-            for (int i = 0; i < changes.Length; i += 2) fields[changes[i]] = changes[i + 1];
-
-            var content = new MultipartFormDataContent();
-            foreach (var f in fields) content.Add(new StringContent(f.Value, Encoding.UTF8), f.Key);
-            if (fileField != null) content.Add(new ByteArrayContent(Image), fileField, fileName);
-            return Encoding.UTF8.GetString(user.Send(HttpMethod.Post, path, content).Content.ReadAsByteArrayAsync().Result);
-        }
-
-        static string Attr(string attributes, string name)
-        {
-            Match m = Regex.Match(attributes, "\\b" + name + "=\"([^\"]*)\"");
-            return m.Success ? WebUtility.HtmlDecode(m.Groups[1].Value) : null;
-        }
-
         [Fact]
         public void A35_ShopCategoriesAreAddedEditedReorderedSwitchedAndDeleted()
         {
-            using (var user = Admin())
+            using (var user = Browser.SignedInAdmin())
             {
                 foreach (string name in new[] { "服装店铺", "数码店铺" })
-                    Assert.Contains("操作成功，已添加该信息", PostBack(user, "/admin/shop/shopcategory_edite.aspx", "lbtnSave", "txtName", name, "txtSort", "1"));
+                    Assert.Contains("操作成功，已添加该信息", user.PostBack("/admin/shop/shopcategory_edite.aspx", "lbtnSave", "txtName", name, "txtSort", "1"));
                 int id = Convert.ToInt32(One("select id from mx_shopcategory where name=N'数码店铺'"));
-                Assert.Contains("操作成功，已保存该信息", PostBack(user, "/admin/shop/shopcategory_edite.aspx?id=" + id, "lbtnSave", "txtName", "数码店铺二"));
+                Assert.Contains("操作成功，已保存该信息", user.PostBack("/admin/shop/shopcategory_edite.aspx?id=" + id, "lbtnSave", "txtName", "数码店铺二"));
                 Assert.Equal("ok", user.Post("/admin/shop/shopcategory_list.aspx", "Option", "sort", "id", id.ToString(), "SortID", "9"));
                 Assert.Equal("ok", user.Post("/admin/shop/shopcategory_list.aspx", "Option", "isuse", "id", id.ToString()));
                 Assert.Equal("9,0", One("select convert(varchar(10),sort)+','+convert(varchar(10),isuse) from mx_shopcategory where name=N'数码店铺二'"));
@@ -98,12 +36,12 @@ namespace QuameLor.Tests
         [Fact]
         public void A36_ShopLevelsAreAddedAndEdited()
         {
-            using (var user = Admin())
+            using (var user = Browser.SignedInAdmin())
             {
-                Assert.Contains("操作成功，已添加该信息", PostBack(user, "/admin/shop/shoplevel_edite.aspx", "lbtnSave", "txtName", "金牌店铺",
+                Assert.Contains("操作成功，已添加该信息", user.PostBack("/admin/shop/shoplevel_edite.aspx", "lbtnSave", "txtName", "金牌店铺",
                     "txtPrice", "12.50", "txtExpendDays", "365", "txtShopSpace", "100", "txtProCount", "500", "txtContent", "描述", "txtSort", "1"));
                 int id = Convert.ToInt32(One("select ID from mx_shoplevel where Name=N'金牌店铺'"));
-                string page = PostBack(user, "/admin/shop/shoplevel_edite.aspx?id=" + id, "lbtnSave", "txtPrice", "99", "txtProCount", "800");
+                string page = user.PostBack("/admin/shop/shoplevel_edite.aspx?id=" + id, "lbtnSave", "txtPrice", "99", "txtProCount", "800");
                 Assert.Contains("操作成功，已保存该信息", page);
                 Assert.Equal(99m, Convert.ToDecimal(One("select Price from mx_shoplevel where ID=" + id)));
                 Assert.Contains("value=\"800\"", user.Get("/admin/shop/shoplevel_edite.aspx?id=" + id));
@@ -113,7 +51,7 @@ namespace QuameLor.Tests
         [Fact]
         public void A37_AreasAreSwitchedAndSortedAndTheDropDownsGetTheChildrenInUse()
         {
-            using (var user = Admin())
+            using (var user = Browser.SignedInAdmin())
             {
                 int beijing = Convert.ToInt32(One("select id from mx_provinces where CityName=N'北京市'"));
                 int parent = Convert.ToInt32(One("select parentid from mx_provinces where id=" + beijing));
@@ -134,17 +72,17 @@ namespace QuameLor.Tests
         [Fact]
         public void A38_BankAccountsNeedALogoAndAreAddedEditedAndDeleted()
         {
-            using (var user = Admin())
+            using (var user = Browser.SignedInAdmin())
             {
-                Assert.Contains("操作失败，请选择您要上传的图片。", PostBack(user, "/admin/systeminfo/bank_edit.aspx", "LinkButton1", "txtName", "无图帐户", "txtOrdernum", "1"));
+                Assert.Contains("操作失败，请选择您要上传的图片。", user.PostBack("/admin/systeminfo/bank_edit.aspx", "LinkButton1", "txtName", "无图帐户", "txtOrdernum", "1"));
                 foreach (string name in new[] { "甲帐户", "乙帐户" })
-                    Assert.Contains("操作成功，已保存该信息", Upload(user, "/admin/systeminfo/bank_edit.aspx", "LinkButton1",
-                        "FileUploadBank", "logo.jpg", "txtName", name, "txtAccount", "QuameLor", "txtNumber", "6222", "txtOrdernum", "2"));
-                string icon = One("select bank_icon from mx_bankaccount where bank_name='甲帐户'").ToString();
+                    Assert.Contains("操作成功，已保存该信息", user.Upload("/admin/systeminfo/bank_edit.aspx", "LinkButton1", new[] { "FileUploadBank", "logo.jpg" },
+                        "txtName", name, "txtAccount", "QuameLor", "txtNumber", "6222", "txtOrdernum", "2"));
+                string icon = One("select bank_icon from mx_bankaccount where bank_name='甲帐户'");
                 Assert.True(File.Exists(site.SitePath(icon)), icon);
 
                 int id = Convert.ToInt32(One("select bank_id from mx_bankaccount where bank_name='乙帐户'"));
-                Assert.Contains("操作成功，已修改该信息", PostBack(user, "/admin/systeminfo/bank_edit.aspx?Bank_ID=" + id, "LinkButton1", "txtName", "丙帐户"));
+                Assert.Contains("操作成功，已修改该信息", user.PostBack("/admin/systeminfo/bank_edit.aspx?Bank_ID=" + id, "LinkButton1", "txtName", "丙帐户"));
                 Assert.Contains("丙帐户", user.Get("/admin/systeminfo/bank_list.aspx"));
 
                 user.Post("/admin/systeminfo/bank_list.aspx", "Option", "del", "id", id.ToString());
@@ -157,13 +95,13 @@ namespace QuameLor.Tests
         [Fact]
         public void A39_BankTypesAreAddedEditedSwitchedSortedAndDeleted()
         {
-            using (var user = Admin())
+            using (var user = Browser.SignedInAdmin())
             {
                 foreach (string name in new[] { "测试银行甲", "测试银行乙" })
-                    Assert.Contains("操作成功", PostBack(user, "/admin/systeminfo/bankinfo_edit.aspx", "lbSave", "txtBankName", name, "txtSort", "1"));
+                    Assert.Contains("操作成功", user.PostBack("/admin/systeminfo/bankinfo_edit.aspx", "lbSave", "txtBankName", name, "txtSort", "1"));
                 Assert.Equal(SiteFixture.AdminName, One("select adminid from mx_bankinfo where bankname='测试银行甲'"));
                 int id = Convert.ToInt32(One("select id from mx_bankinfo where bankname='测试银行乙'"));
-                PostBack(user, "/admin/systeminfo/bankinfo_edit.aspx?id=" + id, "lbSave", "txtBankName", "测试银行丙");
+                user.PostBack("/admin/systeminfo/bankinfo_edit.aspx?id=" + id, "lbSave", "txtBankName", "测试银行丙");
                 Assert.Equal("ok", user.Post("/admin/systeminfo/bankinfo_list.aspx", "Option", "isuse", "id", id.ToString(), "value", "0"));
                 Assert.Equal("ok", user.Post("/admin/systeminfo/bankinfo_list.aspx", "Option", "sort", "id", id.ToString(), "sort", "5"));
                 Assert.Equal("0,5", One("select convert(varchar(10),state)+','+convert(varchar(10),sort) from mx_bankinfo where bankname='测试银行丙'"));
@@ -177,14 +115,14 @@ namespace QuameLor.Tests
         [Fact]
         public void A40_EmailTemplatesAreAddedEditedAndSwitched()
         {
-            using (var user = Admin())
+            using (var user = Browser.SignedInAdmin())
             {
                 foreach (string name in new[] { "测试模板甲", "测试模板乙" })
-                    Assert.Contains("操作成功，已添加该信息", PostBack(user, "/admin/systeminfo/email_template_edite.aspx", "lbtnSave",
+                    Assert.Contains("操作成功，已添加该信息", user.PostBack("/admin/systeminfo/email_template_edite.aspx", "lbtnSave",
                         "txtName", name, "txtRemark", "备注", "txtEmailContent", "<p>尊敬的{#用户账号}</p>"));
                 int id = Convert.ToInt32(One("select id from mx_emailtemplate where name='测试模板乙'"));
                 Assert.Contains("&lt;p&gt;尊敬的{#用户账号}&lt;/p&gt;", user.Get("/admin/systeminfo/email_template_edite.aspx?id=" + id));
-                PostBack(user, "/admin/systeminfo/email_template_edite.aspx?id=" + id, "lbtnSave", "txtEmailContent", "<p>新内容</p>");
+                user.PostBack("/admin/systeminfo/email_template_edite.aspx?id=" + id, "lbtnSave", "txtEmailContent", "<p>新内容</p>");
                 Assert.Equal("ok", user.Post("/admin/systeminfo/email_template_list.aspx", "Option", "isuse", "id", id.ToString()));
                 Assert.Equal("<p>新内容</p>,0", One("select convert(varchar(100),emailcontent)+','+convert(varchar(10),state) from mx_emailtemplate where id=" + id));
                 Assert.Contains("cid=\"" + id + "\" isuse=\"0\"", user.Get("/admin/systeminfo/email_template_list.aspx"));
@@ -194,24 +132,24 @@ namespace QuameLor.Tests
         [Fact]
         public void A41_ModelsAreRegisteredOnceByNameAndTheHomePageRendersTheFileItsModelNames()
         {
-            using (var user = Admin())
+            using (var user = Browser.SignedInAdmin())
             {
                 Assert.Contains("'default.html'", user.Get("/admin/systeminfo/mouldinfo_edit.aspx"));
                 foreach (string name in new[] { "test_a", "test_b" })
-                    Assert.Contains("保存成功！", PostBack(user, "/admin/systeminfo/mouldinfo_edit.aspx", "LinkButton1",
+                    Assert.Contains("保存成功！", user.PostBack("/admin/systeminfo/mouldinfo_edit.aspx", "LinkButton1",
                         "txtName", name, "txtWebPagePath", name + ".html", "txtDescription", "测试"));
-                Assert.Contains("保存失败,模型名称不能重复,请重新输入！", PostBack(user, "/admin/systeminfo/mouldinfo_edit.aspx", "LinkButton1",
+                Assert.Contains("保存失败,模型名称不能重复,请重新输入！", user.PostBack("/admin/systeminfo/mouldinfo_edit.aspx", "LinkButton1",
                     "txtName", "test_a", "txtWebPagePath", "c.html", "txtDescription", "测试"));
                 int id = Convert.ToInt32(One("select Id from mx_mouldinfo where Name='test_b'"));
                 user.Get("/admin/systeminfo/mouldinfo_list.aspx?action=del&id=" + id);
                 Assert.Equal(0, Convert.ToInt32(One("select count(*) from mx_mouldinfo where Name='test_b'")));
 
                 int home = Convert.ToInt32(One("select Id from mx_mouldinfo where Name='Default'"));
-                Assert.Contains("操作成功,模板以保存！", PostBack(user, "/admin/templates/stencil_edit.aspx?dir=~/templates/default&filename=home_test.html",
+                Assert.Contains("操作成功,模板以保存！", user.PostBack("/admin/templates/stencil_edit.aspx?dir=~/templates/default&filename=home_test.html",
                     "LinkButton1", "txtContent", "<p>HOME-TEST {{ sp.WebSiteName }}</p>"));
                 try
                 {
-                    Assert.Contains("保存成功！", PostBack(user, "/admin/systeminfo/mouldinfo_edit.aspx?id=" + home, "LinkButton1", "txtWebPagePath", "home_test.html"));
+                    Assert.Contains("保存成功！", user.PostBack("/admin/systeminfo/mouldinfo_edit.aspx?id=" + home, "LinkButton1", "txtWebPagePath", "home_test.html"));
                     Assert.Contains("home_test.html", user.Get("/admin/systeminfo/mouldinfo_list.aspx"));
                     Assert.Contains("HOME-TEST", user.Get("/"));
                 }
@@ -222,12 +160,12 @@ namespace QuameLor.Tests
         [Fact]
         public void A42_ModelTypesAreAddedEditedAndDeleted()
         {
-            using (var user = Admin())
+            using (var user = Browser.SignedInAdmin())
             {
                 foreach (string name in new[] { "类别甲", "类别乙" })
-                    Assert.Contains("保存成功！", PostBack(user, "/admin/systeminfo/mouldtype_edit.aspx", "LinkButton1", "txtName", name, "txtDescription", "描述"));
+                    Assert.Contains("保存成功！", user.PostBack("/admin/systeminfo/mouldtype_edit.aspx", "LinkButton1", "txtName", name, "txtDescription", "描述"));
                 int id = Convert.ToInt32(One("select Id from mx_mouldtype where Name=N'类别乙'"));
-                PostBack(user, "/admin/systeminfo/mouldtype_edit.aspx?id=" + id, "LinkButton1", "txtName", "类别丙");
+                user.PostBack("/admin/systeminfo/mouldtype_edit.aspx?id=" + id, "LinkButton1", "txtName", "类别丙");
                 Assert.Contains("类别丙", user.Get("/admin/systeminfo/mouldtype_list.aspx"));
                 Assert.DoesNotContain("类别丙", user.Get("/admin/systeminfo/mouldtype_list.aspx?action=del&id=" + id));
             }
@@ -236,37 +174,36 @@ namespace QuameLor.Tests
         [Fact]
         public void A43_ASiteNameSavedWithTheForumOffShowsOnTheFront()
         {
-            using (var user = Admin())
+            using (var user = Browser.SignedInAdmin())
             {
-                string name = One("select WebSiteName from mx_websetting").ToString();
+                string name = One("select WebSiteName from mx_websetting");
                 try
                 {
                     Assert.Contains("checked", Regex.Match(user.Get("/admin/systeminfo/site_setting.aspx"), "<input[^>]*ckbCloseBBS[^>]*>").Value);
-                    Assert.Contains("操作成功，已经保存了您的设置", PostBack(user, "/admin/systeminfo/site_setting.aspx", "btnSubmit", "txtWebSiteName", "改名后的商城"));
+                    Assert.Contains("操作成功，已经保存了您的设置", user.PostBack("/admin/systeminfo/site_setting.aspx", "btnSubmit", "txtWebSiteName", "改名后的商城"));
                     Assert.Contains("改名后的商城", user.Get("/"));
 
-                    string page = Upload(user, "/admin/systeminfo/site_setting.aspx", "btn:btnFileUpload", "FileUpload1", "x.jpg");
-                    File.WriteAllText("/tmp/h13/a43.html", page);
+                    string page = user.Upload("/admin/systeminfo/site_setting.aspx", "btn:btnFileUpload", new[] { "FileUpload1", "x.jpg" });
                     Assert.Contains("value=\"/logo.jpg\"", page);
                     Assert.True(File.Exists(site.SitePath("uploadfiles/logo.jpg")));
                 }
-                finally { SQLServerHelper.ExecuteSql("update mx_websetting set WebSiteName=@name", new SqlParameter("@name", name)); }
+                finally { Execute("update mx_websetting set WebSiteName=@v", name); }
             }
         }
 
         [Fact]
         public void A44_ThumbnailSizesAndTheWatermarkPictureAreSaved()
         {
-            using (var user = Admin())
+            using (var user = Browser.SignedInAdmin())
             {
-                Assert.Contains("设置成功！", Upload(user, "/admin/systeminfo/thumbnails_setting.aspx", "btnSave",
-                    "txtWatermarkPicturePath", "mark.png", "txtThumbnailsWidth", "320", "ckbType", "1"));
-                string mark = One("select WatermarkPicturePath from mx_thumbnailssetting").ToString();
+                Assert.Contains("设置成功！", user.Upload("/admin/systeminfo/thumbnails_setting.aspx", "btnSave",
+                    new[] { "txtWatermarkPicturePath", "mark.png" }, "txtThumbnailsWidth", "320", "ckbType", "1"));
+                string mark = One("select WatermarkPicturePath from mx_thumbnailssetting");
                 Assert.StartsWith("uploadfiles/product/thumbnail/", mark);
                 Assert.True(File.Exists(site.SitePath(mark)));
                 Assert.Equal("320", One("select ThumbnailsWidth from mx_thumbnailssetting"));
 
-                Assert.Contains("设置成功！", PostBack(user, "/admin/systeminfo/thumbnaillist_setting.aspx", "btnSave", "txtThumbnailsWidth", "120", "txtThumbnailsHeight", "90"));
+                Assert.Contains("设置成功！", user.PostBack("/admin/systeminfo/thumbnaillist_setting.aspx", "btnSave", "txtThumbnailsWidth", "120", "txtThumbnailsHeight", "90"));
                 Assert.Equal("120x90", One("select imgwidth+'x'+imgheight from mx_thumbnaillistsetting"));
             }
         }
@@ -274,7 +211,7 @@ namespace QuameLor.Tests
         [Fact]
         public void A45_ThemesSetTheTemplatePathAndTemplateFilesAreBrowsedAndEdited()
         {
-            using (var user = Admin())
+            using (var user = Browser.SignedInAdmin())
             {
                 SQLServerHelper.ExecuteSql("insert into mx_shopstyle(Name,SampleMapPath,IsDefault,Version,TemplatePath) values (N'蓝色模板','',0,'1.0','templates/blue')");
                 int blue = Convert.ToInt32(One("select id from mx_shopstyle where TemplatePath='templates/blue'"));
@@ -302,7 +239,7 @@ namespace QuameLor.Tests
                 string original = File.ReadAllText(site.SitePath("templates/default/default.html"));
                 try
                 {
-                    Assert.Contains("操作成功,模板以保存！", PostBack(user, path, "LinkButton1", "txtContent", "<p>EDITED-HOME</p>" + original));
+                    Assert.Contains("操作成功,模板以保存！", user.PostBack(path, "LinkButton1", "txtContent", "<p>EDITED-HOME</p>" + original));
                     Assert.Contains("EDITED-HOME", user.Get("/"));
                 }
                 finally { File.WriteAllText(site.SitePath("templates/default/default.html"), original); }
@@ -312,19 +249,19 @@ namespace QuameLor.Tests
         [Fact]
         public void A46_SqlHelperRunsTheTypedSql()
         {
-            using (var user = Admin())
+            using (var user = Browser.SignedInAdmin())
             {
-                string page = PostBack(user, "/admin/systeminfo/sql_helper.aspx", "btnSave", "txtSql", "insert into mx_productunit (name, sort) values (N'打', 9)");
+                string page = user.PostBack("/admin/systeminfo/sql_helper.aspx", "btnSave", "txtSql", "insert into mx_productunit (name, sort) values (N'打', 9)");
                 Assert.Contains("您输入的ＳＱＬ语句已经成功执行完成。", page);
                 Assert.Equal(1, Convert.ToInt32(One("select count(*) from mx_productunit where name=N'打'")));
-                Assert.Contains("您已经成功还原到安装时的数据库。", PostBack(user, "/admin/systeminfo/sql_helper.aspx", "btnSaveIni"));
+                Assert.Contains("您已经成功还原到安装时的数据库。", user.PostBack("/admin/systeminfo/sql_helper.aspx", "btnSaveIni"));
             }
         }
 
         [Fact]
         public void A47_CheckObjectReportsAComponentAsMissing()
         {
-            using (var user = Admin())
+            using (var user = Browser.SignedInAdmin())
                 Assert.Equal("Scripting.FileSystemObject组件<font color='Red'>未安装</font>",
                     user.Get("/admin/plugin/check_object.aspx?objName=Scripting.FileSystemObject"));
         }

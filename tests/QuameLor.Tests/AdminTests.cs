@@ -1,7 +1,7 @@
 using System;
-using System.Data.SqlClient;
 using QuameLor.Common.DataBase;
 using Xunit;
+using static QuameLor.Tests.Database;
 
 namespace QuameLor.Tests
 {
@@ -13,14 +13,7 @@ namespace QuameLor.Tests
 
         static int LogCount(string note)
         {
-            return Convert.ToInt32(SQLServerHelper.GetSingle("select count(*) from mx_adminloginlog where OperateNote=@note", new SqlParameter("@note", note)));
-        }
-
-        static string TrySignIn(Browser user, string name, string password, string code = null)
-        {
-            user.Get("/admin/plugin/check_code.aspx");
-            return user.Post("/admin/index.aspx", "txtUserLoginName", name, "txtUserLoginPwd", password,
-                "txtCheckCode", code ?? user.Cookie("CheckCode"));
+            return Convert.ToInt32(One("select count(*) from mx_adminloginlog where OperateNote=@v", note));
         }
 
         [Fact]
@@ -42,18 +35,18 @@ namespace QuameLor.Tests
         [Fact]
         public void EachRefusedSignInGetsItsOwnMessage()
         {
-            SQLServerHelper.ExecuteSql("insert into mx_administrators(name,password,state,managebegintime,manageendtime) " +
-                "select 'frozen',password,0,managebegintime,manageendtime from mx_administrators where name=@name", new SqlParameter("@name", SiteFixture.AdminName));
+            Execute("insert into mx_administrators(name,password,state,managebegintime,manageendtime) " +
+                "select 'frozen',password,0,managebegintime,manageendtime from mx_administrators where name=@v", SiteFixture.AdminName);
             try
             {
                 using (var user = new Browser())
                 {
                     int logged = LogCount("密码错误!");
-                    Assert.Contains("温馨提示:密码错误!", TrySignIn(user, SiteFixture.AdminName, "wrong"));
+                    Assert.Contains("温馨提示:密码错误!", user.SignInAsAdmin(SiteFixture.AdminName, "wrong"));
                     Assert.Equal(logged + 1, LogCount("密码错误!"));
-                    Assert.Contains("温馨提示:用户名错误!", TrySignIn(user, "nobody", SiteFixture.AdminPassword));
-                    Assert.Contains("温馨提示:验证码错误", TrySignIn(user, SiteFixture.AdminName, SiteFixture.AdminPassword, "?"));
-                    Assert.Contains("温馨提示:您输入的账户已被冻结!", TrySignIn(user, "frozen", SiteFixture.AdminPassword));
+                    Assert.Contains("温馨提示:用户名错误!", user.SignInAsAdmin("nobody", SiteFixture.AdminPassword));
+                    Assert.Contains("温馨提示:验证码错误", user.SignInAsAdmin(SiteFixture.AdminName, SiteFixture.AdminPassword, "?"));
+                    Assert.Contains("温馨提示:您输入的账户已被冻结!", user.SignInAsAdmin("frozen", SiteFixture.AdminPassword));
                     Assert.DoesNotContain("act=logout", user.Get("/admin/"));
                 }
             }
@@ -63,9 +56,8 @@ namespace QuameLor.Tests
         [Fact]
         public void WelcomeShowsTheCounts()
         {
-            using (var user = new Browser())
+            using (var user = Browser.SignedInAdmin())
             {
-                user.SignInAsAdmin();
                 string page = user.Get("/admin/welcome.aspx");
                 Assert.Contains("<span id=\"Label1\">" + SQLServerHelper.GetSingle("select count(*) from mx_product") + "</span>", page);
                 Assert.Contains("<span id=\"Label5\">" + SQLServerHelper.GetSingle("select count(*) from mx_memberaccount") + "</span>", page);

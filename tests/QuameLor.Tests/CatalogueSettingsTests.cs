@@ -1,13 +1,8 @@
 using System;
-using System.Data;
-using System.Data.SqlClient;
 using System.IO;
-using System.Net;
-using System.Net.Http;
-using System.Text;
-using System.Text.RegularExpressions;
 using QuameLor.Common.DataBase;
 using Xunit;
+using static QuameLor.Tests.Database;
 
 namespace QuameLor.Tests
 {
@@ -20,64 +15,21 @@ namespace QuameLor.Tests
 
         const string Ok = "操作成功，已保存该信息", Bad = "操作失败，请查看数据格式是否符合要求";
 
-        static Browser Admin()
-        {
-            var user = new Browser();
-            user.SignInAsAdmin();
-            return user;
-        }
-
-        /// <summary>The row's values joined with "|".</summary>
-        static string Row(string sql, object value)
-        {
-            DataTable t = SQLServerHelper.Query(sql, new SqlParameter("@v", value)).Tables[0];
-            return t.Rows.Count == 0 ? null : string.Join("|", t.Rows[0].ItemArray);
-        }
-
-
         /// <summary>A product class of the test's own, so that copies and moves leave the demo classes alone.</summary>
         static int NewClass(string name)
         {
-            return Convert.ToInt32(SQLServerHelper.GetSingle("insert into mx_productclass(fatherid,name,parentpath) values (0,@name,'0');select @@IDENTITY", new SqlParameter("@name", name)));
-        }
-
-        /// <summary>Posts the page's form back as its control does: the page's hidden, text and checked fields and text
-        /// areas, changed by the name/value pairs; file is (field, file name) of a small image or null.</summary>
-        static string PostBack(Browser user, string path, string target, string[] file, params string[] changes)
-        {
-            string page = user.Get(path);
-            var fields = new System.Collections.Generic.Dictionary<string, string>();
-            foreach (Match m in Regex.Matches(page, "<input ([^>]*)>"))
-            {
-                string a = m.Groups[1].Value, name = Attr(a, "name"), type = Attr(a, "type");
-                if (name != null && (type == "hidden" || type == "text" || type == "radio" && a.Contains("checked")))
-                    fields[name] = Attr(a, "value") ?? "";
-            }
-            foreach (Match m in Regex.Matches(page, "<textarea[^>]*name=\"([^\"]+)\"[^>]*>\r?\n?(.*?)</textarea>", RegexOptions.Singleline))
-                fields[m.Groups[1].Value] = WebUtility.HtmlDecode(m.Groups[2].Value);
-            fields["__EVENTTARGET"] = target;
-            for (int i = 0; i < changes.Length; i += 2) fields[changes[i]] = changes[i + 1];
-            var content = new MultipartFormDataContent();
-            foreach (var f in fields) content.Add(new StringContent(f.Value, Encoding.UTF8), f.Key);
-            if (file != null) content.Add(new ByteArrayContent(Encoding.ASCII.GetBytes("GIF89a")), file[0], file[1]);
-            return Encoding.UTF8.GetString(user.Send(HttpMethod.Post, path, content).Content.ReadAsByteArrayAsync().Result);
-        }
-
-        static string Attr(string attributes, string name)
-        {
-            Match m = Regex.Match(attributes, "\\b" + name + "=\"([^\"]*)\"");
-            return m.Success ? WebUtility.HtmlDecode(m.Groups[1].Value) : null;
+            return Convert.ToInt32(One("insert into mx_productclass(fatherid,name,parentpath) values (0,@v,'0');select @@IDENTITY", name));
         }
 
         [Fact]
         public void A07_BrandsAreAddedWithALogoEditedReorderedSwitchedRenamedAndDeleted()
         {
             const string edit = "/admin/product/productbrand_edit.aspx", list = "/admin/product/productbrand_list.aspx";
-            using (var user = Admin())
+            using (var user = Browser.SignedInAdmin())
             {
-                Assert.Contains(Ok, PostBack(user, edit, "LinkButton1", new[] { "fuBrandImages", "logo.gif" }, "hfcid", "3", "txtName", "品牌甲", "txtSort", "1"));
-                Assert.Contains(Ok, PostBack(user, edit, "LinkButton1", null, "hfcid", "1,4", "txtName", "品牌乙", "txtSort", "2"));
-                Assert.Contains("操作失败，只能上传", PostBack(user, edit, "LinkButton1", new[] { "fuBrandImages", "logo.txt" }, "txtName", "品牌丙"));
+                Assert.Contains(Ok, user.Upload(edit, "LinkButton1", new[] { "fuBrandImages", "logo.gif" }, "hfcid", "3", "txtName", "品牌甲", "txtSort", "1"));
+                Assert.Contains(Ok, user.PostBack(edit, "LinkButton1", "hfcid", "1,4", "txtName", "品牌乙", "txtSort", "2"));
+                Assert.Contains("操作失败，只能上传", user.Upload(edit, "LinkButton1", new[] { "fuBrandImages", "logo.txt" }, "txtName", "品牌丙"));
                 Assert.Null(Row("select bid from mx_productbrand where name=@v", "品牌丙"));
                 string page = user.Get(list);
                 Assert.Contains(">品牌甲</span></td><td>T恤</td>", page);
@@ -86,7 +38,7 @@ namespace QuameLor.Tests
                 Assert.True(File.Exists(site.SitePath(Row("select image from mx_productbrand where bid=@v", a))));
 
                 Assert.Contains("value=\"品牌乙\"", user.Get(edit + "?id=" + b));
-                Assert.Contains(Ok, PostBack(user, edit + "?id=" + b, "LinkButton1", null, "hfcid", "4", "txtName", "品牌乙二", "txtDescription", "说明", "rdolstIsRecommend", "0"));
+                Assert.Contains(Ok, user.PostBack(edit + "?id=" + b, "LinkButton1", "hfcid", "4", "txtName", "品牌乙二", "txtDescription", "说明", "rdolstIsRecommend", "0"));
                 Assert.Equal("4|品牌乙二|说明|0", Row("select cid,name,description,isrecommend from mx_productbrand where bid=@v", b));
                 Assert.Equal("ok", user.Post(list, "Option", "sort", "id", a, "sort", "9"));
                 Assert.Equal("ok", user.Post(list, "Option", "isState", "id", a, "value", "0"));
@@ -101,15 +53,15 @@ namespace QuameLor.Tests
         public void A08_ClassNavigationIsAddedEditedReorderedAndDeleted()
         {
             const string page = "/admin/product/productclassnav.aspx";
-            using (var user = Admin())
+            using (var user = Browser.SignedInAdmin())
             {
-                Assert.Contains(Ok, PostBack(user, page, "LinkButton1", null, "hfcid", "3", "txtName", "导航甲", "txtSort", "1"));
+                Assert.Contains(Ok, user.PostBack(page, "LinkButton1", "hfcid", "3", "txtName", "导航甲", "txtSort", "1"));
                 // an empty name takes the class names shown in the class box
-                Assert.Contains(Ok, PostBack(user, page, "LinkButton1", null, "hfcid", "4", "txtProductClass", "导航运动鞋", "txtName", "", "txtSort", "2"));
+                Assert.Contains(Ok, user.PostBack(page, "LinkButton1", "hfcid", "4", "txtProductClass", "导航运动鞋", "txtName", "", "txtSort", "2"));
                 string a = Row("select nid from mx_productclassnav where name=@v", "导航甲"), b = Row("select nid from mx_productclassnav where name=@v", "导航运动鞋");
                 Assert.Contains("<td>导航甲</td><td>T恤</td>", user.Get(page));
 
-                Assert.Contains(Ok, PostBack(user, page + "?id=" + a, "LinkButton1", null, "hfcid", "2", "txtName", "导航甲二", "txtSort", "5"));
+                Assert.Contains(Ok, user.PostBack(page + "?id=" + a, "LinkButton1", "hfcid", "2", "txtName", "导航甲二", "txtSort", "5"));
                 Assert.Equal("2|导航甲二|5", Row("select cid,name,sort from mx_productclassnav where nid=@v", a));
                 Assert.Equal("ok", user.Post(page, "Option", "sort", "id", b, "sort", "7"));
                 Assert.Contains("value='7' size='5' onblur='Sort(" + b + ",7)'", user.Get(page));
@@ -125,17 +77,17 @@ namespace QuameLor.Tests
         {
             const string edit = "/admin/product/productproperty_edit.aspx", list = "/admin/product/productproperty_list.aspx";
             int from = NewClass("属性源类"), to = NewClass("属性复制类"), moved = NewClass("属性移入类");
-            using (var user = Admin())
+            using (var user = Browser.SignedInAdmin())
             {
-                Assert.Contains(Ok, PostBack(user, edit, "LinkButton1", null, "hfcid", from.ToString(), "txtName", "尺码", "ddlType", "2", "txtDataValue", "S\r\nM", "txtSort", "1"));
-                Assert.Contains(Ok, PostBack(user, edit, "LinkButton1", null, "hfcid", from.ToString(), "txtName", "材质", "ddlType", "1", "txtDataValue", "棉", "txtSort", "2"));
+                Assert.Contains(Ok, user.PostBack(edit, "LinkButton1", "hfcid", from.ToString(), "txtName", "尺码", "ddlType", "2", "txtDataValue", "S\r\nM", "txtSort", "1"));
+                Assert.Contains(Ok, user.PostBack(edit, "LinkButton1", "hfcid", from.ToString(), "txtName", "材质", "ddlType", "1", "txtDataValue", "棉", "txtSort", "2"));
                 string page = user.Get(list + "?cid=" + from);
                 Assert.Contains("<td>尺码</td><td>属性源类</td>", page);
                 Assert.Contains("<td>材质</td><td>属性源类</td><td>棉</td><td>下拉列表</td>", page);
                 string id = Row("select id from mx_productproperty where filed=@v", "材质");
 
                 Assert.Contains("value=\"材质\"", user.Get(edit + "?id=" + id));
-                Assert.Contains(Ok, PostBack(user, edit + "?id=" + id, "LinkButton1", null, "txtDataValue", "棉,麻", "ddlType", "3", "rdolstIsRequire", "1"));
+                Assert.Contains(Ok, user.PostBack(edit + "?id=" + id, "LinkButton1", "txtDataValue", "棉,麻", "ddlType", "3", "rdolstIsRequire", "1"));
                 Assert.Equal("ok", user.Post(list, "Option", "sort", "id", id, "sort", "8"));
                 Assert.Equal("ok", user.Post(list, "Option", "isState", "id", id, "value", "0"));
                 Assert.Equal("棉,麻|3|1|8|0", Row("select datavalue,type,isrequire,sort,state from mx_productproperty where id=@v", id));
@@ -161,18 +113,18 @@ namespace QuameLor.Tests
             int cid = NewClass("尺码类"), to = NewClass("尺码复制类");
             SQLServerHelper.ExecuteSql("insert into mx_productproperty(cid,filed,datavalue,type) values ('" + cid + "',N'尺码','S\r\nM',2);" +
                 "insert into mx_prosizeproperty(cid,name,sort) values (" + cid + ",N'胸围',1);insert into mx_prosizeproperty(cid,name,sort) values (" + cid + ",N'衣长',2)");
-            using (var user = Admin())
+            using (var user = Browser.SignedInAdmin())
             {
                 Assert.Contains("<th>胸围</th><th>衣长</th>", user.Post(edit, "cid", cid.ToString()));
                 string add = edit + "?cid=" + cid;
-                Assert.Contains(Ok, PostBack(user, add, "lbtnSave", null, "txtNameValue", "S,80,60", "txtSort", "1"));
-                Assert.Contains(Ok, PostBack(user, add, "lbtnSave", null, "txtNameValue", "M,90,65", "txtSort", "2"));
-                Assert.Contains(Bad, PostBack(user, add, "lbtnSave", null, "txtNameValue", ""));
+                Assert.Contains(Ok, user.PostBack(add, "lbtnSave", "txtNameValue", "S,80,60", "txtSort", "1"));
+                Assert.Contains(Ok, user.PostBack(add, "lbtnSave", "txtNameValue", "M,90,65", "txtSort", "2"));
+                Assert.Contains(Bad, user.PostBack(add, "lbtnSave", "txtNameValue", ""));
                 Assert.Contains(">80</span></span>", user.Get(list + "?cid=" + cid));
                 string s = Row("select id from mx_prosize where name=@v", "S,80,60"), m = Row("select id from mx_prosize where name=@v", "M,90,65");
 
                 Assert.Contains("value=\"80\"", user.Get(edit + "?id=" + s + "&cid=" + cid));
-                Assert.Contains(Ok, PostBack(user, edit + "?id=" + s + "&cid=" + cid, "lbtnSave", null, "txtNameValue", "S,81,61", "txtSort", "5"));
+                Assert.Contains(Ok, user.PostBack(edit + "?id=" + s + "&cid=" + cid, "lbtnSave", "txtNameValue", "S,81,61", "txtSort", "5"));
                 Assert.Contains("error:0", user.Post(list + "?is_ajax=1", "act", "edit_name", "id", s, "val", "82", "params", "0,1"));
                 Assert.Equal("ok", user.Post(list, "Option", "sort", "id", s, "SortID", "9"));
                 Assert.Equal("ok", user.Post(list, "Option", "isuse", "id", s));
@@ -192,15 +144,15 @@ namespace QuameLor.Tests
         {
             const string edit = "/admin/product/sizeproperty_edit.aspx", list = "/admin/product/sizeproperty_list.aspx";
             int cid = NewClass("尺码属性类"), to = NewClass("尺码属性移入类");
-            using (var user = Admin())
+            using (var user = Browser.SignedInAdmin())
             {
-                Assert.Contains(Ok, PostBack(user, edit, "lbtnSave", null, "cid", cid.ToString(), "txtName", "肩宽", "txtSort", "1"));
-                Assert.Contains(Ok, PostBack(user, edit, "lbtnSave", null, "cid", cid.ToString(), "txtName", "袖长", "txtSort", "2"));
-                Assert.Contains(Bad, PostBack(user, edit, "lbtnSave", null, "cid", cid.ToString(), "txtName", "腰围", "txtSort", ""));
+                Assert.Contains(Ok, user.PostBack(edit, "lbtnSave", "cid", cid.ToString(), "txtName", "肩宽", "txtSort", "1"));
+                Assert.Contains(Ok, user.PostBack(edit, "lbtnSave", "cid", cid.ToString(), "txtName", "袖长", "txtSort", "2"));
+                Assert.Contains(Bad, user.PostBack(edit, "lbtnSave", "cid", cid.ToString(), "txtName", "腰围", "txtSort", ""));
                 Assert.Contains(">袖长</span>", user.Get(list + "?cid=" + cid));
                 string a = Row("select id from mx_prosizeproperty where name=@v", "肩宽"), b = Row("select id from mx_prosizeproperty where name=@v", "袖长");
 
-                Assert.Contains(Ok, PostBack(user, edit + "?id=" + a + "&cid=" + cid, "lbtnSave", null, "txtName", "肩宽二", "radState", "0"));
+                Assert.Contains(Ok, user.PostBack(edit + "?id=" + a + "&cid=" + cid, "lbtnSave", "txtName", "肩宽二", "radState", "0"));
                 Assert.Equal("ok", user.Post(list, "Option", "sort", "id", a, "SortID", "6"));
                 Assert.Equal("ok", user.Post(list, "Option", "isuse", "id", a));
                 Assert.Contains("error:0", user.Post(list + "?is_ajax=1", "act", "edit_name", "id", a, "val", "肩宽三"));
@@ -222,7 +174,7 @@ namespace QuameLor.Tests
             // the first commit has no page that adds a unit (productunit_edit.aspx is missing)
             SQLServerHelper.ExecuteSql("insert into mx_productunit(name,sort) values (N'盒',1);insert into mx_productunit(name,sort) values (N'箱',2)");
             string a = Row("select id from mx_productunit where name=@v", "盒"), b = Row("select id from mx_productunit where name=@v", "箱");
-            using (var user = Admin())
+            using (var user = Browser.SignedInAdmin())
             {
                 Assert.Contains(">箱</span>", user.Get(list));
                 Assert.Contains("error:0", user.Post(list + "?is_ajax=1", "act", "edit_name", "id", a, "val", "<套>"));
@@ -238,16 +190,16 @@ namespace QuameLor.Tests
         public void A13_WashingTypesAreAddedWithAnIconAndEdited()
         {
             const string edit = "/admin/product/wash_type_edit.aspx";
-            using (var user = Admin())
+            using (var user = Browser.SignedInAdmin())
             {
-                Assert.Contains(Ok, PostBack(user, edit, "lbtnSave", new[] { "fuIconPath", "hand.gif" }, "txtName", "轻柔手洗", "txtRemark", "水温30度", "txtSort", "1"));
-                Assert.Contains(Ok, PostBack(user, edit, "lbtnSave", null, "txtName", "干洗", "txtRemark", "专业干洗", "txtSort", "2"));
-                Assert.Contains(Bad, PostBack(user, edit, "lbtnSave", null, "txtName", "熨烫", "txtSort", ""));
+                Assert.Contains(Ok, user.Upload(edit, "lbtnSave", new[] { "fuIconPath", "hand.gif" }, "txtName", "轻柔手洗", "txtRemark", "水温30度", "txtSort", "1"));
+                Assert.Contains(Ok, user.PostBack(edit, "lbtnSave", "txtName", "干洗", "txtRemark", "专业干洗", "txtSort", "2"));
+                Assert.Contains(Bad, user.PostBack(edit, "lbtnSave", "txtName", "熨烫", "txtSort", ""));
                 string a = Row("select id from mx_washtype where name=@v", "轻柔手洗"), b = Row("select id from mx_washtype where name=@v", "干洗");
                 Assert.True(File.Exists(site.SitePath("uploadfiles" + Row("select iconpath from mx_washtype where id=@v", a))));
 
                 Assert.Contains("value=\"专业干洗\"", user.Get(edit + "?id=" + b));
-                Assert.Contains(Ok, PostBack(user, edit + "?id=" + b, "lbtnSave", null, "txtName", "干洗二", "txtSort", "5", "radState", "0"));
+                Assert.Contains(Ok, user.PostBack(edit + "?id=" + b, "lbtnSave", "txtName", "干洗二", "txtSort", "5", "radState", "0"));
                 Assert.Equal("干洗二|专业干洗|5|0", Row("select name,remark,sort,rtrim(state) from mx_washtype where id=@v", b));
             }
         }
@@ -259,7 +211,7 @@ namespace QuameLor.Tests
             // the first commit has no page that adds one (deliver_edite.aspx is missing)
             SQLServerHelper.ExecuteSql("insert into mx_deliver(name,inceptprice,sort,isused) values (N'顺丰',15,3,1);insert into mx_deliver(name,inceptprice,sort,isused) values (N'自提',0,4,1)");
             string a = Row("select id from mx_deliver where name=@v", "顺丰"), b = Row("select id from mx_deliver where name=@v", "自提");
-            using (var user = Admin())
+            using (var user = Browser.SignedInAdmin())
             {
                 Assert.Contains("<td>顺丰</td>", user.Get(list));
                 Assert.Equal("ok", user.Post(list, "Option", "sort", "id", a, "SortID", "9"));

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -11,6 +10,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using QuameLor.Common.DataBase;
 using Xunit;
+using static QuameLor.Tests.Database;
 
 namespace QuameLor.Tests
 {
@@ -21,12 +21,7 @@ namespace QuameLor.Tests
         readonly SiteFixture site;
         public CheckoutTests(SiteFixture site) { this.site = site; }
 
-        static DataRow Row(string sql, string v)
-        {
-            return SQLServerHelper.Query(sql, new SqlParameter("@v", v)).Tables[0].Rows[0];
-        }
-
-        static string Terrace(string name) { return Row("select Tmid from mx_terracemanage where Tmname=@v", name)[0].ToString(); }
+        static string Terrace(string name) { return One("select Tmid from mx_terracemanage where Tmname=@v", name); }
 
         /// <summary>A cart line as the product page posts it: image+name+colour+size+price+type+id+gift+points+quantity.</summary>
         static string Line(int id, string name, string size, int price, int quantity)
@@ -56,8 +51,8 @@ namespace QuameLor.Tests
                 Assert.Equal("ok", guest.Post(Cart, "Option", "add", "productinfo", Line(2, "条纹V领T恤", "", 79, 1)));
                 Assert.Contains("<td>M</td>", guest.Get(Cart));
                 string user = "127.0.0.1" + guest.Cookie("quamelor_visitor");
-                guest.Post(Cart, "Option", "update", "quantity", "3", "id", Row("select id from mx_cart where userid=@v and productid='1'", user)[0].ToString());
-                guest.Post(Cart, "Option", "delete", "type", "0", "id", Row("select id from mx_cart where userid=@v and productid='2'", user)[0].ToString());
+                guest.Post(Cart, "Option", "update", "quantity", "3", "id", FirstRow("select id from mx_cart where userid=@v and productid='1'", user)[0].ToString());
+                guest.Post(Cart, "Option", "delete", "type", "0", "id", FirstRow("select id from mx_cart where userid=@v and productid='2'", user)[0].ToString());
                 Assert.Contains("{\"count\":1,\"sumprice\":177.00,", guest.Post(Cart, "Option", "getshoppingcartcount"));
             }
         }
@@ -75,9 +70,9 @@ namespace QuameLor.Tests
                 Assert.Contains("name=\"terrace\" value=\"" + bank + "\"", guest.Post("/order/OrderShip.aspx?address=" + address, "address", address, "deliver", "1"));
                 string order = OrderId(guest.Post("/order/OrderPayment.aspx?address=" + address + "&deliver=1", "address", address, "deliver", "1", "terrace", bank));
 
-                DataRow o = Row("select Id, UserId, FactPrice, PaymentType, Courier, ConsigneeName from mx_orders where OrderId=@v", order);
+                DataRow o = FirstRow("select Id, UserId, FactPrice, PaymentType, Courier, ConsigneeName from mx_orders where OrderId=@v", order);
                 Assert.Equal(new object[] { "127.0.0.1" + guest.Cookie("quamelor_visitor"), 187m, bank, "普通快递", "张三" }, o.ItemArray.Skip(1).ToArray());
-                DataRow p = Row("select ProId, ProNum, ProYardage, ProPrice from mx_orderproduct where OrderId=@v", o["Id"].ToString());
+                DataRow p = FirstRow("select ProId, ProNum, ProYardage, ProPrice from mx_orderproduct where OrderId=@v", o["Id"].ToString());
                 Assert.Equal(new object[] { 1, 3m, "L", 59m }, p.ItemArray);
                 Assert.Contains("购物车中没有商品", guest.Get(Cart));
             }
@@ -97,7 +92,7 @@ namespace QuameLor.Tests
                 Assert.Contains("商品金额：￥126.40（会员价）", member.Get(Form));
                 string order = OrderId(member.Post(Form, Address("200000", "deliver", "2", "terrace", Terrace("银行汇款"))));
 
-                DataRow o = Row("select UserId, TotalPrice, FactPrice, FromWhere, RebateMoney, OrderType from mx_orders where OrderId=@v", order);
+                DataRow o = FirstRow("select UserId, TotalPrice, FactPrice, FromWhere, RebateMoney, OrderType from mx_orders where OrderId=@v", order);
                 Assert.Equal(new object[] { "c15m", 158m, 146.40m, "demo01", 7.32m, 2 }, o.ItemArray);
                 string mail = File.ReadAllText(Directory.GetFiles(Path.Combine(site.RunDir, "mail"), "*.eml").OrderBy(f => f)
                     .Last(f => File.ReadAllText(f).Contains("To: c15m@example.com")));
@@ -140,10 +135,10 @@ namespace QuameLor.Tests
                 };
                 Assert.Contains("验证失败", callback("forged", "c15-n1"));
                 Assert.Contains("验证失败", callback("c15key", "c15-n2"));
-                Assert.Equal(0, Row("select PaymentStatus from mx_orders where OrderId=@v", order)[0]);
+                Assert.Equal(0, FirstRow("select PaymentStatus from mx_orders where OrderId=@v", order)[0]);
                 Assert.Contains("支付成功！", callback("c15key", "c15-n1"));
-                Assert.Equal(4, Row("select PaymentStatus from mx_orders where OrderId=@v", order)[0]);
-                Assert.Equal(59m, Row("select gatheringmoney from mx_paymentmoney where orderid=@v", order)[0]);
+                Assert.Equal(4, FirstRow("select PaymentStatus from mx_orders where OrderId=@v", order)[0]);
+                Assert.Equal(59m, FirstRow("select gatheringmoney from mx_paymentmoney where orderid=@v", order)[0]);
 
                 string tenpay = raw.GetAsync("/tenpaymd5/md5_pay.aspx?OrdersID=" + order + "&MerchantId=1234567890&MD5Key=k&TotalPrice=69.00").Result.Headers.Location.ToString();
                 Assert.Contains("pay_gate.cgi?cmdno=1&", tenpay);

@@ -1,10 +1,9 @@
 using System;
-using System.Data.SqlClient;
 using System.IO;
 using System.Net;
-using System.Net.Http;
 using QuameLor.Common.DataBase;
 using Xunit;
+using static QuameLor.Tests.Database;
 
 namespace QuameLor.Tests
 {
@@ -15,16 +14,6 @@ namespace QuameLor.Tests
         readonly SiteFixture site;
         public MemberFrontTests(SiteFixture site) { this.site = site; }
 
-        static string One(string sql, string value)
-        {
-            return Convert.ToString(SQLServerHelper.GetSingle(sql, new SqlParameter("@v", value)));
-        }
-
-        static void Sql(string sql, string value)
-        {
-            SQLServerHelper.ExecuteSql(sql, new SqlParameter("@v", value));
-        }
-
         static Browser Member(string name)
         {
             var user = new Browser();
@@ -34,12 +23,9 @@ namespace QuameLor.Tests
 
         static string StartGroupBuy(Browser user, string title)
         {
-            var form = new MultipartFormDataContent();
-            string[] f = { "hfProductID", "3", "txtName", "小王", "txtTitle", title, "txtAddress", "北京", "txtSynopsis", "十件起",
-                "txtContent", "一起买", "txtActivityTime", "2030-01-01", "txtEndActivityTime", "2030-01-31", "txtQQ", "1", "txtTel", "2", "txtidcard", "3" };
-            for (int i = 0; i < f.Length; i += 2) form.Add(new StringContent(f[i + 1]), f[i]);
-            form.Add(new ByteArrayContent(new byte[] { 71, 73, 70, 56, 57, 97, 1, 0, 1, 0, 0, 0, 0, 59 }), "fileImage", "pic.gif");
-            return Read(user.Send(HttpMethod.Post, "/filehandle/product_sendgroupbuy_form.ashx", form));
+            return user.Submit("/filehandle/product_sendgroupbuy_form.ashx", "", null, new[] { "fileImage", "pic.gif" },
+                "hfProductID", "3", "txtName", "小王", "txtTitle", title, "txtAddress", "北京", "txtSynopsis", "十件起", "txtContent", "一起买",
+                "txtActivityTime", "2030-01-01", "txtEndActivityTime", "2030-01-31", "txtQQ", "1", "txtTel", "2", "txtidcard", "3");
         }
 
         static string SignUpForGroupBuy(Browser user, string sid)
@@ -47,8 +33,6 @@ namespace QuameLor.Tests
             return user.Post("/filehandle/onlinesignup_form.ashx", "hdSendGroupBuyID", sid, "hdProductID", "3", "txtName", "小李", "txtQQ", "5",
                 "txtSignUp", "2", "radSex", "1", "txtTel", "139", "txtAddress", "上海", "txtContent", "报名");
         }
-
-        static string Read(HttpResponseMessage response) { return System.Text.Encoding.UTF8.GetString(response.Content.ReadAsByteArrayAsync().Result); }
 
         [Fact]
         public void F08_AMemberStartsAGroupBuyWithAPictureAndSignsUp_TheDepositComingOffTheBalance()
@@ -59,8 +43,8 @@ namespace QuameLor.Tests
                 string sid = One("select id from mx_product_sendgroupbuyinfo where title=@v and state=0", "f08团购");
                 Assert.True(File.Exists(site.SitePath(One("select images from mx_product_sendgroupbuyinfo where title=@v", "f08团购"))));
 
-                Sql("insert into mx_productintegratepurchase(productid,productName,deposit,count) values(3,@v,50,10)", "f08");
-                Sql("update mx_memberaccount set Capital=120 where UserId=@v", "f08m");
+                Execute("insert into mx_productintegratepurchase(productid,productName,deposit,count) values(3,@v,50,10)", "f08");
+                Execute("update mx_memberaccount set Capital=120 where UserId=@v", "f08m");
                 SQLServerHelper.ExecuteSql("update mx_ShopSetting set AllowGroupbuyDeposit=1");
                 try
                 {
@@ -86,7 +70,7 @@ namespace QuameLor.Tests
 
                 StartGroupBuy(user, "f08poor团购");
                 string sid = One("select id from mx_product_sendgroupbuyinfo where title=@v", "f08poor团购");
-                Sql("insert into mx_productintegratepurchase(productid,productName,deposit,count) values(3,@v,50,10)", "f08");
+                Execute("insert into mx_productintegratepurchase(productid,productName,deposit,count) values(3,@v,50,10)", "f08");
                 SQLServerHelper.ExecuteSql("update mx_ShopSetting set AllowGroupbuyDeposit=1");
                 try { Assert.Contains("操作失败,帐户余额不足以缴纳保证金！", SignUpForGroupBuy(user, sid)); }
                 finally { SQLServerHelper.ExecuteSql("update mx_ShopSetting set AllowGroupbuyDeposit=0"); }
@@ -102,13 +86,13 @@ namespace QuameLor.Tests
                 Assert.Contains("问题提交成功，请等待审核！", user.Post("/product/ProductAskList.aspx?q_proId=2", "txtTitle", "f09有大码吗", "txtBody", "要XXL"));
                 string askId = One("select id from mx_productask where Title=@v and State=0", "f09有大码吗");
                 Assert.DoesNotContain("f09有大码吗", user.Get("/membercenter/__App_Data_MemberCenter_MemberQuestion.aspx"));
-                Sql("update mx_productask set State=1 where id=@v", askId);
+                Execute("update mx_productask set State=1 where id=@v", askId);
                 string mine = user.Get("/membercenter/__App_Data_MemberCenter_MemberQuestion.aspx");
                 string replyPage = "/product/ProductAskReplyList.aspx?q_askId=" + askId + "&q_proId=2";
                 Assert.Contains("<a href=\"" + replyPage + "\" target=\"_blank\">f09有大码吗</a>", mine);
 
                 Assert.Contains("回复提交成功，等待审核！", user.Post(replyPage, "txtBody", "f09有货"));
-                Sql("update mx_proaskreply set State=1 where askId=@v", askId);
+                Execute("update mx_proaskreply set State=1 where askId=@v", askId);
                 Assert.Contains("f09有大码吗", user.Get("/membercenter/MemberAnswer.aspx"));
                 Assert.Contains("f09m（", WebUtility.HtmlDecode(user.Get(replyPage)));
                 Assert.Contains("f09有货", WebUtility.HtmlDecode(user.Get("/product/ProductAskList.aspx?q_proId=2")));
@@ -134,7 +118,7 @@ namespace QuameLor.Tests
             using (var user = Member("f10m"))
             {
                 string order = One("insert into mx_orders(OrderId,UserId,OrderStatus) values('F10001',@v,3) select scope_identity()", "f10m");
-                Sql("insert into mx_orderproduct(OrderId,ProId,ProName) values(@v,2,'')", order);
+                Execute("insert into mx_orderproduct(OrderId,ProId,ProName) values(@v,2,'')", order);
                 Assert.Contains("/membercenter/CommentSend.aspx?q_proId=2", user.Get("/membercenter/MemberCommentPro.aspx"));
                 Assert.Contains("name=\"txtTitle\"", user.Get("/membercenter/CommentSend.aspx?q_proId=2"));
 
@@ -142,7 +126,7 @@ namespace QuameLor.Tests
                     "txtBody", "f10面料好", "compex", "5", "outward", "4", "cosy", "5", "aboutsize", "2"));
                 Assert.DoesNotContain("f10很合身", WebUtility.HtmlDecode(user.Get("/product/productComment.aspx?q_proId=2")));
                 Assert.DoesNotContain("f10很合身", user.Get("/membercenter/MemberComment.aspx"));
-                Sql("update mx_procomment set state=1 where title=@v", "f10很合身");
+                Execute("update mx_procomment set state=1 where title=@v", "f10很合身");
                 Assert.Contains("f10很合身", user.Get("/membercenter/MemberComment.aspx"));
                 Assert.Contains("f10面料好", WebUtility.HtmlDecode(user.Get("/product/productComment.aspx?q_proId=2")));
                 Assert.DoesNotContain("CommentSend.aspx?q_proId=2", user.Get("/membercenter/MemberCommentPro.aspx"));
@@ -158,7 +142,7 @@ namespace QuameLor.Tests
                 Assert.Contains("您还没有购买该商品，不能评论！", visitor.Post("/product/productComment.aspx?q_proId=3", "goods-comment", "f10v", "compex", "5"));
                 Assert.Contains("您还没有购买该商品，不能评论！", user.Get("/membercenter/CommentSend.aspx?q_proId=3"));
                 string order = One("insert into mx_orders(OrderId,UserId,OrderStatus) values('F10002',@v,3) select scope_identity()", "f10buyer");
-                Sql("insert into mx_orderproduct(OrderId,ProId,ProName) values(@v,3,'')", order);
+                Execute("insert into mx_orderproduct(OrderId,ProId,ProName) values(@v,3,'')", order);
                 Assert.Contains("提交成功，等待审核！", user.Post("/product/productComment.aspx?q_proId=3", "goods-comment", "f10page", "compex", "4"));
                 Assert.Equal("f10buyer", One("select userid from mx_procomment where body=@v and state=0 and compex=4", "f10page"));
             }

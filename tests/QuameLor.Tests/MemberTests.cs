@@ -1,12 +1,8 @@
 using System;
-using System.Data.SqlClient;
-using System.IO;
-using System.Linq;
-using System.Text;
 using System.Text.RegularExpressions;
 using QuameLor.Common.Common;
-using QuameLor.Common.DataBase;
 using Xunit;
+using static QuameLor.Tests.Database;
 
 namespace QuameLor.Tests
 {
@@ -15,11 +11,6 @@ namespace QuameLor.Tests
     {
         readonly SiteFixture site;
         public MemberTests(SiteFixture site) { this.site = site; }
-
-        static object Single(string sql, string name)
-        {
-            return SQLServerHelper.GetSingle(sql, new SqlParameter("@name", name));
-        }
 
         static string Welcome(Browser user)
         {
@@ -34,8 +25,8 @@ namespace QuameLor.Tests
                 Assert.Contains("filehandle/userregform.ashx", user.Get("/membercenter/UserLogin.aspx"));
                 user.SignUpAndSignInAsMember("m01");
                 Assert.Contains("您好，m01。", Welcome(user));
-                Assert.Equal(DEncryptHelper.Encrypt(Browser.MemberPassword, 1), Single("select PassWord from mx_memberaccount where UserId=@name", "m01"));
-                Assert.Equal(1, Convert.ToInt32(Single("select count(*) from mx_memberinfo i inner join mx_memberaccount a on a.UID=i.UID where a.UserId=@name", "m01")));
+                Assert.Equal(DEncryptHelper.Encrypt(Browser.MemberPassword, 1), One("select PassWord from mx_memberaccount where UserId=@v", "m01"));
+                Assert.Equal(1, Convert.ToInt32(One("select count(*) from mx_memberinfo i inner join mx_memberaccount a on a.UID=i.UID where a.UserId=@v", "m01")));
             }
         }
 
@@ -94,7 +85,7 @@ namespace QuameLor.Tests
                 user.Send(System.Net.Http.HttpMethod.Get, "/filehandle/loginVerifyCodeImg.ashx");
                 Assert.StartsWith("{success:", user.Post("/filehandle/loginform.ashx", "ajax", "1", "txtLoginName", "m02",
                     "txtLoginPassword", Browser.MemberPassword, "txtValidateCode", user.Cookie("loginCheckCode")));
-                Assert.Equal(2, Convert.ToInt32(Single("select LoginTimes from mx_memberaccount where UserId=@name", "m02")));
+                Assert.Equal(2, Convert.ToInt32(One("select LoginTimes from mx_memberaccount where UserId=@v", "m02")));
             }
         }
 
@@ -109,7 +100,7 @@ namespace QuameLor.Tests
                 Assert.Contains("Email地址不存在！", user.Post("/membercenter/GetPwdStep1.aspx", "txtEmail", "nobody@example.com"));
                 Assert.Contains("重设密码的链接已发送", user.Post("/membercenter/GetPwdStep1.aspx", "txtEmail", name));
 
-                string link = Regex.Match(MailTo(name), @"http://\S+GetPwdStep3\.aspx\?r=\S+&g=[0-9a-f-]+").Value;
+                string link = Regex.Match(site.MailTo(name), @"http://\S+GetPwdStep3\.aspx\?r=\S+&g=[0-9a-f-]+").Value;
                 Assert.Contains("txtRePwd1", user.Get(link));
                 Assert.Contains("标识不正确!", user.Post(link.Substring(0, link.IndexOf("&g=")) + "&g=x", "txtRePwd1", "Fresh123", "txtRePwd2", "Fresh123"));
                 Assert.Contains("输入密码不一致", user.Post(link, "txtRePwd1", "Fresh123", "txtRePwd2", "Fresh124"));
@@ -118,16 +109,6 @@ namespace QuameLor.Tests
                 user.SignInAsMember(name, "Fresh123");
                 Assert.Contains("您好，" + name + "。", Welcome(user));
             }
-        }
-
-        string MailTo(string address)
-        {
-            string file = Directory.GetFiles(Path.Combine(site.RunDir, "mail"), "*.eml").OrderBy(f => f)
-                .Last(f => File.ReadAllText(f).Contains("To: " + address));
-            string text = File.ReadAllText(file);
-            int body = text.IndexOf("\r\n\r\n") >= 0 ? text.IndexOf("\r\n\r\n") : text.IndexOf("\n\n");
-            return text.Contains("Content-Transfer-Encoding: base64")
-                ? Encoding.UTF8.GetString(Convert.FromBase64String(text.Substring(body).Trim())) : text;
         }
 
         [Fact]
@@ -155,11 +136,11 @@ namespace QuameLor.Tests
                 Assert.Contains("更新成功！", user.Post("/filehandle/Edit_Info.ashx", "txtEmail", "m05@example.com", "txtTrueName", "Wang",
                     "txtBirthday", "1990-05-03", "ddlSex", "0", "ddlProvince", "北京", "ddlCity", "北京市", "ddlBorough", "东城区",
                     "txtAddress", "长安街1号", "txtZip", "100000"));
-                Assert.Equal("Wang", Single("select i.TrueName from mx_memberinfo i inner join mx_memberaccount a on a.UID=i.UID where a.UserId=@name", "m05"));
+                Assert.Equal("Wang", One("select i.TrueName from mx_memberinfo i inner join mx_memberaccount a on a.UID=i.UID where a.UserId=@v", "m05"));
 
                 Assert.Contains("op=update_email", user.Get("/membercenter/contactEmail.aspx"));
                 user.Post("/filehandle/Edit_Info.ashx?op=update_email", "txtEmail", "m05new@example.com");
-                Assert.Equal("m05new@example.com", Single("select Email from mx_memberaccount where UserId=@name", "m05"));
+                Assert.Equal("m05new@example.com", One("select Email from mx_memberaccount where UserId=@v", "m05"));
 
                 Assert.Contains("op=update_pwd", user.Get("/membercenter/MemberChangePwd.aspx"));
                 string changePwd = "/filehandle/Edit_Info.ashx?op=update_pwd";
@@ -184,11 +165,11 @@ namespace QuameLor.Tests
                 Assert.Contains("添加成功！", user.Post("/membercenter/memberDeliveryInfo.aspx", "txtUserName", "张三", "ddlProvince", "北京",
                     "ddlCity", "北京市", "ddlBorough", "东城区", "txtAddress", "长安街1号", "txtZip", "100000", "txtMobile", "13800000000"));
                 Assert.Contains("长安街1号", user.Get("/membercenter/memberDeliveryInfo.aspx"));
-                string id = Single("select max(ID) from mx_receaddress where UserId=@name", "m06").ToString();
+                string id = One("select max(ID) from mx_receaddress where UserId=@v", "m06");
 
                 Assert.Equal("", other.Post("/membercenter/memberDeliveryInfo.aspx", "Option", "del", "id", id));
                 Assert.Equal("ok", user.Post("/membercenter/memberDeliveryInfo.aspx", "Option", "del", "id", id));
-                Assert.Equal(0, Convert.ToInt32(Single("select count(*) from mx_receaddress where UserId=@name", "m06")));
+                Assert.Equal(0, Convert.ToInt32(One("select count(*) from mx_receaddress where UserId=@v", "m06")));
             }
         }
 
@@ -201,9 +182,9 @@ namespace QuameLor.Tests
                 user.SignUpAndSignInAsMember("m07");
                 other.SignUpAndSignInAsMember("m07other");
                 // checkout is another issue: the order row is written here as checkout would leave it
-                SQLServerHelper.ExecuteSql("insert into mx_orders(OrderId,UserId,OrderStatus,PaymentStatus,PaymentType,TotalPrice,FactPrice,ConsigneeName,ConsigneeProvince,ConsigneeAddress) " +
-                    "values ('MX-M07',@name,0,0,'2',59,69,'张三','1,4,7','长安街1号')", new SqlParameter("@name", "m07"));
-                string id = Single("select Id from mx_orders where UserId=@name", "m07").ToString();
+                Execute("insert into mx_orders(OrderId,UserId,OrderStatus,PaymentStatus,PaymentType,TotalPrice,FactPrice,ConsigneeName,ConsigneeProvince,ConsigneeAddress) " +
+                    "values ('MX-M07',@v,0,0,'2',59,69,'张三','1,4,7','长安街1号')", "m07");
+                string id = One("select Id from mx_orders where UserId=@v", "m07");
 
                 string list = user.Get("/membercenter/ordserquery.aspx");
                 Assert.Contains("MX-M07", list);
@@ -215,7 +196,7 @@ namespace QuameLor.Tests
                 Assert.Equal("err", other.Post("/membercenter/ordserquery.aspx", "Option", "cancel", "id", id));
                 Assert.Equal("ok", user.Post("/membercenter/ordserquery.aspx", "Option", "cancel", "id", id));
                 Assert.Equal("err", user.Post("/membercenter/ordserquery.aspx", "Option", "cancel", "id", id));
-                Assert.Equal(5, Convert.ToInt32(Single("select OrderStatus from mx_orders where UserId=@name", "m07")));
+                Assert.Equal(5, Convert.ToInt32(One("select OrderStatus from mx_orders where UserId=@v", "m07")));
                 Assert.Contains("无效", user.Get("/membercenter/ordserquery.aspx"));
             }
         }
@@ -229,7 +210,7 @@ namespace QuameLor.Tests
                 Assert.Equal("ok", user.Post("/membercenter/Favourite.aspx", "AddCart", "1"));
                 Assert.Equal("ok", user.Post("/membercenter/Favourite.aspx", "AddCart", "1"));
                 Assert.Contains("q_proId=1", user.Get("/membercenter/Favourite.aspx"));
-                string id = Single("select c.id from mx_collection c inner join mx_memberaccount a on a.UID=c.CollectionUid where a.UserId=@name", "m08").ToString();
+                string id = One("select c.id from mx_collection c inner join mx_memberaccount a on a.UID=c.CollectionUid where a.UserId=@v", "m08");
                 Assert.Equal("ok", user.Post("/membercenter/Favourite.aspx", "Option", "del", "id", id));
                 Assert.Contains("没有相关记录", user.Get("/membercenter/Favourite.aspx"));
             }
@@ -254,10 +235,10 @@ namespace QuameLor.Tests
                 user.SignUpAndSignInAsMember("m10");
                 Assert.Contains("name=\"complaint\"", user.Get("/membercenter/MemberComplaint.aspx"));
                 Assert.Contains("提交成功", user.Post("/membercenter/MemberComplaint.aspx", "complaint", "送货太慢了，希望改进。"));
-                Assert.Equal("送货太慢了，希望改进。", Single("select Content from mx_message where UserId=@name", "m10"));
+                Assert.Equal("送货太慢了，希望改进。", One("select Content from mx_message where UserId=@v", "m10"));
                 Assert.Contains("提交失败", user.Post("/membercenter/MemberComplaint.aspx", "complaint", ""));
                 Assert.Contains("提交失败", user.Post("/membercenter/MemberComplaint.aspx", "complaint", new string('长', 2000)));
-                Assert.Equal(1, Convert.ToInt32(Single("select count(*) from mx_message where UserId=@name", "m10")));
+                Assert.Equal(1, Convert.ToInt32(One("select count(*) from mx_message where UserId=@v", "m10")));
             }
         }
 

@@ -1,7 +1,7 @@
 using System;
-using System.Data.SqlClient;
 using QuameLor.Common.DataBase;
 using Xunit;
+using static QuameLor.Tests.Database;
 
 namespace QuameLor.Tests
 {
@@ -15,7 +15,7 @@ namespace QuameLor.Tests
 
         static int Count(string sql, string value)
         {
-            return Convert.ToInt32(SQLServerHelper.GetSingle(sql, new SqlParameter("@v", value)));
+            return Convert.ToInt32(One(sql, value));
         }
 
         [Fact]

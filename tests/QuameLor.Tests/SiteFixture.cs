@@ -1,9 +1,15 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
+using System.Net.Http.Headers;
 using System.Text;
+using System.Text.RegularExpressions;
+using QuameLor.Common.DataBase;
 using Xunit;
 
 namespace QuameLor.Tests
@@ -40,17 +46,58 @@ namespace QuameLor.Tests
 
         public string SitePath(string relative) { return Path.Combine(RunDir, "site", relative); }
 
+        /// <summary>The body of the last mail the sink got for the address, decoded if it is sent as base64.</summary>
+        public string MailTo(string address)
+        {
+            string file = Directory.GetFiles(Path.Combine(RunDir, "mail"), "*.eml").OrderBy(f => f)
+                .Last(f => File.ReadAllText(f).Contains("To: " + address));
+            string text = File.ReadAllText(file);
+            int body = text.IndexOf("\r\n\r\n") >= 0 ? text.IndexOf("\r\n\r\n") : text.IndexOf("\n\n");
+            return text.Contains("Content-Transfer-Encoding: base64")
+                ? Encoding.UTF8.GetString(Convert.FromBase64String(text.Substring(body).Trim())) : text;
+        }
+
         public void Dispose() { TestStack.Site(RunDir, true); }
     }
 
     [CollectionDefinition("site")]
     public class SiteCollection : ICollectionFixture<SiteFixture> { }
 
+    /// <summary>The tests' own reads and writes in the site's database; a value given goes in as @v.</summary>
+    public static class Database
+    {
+        /// <summary>The first column of the first row as text ("" if none).</summary>
+        public static string One(string sql) { return Convert.ToString(SQLServerHelper.GetSingle(sql)); }
+
+        public static string One(string sql, object value) { return Convert.ToString(SQLServerHelper.GetSingle(sql, new SqlParameter("@v", value))); }
+
+        /// <summary>Runs an insert; returns the new row's id.</summary>
+        public static string Insert(string sql) { return One(sql + " select scope_identity()"); }
+
+        public static void Execute(string sql, object value) { SQLServerHelper.ExecuteSql(sql, new SqlParameter("@v", value)); }
+
+        /// <summary>The first row, or null.</summary>
+        public static DataRow FirstRow(string sql, object value)
+        {
+            DataTable t = SQLServerHelper.Query(sql, new SqlParameter("@v", value)).Tables[0];
+            return t.Rows.Count == 0 ? null : t.Rows[0];
+        }
+
+        /// <summary>The first row's values joined with "|", or null.</summary>
+        public static string Row(string sql, object value)
+        {
+            DataRow row = FirstRow(sql, value);
+            return row == null ? null : string.Join("|", row.ItemArray);
+        }
+    }
+
     /// <summary>A user's browser: keeps cookies, follows redirects, reads pages as UTF-8 text.</summary>
     public class Browser : IDisposable
     {
         public readonly CookieContainer Cookies = new CookieContainer();
         readonly HttpClient client;
+        // a 1×1 PNG; the upload code checks the file name's extension only, GDI+ reads the content
+        static readonly byte[] Image = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8BQDwAEhQGAhKmMIQAAAABJRU5ErkJggg==");
 
         public Browser()
         {
@@ -79,14 +126,27 @@ namespace QuameLor.Tests
             return c == null ? null : c.Value;
         }
 
-        /// <summary>Signs in at /admin/ as the installed admin with the code the image sets in the CheckCode cookie; returns the admin home.</summary>
-        public string SignInAsAdmin()
+        /// <summary>Posts the sign-in form at /admin/ with the code the image sets in the CheckCode cookie (or the given one); returns the answer.</summary>
+        public string SignInAsAdmin(string name, string password, string code = null)
         {
             Send(HttpMethod.Get, "/admin/plugin/check_code.aspx");
-            string home = Post("/admin/index.aspx", "txtUserLoginName", SiteFixture.AdminName,
-                "txtUserLoginPwd", SiteFixture.AdminPassword, "txtCheckCode", Cookie("CheckCode"));
+            return Post("/admin/index.aspx", "txtUserLoginName", name, "txtUserLoginPwd", password, "txtCheckCode", code ?? Cookie("CheckCode"));
+        }
+
+        /// <summary>Signs in at /admin/ as the installed admin; returns the admin home.</summary>
+        public string SignInAsAdmin()
+        {
+            string home = SignInAsAdmin(SiteFixture.AdminName, SiteFixture.AdminPassword);
             Assert.Contains("index.aspx?act=logout", home);
             return home;
+        }
+
+        /// <summary>A new browser signed in as the installed admin.</summary>
+        public static Browser SignedInAdmin()
+        {
+            var user = new Browser();
+            user.SignInAsAdmin();
+            return user;
         }
 
         public const string MemberPassword = "Member123";
@@ -110,7 +170,59 @@ namespace QuameLor.Tests
                 "txtValidateCode", code ?? Cookie("loginCheckCode"));
         }
 
-        static string Read(HttpResponseMessage response)
+        /// <summary>Gets a WebForms page and posts it back (see Submit).</summary>
+        public string PostBack(string path, string target, params string[] changes) { return Submit(path, Get(path), target, null, changes); }
+
+        /// <summary>As PostBack, with the test image as the file (see Submit).</summary>
+        public string Upload(string path, string target, string[] file, params string[] changes) { return Submit(path, Get(path), target, file, changes); }
+
+        /// <summary>
+        /// Posts the form of the page (as got) back as a browser does: its hidden and text fields, checked radios and check
+        /// boxes, text areas and selected options (or a list's first), changed by the name/value pairs; target is the control
+        /// that posts (a LinkButton's name, which is its id on a page without a master, "btn:" and a submit button's name, or
+        /// null); file is (upload field, file name[, content type]) of the test image, empty if the file name is "", or null.
+        /// </summary>
+        public string Submit(string path, string page, string target, string[] file, params string[] changes)
+        {
+            var fields = new Dictionary<string, string>();
+            foreach (Match m in Regex.Matches(page, "<input ([^>]*)>"))
+            {
+                string a = m.Groups[1].Value, type = Attr(a, "type"), name = Attr(a, "name");
+                if (name == null) continue;
+                if (type == "hidden" || type == "text") fields[name] = Attr(a, "value") ?? "";
+                else if ((type == "radio" || type == "checkbox") && a.Contains("checked")) fields[name] = Attr(a, "value") ?? "on";
+            }
+            foreach (Match m in Regex.Matches(page, "<textarea[^>]*name=\"([^\"]+)\"[^>]*>(.*?)</textarea>", RegexOptions.Singleline))
+                fields[WebUtility.HtmlDecode(m.Groups[1].Value)] = WebUtility.HtmlDecode(Regex.Replace(m.Groups[2].Value, "^\r?\n", ""));
+            foreach (Match m in Regex.Matches(page, "<select[^>]*name=\"([^\"]+)\"[^>]*>(.*?)</select>", RegexOptions.Singleline))
+            {
+                Match o = Regex.Match(m.Groups[2].Value, "<option selected=\"selected\" value=\"([^\"]*)\"");
+                if (!o.Success) o = Regex.Match(m.Groups[2].Value, "<option value=\"([^\"]*)\"");
+                if (o.Success) fields[WebUtility.HtmlDecode(m.Groups[1].Value)] = WebUtility.HtmlDecode(o.Groups[1].Value);
+            }
+            if (target != null && target.StartsWith("btn:")) fields[target.Substring(4)] = "x";
+            else if (target != null) { fields["__EVENTTARGET"] = target; fields["__EVENTARGUMENT"] = ""; }
+            for (int i = 0; i < changes.Length; i += 2) fields[changes[i]] = changes[i + 1];
+
+            var content = new MultipartFormDataContent();
+            foreach (var f in fields) content.Add(new StringContent(f.Value, Encoding.UTF8), f.Key);
+            if (file != null)
+            {
+                var bytes = new ByteArrayContent(file[1] == "" ? new byte[0] : Image);
+                if (file.Length > 2) bytes.Headers.ContentType = new MediaTypeHeaderValue(file[2]);
+                bytes.Headers.ContentDisposition = new ContentDispositionHeaderValue("form-data") { Name = "\"" + file[0] + "\"", FileName = "\"" + file[1] + "\"" };
+                content.Add(bytes);
+            }
+            return Read(Send(HttpMethod.Post, path, content));
+        }
+
+        static string Attr(string attributes, string name)
+        {
+            Match m = Regex.Match(attributes, "\\b" + name + "=\"([^\"]*)\"");
+            return m.Success ? WebUtility.HtmlDecode(m.Groups[1].Value) : null;
+        }
+
+        public static string Read(HttpResponseMessage response)
         {
             return Encoding.UTF8.GetString(response.Content.ReadAsByteArrayAsync().Result);
         }
