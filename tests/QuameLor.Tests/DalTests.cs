@@ -103,14 +103,18 @@ namespace QuameLor.Tests
         [Fact]
         public void BitColumnsReadAsBooleanAndCompareWithTrue()
         {
-            SQLServerHelper.ExecuteSql("insert into mx_article(Title,IsTop) values(@t,@top)",
-                new SqlParameter("@t", "置顶"), new SqlParameter("@top", SqlDbType.Bit) { Value = true });
-            using (var dr = SQLServerHelper.ExecuteReader("select top 1 Title,IsTop from mx_article where IsTop='True'"))
+            int id = Convert.ToInt32(SQLServerHelper.GetSingle("insert into mx_article(Title,IsTop) values(@t,@top);select @@IDENTITY",
+                new SqlParameter("@t", "置顶"), new SqlParameter("@top", SqlDbType.Bit) { Value = true }));
+            var dal = new QuameLor.SQLServerDAL.SystemInfo.Article();
+            var article = dal.GetModel(id);
+            Assert.Equal("置顶", article.Title);
+            Assert.True(article.IsTop);
+            Assert.False(article.IsElite);
+            using (DataByPage list = dal.GetList(" and IsTop='True'"))
             {
-                Assert.True(dr.Read());
-                Assert.Equal("置顶", dr.GetString(0));
-                Assert.True(dr.GetBoolean(1));
-                Assert.True(Convert.ToBoolean(dr["IsTop"].ToString()));
+                Assert.Equal(1, list.RecordCount);
+                Assert.True(list.DataReader.Read());
+                Assert.True(Convert.ToBoolean(list.DataReader["IsTop"].ToString()));
             }
         }
 
