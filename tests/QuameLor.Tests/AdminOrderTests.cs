@@ -6,6 +6,7 @@ using System.Text.RegularExpressions;
 using QuameLor.Common.DataBase;
 using Xunit;
 using static QuameLor.Tests.Database;
+using static QuameLor.Tests.Checkout;
 
 namespace QuameLor.Tests
 {
@@ -20,13 +21,9 @@ namespace QuameLor.Tests
         /// <summary>Checks out one product on the one-page form (bank remittance, 普通快递 at 10); returns the order number.</summary>
         static string PlaceOrder(Browser user, int product, string name, int price, int points)
         {
-            user.Post("/product/shoppingform.aspx", "Option", "add", "productinfo", "/p.jpg+" + name + "+白色+M+" + price + "+0+" + product + "+0+" + points + "+1|");
-            string page = user.Post("/product/shoppingform.aspx", "txtUserName", "张三", "ddlProvince", "1", "ddlCity", "2", "ddlBorough", "3",
-                "txtAddress", "长安街1号", "txtZip", "100000", "txtPhone", "010-12345678", "deliver", "1",
-                "terrace", One("select Tmid from mx_terracemanage where Tmname=@v", "银行汇款"));
-            Match m = Regex.Match(page, "id=\"orderid\">(\\w+)<");
-            Assert.True(m.Success, page);
-            return m.Groups[1].Value;
+            user.Post("/product/shoppingform.aspx", "Option", "add", "productinfo", Line(product, name, "M", price, 1, points));
+            return OrderId(user.Post("/product/shoppingform.aspx", Address("100000", "deliver", "1",
+                "terrace", One("select Tmid from mx_terracemanage where Tmname=@v", "银行汇款"))));
         }
 
         static string Member(Browser user, string name, int product, string productName, int price, int points)

@@ -11,6 +11,7 @@ using System.Text.RegularExpressions;
 using QuameLor.Common.DataBase;
 using Xunit;
 using static QuameLor.Tests.Database;
+using static QuameLor.Tests.Checkout;
 
 namespace QuameLor.Tests
 {
@@ -22,25 +23,6 @@ namespace QuameLor.Tests
         public CheckoutTests(SiteFixture site) { this.site = site; }
 
         static string Terrace(string name) { return One("select Tmid from mx_terracemanage where Tmname=@v", name); }
-
-        /// <summary>A cart line as the product page posts it: image+name+colour+size+price+type+id+gift+points+quantity.</summary>
-        static string Line(int id, string name, string size, int price, int quantity)
-        {
-            return "/p.jpg+" + name + "+白色+" + size + "+" + price + "+0+" + id + "+0+0+" + quantity + "|";
-        }
-
-        static string[] Address(string zip, params string[] more)
-        {
-            return new[] { "txtUserName", "张三", "ddlProvince", "1", "ddlCity", "2", "ddlBorough", "3", "txtAddress", "长安街1号",
-                "txtZip", zip, "txtPhone", "010-12345678" }.Concat(more).ToArray();
-        }
-
-        static string OrderId(string page)
-        {
-            Match m = Regex.Match(page, "id=\"orderid\">(\\w+)<");
-            Assert.True(m.Success, page);
-            return m.Groups[1].Value;
-        }
 
         [Fact]
         public void F11_AGuestAddsTwoProductsChangesAQuantityAndRemovesOne()

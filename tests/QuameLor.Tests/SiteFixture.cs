@@ -63,6 +63,31 @@ namespace QuameLor.Tests
     [CollectionDefinition("site")]
     public class SiteCollection : ICollectionFixture<SiteFixture> { }
 
+    /// <summary>What the cart and checkout forms post.</summary>
+    public static class Checkout
+    {
+        /// <summary>A cart line as the product page posts it: image+name+colour+size+price+type+id+gift+points+quantity.</summary>
+        public static string Line(int id, string name, string size, int price, int quantity, int points = 0)
+        {
+            return "/p.jpg+" + name + "+白色+" + size + "+" + price + "+0+" + id + "+0+" + points + "+" + quantity + "|";
+        }
+
+        /// <summary>The consignee's fields with the given zip code, then the other name/value pairs given.</summary>
+        public static string[] Address(string zip, params string[] more)
+        {
+            return new[] { "txtUserName", "张三", "ddlProvince", "1", "ddlCity", "2", "ddlBorough", "3", "txtAddress", "长安街1号",
+                "txtZip", zip, "txtPhone", "010-12345678" }.Concat(more).ToArray();
+        }
+
+        /// <summary>The order number the order-complete page shows.</summary>
+        public static string OrderId(string page)
+        {
+            Match m = Regex.Match(page, "id=\"orderid\">(\\w+)<");
+            Assert.True(m.Success, page);
+            return m.Groups[1].Value;
+        }
+    }
+
     /// <summary>The tests' own reads and writes in the site's database; a value given goes in as @v.</summary>
     public static class Database
     {
