@@ -323,6 +323,8 @@ namespace QuameLor.Controls
 			// The argument comes from the page links or the go-to box; the box's text is only
 			// checked by the client-side IsNumber, so a non-integer value throws here.
 			CurPageIndex = System.Convert.ToInt32(eventArgument);
+			// BindGrid reads the page index back from view state, so the new one is saved there first.
+			ViewState["CurPageIndex"] = CurPageIndex;
 			
 			BindGrid();
 		}
