@@ -3,8 +3,9 @@
 // the request URL with its MD5 signature (AlipayService.Create_url), the signature a callback must carry
 // (AlipayNotify.Mysign) and the gateway's answer about the callback's notify_id (AlipayNotify.ResponseTxt).
 // The real class asks the gateway over the network; here the answer is "true" only for a notify_id listed,
-// one per line, in the site's data/alipay_verified.txt, a file that only a test writes, and "false"
-// otherwise, so that no payment is ever recorded without a test saying so.
+// one per line, in the file that the environment variable QUAMELOR_ALIPAY_VERIFIED names, outside the site;
+// only the tests set it. Without it the answer is always "false", so that no payment is ever recorded
+// without a test saying so.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -13,7 +14,6 @@ using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 using System.Web;
-using System.Web.Hosting;
 
 namespace AlipayClass
 {
@@ -85,7 +85,7 @@ namespace AlipayClass
             }
             Mysign = AlipayFunction.Sign(para, key, input_charset);
 
-            string file = HostingEnvironment.MapPath("~/data/alipay_verified.txt");
+            string file = Environment.GetEnvironmentVariable("QUAMELOR_ALIPAY_VERIFIED");
             bool verified = !string.IsNullOrEmpty(notify_id) && File.Exists(file)
                 && File.ReadAllLines(file).Any(line => line.Trim() == notify_id);
             ResponseTxt = verified ? "true" : "false";

@@ -107,7 +107,8 @@ namespace QuameLor.Tests
                     .ToDictionary(p => p[0], p => Uri.UnescapeDataString(p[1].Replace('+', ' ')));
                 Assert.Equal(new[] { order, "69.00", Sign(query, "c15key") }, new[] { query["out_trade_no"], query["price"], query["sign"] });
 
-                File.WriteAllText(site.SitePath("data/alipay_verified.txt"), "c15-n1\n");
+                File.WriteAllText(Path.Combine(site.RunDir, "alipay_verified.txt"), "c15-n1\n");
+                File.WriteAllText(site.SitePath("data/alipay_verified.txt"), "c15-n2\n");
                 Func<string, string, string> callback = (key, notifyId) =>
                 {
                     var back = new Dictionary<string, string> { { "out_trade_no", order }, { "subject", "订单号:" + order },

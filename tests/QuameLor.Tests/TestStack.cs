@@ -73,6 +73,8 @@ namespace QuameLor.Tests
             psi.EnvironmentVariables["SQL_PORT"] = SqlPort.ToString();
             psi.EnvironmentVariables["SMTP_PORT"] = SmtpPort.ToString();
             psi.EnvironmentVariables["FCGI_PORT"] = FcgiPort.ToString();
+            // the Alipay stand-in answers "verified" only for the notify ids that a test writes into this file
+            psi.EnvironmentVariables["QUAMELOR_ALIPAY_VERIFIED"] = Path.Combine(runDir, "alipay_verified.txt");
             using (var p = Process.Start(psi))
             {
                 string output = p.StandardOutput.ReadToEnd() + p.StandardError.ReadToEnd();
