@@ -64,6 +64,8 @@ http {
   client_body_temp_path $RUN/tmp/body; fastcgi_temp_path $RUN/tmp/fastcgi;
   proxy_temp_path $RUN/tmp/proxy; uwsgi_temp_path $RUN/tmp/uwsgi; scgi_temp_path $RUN/tmp/scgi;
   client_max_body_size 20m;
+  # the charset of Web.config's responseEncoding in the header, as IIS sends it (Mono's host sends text/html alone)
+  charset utf-8;
   server {
     listen 127.0.0.1:$PORT;
     root $RUN/site;
