@@ -95,7 +95,7 @@ namespace QuameLor.Tests
             using (var user = Browser.SignedInAdmin())
             {
                 string add = Dir + "product_edit.aspx?cid=3", page = user.Get(add);
-                Assert.Contains("name=\"txtName\" id=\"txtName\" tip=\"输入商品名称的名称\" validatetype=\"isnull\" warning=\"必填\" error=\"该项为必填项\"", page);
+                Assert.Contains("name=\"ctl00$workspace$txtName\" id=\"txtName\" tip=\"输入商品名称的名称\" validatetype=\"isnull\" warning=\"必填\" error=\"该项为必填项\"", page);
                 Assert.Contains("操作失败，只能上传 .gif,.jpg,.jpeg,.bmp 格式的文件！", user.Submit(add, page, "butSave", new[] { "fuListPic", "pic.png", "image/png" }, "txtName", "H8错图"));
                 Assert.Contains("上架数请不要超过库存数量!", user.Submit(add, page, "butSave", null, "txtName", "H8超量", "txtStock", "1", "txtUpCount", "5"));
                 Assert.Equal("0", One("select count(*) from mx_product where pro_Name like 'H8%图' or pro_Name='H8超量'"));

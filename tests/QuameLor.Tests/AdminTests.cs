@@ -33,6 +33,17 @@ namespace QuameLor.Tests
         }
 
         [Fact]
+        public void ASignedOutGetOfAnAdminPageEndsAtTheSignInWithoutItsData()
+        {
+            using (var user = new Browser())
+            {
+                string page = user.Get("/admin/product/product_list.aspx");
+                Assert.Contains("txtUserLoginName", page);
+                Assert.DoesNotContain("纯棉圆领T恤", page);
+            }
+        }
+
+        [Fact]
         public void EachRefusedSignInGetsItsOwnMessage()
         {
             Execute("insert into mx_administrators(name,password,state,managebegintime,manageendtime) " +
@@ -67,7 +78,7 @@ namespace QuameLor.Tests
         [Fact]
         public void ErrorAndRightPagesShowTheirKey()
         {
-            using (var user = new Browser())
+            using (var user = Browser.SignedInAdmin())
             {
                 Assert.Contains("<p>没有权限</p>", user.Get("/admin/member/right.aspx?Key=" + Uri.EscapeDataString("没有权限")));
                 Assert.Contains("<p>&lt;b&gt;</p>", user.Get("/admin/member/error.aspx?Key=%3Cb%3E"));

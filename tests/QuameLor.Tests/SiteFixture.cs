@@ -204,8 +204,9 @@ namespace QuameLor.Tests
         /// <summary>
         /// Posts the form of the page (as got) back as a browser does: its hidden and text fields, checked radios and check
         /// boxes, text areas and selected options (or a list's first), changed by the name/value pairs; target is the control
-        /// that posts (a LinkButton's name, which is its id on a page without a master, "btn:" and a submit button's name, or
-        /// null); file is (upload field, file name[, content type]) of the test image, empty if the file name is "", or null.
+        /// that posts (a LinkButton's name, "btn:" and a submit button's name, or null); file is (upload field, file name[,
+        /// content type]) of the test image, empty if the file name is "", or null. A name (target, change or upload field) that
+        /// is none of the page's stands for the page's name ending in "$" + it: a control's id on a page of the admin master.
         /// </summary>
         public string Submit(string path, string page, string target, string[] file, params string[] changes)
         {
@@ -225,9 +226,11 @@ namespace QuameLor.Tests
                 if (!o.Success) o = Regex.Match(m.Groups[2].Value, "<option value=\"([^\"]*)\"");
                 if (o.Success) fields[WebUtility.HtmlDecode(m.Groups[1].Value)] = WebUtility.HtmlDecode(o.Groups[1].Value);
             }
-            if (target != null && target.StartsWith("btn:")) fields[target.Substring(4)] = "x";
-            else if (target != null) { fields["__EVENTTARGET"] = target; fields["__EVENTARGUMENT"] = ""; }
-            for (int i = 0; i < changes.Length; i += 2) fields[changes[i]] = changes[i + 1];
+            var names = Regex.Matches(page, "(?:name=\"|__doPostBack\\(&#39;)([^\"&]+)").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
+            Func<string, string> field = n => names.Contains(n) ? n : names.FirstOrDefault(f => f.EndsWith("$" + n)) ?? n;
+            if (target != null && target.StartsWith("btn:")) fields[field(target.Substring(4))] = "x";
+            else if (target != null) { fields["__EVENTTARGET"] = field(target); fields["__EVENTARGUMENT"] = ""; }
+            for (int i = 0; i < changes.Length; i += 2) fields[field(changes[i])] = changes[i + 1];
 
             var content = new MultipartFormDataContent();
             foreach (var f in fields) content.Add(new StringContent(f.Value, Encoding.UTF8), f.Key);
@@ -235,7 +238,7 @@ namespace QuameLor.Tests
             {
                 var bytes = new ByteArrayContent(file[1] == "" ? new byte[0] : Image);
                 if (file.Length > 2) bytes.Headers.ContentType = new MediaTypeHeaderValue(file[2]);
-                bytes.Headers.ContentDisposition = new ContentDispositionHeaderValue("form-data") { Name = "\"" + file[0] + "\"", FileName = "\"" + file[1] + "\"" };
+                bytes.Headers.ContentDisposition = new ContentDispositionHeaderValue("form-data") { Name = "\"" + field(file[0]) + "\"", FileName = "\"" + file[1] + "\"" };
                 content.Add(bytes);
             }
             return Read(Send(HttpMethod.Post, path, content));

@@ -1,11 +1,6 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="welcome.aspx.cs" Inherits="QuameLor.Web.admin.admin_welcome" %>
+<%@ Page Language="C#" MasterPageFile="~/admin/admin_page.master" Title="欢迎使用后台管理" AutoEventWireup="true" CodeBehind="welcome.aspx.cs" Inherits="QuameLor.Web.admin.admin_welcome" %>
 
-<!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
-<html xmlns="http://www.w3.org/1999/xhtml">
-<head>
-    <title>欢迎使用后台管理</title>
-</head>
-<body>
+<asp:Content ID="Content1" ContentPlaceHolderID="workspace" runat="server">
     <div id="iframe_page">
         <div class="iframe_content">
             <table>
@@ -21,5 +16,4 @@
             <p><asp:Label ID="lblCopyright" runat="server"></asp:Label></p>
         </div>
     </div>
-</body>
-</html>
+</asp:Content>

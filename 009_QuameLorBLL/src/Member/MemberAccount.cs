@@ -92,7 +92,7 @@ namespace QuameLor.BLL.Member
 		}
 
 		/// <summary>
-		/// 会员列表（汇款、锁定/解锁、删除链接）；按表单 w_l_userid、w_d_UserGroup、w_d_State 搜索
+		/// 会员列表（汇款、锁定/解锁、删除链接）；按表单 w_l_userid、w_d_UserGroup、w_d_State（母版页内的控件名 ctl00$workspace$...）搜索
 		/// </summary>
 		public string GetList()
 		{
@@ -108,7 +108,7 @@ namespace QuameLor.BLL.Member
 			table.AddHeadCol("", "状态");
 			table.AddHeadCol("", "操作");
 			table.AddRow();
-			foreach (DataRow row in dal.GetList(PageRequest.GetString("w_l_userid").Trim(), PageRequest.GetInt("w_d_UserGroup"), PageRequest.GetInt("w_d_State")).Rows)
+			foreach (DataRow row in dal.GetList(PageRequest.GetString("ctl00$workspace$w_l_userid").Trim(), PageRequest.GetInt("ctl00$workspace$w_d_UserGroup"), PageRequest.GetInt("ctl00$workspace$w_d_State")).Rows)
 			{
 				string uid = row["UID"].ToString();
 				bool locked = row["State"].ToString() == "1";

@@ -51,7 +51,7 @@ namespace QuameLor.BLL.SystemInfo
 		}
 
 		/// <summary>
-		/// 模型列表（后台）：表单或地址栏参数 w_d_MouldType 大于 0 时只列该类别
+		/// 模型列表（后台）：表单或地址栏参数 w_d_MouldType（母版页内的控件名 ctl00$workspace$w_d_MouldType）大于 0 时只列该类别
 		/// </summary>
 		public string GetList()
 		{
@@ -63,7 +63,7 @@ namespace QuameLor.BLL.SystemInfo
 			table.AddHeadCol("", "状态");
 			table.AddHeadCol("", "操作");
 			table.AddRow();
-			foreach (System.Data.DataRow row in dal.GetList(QuameLor.Common.WebPage.PageRequest.GetInt("w_d_MouldType")).Rows)
+			foreach (System.Data.DataRow row in dal.GetList(QuameLor.Common.WebPage.PageRequest.GetInt("ctl00$workspace$w_d_MouldType")).Rows)
 			{
 				table.AddCol(row["Id"].ToString());
 				table.AddCol(System.Web.HttpUtility.HtmlEncode(row["Name"].ToString()));

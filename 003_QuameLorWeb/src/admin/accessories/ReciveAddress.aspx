@@ -1,12 +1,6 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="ReciveAddress.aspx.cs" Inherits="QuameLor.Web.admin.accessories.ReciveAddress" %>
+<%@ Page Language="C#" MasterPageFile="~/admin/admin_page.master" Title="会员收货地址" AutoEventWireup="true" CodeBehind="ReciveAddress.aspx.cs" Inherits="QuameLor.Web.admin.accessories.ReciveAddress" %>
 
-<!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
-<html xmlns="http://www.w3.org/1999/xhtml">
-<head>
-    <title>会员收货地址</title>
-</head>
-<body>
-    <form runat="server">
+<asp:Content ID="Content1" ContentPlaceHolderID="workspace" runat="server">
     <div id="iframe_page">
         <div class="iframe_content">
             <p>用户账号: <asp:TextBox ID="w_l_userid" runat="server"></asp:TextBox>
@@ -14,6 +8,4 @@
             <asp:Literal ID="lblList" runat="server"></asp:Literal>
         </div>
     </div>
-    </form>
-</body>
-</html>
+</asp:Content>

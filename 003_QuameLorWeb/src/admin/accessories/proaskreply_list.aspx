@@ -1,12 +1,6 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="proaskreply_list.aspx.cs" Inherits="QuameLor.Web.admin.accessories.proaskreply_list" %>
+<%@ Page Language="C#" MasterPageFile="~/admin/admin_page.master" Title="咨询回复管理" AutoEventWireup="true" CodeBehind="proaskreply_list.aspx.cs" Inherits="QuameLor.Web.admin.accessories.proaskreply_list" %>
 
-<!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
-<html xmlns="http://www.w3.org/1999/xhtml">
-<head>
-    <title>咨询回复管理</title>
-</head>
-<body>
-    <form runat="server">
+<asp:Content ID="Content1" ContentPlaceHolderID="workspace" runat="server">
     <div id="iframe_page">
         <div class="iframe_content">
             <ul id="menu_tab">
@@ -19,6 +13,4 @@
             <asp:Button ID="btnOk" runat="server" Text="提交回复" OnClick="btnOk_Click" />
         </div>
     </div>
-    </form>
-</body>
-</html>
+</asp:Content>

@@ -1,12 +1,6 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="question_list.aspx.cs" Inherits="QuameLor.Web.admin.accessories.question_list" %>
+<%@ Page Language="C#" MasterPageFile="~/admin/admin_page.master" Title="问卷题目管理" AutoEventWireup="true" CodeBehind="question_list.aspx.cs" Inherits="QuameLor.Web.admin.accessories.question_list" %>
 
-<!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
-<html xmlns="http://www.w3.org/1999/xhtml">
-<head>
-    <title>问卷题目管理</title>
-</head>
-<body>
-    <form runat="server">
+<asp:Content ID="Content1" ContentPlaceHolderID="workspace" runat="server">
     <div id="iframe_page">
         <div class="iframe_content">
             <ul id="menu_tab">
@@ -17,6 +11,4 @@
             <asp:Literal ID="LitQuestion" runat="server"></asp:Literal>
         </div>
     </div>
-    </form>
-</body>
-</html>
+</asp:Content>

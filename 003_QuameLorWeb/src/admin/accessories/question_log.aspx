@@ -1,12 +1,6 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="question_log.aspx.cs" Inherits="QuameLor.Web.admin.accessories.question_log" %>
+<%@ Page Language="C#" MasterPageFile="~/admin/admin_page.master" Title="投票记录" AutoEventWireup="true" CodeBehind="question_log.aspx.cs" Inherits="QuameLor.Web.admin.accessories.question_log" %>
 
-<!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
-<html xmlns="http://www.w3.org/1999/xhtml">
-<head>
-    <title>投票记录</title>
-</head>
-<body>
-    <form runat="server">
+<asp:Content ID="Content1" ContentPlaceHolderID="workspace" runat="server">
     <div id="iframe_page">
         <div class="iframe_content">
             <ul id="menu_tab">
@@ -18,6 +12,4 @@
             <asp:Button ID="btnSubmit" runat="server" Text="清空投票结果" OnClick="btnSubmit_Click" />
         </div>
     </div>
-    </form>
-</body>
-</html>
+</asp:Content>

@@ -1,12 +1,6 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="magazine_record_list.aspx.cs" Inherits="QuameLor.Web.admin.member.magazine_record_list" %>
+<%@ Page Language="C#" MasterPageFile="~/admin/admin_page.master" Title="目录索取记录" AutoEventWireup="true" CodeBehind="magazine_record_list.aspx.cs" Inherits="QuameLor.Web.admin.member.magazine_record_list" %>
 
-<!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
-<html xmlns="http://www.w3.org/1999/xhtml">
-<head>
-    <title>目录索取记录</title>
-</head>
-<body>
-    <form runat="server">
+<asp:Content ID="Content1" ContentPlaceHolderID="workspace" runat="server">
     <div id="iframe_page">
         <div class="iframe_content">
             <p>名字: <asp:TextBox ID="w_l_recivename" runat="server"></asp:TextBox>
@@ -19,6 +13,4 @@
             <asp:Literal ID="lblList" runat="server"></asp:Literal>
         </div>
     </div>
-    </form>
-</body>
-</html>
+</asp:Content>

@@ -1,12 +1,6 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="member_bank_remit.aspx.cs" Inherits="QuameLor.Web.admin.member.member_bank_remit" %>
+<%@ Page Language="C#" MasterPageFile="~/admin/admin_page.master" Title="会员银行汇款" AutoEventWireup="true" CodeBehind="member_bank_remit.aspx.cs" Inherits="QuameLor.Web.admin.member.member_bank_remit" %>
 
-<!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
-<html xmlns="http://www.w3.org/1999/xhtml">
-<head>
-    <title>会员银行汇款</title>
-</head>
-<body>
-    <form runat="server">
+<asp:Content ID="Content1" ContentPlaceHolderID="workspace" runat="server">
     <div id="iframe_page">
         <div class="iframe_content">
             <ul id="menu_tab">
@@ -39,6 +33,4 @@
             </table>
         </div>
     </div>
-    </form>
-</body>
-</html>
+</asp:Content>

@@ -1,12 +1,6 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="member_list.aspx.cs" Inherits="QuameLor.Web.admin.member.member_list" %>
+<%@ Page Language="C#" MasterPageFile="~/admin/admin_page.master" Title="会员管理" AutoEventWireup="true" CodeBehind="member_list.aspx.cs" Inherits="QuameLor.Web.admin.member.member_list" %>
 
-<!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
-<html xmlns="http://www.w3.org/1999/xhtml">
-<head>
-    <title>会员管理</title>
-</head>
-<body>
-    <form runat="server">
+<asp:Content ID="Content1" ContentPlaceHolderID="workspace" runat="server">
     <div id="iframe_page">
         <div class="iframe_content">
             <p>用户账号: <asp:TextBox ID="w_l_userid" runat="server"></asp:TextBox>
@@ -20,6 +14,4 @@
             <asp:Literal ID="ltlview" runat="server"></asp:Literal>
         </div>
     </div>
-    </form>
-</body>
-</html>
+</asp:Content>

@@ -1,12 +1,6 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="order_bank_pay.aspx.cs" Inherits="QuameLor.Web.admin.order.order_bank_pay" %>
+<%@ Page Language="C#" MasterPageFile="~/admin/admin_page.master" Title="银行支付确认" AutoEventWireup="true" CodeBehind="order_bank_pay.aspx.cs" Inherits="QuameLor.Web.admin.order.order_bank_pay" %>
 
-<!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
-<html xmlns="http://www.w3.org/1999/xhtml">
-<head>
-    <title>银行支付确认</title>
-</head>
-<body>
-    <form runat="server">
+<asp:Content ID="Content1" ContentPlaceHolderID="workspace" runat="server">
     <div id="iframe_page">
         <div class="iframe_content">
             <ul id="menu_tab">
@@ -33,13 +27,11 @@
                     <asp:Panel ID="txtRemarkTip" runat="server"></asp:Panel></td></tr>
                 <tr><td>内部信息:</td><td><asp:TextBox ID="txtBosomNote" runat="server"></asp:TextBox>
                     <asp:Panel ID="txtBosomNoteTip" runat="server"></asp:Panel></td></tr>
-                <tr><td>通知方式:</td><td><asp:CheckBoxList ID="cbxInformMode" runat="server" RepeatDirection="Horizontal">
+                <tr><td>通知方式:</td><td><asp:CheckBoxList ID="cbxInformMode" ClientIDMode="AutoID" runat="server" RepeatDirection="Horizontal">
                     <asp:ListItem Value="0">站内消息</asp:ListItem>
                     <asp:ListItem Value="1">电子邮件</asp:ListItem>
                 </asp:CheckBoxList></td></tr>
             </table>
         </div>
     </div>
-    </form>
-</body>
-</html>
+</asp:Content>

@@ -1,12 +1,6 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="order_order_info.aspx.cs" Inherits="QuameLor.Web.admin.order.order_order_info" %>
+<%@ Page Language="C#" MasterPageFile="~/admin/admin_page.master" Title="订单详情" AutoEventWireup="true" CodeBehind="order_order_info.aspx.cs" Inherits="QuameLor.Web.admin.order.order_order_info" %>
 
-<!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
-<html xmlns="http://www.w3.org/1999/xhtml">
-<head>
-    <title>订单详情</title>
-</head>
-<body>
-    <form runat="server">
+<asp:Content ID="Content1" ContentPlaceHolderID="workspace" runat="server">
     <div id="iframe_page">
         <div class="iframe_content">
             <ul id="menu_tab">
@@ -81,6 +75,4 @@
             <asp:Literal ID="lblOrderOptionList" runat="server"></asp:Literal>
         </div>
     </div>
-    </form>
-</body>
-</html>
+</asp:Content>

@@ -1,13 +1,9 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="order_order_list.aspx.cs" Inherits="QuameLor.Web.admin.order.order_order_list" %>
+<%@ Page Language="C#" MasterPageFile="~/admin/admin_page.master" Title="订单管理" AutoEventWireup="true" CodeBehind="order_order_list.aspx.cs" Inherits="QuameLor.Web.admin.order.order_order_list" %>
 
-<!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
-<html xmlns="http://www.w3.org/1999/xhtml">
-<head>
-    <title>订单管理</title>
+<asp:Content ID="Content1" ContentPlaceHolderID="head" runat="server">
     <script type="text/javascript"><asp:Literal ID="script" runat="server"></asp:Literal></script>
-</head>
-<body>
-    <form runat="server">
+</asp:Content>
+<asp:Content ID="Content2" ContentPlaceHolderID="workspace" runat="server">
     <div id="iframe_page">
         <div class="iframe_content">
             <asp:Panel ID="PanelTel" runat="server" Visible="False">
@@ -53,6 +49,4 @@
             <asp:Literal ID="ltlView" runat="server"></asp:Literal>
         </div>
     </div>
-    </form>
-</body>
-</html>
+</asp:Content>

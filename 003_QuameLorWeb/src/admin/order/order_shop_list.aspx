@@ -1,12 +1,6 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="order_shop_list.aspx.cs" Inherits="QuameLor.Web.admin.order.order_shop_list" %>
+<%@ Page Language="C#" MasterPageFile="~/admin/admin_page.master" Title="购物车管理" AutoEventWireup="true" CodeBehind="order_shop_list.aspx.cs" Inherits="QuameLor.Web.admin.order.order_shop_list" %>
 
-<!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
-<html xmlns="http://www.w3.org/1999/xhtml">
-<head>
-    <title>购物车管理</title>
-</head>
-<body>
-    <form runat="server">
+<asp:Content ID="Content1" ContentPlaceHolderID="workspace" runat="server">
     <div id="iframe_page">
         <div class="iframe_content">
             <p>加入日期: <input type="text" name="ShoppingDateD" /> 至 <input type="text" name="ShoppingDateX" />
@@ -19,6 +13,4 @@
             <asp:Literal ID="lblList" runat="server"></asp:Literal>
         </div>
     </div>
-    </form>
-</body>
-</html>
+</asp:Content>

@@ -1,12 +1,6 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="deliver_list.aspx.cs" Inherits="QuameLor.Web.admin.product.deliver_list" %>
+<%@ Page Language="C#" MasterPageFile="~/admin/admin_page.master" Title="配送方式管理" AutoEventWireup="true" CodeBehind="deliver_list.aspx.cs" Inherits="QuameLor.Web.admin.product.deliver_list" %>
 
-<!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
-<html xmlns="http://www.w3.org/1999/xhtml">
-<head>
-    <title>配送方式管理</title>
-</head>
-<body>
-    <form runat="server">
+<asp:Content ID="Content1" ContentPlaceHolderID="workspace" runat="server">
     <div id="iframe_page">
         <div class="iframe_content">
             <ul id="menu_tab">
@@ -17,6 +11,4 @@
             <asp:Literal ID="lblList" runat="server"></asp:Literal>
         </div>
     </div>
-    </form>
-</body>
-</html>
+</asp:Content>

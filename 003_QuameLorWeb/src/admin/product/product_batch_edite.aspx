@@ -9,7 +9,7 @@
         <asp:Literal ID="ltlMsg" runat="server"></asp:Literal>
     </asp:Panel>
     <p>选择要修改的项目:</p>
-    <asp:CheckBoxList ID="cbxItemList" runat="server" RepeatDirection="Horizontal" AutoPostBack="True" OnSelectedIndexChanged="cbxItemList_SelectedIndexChanged">
+    <asp:CheckBoxList ID="cbxItemList" ClientIDMode="AutoID" runat="server" RepeatDirection="Horizontal" AutoPostBack="True" OnSelectedIndexChanged="cbxItemList_SelectedIndexChanged">
         <asp:ListItem>销售区域</asp:ListItem>
         <asp:ListItem>计量单位</asp:ListItem>
         <asp:ListItem>商品型号</asp:ListItem>
@@ -62,7 +62,7 @@
         赠送积分: <asp:TextBox ID="txtDonateInteg" runat="server"></asp:TextBox>
     </asp:Panel>
     <asp:Panel ID="pnlItem8" runat="server" Visible="False">
-        商品状态: <asp:CheckBoxList ID="chklstState" runat="server" RepeatDirection="Horizontal">
+        商品状态: <asp:CheckBoxList ID="chklstState" ClientIDMode="AutoID" runat="server" RepeatDirection="Horizontal">
             <asp:ListItem>推荐</asp:ListItem>
             <asp:ListItem>热卖</asp:ListItem>
             <asp:ListItem>特价</asp:ListItem>
@@ -72,7 +72,7 @@
         </asp:CheckBoxList>
     </asp:Panel>
     <asp:Panel ID="pnlItem9" runat="server" Visible="False">
-        商品类型: <asp:CheckBoxList ID="chklstMarking" runat="server" RepeatDirection="Horizontal">
+        商品类型: <asp:CheckBoxList ID="chklstMarking" ClientIDMode="AutoID" runat="server" RepeatDirection="Horizontal">
             <asp:ListItem>普通</asp:ListItem>
             <asp:ListItem>团购</asp:ListItem>
             <asp:ListItem>拍卖</asp:ListItem>

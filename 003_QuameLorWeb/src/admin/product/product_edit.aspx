@@ -1,13 +1,8 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="product_edit.aspx.cs" Inherits="QuameLor.Web.admin.product.product_edit" ValidateRequest="false" %>
+<%@ Page Language="C#" MasterPageFile="~/admin/admin_page.master" Title="商品管理" AutoEventWireup="true" CodeBehind="product_edit.aspx.cs" Inherits="QuameLor.Web.admin.product.product_edit" ValidateRequest="false" %>
 
 <%@ Register TagPrefix="FCKeditorV2" Namespace="FredCK.FCKeditorV2" Assembly="FredCK.FCKeditorV2" %>
-<!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
-<html xmlns="http://www.w3.org/1999/xhtml">
-<head>
-    <title>商品管理</title>
-</head>
-<body>
-    <form runat="server" enctype="multipart/form-data">
+
+<asp:Content ID="Content1" ContentPlaceHolderID="workspace" runat="server">
     <div id="iframe_page">
         <div class="iframe_content">
             <ul id="menu_tab">
@@ -152,7 +147,7 @@
                 </tr>
                 <tr>
                     <td>商品状态:</td>
-                    <td><asp:CheckBoxList ID="chklstState" runat="server" RepeatDirection="Horizontal">
+                    <td><asp:CheckBoxList ID="chklstState" ClientIDMode="AutoID" runat="server" RepeatDirection="Horizontal">
                             <asp:ListItem>推荐</asp:ListItem>
                             <asp:ListItem>热卖</asp:ListItem>
                             <asp:ListItem>特价</asp:ListItem>
@@ -163,7 +158,7 @@
                 </tr>
                 <tr>
                     <td>商品类型:</td>
-                    <td><asp:CheckBoxList ID="chklstMarking" runat="server" RepeatDirection="Horizontal">
+                    <td><asp:CheckBoxList ID="chklstMarking" ClientIDMode="AutoID" runat="server" RepeatDirection="Horizontal">
                             <asp:ListItem Selected="True">普通</asp:ListItem>
                             <asp:ListItem>团购</asp:ListItem>
                             <asp:ListItem>拍卖</asp:ListItem>
@@ -232,11 +227,11 @@
                 </tr>
                 <tr>
                     <td>洗涤方式:</td>
-                    <td><asp:CheckBoxList ID="cbxWashType" runat="server" RepeatDirection="Horizontal"></asp:CheckBoxList></td>
+                    <td><asp:CheckBoxList ID="cbxWashType" ClientIDMode="AutoID" runat="server" RepeatDirection="Horizontal"></asp:CheckBoxList></td>
                 </tr>
                 <tr>
                     <td>尺码:</td>
-                    <td><asp:CheckBoxList ID="cbxProSize" runat="server" RepeatDirection="Horizontal" AutoPostBack="True" OnSelectedIndexChanged="cbxProSize_SelectedIndexChanged"></asp:CheckBoxList></td>
+                    <td><asp:CheckBoxList ID="cbxProSize" ClientIDMode="AutoID" runat="server" RepeatDirection="Horizontal" AutoPostBack="True" OnSelectedIndexChanged="cbxProSize_SelectedIndexChanged"></asp:CheckBoxList></td>
                 </tr>
                 <asp:Literal ID="lblProperty" runat="server"></asp:Literal>
                 <tr>
@@ -291,6 +286,4 @@
             </table>
         </div>
     </div>
-    </form>
-</body>
-</html>
+</asp:Content>

@@ -1,12 +1,6 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="product_import.aspx.cs" Inherits="QuameLor.Web.admin.product.product_import" %>
+<%@ Page Language="C#" MasterPageFile="~/admin/admin_page.master" Title="导入商品" AutoEventWireup="true" CodeBehind="product_import.aspx.cs" Inherits="QuameLor.Web.admin.product.product_import" %>
 
-<!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
-<html xmlns="http://www.w3.org/1999/xhtml">
-<head>
-    <title>导入商品</title>
-</head>
-<body>
-    <form runat="server" enctype="multipart/form-data">
+<asp:Content ID="Content1" ContentPlaceHolderID="workspace" runat="server">
     <div id="iframe_page">
         <div class="iframe_content">
             <ul id="menu_tab">
@@ -20,6 +14,4 @@
             <p>Excel 文件（Sheet1）: <input type="file" id="fuExcecl" runat="server" /></p>
         </div>
     </div>
-    </form>
-</body>
-</html>
+</asp:Content>

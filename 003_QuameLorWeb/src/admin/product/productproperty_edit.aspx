@@ -1,10 +1,8 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="productproperty_edit.aspx.cs" Inherits="QuameLor.Web.admin.product.productproperty_edit" ValidateRequest="false" %>
+<%@ Page Language="C#" MasterPageFile="~/admin/admin_page.master" Title="商品属性管理" AutoEventWireup="true" CodeBehind="productproperty_edit.aspx.cs" Inherits="QuameLor.Web.admin.product.productproperty_edit" ValidateRequest="false" %>
 
 <%@ Register TagPrefix="FCKeditorV2" Namespace="FredCK.FCKeditorV2" Assembly="FredCK.FCKeditorV2" %>
-<!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
-<html xmlns="http://www.w3.org/1999/xhtml">
-<head>
-    <title>商品属性管理</title>
+
+<asp:Content ID="Content1" ContentPlaceHolderID="head" runat="server">
     <link href="/App_Themes/admin/style/main.css" type="text/css" rel="stylesheet" />
 
     <script type="text/javascript" src="/scripts/utils.js"></script>
@@ -19,9 +17,8 @@
         }
     </script>
 
-</head>
-<body>
-    <form runat="server">
+</asp:Content>
+<asp:Content ID="Content2" ContentPlaceHolderID="workspace" runat="server">
     <div id="iframe_page">
         <div class="iframe_content">
             <link href="/scripts/calendar/calendar-blue.css" type="text/css" rel="stylesheet" />
@@ -159,6 +156,4 @@
             </table>
         </div>
     </div>
-    </form>
-</body>
-</html>
+</asp:Content>

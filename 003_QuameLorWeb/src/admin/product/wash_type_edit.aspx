@@ -1,12 +1,6 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="wash_type_edit.aspx.cs" Inherits="QuameLor.Web.admin.product.wash_type_edit" %>
+<%@ Page Language="C#" MasterPageFile="~/admin/admin_page.master" Title="洗涤方式" AutoEventWireup="true" CodeBehind="wash_type_edit.aspx.cs" Inherits="QuameLor.Web.admin.product.wash_type_edit" %>
 
-<!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
-<html xmlns="http://www.w3.org/1999/xhtml">
-<head>
-    <title>洗涤方式</title>
-</head>
-<body>
-    <form runat="server">
+<asp:Content ID="Content1" ContentPlaceHolderID="workspace" runat="server">
     <div id="iframe_page">
         <div class="iframe_content">
             <ul id="menu_tab">
@@ -47,6 +41,4 @@
             </table>
         </div>
     </div>
-    </form>
-</body>
-</html>
+</asp:Content>

@@ -1,12 +1,6 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="mouldtype_edit.aspx.cs" Inherits="QuameLor.Web.admin.systeminfo.mouldtype_edit" %>
+<%@ Page Language="C#" MasterPageFile="~/admin/admin_page.master" Title="模型类别" AutoEventWireup="true" CodeBehind="mouldtype_edit.aspx.cs" Inherits="QuameLor.Web.admin.systeminfo.mouldtype_edit" %>
 
-<!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
-<html xmlns="http://www.w3.org/1999/xhtml">
-<head>
-    <title>模型类别</title>
-</head>
-<body>
-    <form runat="server">
+<asp:Content ID="Content1" ContentPlaceHolderID="workspace" runat="server">
     <div id="iframe_page">
         <div class="iframe_content">
             <ul id="menu_tab">
@@ -32,6 +26,4 @@
             </table>
         </div>
     </div>
-    </form>
-</body>
-</html>
+</asp:Content>

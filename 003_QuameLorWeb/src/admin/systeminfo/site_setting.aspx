@@ -1,13 +1,8 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="site_setting.aspx.cs" Inherits="QuameLor.Web.admin.systeminfo.site_setting" ValidateRequest="false" %>
+<%@ Page Language="C#" MasterPageFile="~/admin/admin_page.master" Title="网站设置" AutoEventWireup="true" CodeBehind="site_setting.aspx.cs" Inherits="QuameLor.Web.admin.systeminfo.site_setting" ValidateRequest="false" %>
 
 <%@ Register TagPrefix="FCKeditorV2" Namespace="FredCK.FCKeditorV2" Assembly="FredCK.FCKeditorV2" %>
-<!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
-<html xmlns="http://www.w3.org/1999/xhtml">
-<head>
-    <title>网站设置</title>
-</head>
-<body>
-    <form runat="server" enctype="multipart/form-data">
+
+<asp:Content ID="Content1" ContentPlaceHolderID="workspace" runat="server">
     <input type="hidden" name="shoppassed" value="1" />
     <div id="iframe_page">
         <div class="iframe_content">
@@ -136,6 +131,4 @@
             </table>
         </div>
     </div>
-    </form>
-</body>
-</html>
+</asp:Content>

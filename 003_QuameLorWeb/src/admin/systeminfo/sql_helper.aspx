@@ -1,12 +1,6 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="sql_helper.aspx.cs" Inherits="QuameLor.Web.admin.systeminfo.sql_helper" ValidateRequest="false" %>
+<%@ Page Language="C#" MasterPageFile="~/admin/admin_page.master" Title="执行SQL语句" AutoEventWireup="true" CodeBehind="sql_helper.aspx.cs" Inherits="QuameLor.Web.admin.systeminfo.sql_helper" ValidateRequest="false" %>
 
-<!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
-<html xmlns="http://www.w3.org/1999/xhtml">
-<head>
-    <title>执行SQL语句</title>
-</head>
-<body>
-    <form runat="server">
+<asp:Content ID="Content1" ContentPlaceHolderID="workspace" runat="server">
     <input type="hidden" name="shoppassed" value="1" />
     <div id="iframe_page">
         <div class="iframe_content">
@@ -21,6 +15,4 @@
             <asp:TextBox ID="txtSql" runat="server" TextMode="MultiLine" Rows="15" Columns="100"></asp:TextBox>
         </div>
     </div>
-    </form>
-</body>
-</html>
+</asp:Content>

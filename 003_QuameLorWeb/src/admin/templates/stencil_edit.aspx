@@ -1,13 +1,8 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="stencil_edit.aspx.cs" Inherits="QuameLor.Web.admin.templates.stencil_edit" ValidateRequest="false" %>
+<%@ Page Language="C#" MasterPageFile="~/admin/admin_page.master" Title="编辑模板文件" AutoEventWireup="true" CodeBehind="stencil_edit.aspx.cs" Inherits="QuameLor.Web.admin.templates.stencil_edit" ValidateRequest="false" %>
 
 <%@ Register TagPrefix="FCKeditorV2" Namespace="FredCK.FCKeditorV2" Assembly="FredCK.FCKeditorV2" %>
-<!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
-<html xmlns="http://www.w3.org/1999/xhtml">
-<head>
-    <title>编辑模板文件</title>
-</head>
-<body>
-    <form runat="server">
+
+<asp:Content ID="Content1" ContentPlaceHolderID="workspace" runat="server">
     <input type="hidden" name="shoppassed" value="1" />
     <div id="iframe_page">
         <div class="iframe_content">
@@ -24,6 +19,4 @@
             <FCKeditorV2:FCKeditor ID="txtContent" runat="server" />
         </div>
     </div>
-    </form>
-</body>
-</html>
+</asp:Content>

@@ -1,11 +1,6 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="template.aspx.cs" Inherits="QuameLor.Web.admin.templates.template" %>
+<%@ Page Language="C#" MasterPageFile="~/admin/admin_page.master" Title="模板管理" AutoEventWireup="true" CodeBehind="template.aspx.cs" Inherits="QuameLor.Web.admin.templates.template" %>
 
-<!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
-<html xmlns="http://www.w3.org/1999/xhtml">
-<head>
-    <title>模板管理</title>
-</head>
-<body>
+<asp:Content ID="Content1" ContentPlaceHolderID="workspace" runat="server">
     <div id="iframe_page">
         <div class="iframe_content">
             <h4>当前使用的模板</h4>
@@ -14,5 +9,4 @@
             <asp:Literal ID="Literal1" runat="server"></asp:Literal>
         </div>
     </div>
-</body>
-</html>
+</asp:Content>

@@ -1,0 +1,1 @@
+// The admin pages' script, loaded by admin_page.master.
