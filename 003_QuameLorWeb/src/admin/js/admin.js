@@ -151,7 +151,7 @@ var listTable = {
 // 表单检查（form 的 onsubmit="return CheckForm()"）：
 // 代码用 WebControl.Validate 标在框上的 validatetype（isnull、isint、isfloat、isnumber、isemail，
 // 前缀 if 或 warning="选填" 表示可空，_最少_最多 为长度），不符时显示它的 error；
-// 标记里的 data-req/data-num/data-int/data-date="名称" 检查代码另外解析的框
+// 标记里的 data-req/data-num/data-int/data-date="名称" 检查代码另外解析的框（有它们时不看 validatetype）
 function CheckForm() {
     var f = document.forms[0], els = f.elements;
     for (var i = 0; i < els.length; i++) {
@@ -173,7 +173,7 @@ function checkField(el) {
     if (a('data-int') && v != '' && !/^-?\d+$/.test(v)) return a('data-int') + '必须是整数';
     if (a('data-date') && v != '' && !/^\d{4}-\d{1,2}-\d{1,2}( \d{1,2}:\d{1,2}(:\d{1,2})?)?$/.test(v)) return a('data-date') + '格式不正确';
     var type = a('validatetype');
-    if (!type) return '';
+    if (!type || a('data-req') || a('data-num') || a('data-int') || a('data-date')) return '';
     var p = type.replace(/^if/, '').split('_'), len = p[0] == 'isint' ? v.replace(/^-/, '').length : v.length;
     var ok = {
         isnull: v != '',

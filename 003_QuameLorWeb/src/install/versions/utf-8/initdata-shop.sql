@@ -30,10 +30,10 @@ INSERT INTO [mx_productask] ([ProId], [uId], [userId], [Title], [Body], [CreateD
 INSERT INTO [mx_procomment] ([pid], [uid], [userid], [compex], [outward], [cosy], [aboutsize], [title], [body], [createdate], [isindex], [state]) VALUES (1, 0, N'游客', 5, 5, 5, 3, N'很舒服', N'面料柔软，尺码标准。', getdate(), 1, 1);
 INSERT INTO [mx_giftpackage] ([GiftName], [Groupid], [GiftPrice], [Price], [Type], [State], [Sort], [Notes]) VALUES (N'T恤两件套', '1,2', 120, 138, 1, 1, 1, N'');
 /* mx_indexAds, mx_proindexalbum, mx_productindexphoto: the home banner and the lookbook */
-INSERT INTO [mx_indexAds] ([Name], [picUrl], [linkUrl], [Sort], [State]) VALUES (N'新品上市', '/uploadfiles/ads/banner1.jpg', '/product/productclass.aspx?q_proId=1', 1, 1);
-INSERT INTO [mx_proindexalbum] ([albumname], [firstpic], [sort], [state]) VALUES (N'春夏新品目录', '/uploadfiles/album/cover1.jpg', 1, 1);
-INSERT INTO [mx_productindexphoto] ([albumId], [picurl], [picurl2], [linkurl], [name], [sort], [state]) VALUES (1, '/uploadfiles/album/p1.jpg', '', '/uploadfiles/album/p1-big.jpg', N'第1页', 1, 1);
-INSERT INTO [mx_productindexphoto] ([albumId], [picurl], [picurl2], [linkurl], [name], [sort], [state]) VALUES (1, '/uploadfiles/album/p2.jpg', '', '/uploadfiles/album/p2-big.jpg', N'第2页', 2, 1);
+INSERT INTO [mx_indexAds] ([Name], [picUrl], [linkUrl], [Sort], [State]) VALUES (N'新品上市', 'uploadfiles/ads/banner1.jpg', '/product/productclass.aspx?q_proId=1', 1, 1);
+INSERT INTO [mx_proindexalbum] ([albumname], [firstpic], [sort], [state]) VALUES (N'春夏新品目录', 'uploadfiles/album/cover1.jpg', 1, 1);
+INSERT INTO [mx_productindexphoto] ([albumId], [picurl], [picurl2], [linkurl], [name], [sort], [state]) VALUES (1, 'uploadfiles/album/p1.jpg', '', '/uploadfiles/album/p1-big.jpg', N'第1页', 1, 1);
+INSERT INTO [mx_productindexphoto] ([albumId], [picurl], [picurl2], [linkurl], [name], [sort], [state]) VALUES (1, 'uploadfiles/album/p2.jpg', '', '/uploadfiles/album/p2-big.jpg', N'第2页', 2, 1);
 /* cart (product/shoppingcart.aspx): pro_isInvocation 1 keeps a product's own price in the cart, 0 takes its class's nowPrice */
 UPDATE [mx_product] SET [pro_isInvocation] = 1;
 /* end */
