@@ -21,6 +21,7 @@
                     <td>地区:</td>
                     <td><asp:TextBox ID="txtAddress" runat="server" ReadOnly="True"></asp:TextBox>
                         <asp:HiddenField ID="ClassID" runat="server" />
+                        <input type="button" value="选择" onclick="Pick('../include/selarea.aspx', 'ClassID', 'txtAddress')" />
                         <span id="showClassTF" runat="server"></span></td>
                 </tr>
                 <tr>
