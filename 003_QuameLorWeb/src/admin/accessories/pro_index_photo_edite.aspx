@@ -14,7 +14,7 @@
             <table>
                 <tr>
                     <td>画册:</td>
-                    <td><asp:DropDownList ID="ddlAlbum" runat="server"></asp:DropDownList></td>
+                    <td><asp:DropDownList ID="ddlAlbum" runat="server" data-req="画册"></asp:DropDownList></td>
                 </tr>
                 <tr>
                     <td>名称:</td>

@@ -23,7 +23,7 @@
                 <tr><td>赠送点券:</td><td><asp:CheckBox ID="cbxSendCoupons" runat="server" Text="赠送" />
                     <asp:TextBox ID="txtCoupons" runat="server">0</asp:TextBox>
                     <asp:Panel ID="txtCouponsTip" runat="server"></asp:Panel></td></tr>
-                <tr><td>汇款银行:</td><td><asp:DropDownList ID="ddlBankType" runat="server"></asp:DropDownList></td></tr>
+                <tr><td>汇款银行:</td><td><asp:DropDownList ID="ddlBankType" runat="server" data-req="汇款银行"></asp:DropDownList></td></tr>
                 <tr><td>账户变动:</td><td><asp:DropDownList ID="ddlState" runat="server">
                     <asp:ListItem Value="0" Selected="True">账户增加</asp:ListItem>
                     <asp:ListItem Value="1">账户减少</asp:ListItem>
