@@ -151,7 +151,8 @@ var listTable = {
 // 表单检查（form 的 onsubmit="return CheckForm()"）：
 // 代码用 WebControl.Validate 标在框上的 validatetype（isnull、isint、isfloat、isnumber、isemail，
 // 前缀 if 或 warning="选填" 表示可空，_最少_最多 为长度），不符时显示它的 error；
-// 标记里的 data-req/data-num/data-int/data-date="名称" 检查代码另外解析的框（有它们时不看 validatetype）
+// 标记里的 data-req/data-num/data-int/data-date="名称" 检查代码另外解析的框（日期为 yyyy-m-d 或页面自己显示的 m/d/yyyy，可带时间；
+// 有 data-num/int/date 时 validatetype 只用来查空）
 function CheckForm() {
     var f = document.forms[0], els = f.elements;
     for (var i = 0; i < els.length; i++) {
@@ -171,9 +172,9 @@ function checkField(el) {
     if (a('data-req') && v == '') return a('data-req') + '不能为空';
     if (a('data-num') && v != '' && !/^-?\d+(\.\d+)?$/.test(v)) return a('data-num') + '必须是数字';
     if (a('data-int') && v != '' && !/^-?\d+$/.test(v)) return a('data-int') + '必须是整数';
-    if (a('data-date') && v != '' && !/^\d{4}-\d{1,2}-\d{1,2}( \d{1,2}:\d{1,2}(:\d{1,2})?)?$/.test(v)) return a('data-date') + '格式不正确';
+    if (a('data-date') && v != '' && !/^(\d{4}-\d{1,2}-\d{1,2}|\d{1,2}\/\d{1,2}\/\d{4})( \d{1,2}:\d{1,2}(:\d{1,2})?)?$/.test(v)) return a('data-date') + '格式不正确';
     var type = a('validatetype');
-    if (!type || a('data-req') || a('data-num') || a('data-int') || a('data-date')) return '';
+    if (!type) return '';
     var p = type.replace(/^if/, '').split('_'), len = p[0] == 'isint' ? v.replace(/^-/, '').length : v.length;
     var ok = {
         isnull: v != '',
@@ -184,6 +185,7 @@ function checkField(el) {
     }[p[0]];
     var optional = /^if/.test(type) || a('warning') == '选填';
     if (ok === undefined || (v == '' && optional)) return '';
+    if (v != '' && (a('data-num') || a('data-int') || a('data-date'))) return '';
     if (ok && (!p[1] || (len >= +p[1] && len <= +p[2]))) return '';
     return ((a('error') || '') + '\n' + (a('tip') || '').replace(/<[^>]*>/g, '')).replace(/^\s+|\s+$/g, '');
 }

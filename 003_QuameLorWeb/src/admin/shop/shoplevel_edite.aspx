@@ -19,7 +19,7 @@
                 </tr>
                 <tr>
                     <td>租金:</td>
-                    <td><asp:TextBox ID="txtPrice" runat="server" data-req="租金" data-num="租金">0</asp:TextBox>
+                    <td><asp:TextBox ID="txtPrice" runat="server" data-num="租金">0</asp:TextBox>
                         <asp:Panel ID="txtPriceTip" runat="server"></asp:Panel></td>
                 </tr>
                 <tr>
