@@ -117,8 +117,8 @@ namespace QuameLor.Tests
                 using (var member = new Browser())
                 {
                     member.SignUpAndSignInAsMember(name);
-                    Assert.Contains("添加成功！", member.Post("/membercenter/memberDeliveryInfo.aspx", "txtUserName", "收件" + name, "ddlProvince", "北京",
-                        "ddlCity", "北京市", "ddlBorough", "东城区", "txtAddress", name + "路1号", "txtZip", "100000", "txtMobile", "13800000000"));
+                    Assert.Contains("添加成功！", member.Post("/membercenter/memberDeliveryInfo.aspx", "txtUserName", "收件" + name, "ddlProvince", "1",
+                        "ddlCity", "4", "ddlBorough", "7", "txtAddress", name + "路1号", "txtZip", "100000", "txtMobile", "13800000000"));
                 }
             const string list = "/admin/accessories/ReciveAddress.aspx";
             using (var admin = Browser.SignedInAdmin())

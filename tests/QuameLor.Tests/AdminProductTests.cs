@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Net;
 using System.Net.Http;
+using System.Text.RegularExpressions;
 using Xunit;
 using static QuameLor.Tests.Database;
 
@@ -40,6 +42,9 @@ namespace QuameLor.Tests
                 string id = One("select pro_ID from mx_product where pro_Name='H8牛津衬衫'");
                 Assert.Equal(s + "," + m + "|" + property + ",中国|", One("select pro_size+'|'+pro_Property from mx_product where pro_ID=" + id));
                 Assert.True(File.Exists(site.SitePath("uploadfiles" + One("select pro_Thumbnail from mx_product where pro_ID=" + id))));
+                // the picture the product page shows answers
+                string picture = Regex.Match(user.Get("/product/product_content.aspx?q_proId=" + id), "<img src=\"([^\"]+)\"").Groups[1].Value;
+                Assert.Equal(HttpStatusCode.OK, user.Send(HttpMethod.Get, picture).StatusCode);
 
                 Assert.Contains("H8牛津衬衫", user.Get(Dir + "product_list.aspx?keyword=%E7%89%9B%E6%B4%A5"));
                 Assert.Contains("H8牛津衬衫", user.Get(Dir + "product_list.aspx?cid=2"));

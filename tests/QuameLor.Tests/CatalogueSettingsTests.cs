@@ -35,7 +35,8 @@ namespace QuameLor.Tests
                 Assert.Contains(">品牌甲</span></td><td>T恤</td>", page);
                 Assert.Contains(">品牌乙</span></td><td>服装,运动鞋</td>", page);
                 string a = Row("select bid from mx_productbrand where name=@v", "品牌甲"), b = Row("select bid from mx_productbrand where name=@v", "品牌乙");
-                Assert.True(File.Exists(site.SitePath(Row("select image from mx_productbrand where bid=@v", a))));
+                string logo = site.SitePath(Row("select image from mx_productbrand where bid=@v", a));
+                Assert.True(File.Exists(logo));
 
                 Assert.Contains("value=\"品牌乙\"", user.Get(edit + "?id=" + b));
                 Assert.Contains(Ok, user.PostBack(edit + "?id=" + b, "LinkButton1", "hfcid", "4", "txtName", "品牌乙二", "txtDescription", "说明", "rdolstIsRecommend", "0"));
@@ -46,6 +47,8 @@ namespace QuameLor.Tests
                 Assert.Equal("品牌甲二|0|9", Row("select name,isrecommend,sort from mx_productbrand where bid=@v", a));
                 Assert.Equal("ok", user.Post(list, "Option", "del", "id", b));
                 Assert.DoesNotContain("品牌乙二", user.Get(list));
+                Assert.Equal("ok", user.Post(list, "Option", "del", "id", a));
+                Assert.False(File.Exists(logo));
             }
         }
 

@@ -25,16 +25,18 @@ namespace QuameLor.Tests
         static string Terrace(string name) { return One("select Tmid from mx_terracemanage where Tmname=@v", name); }
 
         [Fact]
-        public void F11_AGuestAddsTwoProductsChangesAQuantityAndRemovesOne()
+        public void F11_AGuestAddsTwoProductsFromTheirPagesChangesAQuantityAndRemovesOne()
         {
             using (var guest = new Browser())
             {
-                Assert.Equal("ok", guest.Post(Cart, "Option", "add", "productinfo", Line(1, "纯棉圆领T恤", "M", 59, 2)));
-                Assert.Equal("ok", guest.Post(Cart, "Option", "add", "productinfo", Line(2, "条纹V领T恤", "", 79, 1)));
-                Assert.Contains("<td>M</td>", guest.Get(Cart));
-                string user = "127.0.0.1" + guest.Cookie("quamelor_visitor");
-                guest.Post(Cart, "Option", "update", "quantity", "3", "id", FirstRow("select id from mx_cart where userid=@v and productid='1'", user)[0].ToString());
-                guest.Post(Cart, "Option", "delete", "type", "0", "id", FirstRow("select id from mx_cart where userid=@v and productid='2'", user)[0].ToString());
+                Assert.Equal("ok", guest.Post(Cart, "Option", "add", "productinfo", FromPage(guest, 1, "M", 2)));
+                Assert.Equal("ok", guest.Post(Cart, "Option", "add", "productinfo", FromPage(guest, 2, "L", 1)));
+                string cart = guest.Get(Cart);
+                Assert.Contains("<td>M</td>", cart);
+                // what the cart's buttons post (UpdateCart, DelCart in the front script)
+                Match[] rows = Regex.Matches(cart, "DelCart\\((\\d+), '(\\d*)', '([^']*)'\\)").Cast<Match>().ToArray();
+                Assert.Equal("ok", guest.Post(Cart, "Option", "update", "id", rows[0].Groups[1].Value, "quantity", "3"));
+                Assert.Equal("ok", guest.Post(Cart, "Option", "delete", "id", rows[1].Groups[1].Value, "type", rows[1].Groups[2].Value, "time", rows[1].Groups[3].Value));
                 Assert.Contains("{\"count\":1,\"sumprice\":177.00,", guest.Post(Cart, "Option", "getshoppingcartcount"));
             }
         }
@@ -44,7 +46,7 @@ namespace QuameLor.Tests
         {
             using (var guest = new Browser())
             {
-                guest.Post(Cart, "Option", "add", "productinfo", Line(1, "纯棉圆领T恤", "L", 59, 3));
+                guest.Post(Cart, "Option", "add", "productinfo", FromPage(guest, 1, "L", 3));
                 Assert.Contains("请填写完整的收货地址", guest.Post("/order/OrderAddress.aspx", Address("")));
                 string ship = guest.Post("/order/OrderAddress.aspx", Address("100000"));
                 string address = Regex.Match(ship, "name=\"address\" value=\"(\\d+)\"").Groups[1].Value;
@@ -65,7 +67,7 @@ namespace QuameLor.Tests
         {
             using (var member = new Browser())
             {
-                member.Post(Form, "Option", "add", "productinfo", Line(2, "条纹V领T恤", "L", 79, 2));
+                member.Post(Cart, "Option", "add", "productinfo", FromPage(member, 2, "L", 2));
                 member.SignUpAndSignInAsMember("c15m");
                 SQLServerHelper.ExecuteSql("insert into mx_memberrank(Name,Discount,Priority) values (N'八折会员',80,9)");
                 SQLServerHelper.ExecuteSql("update mx_memberaccount set UserGroup=(select max(Id) from mx_memberrank) where UserId='c15m'");

@@ -162,8 +162,8 @@ namespace QuameLor.Tests
             {
                 user.SignUpAndSignInAsMember("m06");
                 other.SignUpAndSignInAsMember("m06other");
-                Assert.Contains("添加成功！", user.Post("/membercenter/memberDeliveryInfo.aspx", "txtUserName", "张三", "ddlProvince", "北京",
-                    "ddlCity", "北京市", "ddlBorough", "东城区", "txtAddress", "长安街1号", "txtZip", "100000", "txtMobile", "13800000000"));
+                Assert.Contains("添加成功！", user.Post("/membercenter/memberDeliveryInfo.aspx", "txtUserName", "张三", "ddlProvince", "1",
+                    "ddlCity", "4", "ddlBorough", "7", "txtAddress", "长安街1号", "txtZip", "100000", "txtMobile", "13800000000"));
                 Assert.Contains("长安街1号", user.Get("/membercenter/memberDeliveryInfo.aspx"));
                 string id = One("select max(ID) from mx_receaddress where UserId=@v", "m06");
 
@@ -207,11 +207,12 @@ namespace QuameLor.Tests
             using (var user = new Browser())
             {
                 user.SignUpAndSignInAsMember("m08");
+                Assert.Contains("AddFavourite(1)", user.Get("/product/product_content.aspx?q_proId=1"));
                 Assert.Equal("ok", user.Post("/membercenter/Favourite.aspx", "AddCart", "1"));
                 Assert.Equal("ok", user.Post("/membercenter/Favourite.aspx", "AddCart", "1"));
-                Assert.Contains("q_proId=1", user.Get("/membercenter/Favourite.aspx"));
-                string id = One("select c.id from mx_collection c inner join mx_memberaccount a on a.UID=c.CollectionUid where a.UserId=@v", "m08");
-                Assert.Equal("ok", user.Post("/membercenter/Favourite.aspx", "Option", "del", "id", id));
+                string list = user.Get("/membercenter/Favourite.aspx");
+                Assert.Contains("q_proId=1", list);
+                Assert.Equal("ok", user.Post("/membercenter/Favourite.aspx", "Option", "del", "id", Regex.Match(list, "Del\\((\\d+), this\\)").Groups[1].Value));
                 Assert.Contains("没有相关记录", user.Get("/membercenter/Favourite.aspx"));
             }
         }

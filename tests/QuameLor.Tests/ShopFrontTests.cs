@@ -61,12 +61,14 @@ namespace QuameLor.Tests
             using (var user = new Browser())
             {
                 Assert.Contains(Shoes, user.Get("/product/search.aspx?keyword=" + Uri.EscapeDataString("跑步鞋")));
-                Assert.Contains("没有找到符合条件的商品。", user.Get("/product/search.aspx?keyword=qxzvwk"));
+                string empty = user.Get("/product/search.aspx?keyword=qxzvwk");
+                Assert.Contains("没有找到符合条件的商品。", empty);
+                Assert.DoesNotContain("下一页", empty);
             }
         }
 
         [Fact]
-        public void AProductShowsItsSizesAndAlbum_RemembersItAsViewed_AndAnUnknownOneGoesHome()
+        public void AProductShowsItsSizesAlbumAndGiftPackages_RemembersItAsViewed_AndAnUnknownOneGoesHome()
         {
             using (var user = new Browser())
             {
@@ -75,9 +77,19 @@ namespace QuameLor.Tests
                 Assert.Contains("S/165", page);
                 Assert.Contains("/uploadfiles/product/list/t001-2.jpg", page);
                 Assert.Contains("可机洗", page);
-                Assert.Contains("T恤两件套", page);
+                Assert.Contains("满额赠送：T恤两件套", page);
+                Assert.Contains("客服电话：010-00000000", page);
 
-                page = user.Get("/product/product_content.aspx?q_proId=2");
+                // every package of the product shows: the admin's default type 0 and a second one of a type
+                SQLServerHelper.ExecuteSql("insert into mx_giftpackage(GiftName,Groupid,GiftPrice,Price,Type,State,Sort,Notes) values (N'T恤套装甲','1,3',200,258,0,1,2,''),(N'T恤套装乙','1,2',150,138,1,1,3,'')");
+                try
+                {
+                    page = user.Get("/product/product_content.aspx?q_proId=2");
+                    Assert.Contains("商品套装：T恤套装甲", user.Get("/product/product_content.aspx?q_proId=3"));
+                    Assert.Contains("满额赠送：T恤套装乙", page);
+                    Assert.Contains("满额赠送：T恤两件套", page);
+                }
+                finally { SQLServerHelper.ExecuteSql("delete from mx_giftpackage where GiftName like N'T恤套装%'"); }
                 Assert.Contains(Tee, page.Substring(page.IndexOf("id=\"history\"")));
 
                 Assert.Contains("推荐品牌", user.Get("/product/product_content.aspx?q_proId=9999"));
@@ -90,12 +102,12 @@ namespace QuameLor.Tests
             using (var user = new Browser())
             {
                 string name = "req" + DateTime.Now.Ticks % 100000;
-                Assert.Contains("提交成功！", user.Post("/product/require.aspx", "textName", name, "ddlProvince", "北京", "ddlCity", "北京",
-                    "ddlBorough", "东城区", "Address", "长安街1号", "Zip", "100000", "Tel", "", "Mobile", "13800000000"));
+                Assert.Contains("提交成功！", user.Post("/product/require.aspx", "textName", name, "ddlProvince", "1", "ddlCity", "4",
+                    "ddlBorough", "7", "Address", "长安街1号", "Zip", "100000", "Tel", "", "Mobile", "13800000000"));
                 Assert.Equal(1, Count("select count(*) from mx_magazine where recivename=@v and mobile='13800000000'", name));
 
-                string page = user.Post("/product/require.aspx", "textName", name + "x", "ddlProvince", "北京", "ddlCity", "北京",
-                    "ddlBorough", "东城区", "Address", "长安街1号", "Zip", "", "Tel", "", "Mobile", "13800000000");
+                string page = user.Post("/product/require.aspx", "textName", name + "x", "ddlProvince", "1", "ddlCity", "4",
+                    "ddlBorough", "7", "Address", "长安街1号", "Zip", "", "Tel", "", "Mobile", "13800000000");
                 Assert.Contains("name=\"textName\"", page);
                 Assert.Equal(0, Count("select count(*) from mx_magazine where recivename=@v", name + "x"));
             }
@@ -112,7 +124,9 @@ namespace QuameLor.Tests
                 Assert.True(at > 0, list);
                 string read = user.Get(list.Substring(at, list.IndexOf('"', at) - at));
                 Assert.Contains("欢迎光临QuameLor网上商城", read);
-                Assert.Contains("没有文章。", user.Get("/article/index.aspx?q_Id=001&keyword=qxzvwk"));
+                string empty = user.Get("/article/index.aspx?q_Id=001&keyword=qxzvwk");
+                Assert.Contains("没有文章。", empty);
+                Assert.DoesNotContain("下一页", empty);
             }
         }
 

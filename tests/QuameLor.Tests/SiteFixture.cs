@@ -72,10 +72,22 @@ namespace QuameLor.Tests
             return "/p.jpg+" + name + "+白色+" + size + "+" + price + "+0+" + id + "+0+" + points + "+" + quantity + "|";
         }
 
+        /// <summary>The cart line that the product page's form posts (AddToCart in the front script): the page's productinfo
+        /// with the size and quantity chosen.</summary>
+        public static string FromPage(Browser user, int id, string size, int quantity)
+        {
+            Match m = Regex.Match(user.Get("/product/product_content.aspx?q_proId=" + id), "name=\"productinfo\" value=\"([^\"]*)\"");
+            Assert.True(m.Success, "the product page has no add-to-cart form");
+            string[] info = WebUtility.HtmlDecode(m.Groups[1].Value).Split('+');
+            info[3] = size;
+            info[9] = quantity.ToString();
+            return string.Join("+", info) + "|";
+        }
+
         /// <summary>The consignee's fields with the given zip code, then the other name/value pairs given.</summary>
         public static string[] Address(string zip, params string[] more)
         {
-            return new[] { "txtUserName", "张三", "ddlProvince", "1", "ddlCity", "2", "ddlBorough", "3", "txtAddress", "长安街1号",
+            return new[] { "txtUserName", "张三", "ddlProvince", "1", "ddlCity", "4", "ddlBorough", "7", "txtAddress", "长安街1号",
                 "txtZip", zip, "txtPhone", "010-12345678" }.Concat(more).ToArray();
         }
 

@@ -724,15 +724,15 @@ namespace QuameLor.Web.admin.product
             productinfo.pro_CID_Other = hfProductClassIDs.Value;
             if (productinfo.pro_Original == "")
             {
-                productinfo.pro_Original = sp.PicHttp + "/product/original/sample.jpg";
+                productinfo.pro_Original = "/product/original/sample.jpg";
             }
             if (productinfo.pro_Images == "")
             {
-                productinfo.pro_Images = sp.PicHttp + "/product/original/sample.jpg";
+                productinfo.pro_Images = "/product/original/sample.jpg";
             }
             if (productinfo.pro_Thumbnail == "")
             {
-                productinfo.pro_Thumbnail = sp.PicHttp + "/product/original/sample.jpg";
+                productinfo.pro_Thumbnail = "/product/original/sample.jpg";
             }
 
             string alumbmsg = "";         

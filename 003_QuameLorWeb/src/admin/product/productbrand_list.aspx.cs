@@ -176,7 +176,7 @@ namespace QuameLor.Web.admin.product
                 if (Model.Images != string.Empty)
                 {
                     FileHelper fil = new FileHelper();
-                    fil.DeleteFile(Server.MapPath("~" + Model.Images));
+                    fil.DeleteFile(Server.MapPath("~/" + Model.Images));
                 }
                 bll.Delete(id);
             }

@@ -16,8 +16,8 @@ INSERT INTO [mx_articlechannel] ([Id], [Name], [Class_Depth], [Description], [so
 /* mx_article */
 INSERT INTO [mx_article] ([Channel], [Title], [SubTitle], [KeyWord], [CopyFrom], [Author], [Users], [Editor], [Hits], [Introduction], [CreateTime], [UpdateTime], [IsTop], [IsElite], [IsPic], [IsPageType], [State], [Area]) VALUES ('001', N'QuameLor网上商城开业了', N'', N'开业,公告', N'本站', N'admin', N'admin', N'admin', 0, N'<p>欢迎光临QuameLor网上商城，新品陆续上架。</p>', getdate(), getdate(), 1, 1, 0, 0, 1, N'');
 /* shop front (home, product page, lookbook, points): product 1's album, property, wash types, suit sizes, related article and product, a question, a home review and a gift package; product 3 gives points */
-INSERT INTO [mx_productalbum] ([productid], [descriptoin], [originaladdress], [thumbnailaddress]) VALUES (1, N'正面', '/uploadfiles/product/original/t001-1.jpg', '/uploadfiles/product/list/t001-1.jpg');
-INSERT INTO [mx_productalbum] ([productid], [descriptoin], [originaladdress], [thumbnailaddress]) VALUES (1, N'背面', '/uploadfiles/product/original/t001-2.jpg', '/uploadfiles/product/list/t001-2.jpg');
+INSERT INTO [mx_productalbum] ([productid], [descriptoin], [originaladdress], [thumbnailaddress]) VALUES (1, N'正面', '/product/original/t001-1.jpg', '/product/list/t001-1.jpg');
+INSERT INTO [mx_productalbum] ([productid], [descriptoin], [originaladdress], [thumbnailaddress]) VALUES (1, N'背面', '/product/original/t001-2.jpg', '/product/list/t001-2.jpg');
 INSERT INTO [mx_productproperty] ([cid], [filed], [datavalue], [type], [isrequire], [sort], [state]) VALUES ('1', N'面料', N'纯棉', 1, 0, 1, 1);
 INSERT INTO [mx_washtype] ([name], [iconpath], [remark], [sort], [state]) VALUES (N'可机洗', '', '', 1, '1');
 INSERT INTO [mx_washtype] ([name], [iconpath], [remark], [sort], [state]) VALUES (N'不可漂白', '', '', 2, '1');
@@ -29,11 +29,13 @@ UPDATE [mx_product] SET [pro_SaleType] = 1, [pro_DonateIntegral] = 20 WHERE [pro
 INSERT INTO [mx_productask] ([ProId], [uId], [userId], [Title], [Body], [CreateDate], [replyCount], [State]) VALUES (1, 0, N'游客', N'会缩水吗？', N'纯棉的会不会缩水？', getdate(), 0, 1);
 INSERT INTO [mx_procomment] ([pid], [uid], [userid], [compex], [outward], [cosy], [aboutsize], [title], [body], [createdate], [isindex], [state]) VALUES (1, 0, N'游客', 5, 5, 5, 3, N'很舒服', N'面料柔软，尺码标准。', getdate(), 1, 1);
 INSERT INTO [mx_giftpackage] ([GiftName], [Groupid], [GiftPrice], [Price], [Type], [State], [Sort], [Notes]) VALUES (N'T恤两件套', '1,2', 120, 138, 1, 1, 1, N'');
+/* pictures as the admin pages store them: a product's (and its album's) under the upload folder, as SysParameter.PicHttp + path shows them, with the sample picture that product_edit gives a product without one; the others under the site, as sp.DummyPaht + path */
+UPDATE [mx_product] SET [pro_Original] = '/product/original/sample.jpg', [pro_Images] = '/product/original/sample.jpg', [pro_Thumbnail] = '/product/original/sample.jpg';
 /* mx_indexAds, mx_proindexalbum, mx_productindexphoto: the home banner and the lookbook */
-INSERT INTO [mx_indexAds] ([Name], [picUrl], [linkUrl], [Sort], [State]) VALUES (N'新品上市', '/uploadfiles/ads/banner1.jpg', '/product/productclass.aspx?q_proId=1', 1, 1);
-INSERT INTO [mx_proindexalbum] ([albumname], [firstpic], [sort], [state]) VALUES (N'春夏新品目录', '/uploadfiles/album/cover1.jpg', 1, 1);
-INSERT INTO [mx_productindexphoto] ([albumId], [picurl], [picurl2], [linkurl], [name], [sort], [state]) VALUES (1, '/uploadfiles/album/p1.jpg', '', '/uploadfiles/album/p1-big.jpg', N'第1页', 1, 1);
-INSERT INTO [mx_productindexphoto] ([albumId], [picurl], [picurl2], [linkurl], [name], [sort], [state]) VALUES (1, '/uploadfiles/album/p2.jpg', '', '/uploadfiles/album/p2-big.jpg', N'第2页', 2, 1);
+INSERT INTO [mx_indexAds] ([Name], [picUrl], [linkUrl], [Sort], [State]) VALUES (N'新品上市', 'uploadfiles/ads/banner1.jpg', '/product/productclass.aspx?q_proId=1', 1, 1);
+INSERT INTO [mx_proindexalbum] ([albumname], [firstpic], [sort], [state]) VALUES (N'春夏新品目录', 'uploadfiles/album/cover1.jpg', 1, 1);
+INSERT INTO [mx_productindexphoto] ([albumId], [picurl], [picurl2], [linkurl], [name], [sort], [state]) VALUES (1, 'uploadfiles/album/p1.jpg', '', '/uploadfiles/album/p1-big.jpg', N'第1页', 1, 1);
+INSERT INTO [mx_productindexphoto] ([albumId], [picurl], [picurl2], [linkurl], [name], [sort], [state]) VALUES (1, 'uploadfiles/album/p2.jpg', '', '/uploadfiles/album/p2-big.jpg', N'第2页', 2, 1);
 /* cart (product/shoppingcart.aspx): pro_isInvocation 1 keeps a product's own price in the cart, 0 takes its class's nowPrice */
 UPDATE [mx_product] SET [pro_isInvocation] = 1;
 /* end */
