@@ -114,10 +114,12 @@ namespace QuameLor.Tests
                 int id = Convert.ToInt32(Row("select id from mx_productauction where productid=@v", pid));
 
                 Execute("insert into mx_product_auction_bid(productid,username,orderno,price) values (@v,'竞拍甲','B1',12);" +
-                    "insert into mx_product_auction_bid(productid,username,orderno,price) values (@v,'竞拍乙','B2',16)", pid);
+                    "insert into mx_product_auction_bid(productid,username,orderno,price) values (@v,'竞拍乙','B2',16);" +
+                    "insert into mx_product_auction_bid(productid,username,orderno,price) values (1,'别的商品的出价','B3',30)", pid);
                 string bids = user.Get(Dir + "auction_bid_info.aspx?w_d_productid=" + pid);
                 Assert.Contains("拍卖用商品的出价记录", bids);
                 Assert.Contains("<td>竞拍乙</td>", bids);
+                Assert.DoesNotContain("别的商品的出价", bids);
                 Assert.DoesNotContain("转成拍卖订单", bids);
 
                 Assert.Contains(Added, user.PostBack(edit + "?id=" + id, "LinkButton1", "txtEndTime", "2024-02-01 10:00:00", "txtStartPrice", "12"));
@@ -131,7 +133,7 @@ namespace QuameLor.Tests
                 Assert.Equal("ok", user.Post(list, "Option", "del", "id", id.ToString()));
                 Assert.DoesNotContain("春季拍卖", user.Get(list));
             }
-            Execute("delete from mx_product_auction_bid where productid=@v;delete from mx_product where pro_ID=@v", pid);
+            Execute("delete from mx_product_auction_bid where productid=@v or orderno='B3';delete from mx_product where pro_ID=@v", pid);
         }
 
         [Fact]

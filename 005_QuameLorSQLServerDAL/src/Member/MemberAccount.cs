@@ -189,23 +189,15 @@ namespace QuameLor.SQLServerDAL.Member
         }
 
         /// <summary>
-        /// 会员列表（含等级名称）；UserId 模糊匹配，UserGroup、State 小于 0 时不限
+        /// 分页获取会员列表（含等级名称）
         /// </summary>
-        public DataTable GetList(string UserId, int UserGroup, int State)
+        public DataByPage GetList()
         {
-            StringBuilder strSql = new StringBuilder();
-            strSql.Append("select a.UID,a.UserId,a.Email,a.State,a.Capital,a.Coupons,a.Points,a.RegisterDate,r.Name as GroupName");
-            strSql.Append(" from mx_memberaccount a left join mx_memberrank r on r.Id=a.UserGroup");
-            strSql.Append(" where a.UserId like @UserId and (@UserGroup<0 or a.UserGroup=@UserGroup) and (@State<0 or a.State=@State)");
-            strSql.Append(" order by a.UID desc");
-            SqlParameter[] parameters = {
-					new SqlParameter("@UserId", SqlDbType.NVarChar,52),
-					new SqlParameter("@UserGroup", SqlDbType.Int,4),
-					new SqlParameter("@State", SqlDbType.Int,4)};
-            parameters[0].Value = "%" + (UserId ?? string.Empty) + "%";
-            parameters[1].Value = UserGroup;
-            parameters[2].Value = State;
-            return SQLServerHelper.Query(strSql.ToString(), parameters).Tables[0];
+            DataByPage list = new DataByPage();
+            list.Sql = "[select] a.UID,a.UserId,a.Email,a.State,a.Capital,a.Coupons,a.Points,a.RegisterDate,r.Name as GroupName"
+                + " [from] mx_memberaccount a left join mx_memberrank r on r.Id=a.UserGroup [where] 1=1 [order by] a.UID desc";
+            list.GetRecordSetByPage();
+            return list;
         }
 
         /// <summary>

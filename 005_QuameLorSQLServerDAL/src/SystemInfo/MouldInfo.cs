@@ -102,21 +102,14 @@ namespace QuameLor.SQLServerDAL.SystemInfo
 		}
 
 		/// <summary>
-		/// 模型列表（Id,Name,MouldType,WebPagePath,Description,Stat）；mouldType 大于 0 时只列该类别
+		/// 分页获取模型列表（Id,Name,MouldType,WebPagePath,Description,Stat）
 		/// </summary>
-		public DataTable GetList(int mouldType)
+		public DataByPage GetList()
 		{
-			StringBuilder strSql = new StringBuilder();
-			strSql.Append("select Id,Name,MouldType,WebPagePath,Description,Stat from mx_mouldinfo ");
-			if (mouldType > 0)
-			{
-				strSql.Append(" where MouldType=@MouldType ");
-			}
-			strSql.Append(" order by MouldType asc,Id asc");
-			SqlParameter[] parameters = {
-					new SqlParameter("@MouldType", SqlDbType.Int,4)};
-			parameters[0].Value = mouldType;
-			return SQLServerHelper.Query(strSql.ToString(), parameters).Tables[0];
+			DataByPage list = new DataByPage();
+			list.Sql = "[select] Id,Name,MouldType,WebPagePath,Description,Stat [from] mx_mouldinfo [where] 1=1 [order by] MouldType asc,Id asc";
+			list.GetRecordSetByPage();
+			return list;
 		}
 
 		private SqlParameter[] ValueParas(QuameLor.Model.SystemInfo.MouldInfo model)

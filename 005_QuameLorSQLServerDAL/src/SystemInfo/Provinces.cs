@@ -68,6 +68,17 @@ namespace QuameLor.SQLServerDAL.SystemInfo
 			return SQLServerHelper.Query(strSql.ToString(), parameters).Tables[0];
 		}
 
+		/// <summary>
+		/// 分页获取地区列表（id,CityName,parentid,isuse,sort），按 sort、id 排序
+		/// </summary>
+		public DataByPage GetList()
+		{
+			DataByPage list = new DataByPage();
+			list.Sql = "[select] id,CityName,parentid,isuse,sort [from] mx_provinces [where] 1=1 [order by] sort asc,id asc";
+			list.GetRecordSetByPage();
+			return list;
+		}
+
 		#endregion  BasicMethod
 	}
 }

@@ -14,7 +14,7 @@ namespace QuameLor.IDAL.Member
 		int Amend(int UID, string columnName, object value);
 		void UpdatePoints(string UID, string Points);
 		QuameLor.Model.Member.MemberAccount GetModelByNameAndPassword(string UserId, string PassWord);
-		System.Data.DataTable GetList(string UserId, int UserGroup, int State);
+		QuameLor.Common.DataBase.DataByPage GetList();
 		void DeleteAll(string id);
 		void LockAddUnLock(string id, bool locked);
 	}

@@ -10,6 +10,6 @@ namespace QuameLor.IDAL.SystemInfo
 		void Update(QuameLor.Model.SystemInfo.MouldInfo model);
 		void Delete(int id);
 		QuameLor.Model.SystemInfo.MouldInfo GetModel(int id);
-		System.Data.DataTable GetList(int mouldType);
+		QuameLor.Common.DataBase.DataByPage GetList();
 	}
 }

@@ -8,5 +8,6 @@ namespace QuameLor.IDAL.SystemInfo
 		int Amend(int id, string columnName, object value);
 		QuameLor.Model.SystemInfo.Provinces GetModel(int id);
 		System.Data.DataTable GetList(int parentId);
+		QuameLor.Common.DataBase.DataByPage GetList();
 	}
 }

@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Data;
 using System.Data.SqlClient;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Web;
 
 namespace QuameLor.Common.DataBase
@@ -10,6 +12,7 @@ namespace QuameLor.Common.DataBase
     /// <summary>
     /// 分页类。Sql 写成 "[select] 字段 [from] 表 [where] 条件 [order by] 排序"（[where]、[order by] 可省略），
     /// 按 ROW_NUMBER() 取当前页记录，并输出分页条。
+    /// 有 [where] 时，表单和地址栏中非空的 w_l_列名（包含）、w_d_列名（等于）作为条件加入（值以参数传入）。
     /// 当前页为 PageIndex（从 1 开始），未设置时取地址栏参数 pageindex。
     /// 记录在第一次读 DataReader、RecordCount 或 PageCount 时查询；之后改 Sql、OrderBy、PageSize、PageIndex 会重新查询。
     /// </summary>
@@ -23,6 +26,7 @@ namespace QuameLor.Common.DataBase
         private int recordCount;
         private SqlDataReader dataReader;
         private bool loaded;
+        private static readonly Regex FilterName = new Regex(@"(?:^|\$)w_([ld])_([A-Za-z_][A-Za-z0-9_]*)$");
 
         #region 属性
 
@@ -148,14 +152,15 @@ namespace QuameLor.Common.DataBase
             pageCount = 0;
 
             string fields, from, where, order;
-            if (!Parse(out fields, out from, out where, out order))
+            List<SqlParameter> parameters = new List<SqlParameter>();
+            if (!Parse(out fields, out from, out where, out order, parameters))
                 return;
             if (pageSize < 1)
                 pageSize = 15;
 
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select count(*) from " + from + where);
-            recordCount = Convert.ToInt32(SQLServerHelper.GetSingle(strSql.ToString()));
+            recordCount = Convert.ToInt32(SQLServerHelper.GetSingle(strSql.ToString(), parameters.ToArray()));
             pageCount = (recordCount + pageSize - 1) / pageSize;
             int index = Math.Max(1, Math.Min(PageIndex, pageCount));
             pageIndex = index;
@@ -166,18 +171,15 @@ namespace QuameLor.Common.DataBase
             strSql.Append("select * from (select " + fields + ",ROW_NUMBER() OVER (ORDER BY " + order + ") as __rownum");
             strSql.Append(" from " + from + where + ") as __page");
             strSql.Append(" where __rownum between @begin and @end order by __rownum");
-            SqlParameter[] parameters = {
-                    new SqlParameter("@begin", SqlDbType.Int),
-                    new SqlParameter("@end", SqlDbType.Int)};
-            parameters[0].Value = (index - 1) * pageSize + 1;
-            parameters[1].Value = index * pageSize;
-            dataReader = SQLServerHelper.ExecuteReader(strSql.ToString(), parameters);
+            parameters.Add(new SqlParameter("@begin", (object)((index - 1) * pageSize + 1)));
+            parameters.Add(new SqlParameter("@end", (object)(index * pageSize)));
+            dataReader = SQLServerHelper.ExecuteReader(strSql.ToString(), parameters.ToArray());
         }
 
         /// <summary>
-        /// 拆分 Sql：字段、表（可带普通 where）、" where 条件"、排序
+        /// 拆分 Sql：字段、表（可带普通 where）、" where 条件"（有 [where] 时加上地址栏和表单的查询条件）、排序
         /// </summary>
-        private bool Parse(out string fields, out string from, out string where, out string order)
+        private bool Parse(out string fields, out string from, out string where, out string order, List<SqlParameter> parameters)
         {
             fields = from = where = order = string.Empty;
             int iSelect = Find(sql, "[select]");
@@ -193,12 +195,61 @@ namespace QuameLor.Common.DataBase
             fields = sql.Substring(iSelect + 8, iFrom - iSelect - 8);
             from = sql.Substring(iFrom + 6, iWhere - iFrom - 6);
             if (iWhere < end && sql.Substring(iWhere + 7, end - iWhere - 7).Trim().Length > 0)
-                where = " where " + sql.Substring(iWhere + 7, end - iWhere - 7);
+                where = " where (" + sql.Substring(iWhere + 7, end - iWhere - 7) + ")";
+            string filter = iWhere < end ? RequestWhere(fields, from, parameters) : string.Empty;
+            if (filter.Length > 0)
+                where = (where.Length > 0 ? where + " and " : " where ") + filter;
             if (iOrder >= 0)
                 order = sql.Substring(iOrder + 10).Trim();
             if (order.Length == 0)
                 order = string.IsNullOrEmpty(orderBy) || orderBy.Trim().Length == 0 ? "(select 0)" : orderBy;
             return true;
+        }
+
+        /// <summary>
+        /// 地址栏和表单中非空的 w_l_列名（like 包含）、w_d_列名（等于）条件，以 and 连接；
+        /// 母版页中的控件名（ctl00$workspace$w_l_列名）取最后一个 $ 之后的部分，列名只能是字母、数字和下划线，且须是查询结果中的列
+        /// </summary>
+        private static string RequestWhere(string fields, string from, List<SqlParameter> parameters)
+        {
+            List<string> conditions = new List<string>();
+            List<string> columns = null;
+            if (HttpContext.Current == null)
+                return string.Empty;
+            HttpRequest request = HttpContext.Current.Request;
+            foreach (NameValueCollection values in new NameValueCollection[] { request.QueryString, request.Form })
+            {
+                foreach (string key in values.AllKeys)
+                {
+                    Match m = FilterName.Match(key ?? string.Empty);
+                    string value = (values[key] ?? string.Empty).Trim();
+                    if (!m.Success || value.Length == 0)
+                        continue;
+                    if (columns == null)
+                        columns = Columns(fields, from);
+                    if (!columns.Contains(m.Groups[2].Value.ToLowerInvariant()))
+                        continue;
+                    string name = "@w" + parameters.Count;
+                    bool like = m.Groups[1].Value == "l";
+                    conditions.Add("[" + m.Groups[2].Value + "]" + (like ? " like " : "=") + name);
+                    parameters.Add(new SqlParameter(name, like ? "%" + value + "%" : value));
+                }
+            }
+            return string.Join(" and ", conditions.ToArray());
+        }
+
+        /// <summary>
+        /// 查询结果的列名（小写）
+        /// </summary>
+        private static List<string> Columns(string fields, string from)
+        {
+            List<string> columns = new List<string>();
+            using (SqlDataReader reader = SQLServerHelper.ExecuteReader("select " + fields + " from " + from + " where 1=0"))
+            {
+                for (int i = 0; i < reader.FieldCount; i++)
+                    columns.Add(reader.GetName(i).ToLowerInvariant());
+            }
+            return columns;
         }
 
         private static int Find(string s, string marker)
@@ -263,12 +314,17 @@ namespace QuameLor.Common.DataBase
         }
 
         /// <summary>
-        /// 当前地址，pageindex 换成 page，保留其他参数
+        /// 当前地址，pageindex 换成 page，保留其他参数和表单中的查询条件
         /// </summary>
         private static string PageUrl(int page, bool html)
         {
             HttpRequest request = HttpContext.Current.Request;
             NameValueCollection query = HttpUtility.ParseQueryString(request.Url.Query);
+            foreach (string key in request.Form.AllKeys)
+            {
+                if (FilterName.IsMatch(key ?? string.Empty) && request.Form[key].Trim().Length > 0)
+                    query[key.Substring(key.LastIndexOf('$') + 1)] = request.Form[key].Trim();
+            }
             query["pageindex"] = page.ToString();
             if (!html)
                 return request.Path + "?" + query.ToString();

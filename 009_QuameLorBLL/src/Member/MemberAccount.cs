@@ -5,6 +5,8 @@ using QuameLor.DALFactory;
 using QuameLor.IDAL.Member;
 using QuameLor.Common.Common;
 using QuameLor.Common.WebPage;
+using QuameLor.Common.DataBase;
+using System.Data.SqlClient;
 namespace QuameLor.BLL.Member
 {
 	/// <summary>
@@ -92,7 +94,7 @@ namespace QuameLor.BLL.Member
 		}
 
 		/// <summary>
-		/// 会员列表（汇款、锁定/解锁、删除链接）；按表单 w_l_userid、w_d_UserGroup、w_d_State 搜索
+		/// 会员列表（汇款、锁定/解锁、删除链接）和分页条
 		/// </summary>
 		public string GetList()
 		{
@@ -108,7 +110,9 @@ namespace QuameLor.BLL.Member
 			table.AddHeadCol("", "状态");
 			table.AddHeadCol("", "操作");
 			table.AddRow();
-			foreach (DataRow row in dal.GetList(PageRequest.GetString("w_l_userid").Trim(), PageRequest.GetInt("w_d_UserGroup"), PageRequest.GetInt("w_d_State")).Rows)
+			DataByPage list = dal.GetList();
+			SqlDataReader row = list.DataReader;
+			while (row != null && row.Read())
 			{
 				string uid = row["UID"].ToString();
 				bool locked = row["State"].ToString() == "1";
@@ -125,7 +129,8 @@ namespace QuameLor.BLL.Member
 					uid, locked ? "Unlocked" : "locked", locked ? "解锁" : "锁定"));
 				table.AddRow();
 			}
-			return table.GetTable();
+			list.Dispose();
+			return table.GetTable() + list.PageToolBar;
 		}
 
 		/// <summary>

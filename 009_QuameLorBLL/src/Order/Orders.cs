@@ -67,15 +67,10 @@ namespace QuameLor.BLL.Order
 		}
 
 		/// <summary>
-		/// 分页获取订单（strWhere 以 " and " 开头）；表单有 w_d_OrderStatus、w_d_PaymentStatus、w_d_OgisticsStatus 时再按该状态查（后台订单列表）
+		/// 分页获取订单（strWhere 以 " and " 开头）
 		/// </summary>
 		public QuameLor.Common.DataBase.DataByPage GetListByPage(string strWhere)
 		{
-			foreach (string column in new string[] { "OrderStatus", "PaymentStatus", "OgisticsStatus" })
-			{
-				if (QuameLor.Common.WebPage.PageRequest.GetFormString("w_d_" + column) != string.Empty)
-					strWhere += " and " + column + "=" + QuameLor.Common.WebPage.PageRequest.GetFormInt("w_d_" + column);
-			}
 			return dal.GetListByPage(strWhere);
 		}
 

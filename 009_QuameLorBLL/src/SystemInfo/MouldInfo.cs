@@ -51,7 +51,7 @@ namespace QuameLor.BLL.SystemInfo
 		}
 
 		/// <summary>
-		/// 模型列表（后台）：表单或地址栏参数 w_d_MouldType 大于 0 时只列该类别
+		/// 模型列表（后台）和分页条
 		/// </summary>
 		public string GetList()
 		{
@@ -63,7 +63,9 @@ namespace QuameLor.BLL.SystemInfo
 			table.AddHeadCol("", "状态");
 			table.AddHeadCol("", "操作");
 			table.AddRow();
-			foreach (System.Data.DataRow row in dal.GetList(QuameLor.Common.WebPage.PageRequest.GetInt("w_d_MouldType")).Rows)
+			QuameLor.Common.DataBase.DataByPage list = dal.GetList();
+			System.Data.SqlClient.SqlDataReader row = list.DataReader;
+			while (row != null && row.Read())
 			{
 				table.AddCol(row["Id"].ToString());
 				table.AddCol(System.Web.HttpUtility.HtmlEncode(row["Name"].ToString()));
@@ -73,7 +75,8 @@ namespace QuameLor.BLL.SystemInfo
 				table.AddCol(string.Format("<a href=\"mouldinfo_edit.aspx?id={0}\">编辑</a> <a href=\"mouldinfo_list.aspx?action=del&amp;id={0}\">删除</a>", row["Id"]));
 				table.AddRow();
 			}
-			return table.GetTable();
+			list.Dispose();
+			return table.GetTable() + list.PageToolBar;
 		}
 	}
 }

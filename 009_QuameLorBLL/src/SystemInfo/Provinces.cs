@@ -31,18 +31,19 @@ namespace QuameLor.BLL.SystemInfo
 		}
 
 		/// <summary>
-		/// 地区列表：地址栏参数 w_d_parentid 的下级地区（没有时为省份）
+		/// 地区列表和分页条（地址栏参数 w_d_parentid=0 时为省份）
 		/// </summary>
 		public string GetList()
 		{
-			int parentId = Math.Max(0, PageRequest.GetInt("w_d_parentid"));
 			Table table = new Table();
 			table.AddHeadCol("", "序号");
 			table.AddHeadCol("", "地区名称");
 			table.AddHeadCol("", "是否使用");
 			table.AddHeadCol("", "排序");
 			table.AddRow();
-			foreach (DataRow row in dal.GetList(parentId).Rows)
+			QuameLor.Common.DataBase.DataByPage list = dal.GetList();
+			System.Data.SqlClient.SqlDataReader row = list.DataReader;
+			while (row != null && row.Read())
 			{
 				string id = row["id"].ToString();
 				string isuse = row["isuse"].ToString();
@@ -52,7 +53,8 @@ namespace QuameLor.BLL.SystemInfo
 				table.AddCol(string.Format("<input id=\"txtSort{0}\" value=\"{1}\" size=\"5\" onblur=\"SetSort({0})\"/>", id, row["sort"]));
 				table.AddRow();
 			}
-			return table.GetTable();
+			list.Dispose();
+			return table.GetTable() + list.PageToolBar;
 		}
 
 		/// <summary>
@@ -60,7 +62,7 @@ namespace QuameLor.BLL.SystemInfo
 		/// </summary>
 		public string GetToolBar(int parentId)
 		{
-			StringBuilder sb = new StringBuilder("<a href=\"area_setting.aspx\">全部省份</a>");
+			StringBuilder sb = new StringBuilder("<a href=\"area_setting.aspx?w_d_parentid=0\">全部省份</a>");
 			QuameLor.Model.SystemInfo.Provinces parent = parentId > 0 ? dal.GetModel(parentId) : null;
 			if (parent != null)
 			{

@@ -20,7 +20,6 @@ namespace QuameLor.Web.admin.product
         {
             if (!IsPostBack)
             {
-                // This id only sets the heading. The bid list below is fetched without it.
                 int pid = PageRequest.GetQueryInt("w_d_productid");
 
                 if (pid > 0)
