@@ -90,17 +90,18 @@ namespace QuameLor.Tests
         }
 
         [Fact]
-        public void M03_AForgottenPasswordIsResetThroughTheLinkInTheMail()
+        public void M03_AForgottenPasswordIsResetThroughTheLinkInTheMail_ForAMemberWhoseNameIsNotTheEmail()
         {
-            const string name = "m03@example.com";
+            const string name = "m03", email = "m03@example.com";
             using (var owner = new Browser())
                 owner.SignUpAndSignInAsMember(name);
             using (var user = new Browser())
             {
                 Assert.Contains("Email地址不存在！", user.Post("/membercenter/GetPwdStep1.aspx", "txtEmail", "nobody@example.com"));
-                Assert.Contains("重设密码的链接已发送", user.Post("/membercenter/GetPwdStep1.aspx", "txtEmail", name));
+                Assert.Equal("true", user.Get("/filehandle/JsonCheckUserName.ashx?Optin=g&UserName=" + email));
+                Assert.Contains("重设密码的链接已发送", user.Post("/membercenter/GetPwdStep1.aspx", "txtEmail", email));
 
-                string link = Regex.Match(site.MailTo(name), @"http://\S+GetPwdStep3\.aspx\?r=\S+&g=[0-9a-f-]+").Value;
+                string link = Regex.Match(site.MailTo(email), @"http://\S+GetPwdStep3\.aspx\?r=" + name + @"&g=[0-9a-f-]+").Value;
                 Assert.Contains("txtRePwd1", user.Get(link));
                 Assert.Contains("标识不正确!", user.Post(link.Substring(0, link.IndexOf("&g=")) + "&g=x", "txtRePwd1", "Fresh123", "txtRePwd2", "Fresh123"));
                 Assert.Contains("输入密码不一致", user.Post(link, "txtRePwd1", "Fresh123", "txtRePwd2", "Fresh124"));

@@ -45,7 +45,7 @@ namespace QuameLor.Web.filehandle
             }
             else
             {
-                if (!mabll.Exists(sUserName))
+                if (!mabll.ExistEmail(sUserName))
                 {
                     context.Response.Write("Email地址不存在");
                 }

@@ -29,22 +29,22 @@ namespace QuameLor.Web.membercenter
             string txtEmail = PageRequest.GetFormString("txtEmail");
             if (txtEmail != "")
             {
-                if (!bll.Exists(txtEmail))
+                if (!bll.ExistEmail(txtEmail))
                 {
                     Script.AlertAndReloadAll("Email地址不存在！");
                 }
                 else
                 {
-                    model = bll.GetModel(txtEmail);
+                    model = bll.GetModelByEmail(txtEmail);
                     string str_body = string.Empty;
                     MailHelper mailhelper = new MailHelper();
-                    string smlUrl = sp.SiteHttp + sp.DummyPaht + "membercenter/GetPwdStep3.aspx?r=" + txtEmail + "&g=" + model.Signed;
+                    string smlUrl = sp.SiteHttp + sp.DummyPaht + "membercenter/GetPwdStep3.aspx?r=" + HttpUtility.UrlEncode(model.UserId) + "&g=" + model.Signed;
                     emodel = ebll.GetModelByID(3);
                     if (emodel.State == 1)
                     {
                         str_body = emodel.EmailContent;
 
-                        str_body = str_body.Replace("{#平台用户账号}", txtEmail);
+                        str_body = str_body.Replace("{#平台用户账号}", model.UserId);
 
                         str_body = str_body.Replace("{#平台密码修改链接地址}", smlUrl);
                         mailhelper.GmailSend("密码找回", str_body, txtEmail, sp.WebSiteName + " - 网站");

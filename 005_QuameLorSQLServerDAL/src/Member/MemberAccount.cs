@@ -74,6 +74,21 @@ namespace QuameLor.SQLServerDAL.Member
         }
 
         /// <summary>
+        /// 按邮箱得到一个对象实体（没有时为 null）
+        /// </summary>
+        public QuameLor.Model.Member.MemberAccount GetModelByEmail(string Email)
+        {
+            StringBuilder strSql = new StringBuilder();
+            strSql.Append("select  top 1 UserId from mx_memberaccount ");
+            strSql.Append(" where Email=@Email ");
+            SqlParameter[] parameters = {
+					new SqlParameter("@Email", SqlDbType.VarChar,100)};
+            parameters[0].Value = Email ?? string.Empty;
+            object obj = SQLServerHelper.GetSingle(strSql.ToString(), parameters);
+            return obj == null ? null : GetModel(obj.ToString());
+        }
+
+        /// <summary>
         /// 是否存在该登录名
         /// </summary>
         public bool Exists(string UserId)

@@ -7,6 +7,7 @@ namespace QuameLor.IDAL.Member
 	{
 		QuameLor.Model.Member.MemberAccount GetModel(string UserId);
 		QuameLor.Model.Member.MemberAccount GetModel(int UID);
+		QuameLor.Model.Member.MemberAccount GetModelByEmail(string Email);
 		bool Exists(string UserId);
 		bool ExistEmail(string Email);
 		int Add(QuameLor.Model.Member.MemberAccount model, QuameLor.Model.Member.MemberInfo memberInfo);

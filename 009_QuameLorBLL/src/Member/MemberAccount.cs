@@ -33,6 +33,14 @@ namespace QuameLor.BLL.Member
 		}
 
 		/// <summary>
+		/// 按邮箱得到一个对象实体（没有时为 null）
+		/// </summary>
+		public QuameLor.Model.Member.MemberAccount GetModelByEmail(string Email)
+		{
+			return dal.GetModelByEmail(Email);
+		}
+
+		/// <summary>
 		/// 是否存在该登录名
 		/// </summary>
 		public bool Exists(string UserId)
