@@ -8,6 +8,7 @@ using System.Net.Http;
 using System.Security.Cryptography;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Threading.Tasks;
 using QuameLor.Common.DataBase;
 using Xunit;
 using static QuameLor.Tests.Database;
@@ -79,6 +80,22 @@ namespace QuameLor.Tests
                 string mail = File.ReadAllText(Directory.GetFiles(Path.Combine(site.RunDir, "mail"), "*.eml").OrderBy(f => f)
                     .Last(f => File.ReadAllText(f).Contains("To: c15m@example.com")));
                 Assert.Contains(order, Encoding.UTF8.GetString(Convert.FromBase64String(Regex.Split(mail, "\r?\n\r?\n")[1].Trim())));
+            }
+        }
+
+        [Fact]
+        public void F12_TwoGuestsCheckingOutAtOnceGetTwoOrderNumbersEachWithItsOwnProduct()
+        {
+            using (var one = new Browser())
+            using (var two = new Browser())
+            {
+                one.Post(Cart, "Option", "add", "productinfo", Line(1, "纯棉圆领T恤", "S", 59, 1));
+                two.Post(Cart, "Option", "add", "productinfo", Line(2, "条纹V领T恤", "S", 79, 1));
+                string[] fields = Address("100000", "deliver", "1", "terrace", Terrace("银行汇款"));
+                var placed = new[] { one, two }.Select(g => Task.Run(() => OrderId(g.Post(Form, fields)))).ToArray();
+                string[] orders = placed.Select(t => t.Result).ToArray();
+                Assert.NotEqual(orders[0], orders[1]);
+                Assert.Equal(new[] { "1", "2" }, orders.Select(o => One("select p.ProId from mx_orderproduct p inner join mx_orders o on o.Id=p.OrderId where o.OrderId=@v", o)));
             }
         }
 

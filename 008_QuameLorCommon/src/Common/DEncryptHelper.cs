@@ -148,13 +148,19 @@ namespace QuameLor.Common.Common
             return sb.ToString();
         }
 
+        private static long lastNumber;
+
         /// <summary>
-        /// 按时间生成的编号：yyyyMMddHHmmss 加 2 位随机数字（订单号等）
+        /// 按时间生成的编号：yyyyMMddHHmmss 加 2 位随机数字（订单号等）；同一秒内再取时比上一个大 1，不重复
         /// </summary>
         public static string GetRandomNumber()
         {
             Random random = new Random(Guid.NewGuid().GetHashCode());
-            return DateTime.Now.ToString("yyyyMMddHHmmss") + random.Next(10, 100).ToString();
+            lock (typeof(DEncryptHelper))
+            {
+                lastNumber = Math.Max(lastNumber + 1, long.Parse(DateTime.Now.ToString("yyyyMMddHHmmss") + random.Next(10, 100).ToString()));
+                return lastNumber.ToString();
+            }
         }
 
         #endregion
