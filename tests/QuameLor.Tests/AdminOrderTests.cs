@@ -29,6 +29,7 @@ namespace QuameLor.Tests
         static string Member(Browser user, string name, int product, string productName, int price, int points)
         {
             user.SignUpAndSignInAsMember(name);
+            user.SignInAsMember(name, Browser.MemberPassword); // the session's points now come from the database
             return PlaceOrder(user, product, productName, price, points);
         }
 
@@ -61,10 +62,16 @@ namespace QuameLor.Tests
                     var log = Regex.Matches(info, "<td>admin\\(管理员\\)</td><td>([^<]+)</td>").Cast<Match>().Select(m => m.Groups[1].Value);
                     Assert.Equal(new[] { "交易完成", "配货中", "已经付款", "已确认" }, log);
                     Assert.Equal("3,1,1", One("select convert(varchar(9),OrderStatus)+','+convert(varchar(9),PaymentStatus)+','+convert(varchar(9),OgisticsStatus) from mx_orders where OrderId=@v", order));
-                    Assert.Equal("20," + One("select Id from mx_memberrank where Name=@v", "a20金牌"),
+                    // 1 for the sign-in, 20 for the order
+                    Assert.Equal("21," + One("select Id from mx_memberrank where Name=@v", "a20金牌"),
                         One("select convert(varchar(20),convert(int,Points))+','+convert(varchar(9),UserGroup) from mx_memberaccount where UserId=@v", "a20m"));
                     Assert.Equal(One("select UID from mx_memberaccount where UserId=@v", "a20m") + ",20",
                         One("select convert(varchar(9),userId)+','+convert(varchar(20),convert(int,integral)) from mx_integral where orderid=@v", order));
+                    using (var again = new Browser())
+                    {
+                        again.SignInAsMember("a20m", Browser.MemberPassword);
+                        Assert.Contains("您好，a20m。", again.Get("/filehandle/JsonUserLoginInfo.ashx"));
+                    }
                 }
             }
             finally { SQLServerHelper.ExecuteSql("delete from mx_memberrank where Name like N'a20%'"); }

@@ -224,7 +224,7 @@ namespace QuameLor.Tests
             {
                 user.SignUpAndSignInAsMember("m09");
                 user.SignInAsMember("m09", Browser.MemberPassword);
-                Assert.Contains("积分：1.00", user.Get("/membercenter/memberARQuery_LE.aspx"));
+                Assert.Contains("积分：1　", user.Get("/membercenter/memberARQuery_LE.aspx"));
             }
         }
 

@@ -221,6 +221,7 @@ namespace QuameLor.Web.admin.order
                         if (OrderModelM.WhetherCouAndinte != ""
                             && OrderModelM.WhetherCouAndinte != "0")
                         {
+                            Member4.PassWord = "";
                             Member4.Points = Member4.Points + Decimal.Parse(OrderModelM.WhetherCouAndinte);
                             M4.Update(Member4);
 

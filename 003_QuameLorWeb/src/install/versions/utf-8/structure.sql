@@ -240,7 +240,7 @@ CREATE TABLE [mx_memberaccount] (
 	[UserGroup] int NOT NULL DEFAULT 1,
 	[UserType] int NOT NULL DEFAULT 0,
 	[State] int NOT NULL DEFAULT 1,
-	[Points] decimal(18,2) NOT NULL DEFAULT 0,
+	[Points] int NOT NULL DEFAULT 0,
 	[Capital] decimal(18,2) NOT NULL DEFAULT 0,
 	[Coupons] decimal(18,2) NOT NULL DEFAULT 0,
 	[Signed] varchar(100) NOT NULL DEFAULT '',
