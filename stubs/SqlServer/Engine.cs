@@ -518,7 +518,8 @@ namespace SqlServerStandIn
                 if (n == null) continue;
                 n = n.ToLowerInvariant();
                 string type = decl.FirstOrDefault(d => d.Item1 == n).Item2 ?? a.Type;
-                c.Vars[n] = new Var { Type = type, Val = Coerce(a.Val, type) };
+                // a text the TDS reader has already cut to its length and, if it is a date, put in the stored form (which may be longer)
+                c.Vars[n] = new Var { Type = type, Val = Types.IsStr(type) && Types.IsStr(a.Type) ? a.Val : Coerce(a.Val, type) };
             }
             Run(Parser.Parse(sql), c);
         }
