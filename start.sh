@@ -69,6 +69,8 @@ http {
     root $RUN/site;
     index default.aspx;
     location / {
+      # a folder without its slash: redirect with the query kept, as IIS does (the host's own redirect drops it)
+      if (-d \$request_filename) { rewrite ^(.*[^/])\$ \$1/ permanent; }
       include /etc/nginx/fastcgi_params;
       fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
       fastcgi_param PATH_INFO "";

@@ -215,7 +215,7 @@ namespace QuameLor.Web.membercenter
                                     _PayUrl = sp.SiteHttp + sp.DummyPaht + "onlinepayment/chinabank/Send.aspx?oid=" + model.OrderId;
                                     break;
                                 case "37":
-                                    _PayUrl = sp.SiteHttp + sp.DummyPaht + "onlinepayment/alipay/Default.aspx?OrdersID=" + model.OrderId + "&FactPrice=" + _FactPrice;
+                                    _PayUrl = sp.SiteHttp + sp.DummyPaht + "onlinepayment/alipay/Default.aspx?OrderId=" + model.OrderId + "&FactPrice=" + _FactPrice;
                                     break;
                             }
 
