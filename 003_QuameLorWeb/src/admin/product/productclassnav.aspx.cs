@@ -98,7 +98,7 @@ namespace QuameLor.Web.admin.product
                         // On blur the box passes the entry's nid and its rendered sort value to
                         // the client Sort() handler.
                         table.AddCol(string.Format("<input id='sort{0}' value='{1}' size='5' onblur='Sort({0},{1})'/>", reader["nid"].ToString(), reader["sort"].ToString()));
-                        table.AddCol(string.Format("<a href=productbrand_edit.aspx?id={0}>编辑</a> <a href='javascript:void(0)' onclick='Del({0}, this)'>删除</a>", reader["nid"].ToString()));
+                        table.AddCol(string.Format("<a href=productclassnav.aspx?id={0}>编辑</a> <a href='javascript:void(0)' onclick='Del({0}, this)'>删除</a>", reader["nid"].ToString()));
                         table.AddRow();
                     }
                 }
