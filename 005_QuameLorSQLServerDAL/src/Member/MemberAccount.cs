@@ -209,7 +209,7 @@ namespace QuameLor.SQLServerDAL.Member
         public DataByPage GetList()
         {
             DataByPage list = new DataByPage();
-            list.Sql = "[select] a.UID,a.UserId,a.Email,a.State,a.Capital,a.Coupons,a.Points,a.RegisterDate,r.Name as GroupName"
+            list.Sql = "[select] a.UID,a.UserId,a.Email,a.UserGroup,a.State,a.Capital,a.Coupons,a.Points,a.RegisterDate,r.Name as GroupName"
                 + " [from] mx_memberaccount a left join mx_memberrank r on r.Id=a.UserGroup [where] 1=1 [order by] a.UID desc";
             list.GetRecordSetByPage();
             return list;
