@@ -149,6 +149,7 @@ namespace QuameLor.Common.Common
         }
 
         private static long lastNumber;
+        private static readonly object numberLock = new object();
 
         /// <summary>
         /// 按时间生成的编号：yyyyMMddHHmmss 加 2 位随机数字（订单号等）；同一秒内再取时比上一个大 1，不重复
@@ -156,7 +157,7 @@ namespace QuameLor.Common.Common
         public static string GetRandomNumber()
         {
             Random random = new Random(Guid.NewGuid().GetHashCode());
-            lock (typeof(DEncryptHelper))
+            lock (numberLock)
             {
                 lastNumber = Math.Max(lastNumber + 1, long.Parse(DateTime.Now.ToString("yyyyMMddHHmmss") + random.Next(10, 100).ToString()));
                 return lastNumber.ToString();
