@@ -7,6 +7,7 @@ namespace QuameLor.IDAL.Member
 	{
 		QuameLor.Model.Member.MemberAccount GetModel(string UserId);
 		QuameLor.Model.Member.MemberAccount GetModel(int UID);
+		QuameLor.Model.Member.MemberAccount GetModelByEmail(string Email);
 		bool Exists(string UserId);
 		bool ExistEmail(string Email);
 		int Add(QuameLor.Model.Member.MemberAccount model, QuameLor.Model.Member.MemberInfo memberInfo);
@@ -14,7 +15,7 @@ namespace QuameLor.IDAL.Member
 		int Amend(int UID, string columnName, object value);
 		void UpdatePoints(string UID, string Points);
 		QuameLor.Model.Member.MemberAccount GetModelByNameAndPassword(string UserId, string PassWord);
-		System.Data.DataTable GetList(string UserId, int UserGroup, int State);
+		QuameLor.Common.DataBase.DataByPage GetList();
 		void DeleteAll(string id);
 		void LockAddUnLock(string id, bool locked);
 	}
