@@ -13,15 +13,9 @@ namespace QuameLor.IDAL.Accessories
 	{
 		bool Exists(string email);
 		int Add(QuameLor.Model.Accessories.EmailOrder model);
-		void Amend(QuameLor.Model.Accessories.EmailOrder model);
 		void Delete(string id);
 		int Amend(int id, string columnName, object value);
 		QuameLor.Model.Accessories.EmailOrder GetModelByID(int id);
-		System.Collections.Generic.List<QuameLor.Model.Accessories.EmailOrder> GetAll();
-		System.Collections.Generic.List<QuameLor.Model.Accessories.EmailOrder> GetAll(string strWhere);
-		QuameLor.Common.DataBase.DataByPage GetList(string strWhere);
 		QuameLor.Common.DataBase.DataByPage GetList();
-		IDbDataParameter[] ValueParas(QuameLor.Model.Accessories.EmailOrder model);
-		IDbDataParameter[] ValueIDPara(int id);
 	}
 }

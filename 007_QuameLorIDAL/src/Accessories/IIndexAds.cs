@@ -18,10 +18,6 @@ namespace QuameLor.IDAL.Accessories
 		int Amend(int id, String columnName, object value);
 		QuameLor.Model.Accessories.IndexAds GetModelByID(int id);
 		List<QuameLor.Model.Accessories.IndexAds> GetAll();
-		List<QuameLor.Model.Accessories.IndexAds> GetAll(string strWhere);
-		DataByPage GetList(string strWhere);
 		DataByPage GetList();
-		IDbDataParameter[] ValueParas(QuameLor.Model.Accessories.IndexAds model);
-		IDbDataParameter[] ValueIDPara(int id);
 	}
 }

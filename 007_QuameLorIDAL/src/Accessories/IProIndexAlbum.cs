@@ -18,11 +18,7 @@ namespace QuameLor.IDAL.Accessories
 		int Amend(int id, string columnName, object value);
 		QuameLor.Model.Accessories.ProIndexAlbum GetModelByID(int id);
 		List<QuameLor.Model.Accessories.ProIndexAlbum> GetAll();
-		List<QuameLor.Model.Accessories.ProIndexAlbum> GetAll(string strWhere);
-		DataByPage GetList(string strWhere);
 		DataByPage GetList();
 		DataByPage GetListByWhereAndOrder(string where, int pagesize, string orderfield);
-		IDbDataParameter[] ValueParas(QuameLor.Model.Accessories.ProIndexAlbum model);
-		IDbDataParameter[] ValueIDPara(int id);
 	}
 }

@@ -15,12 +15,7 @@ namespace QuameLor.IDAL.Accessories
 		void Delete(string id);
 		int Amend(int id, string columnName, object value);
 		QuameLor.Model.Accessories.ProductIndexPhoto GetModelByID(int id);
-		System.Collections.Generic.List<QuameLor.Model.Accessories.ProductIndexPhoto> GetAll();
-		System.Collections.Generic.List<QuameLor.Model.Accessories.ProductIndexPhoto> GetAll(string strWhere);
-		QuameLor.Common.DataBase.DataByPage GetList(string strWhere);
 		QuameLor.Common.DataBase.DataByPage GetList();
 		QuameLor.Common.DataBase.DataByPage GetListByWhereAndOrder(string where, int pagesize, string orderfield);
-		IDbDataParameter[] ValueParas(QuameLor.Model.Accessories.ProductIndexPhoto model);
-		IDbDataParameter[] ValueIDPara(int id);
 	}
 }

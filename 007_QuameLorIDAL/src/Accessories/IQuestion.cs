@@ -17,8 +17,6 @@ namespace QuameLor.IDAL.Accessories
 		void Delete(int id);
 		void DeleteAll(string ids);
 		QuameLor.Model.Accessories.Question GetModelById(int id);
-		List<QuameLor.Model.Accessories.Question> GetAll(string strWhere);
 		DataByPage GetList(int questID);
-		IDataParameter[] ValueParams(QuameLor.Model.Accessories.Question model);
 	}
 }

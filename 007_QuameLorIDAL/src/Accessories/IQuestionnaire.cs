@@ -12,13 +12,6 @@ namespace QuameLor.IDAL.Accessories
 	/// </summary>
 	public interface IQuestionnaire
 	{
-		int Add(QuameLor.Model.Accessories.Questionnaire model);
-		void Update(QuameLor.Model.Accessories.Questionnaire model);
-		void Delete(int id);
-		void DeleteAll(string ids);
-		QuameLor.Model.Accessories.Questionnaire GetModelById(int id);
-		List<QuameLor.Model.Accessories.Questionnaire> GetAll(string strWhere);
 		DataByPage GetAllList();
-		IDataParameter[] ValueParams(QuameLor.Model.Accessories.Questionnaire model);
 	}
 }

@@ -10,11 +10,5 @@ namespace QuameLor.IDAL.Accessories
 	/// </summary>
 	public interface IQuestionnaireIp
 	{
-		int Add(QuameLor.Model.Accessories.QuestionnaireIp model);
-		void Update(QuameLor.Model.Accessories.QuestionnaireIp model);
-		void Delete(int id);
-		QuameLor.Model.Accessories.QuestionnaireIp GetModelById(int id);
-		System.Collections.Generic.List<QuameLor.Model.Accessories.QuestionnaireIp> GetAllModel();
-		IDataParameter[] ValueParams(QuameLor.Model.Accessories.QuestionnaireIp model);
 	}
 }

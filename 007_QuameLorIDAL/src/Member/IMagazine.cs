@@ -18,11 +18,6 @@ namespace QuameLor.IDAL.Member
 		void Delete(string id);
 		int Amend(int id, string columnName, object value);
 		QuameLor.Model.Member.Magazine GetModelByID(int id);
-		List<QuameLor.Model.Member.Magazine> GetAll();
-		List<QuameLor.Model.Member.Magazine> GetAll(string strWhere);
-		DataByPage GetList(string strWhere);
 		DataByPage GetList();
-		IDbDataParameter[] ValueParas(QuameLor.Model.Member.Magazine model);
-		IDbDataParameter[] ValueIDPara(int id);
 	}
 }

@@ -16,10 +16,6 @@ namespace QuameLor.IDAL.Member
 		int Amend(int id, string columnName, object value);
 		QuameLor.Model.Member.MemberColor GetModelByID(int id);
 		System.Collections.Generic.List<QuameLor.Model.Member.MemberColor> GetAll();
-		System.Collections.Generic.List<QuameLor.Model.Member.MemberColor> GetAll(string strWhere);
-		QuameLor.Common.DataBase.DataByPage GetList(string strWhere);
 		QuameLor.Common.DataBase.DataByPage GetList();
-		IDbDataParameter[] ValueParas(QuameLor.Model.Member.MemberColor model);
-		IDbDataParameter[] ValueIDPara(int id);
 	}
 }

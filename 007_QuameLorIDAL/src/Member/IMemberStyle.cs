@@ -18,10 +18,6 @@ namespace QuameLor.IDAL.Member
 		int Amend(int id,string columnName,object value);
 		QuameLor.Model.Member.MemberStyle GetModelByID(int id);
 		List<QuameLor.Model.Member.MemberStyle> GetAll();
-		List<QuameLor.Model.Member.MemberStyle> GetAll(string strWhere);
-		DataByPage GetList(string strWhere);
 		DataByPage GetList();
-		IDbDataParameter[] ValueParas(QuameLor.Model.Member.MemberStyle model);
-		IDbDataParameter[] ValueIDPara(int id);
 	}
 }

@@ -15,19 +15,12 @@ namespace QuameLor.IDAL.Order
 		bool Exists(int id, string style, string yardage, string userid);
 		bool Exists(string id, string style, string yardage, string userid, string type, string giftsid);
 		int Add(QuameLor.Model.Order.Cart model);
-		void Update(QuameLor.Model.Order.Cart model);
 		void Delete(string Id,string type,string time);
 		void Clera(string username);
 		int Amend(string userid, string columnName, object value);
 		void UpdateQuantity(string columnName, string value, string where);
 		void UpdateQuantitySum(string columnNameValue, string id);
-		DataSet PrcSumQuantity(string userid);
-		int ParvalueAndInte(string userid);
-		string PrcSum(string userid);
 		DataSet CardUser(string where);
-		string CardGiftid();
-		string GetTimeCardGiftid(string gid);
-		QuameLor.Model.Order.Cart GetModel(int Id);
 		DataByPage GetList(string strWhere);
 		void Delete(string id);
 	}

@@ -11,6 +11,5 @@ namespace QuameLor.IDAL.Order
 	/// </summary>
 	public interface ICodeOrderStep
 	{
-		QuameLor.Model.Order.CodeOrderStep GetModel(string codeId);
 	}
 }

@@ -13,7 +13,6 @@ namespace QuameLor.IDAL.Order
 	public interface IOrdersOperation
 	{
 		int Add(QuameLor.Model.Order.OrdersOperation model);
-		int Delete(string OrdersId);
 		DataByPage GetList(string strWhere);
 	}
 }

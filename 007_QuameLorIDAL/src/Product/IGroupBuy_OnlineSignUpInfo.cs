@@ -12,14 +12,8 @@ namespace QuameLor.IDAL.Product
 	{
 		int Add(QuameLor.Model.Product.GroupBuy_OnlineSignUpInfo model);
 		void Delete(int id);
-		int Amend(QuameLor.Model.Product.GroupBuy_OnlineSignUpInfo model);
-		int Amend(int id,string columnName,object value);
-		QuameLor.Model.Product.GroupBuy_OnlineSignUpInfo GetModel(DataRow row);
-		QuameLor.Model.Product.GroupBuy_OnlineSignUpInfo GetModelID(int id);
 		DataTable GetActivityList(string sid);
 		DataByPage GetList();
 		DataByPage GetList(string orderfield, int pagesize,string Conditions);
-		IDbDataParameter[] ValueParas(QuameLor.Model.Product.GroupBuy_OnlineSignUpInfo model);
-		IDbDataParameter[] ValueIDPara(int id);
 	}
 }

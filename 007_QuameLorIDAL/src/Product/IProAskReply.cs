@@ -16,13 +16,8 @@ namespace QuameLor.IDAL.Product
 		int Add(QuameLor.Model.Product.ProAskReply model);
 		void Amend(QuameLor.Model.Product.ProAskReply model);
 		void Delete(string id);
-		int Amend(int id, string columnName, object value);
 		QuameLor.Model.Product.ProAskReply GetModelByID(int id);
-		List<QuameLor.Model.Product.ProAskReply> GetAll();
 		List<QuameLor.Model.Product.ProAskReply> GetAll(string strWhere);
 		DataByPage GetList(string strWhere);
-		DataByPage GetList();
-		IDbDataParameter[] ValueParas(QuameLor.Model.Product.ProAskReply model);
-		IDbDataParameter[] ValueIDPara(int id);
 	}
 }

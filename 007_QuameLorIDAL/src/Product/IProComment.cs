@@ -19,13 +19,8 @@ namespace QuameLor.IDAL.Product
 		void Delete(string id);
 		int Amend(int id, string columnName, object value);
 		QuameLor.Model.Product.ProComment GetModelByID(int id);
-		List<QuameLor.Model.Product.ProComment> GetAll();
-		List<QuameLor.Model.Product.ProComment> GetAll(string strWhere);
 		List<QuameLor.Model.Product.ProComment> GetAll(int pagesize, string strWhere);
 		DataByPage GetList(string strWhere);
-		DataByPage GetList();
 		DataByPage GetListByWhereAndOrder(string where, int pagesize, string orderfield);
-		IDbDataParameter[] ValueParas(QuameLor.Model.Product.ProComment model);
-		IDbDataParameter[] ValueIDPara(int id);
 	}
 }

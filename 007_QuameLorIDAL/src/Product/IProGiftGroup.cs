@@ -16,13 +16,8 @@ namespace QuameLor.IDAL.Product
 		void Delete(string id);
 		int Amend(int id, string columnName, object value);
 		QuameLor.Model.Product.ProGiftGroup GetModelByID(int id);
-		List<QuameLor.Model.Product.ProGiftGroup> GetAll();
-		List<QuameLor.Model.Product.ProGiftGroup> GetAll(string strWhere);
 		DataByPage GetList(string strWhere);
 		DataTable GetPartData(string StrID);
-		DataSet GetListsql(string strWhere);
 		DataByPage GetList();
-		IDbDataParameter[] ValueParas(QuameLor.Model.Product.ProGiftGroup model);
-		IDbDataParameter[] ValueIDPara(int id);
 	}
 }

@@ -19,13 +19,7 @@ namespace QuameLor.IDAL.Product
 		void Delete(string id);
 		int Amend(int id,string columnName,object value);
 		QuameLor.Model.Product.ProGiftPackage GetModelByID(int id);
-		List<QuameLor.Model.Product.ProGiftPackage> GetAll();
-		List<QuameLor.Model.Product.ProGiftPackage> GetAll(string strWhere);
-		DataByPage GetList(string strWhere);
-		DataSet GetListsql(string strWhere);
 		DataSet GetGift(string strWhere);
 		DataByPage GetList();
-		IDbDataParameter[] ValueParas(QuameLor.Model.Product.ProGiftPackage model);
-		IDbDataParameter[] ValueIDPara(int id);
 	}
 }

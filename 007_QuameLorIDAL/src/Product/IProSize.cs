@@ -17,16 +17,9 @@ namespace QuameLor.IDAL.Product
 		void Delete(string id);
 		void DeleteClass(int cid);
 		int Amend(int id, string columnName, object value);
-		DataTable GetPartData(string StrID);
-		DataTable GetCidPartData(string StrID);
 		QuameLor.Model.Product.ProSize GetModelByID(int id);
-		List<QuameLor.Model.Product.ProSize> GetAll();
 		List<QuameLor.Model.Product.ProSize> GetAll(string strWhere);
 		DataByPage GetList(string strWhere);
-		DataByPage GetList();
 		DataTable GetSize(string id);
-		IDbDataParameter[] ValueParas(QuameLor.Model.Product.ProSize model);
-		IDbDataParameter[] ValueIDPara(int id);
-		List<QuameLor.Model.Product.ProSize> GetCidPartData(int StrID);
 	}
 }

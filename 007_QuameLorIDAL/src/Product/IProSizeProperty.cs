@@ -20,11 +20,7 @@ namespace QuameLor.IDAL.Product
 		void DeleteClass(int cid);
 		int Amend(int id,string columnName,object value);
 		QuameLor.Model.Product.ProSizeProperty GetModelByID(int id);
-		List<QuameLor.Model.Product.ProSizeProperty> GetAll();
 		List<QuameLor.Model.Product.ProSizeProperty> GetAll(string strWhere);
 		DataByPage GetList(string strWhere);
-		DataByPage GetList();
-		IDbDataParameter[] ValueParas(QuameLor.Model.Product.ProSizeProperty model);
-		IDbDataParameter[] ValueIDPara(int id);
 	}
 }

@@ -19,12 +19,6 @@ namespace QuameLor.IDAL.Product
 		int GetCounyByPid(int proId);
 		int Amend(int id, string columnName, object value);
 		QuameLor.Model.Product.ProductAsk GetModelByID(int id);
-		List<QuameLor.Model.Product.ProductAsk> GetAll();
-		List<QuameLor.Model.Product.ProductAsk> GetAll(string strWhere);
 		DataByPage GetList(string strWhere);
-		DataByPage GetList();
-		IDbDataParameter[] ValueParas(QuameLor.Model.Product.ProductAsk model);
-		IDbDataParameter[] ValueIDPara(int id);
-		List<QuameLor.Model.Product.ProductAsk> GetNewComment();
 	}
 }

@@ -15,10 +15,7 @@ namespace QuameLor.IDAL.Product
 		void Delete(int id);
 		int Amend(QuameLor.Model.Product.ProductClassNav model);
 		int Amend(int id, string columnName, object value);
-		QuameLor.Model.Product.ProductClassNav GetModel(DataRow row);
 		QuameLor.Model.Product.ProductClassNav GetModelID(int id);
 		DataByPage GetList();
-		IDbDataParameter[] ValueParas(QuameLor.Model.Product.ProductClassNav model);
-		IDbDataParameter[] ValueIDPara(int id);
 	}
 }

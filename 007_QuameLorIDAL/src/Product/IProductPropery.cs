@@ -16,15 +16,8 @@ namespace QuameLor.IDAL.Product
 		void DeleteClass(int cid);
 		int Update(QuameLor.Model.Product.productproperty model);
 		int Amend(int id, string columnName, object value);
-		QuameLor.Model.Product.productproperty GetModel(DataRow row);
 		QuameLor.Model.Product.productproperty GetModelID(int id);
 		DataTable GetProperty(string cid);
-		DataByPage GetList();
 		DataByPage GetList(string orderfield, int pagesize, string Conditions);
-		IDbDataParameter[] VauleParas(QuameLor.Model.Product.productproperty model);
-		IDbDataParameter[] ValueIdParas(int id);
-		List<QuameLor.Model.Product.productproperty> GetProductPropertyById(int proId);
-		List<QuameLor.Model.Product.productproperty> GetProductProperty(int proId);
-		QuameLor.Model.Product.productproperty GetProductPropertyInfo(int id);
 	}
 }

@@ -13,13 +13,8 @@ namespace QuameLor.IDAL.Product
 		int Add(QuameLor.Model.Product.Product_IntegratePurchas model);
 		void Delete(string ID);
 		int Amend(QuameLor.Model.Product.Product_IntegratePurchas model);
-		int Amend(int id, string columnName, object value);
-		QuameLor.Model.Product.Product_IntegratePurchas GetModel(DataRow row);
 		QuameLor.Model.Product.Product_IntegratePurchas GetModelID(int id);
 		QuameLor.Model.Product.Product_IntegratePurchas GetModelProductID(int ProductId);
 		DataByPage GetList();
-		DataByPage GetList(string orderfield, int pagesize, string Conditions);
-		IDbDataParameter[] ValueParas(QuameLor.Model.Product.Product_IntegratePurchas model);
-		IDbDataParameter[] ValueIDPara(int id);
 	}
 }

@@ -12,14 +12,9 @@ namespace QuameLor.IDAL.Product
 	{
 		int Add(QuameLor.Model.Product.Product_SendGroupBuyInfo model);
 		void Delete(int id);
-		int Amend(QuameLor.Model.Product.Product_SendGroupBuyInfo model);
 		int Amend(int id, string columnName, object value);
-		QuameLor.Model.Product.Product_SendGroupBuyInfo GetModel(DataRow row);
 		QuameLor.Model.Product.Product_SendGroupBuyInfo GetModelID(int id);
 		DataTable GetGroupBuyList(string productid);
 		DataByPage GetList();
-		DataByPage GetList(string orderfield, int pagesize, string Conditions);
-		IDbDataParameter[] ValueParas(QuameLor.Model.Product.Product_SendGroupBuyInfo model);
-		IDbDataParameter[] ValueIDPara(int id);
 	}
 }

@@ -16,15 +16,8 @@ namespace QuameLor.IDAL.Product
 	{
 		int Add(QuameLor.Model.Product.WashType model);
 		void Amend(QuameLor.Model.Product.WashType model);
-		void Delete(string id);
-		int Amend(int id,string columnName,object value);
 		QuameLor.Model.Product.WashType GetModelByID(int id);
 		List<QuameLor.Model.Product.WashType> GetAll();
-		List<QuameLor.Model.Product.WashType> GetAll(string strWhere);
-		DataByPage GetList(string strWhere);
-		DataByPage GetList();
-		IDbDataParameter[] ValueParas(QuameLor.Model.Product.WashType model);
-		IDbDataParameter[] ValueIDPara(int id);
 		List<QuameLor.Model.Product.WashType> GetAllInfoById(string id);
 	}
 }

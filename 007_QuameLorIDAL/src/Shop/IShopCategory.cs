@@ -17,11 +17,6 @@ namespace QuameLor.IDAL.Shop
 		void Delete(string id);
 		int Amend(int id, string columnName, object value);
 		QuameLor.Model.Shop.ShopCategory GetModelByID(int id);
-		List<QuameLor.Model.Shop.ShopCategory> GetAll();
-		List<QuameLor.Model.Shop.ShopCategory> GetAll(string strWhere);
-		DataByPage GetList(string strWhere);
 		DataByPage GetList();
-		IDbDataParameter[] ValueParas(QuameLor.Model.Shop.ShopCategory model);
-		IDbDataParameter[] ValueIDPara(int id);
 	}
 }

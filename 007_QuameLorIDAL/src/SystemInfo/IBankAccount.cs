@@ -17,9 +17,6 @@ namespace QuameLor.IDAL.SystemInfo
 		void Delete(int id);
 		void DeleteAll(string ids);
 		QuameLor.Model.SystemInfo.BankAccount GetModelById(int id);
-		List<QuameLor.Model.SystemInfo.BankAccount> GetAll();
 		DataByPage GetAllList();
-		DataByPage GetList(string orderfield,int pagesize,string Conditions);
-		IDataParameter[] ValueParams(QuameLor.Model.SystemInfo.BankAccount model);
 	}
 }

@@ -19,9 +19,6 @@ namespace QuameLor.IDAL.SystemInfo
 		int Amend(int id, string columnName, object value);
 		QuameLor.Model.SystemInfo.BankInfo GetModelByID(int id);
 		List<QuameLor.Model.SystemInfo.BankInfo> GetAll();
-		List<QuameLor.Model.SystemInfo.BankInfo> GetAll(string strWhere);
 		DataByPage GetList();
-		IDbDataParameter[] ValueParas(QuameLor.Model.SystemInfo.BankInfo model);
-		IDbDataParameter[] ValueIDPara(int id);
 	}
 }

@@ -14,14 +14,8 @@ namespace QuameLor.IDAL.SystemInfo
 	{
 		int Add(QuameLor.Model.SystemInfo.EmailTemplate model);
 		void Amend(QuameLor.Model.SystemInfo.EmailTemplate model);
-		void Delete(string id);
 		int Amend(int id, string columnName, object value);
 		QuameLor.Model.SystemInfo.EmailTemplate GetModelByID(int id);
-		List<QuameLor.Model.SystemInfo.EmailTemplate> GetAll();
-		List<QuameLor.Model.SystemInfo.EmailTemplate> GetAll(string strWhere);
-		QuameLor.Common.DataBase.DataByPage GetList(string strWhere);
 		QuameLor.Common.DataBase.DataByPage GetList();
-		System.Data.IDbDataParameter[] ValueParas(QuameLor.Model.SystemInfo.EmailTemplate model);
-		IDbDataParameter[] ValueIDPara(int id);
 	}
 }

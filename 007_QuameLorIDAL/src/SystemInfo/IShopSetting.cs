@@ -11,8 +11,6 @@ namespace QuameLor.IDAL.SystemInfo
 	/// </summary>
 	public interface IShopSetting
 	{
-		int Add(QuameLor.Model.SystemInfo.ShopSetting model);
-		void Update(QuameLor.Model.SystemInfo.ShopSetting model);
 		QuameLor.Model.SystemInfo.ShopSetting GetModel();
 	}
 }

@@ -12,8 +12,6 @@ namespace QuameLor.IDAL.SystemInfo
 	public interface IShopStyle
 	{
 		int Amend(int id, string columnName, object value);
-		QuameLor.Model.SystemInfo.ShopStyle GetModelByID(int id);
 		QuameLor.Common.DataBase.DataByPage GetList();
-		IDbDataParameter[] ValueIDPara(int id);
 	}
 }

@@ -12,17 +12,5 @@ namespace QuameLor.IDAL.Templates
 	/// </summary>
 	public interface IFreeLabel
 	{
-		int Add(QuameLor.Model.Templates.FreeLabel model);
-		void Update(QuameLor.Model.Templates.FreeLabel model);
-		void Delete(int id);
-		void DeleteAll(string ids);
-		DataByPage GetListAll();
-		DataByPage GetListAll(string sql, int pagesize);
-		List<QuameLor.Model.Templates.FreeLabel> GetListByWhere(string where);
-		IList<QuameLor.Model.Templates.FreeLabel.FreeLablelDBInfo> GetTables();
-		IList<QuameLor.Model.Templates.FreeLabel.FreeLablelDBInfo> GetFields(string tableName);
-		QuameLor.Model.Templates.FreeLabel GetSingle(int id);
-		bool IsRepeat(string Name,int id);
-		IDbDataParameter[] ValueParams(QuameLor.Model.Templates.FreeLabel model);
 	}
 }

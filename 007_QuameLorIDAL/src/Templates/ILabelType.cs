@@ -14,11 +14,5 @@ namespace QuameLor.IDAL.Templates
 	/// </summary>
 	public interface ILabelType
 	{
-		int Add(QuameLor.Model.Templates.LabelType model);
-		int Update(QuameLor.Model.Templates.LabelType model);
-		int Delete(int id);
-		QuameLor.Model.Templates.LabelType GetModel(int id);
-		List<QuameLor.Model.Templates.LabelType> GetAll();
-		DataByPage GetList();
 	}
 }

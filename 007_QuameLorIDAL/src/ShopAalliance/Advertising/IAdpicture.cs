@@ -11,13 +11,5 @@ namespace QuameLor.IDAL.ShopAalliance.Advertising
 	/// </summary>
 	public interface IAdpicture
 	{
-		bool Exists(int Id);
-		int Add(QuameLor.Model.ShopAalliance.Advertising.Adpicture model);
-		int Update(QuameLor.Model.ShopAalliance.Advertising.Adpicture model);
-		int Update(int Id, string Name,string Value);
-		int Delete(int Id);
-		QuameLor.Model.ShopAalliance.Advertising.Adpicture GetModel(int Id);
-		DataSet GetList(string strWhere);
-		DataByPage GetAllList();
 	}
 }

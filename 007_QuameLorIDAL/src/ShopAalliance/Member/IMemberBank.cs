@@ -11,12 +11,5 @@ namespace QuameLor.IDAL.ShopAalliance.Member
 	/// </summary>
 	public interface IMemberBank
 	{
-		int GetMaxId();
-		bool Exists(int UId);
-		int Add(QuameLor.Model.ShopAalliance.Member.MemberBank model);
-		int Update(QuameLor.Model.ShopAalliance.Member.MemberBank model);
-		int Delete(int UId);
-		QuameLor.Model.ShopAalliance.Member.MemberBank GetModel(int UId);
-		DataSet GetList(string strWhere);
 	}
 }

@@ -11,12 +11,7 @@ namespace QuameLor.IDAL.ShopAalliance.Member
 	/// </summary>
 	public interface IMemberInfo
 	{
-		bool Exists(int UId);
-		int Add(QuameLor.Model.ShopAalliance.Member.MemberInfo model);
 		int Update(QuameLor.Model.ShopAalliance.Member.MemberInfo model);
-		int Delete(int UId);
 		QuameLor.Model.ShopAalliance.Member.MemberInfo GetModel(int UId);
-		DataSet GetList(string strWhere);
-		bool UpdateInfo(string UserEmail,QuameLor.Model.ShopAalliance.Member.MemberInfo M_MemberInfo);
 	}
 }

@@ -11,14 +11,6 @@ namespace QuameLor.IDAL.ShopAalliance.Rebate
 	/// </summary>
 	public interface IEarnings
 	{
-		bool Exists(string where);
-		int Add(QuameLor.Model.ShopAalliance.Rebate.Earnings model);
-		int Update(string StrSql);
-		int Update(QuameLor.Model.ShopAalliance.Rebate.Earnings model);
-		int Delete(int Id);
-		QuameLor.Model.ShopAalliance.Rebate.Earnings GetModel(int Id);
-		DataSet GetList(string strWhere);
 		DataByPage GetAllList(string where);
-		DataByPage GetListByWhereAndOrder(string where, int pagesize, string orderfield);
 	}
 }

@@ -11,13 +11,5 @@ namespace QuameLor.IDAL.ShopAalliance.SystemInfo
 	/// </summary>
 	public interface IWebCategories
 	{
-		bool Exists(int Id);
-		int Add(QuameLor.Model.ShopAalliance.SystemInfo.WebCategories model);
-		int Update(QuameLor.Model.ShopAalliance.SystemInfo.WebCategories model);
-		int Update(int Id, string Name, string Value);
-		int Delete(int Id);
-		QuameLor.Model.ShopAalliance.SystemInfo.WebCategories GetModel(int Id);
-		DataByPage GetList(string strWhere);
-		List<QuameLor.Model.ShopAalliance.SystemInfo.WebCategories> GetStateList();
 	}
 }

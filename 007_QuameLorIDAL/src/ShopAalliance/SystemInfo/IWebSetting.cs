@@ -10,11 +10,6 @@ namespace QuameLor.IDAL.ShopAalliance.SystemInfo
 	/// </summary>
 	public interface IWebSetting
 	{
-		bool Exists(int Id);
-		int Add();
-		int Update();
-		int Delete(int Id);
 		void GetModel();
-		DataSet GetList(string strWhere);
 	}
 }
