@@ -1,4 +1,4 @@
-// CREATE/ALTER/DROP of tables, views and procedures, DBCC CHECKIDENT. Tables keep their SQL Server column types
+// CREATE of tables, views and procedures, DBCC CHECKIDENT. Tables keep their SQL Server column types
 // as SQLite declarations (nvarchar_50, decimal_10_2, ...); IDENTITY becomes INTEGER PRIMARY KEY AUTOINCREMENT.
 using System;
 using System.Collections.Generic;
@@ -17,18 +17,16 @@ namespace SqlServerStandIn
         void Create(List<Tok> t, Ctx c)
         {
             int k = 1;
-            bool replace = false;
-            if (t.Count > 3 && t[1].Is("OR") && t[2].Is("ALTER")) { k = 3; replace = true; }
             var w = t[k];
             if (w.Is("TABLE"))
             {
                 var def = ParseTable(t);
                 if (cat.Kinds.ContainsKey(def.Name.ToLowerInvariant())) throw new SqlError(2714, "There is already an object named '" + def.Name + "' in the database.");
-                NonQuery(ToSqlite(def, def.Name));
+                NonQuery(ToSqlite(def));
                 Bump();
             }
-            else if (w.Is("VIEW")) View(t, k + 1, c, replace);
-            else if (w.IsAny("PROC", "PROCEDURE")) SaveProc(t, c, replace);
+            else if (w.Is("VIEW")) View(t, k + 1, c);
+            else if (w.IsAny("PROC", "PROCEDURE")) SaveProc(t, c);
             else if (w.Is("DATABASE"))
             {
                 string name = NameAt(t, k + 1, out _);
@@ -40,41 +38,7 @@ namespace SqlServerStandIn
             Done(c, 0, null);
         }
 
-        void Alter(List<Tok> t, Ctx c)
-        {
-            if (t[1].IsAny("PROC", "PROCEDURE")) SaveProc(t, c, true);
-            else if (t[1].Is("VIEW")) View(t, 2, c, true);
-            else if (t[1].Is("TABLE")) AlterTable(t);
-            Done(c, 0, null);
-        }
-
-        void Drop(List<Tok> t, Ctx c)
-        {
-            var kind = t[1];
-            int k = 2;
-            bool ifExists = false;
-            if (t.Count > 3 && t[2].Is("IF") && t[3].Is("EXISTS")) { ifExists = true; k = 4; }
-            foreach (var part in SplitToks(t, k))
-            {
-                string name = NameAt(part, 0, out _), low = name.ToLowerInvariant();
-                cat.Kinds.TryGetValue(low, out string have);
-                if (kind.IsAny("TABLE", "VIEW"))
-                {
-                    bool table = kind.Is("TABLE");
-                    if (have == (table ? "U" : "V")) { NonQuery("DROP " + (table ? "TABLE " : "VIEW ") + Q(name)); NonQuery("DELETE FROM __viewcols WHERE view = @v", ("@v", name)); }
-                    else if (!ifExists) throw new SqlError(3701, "Cannot drop the " + kind.V.ToLowerInvariant() + " '" + name + "', because it does not exist or you do not have permission.");
-                }
-                else if (kind.IsAny("PROC", "PROCEDURE"))
-                {
-                    if (NonQuery("DELETE FROM __procs WHERE name = @n", ("@n", name)) == 0 && !ifExists)
-                        throw new SqlError(3701, "Cannot drop the procedure '" + name + "', because it does not exist or you do not have permission.");
-                }
-            }
-            Bump();
-            Done(c, 0, null);
-        }
-
-        void View(List<Tok> t, int k, Ctx c, bool replace)
+        void View(List<Tok> t, int k, Ctx c)
         {
             string name = NameAt(t, k, out k);
             string cols = "";
@@ -87,28 +51,25 @@ namespace SqlServerStandIn
             while (k < t.Count && !t[k].Is("AS")) k++;
             var tr = Tr(c);
             string sql = tr.Run(t.GetRange(k + 1, t.Count - k - 1), true);
-            if (replace) NonQuery("DROP VIEW IF EXISTS " + Q(name));
-            else if (cat.Kinds.ContainsKey(name.ToLowerInvariant())) throw new SqlError(2714, "There is already an object named '" + name + "' in the database.");
+            if (cat.Kinds.ContainsKey(name.ToLowerInvariant())) throw new SqlError(2714, "There is already an object named '" + name + "' in the database.");
             NonQuery("CREATE VIEW " + Q(name) + cols + " AS " + sql);
-            NonQuery("DELETE FROM __viewcols WHERE view = @v", ("@v", name));
             foreach (var it in tr.Items ?? new List<Translator.Item>())
                 if (it.Name != null && it.Type != null)
                     NonQuery("INSERT INTO __viewcols(view, col, type) VALUES (@v, @c, @t)", ("@v", name), ("@c", it.Name), ("@t", it.Type));
             Bump();
         }
 
-        void SaveProc(List<Tok> t, Ctx c, bool replace)
+        void SaveProc(List<Tok> t, Ctx c)
         {
             string src = c.Src.Substring(t[0].Pos, t[t.Count - 1].End - t[0].Pos);
             var p = ParseProc(src);
-            bool exists = Rows("SELECT 1 FROM __procs WHERE name = @n", ("@n", p.Name)).Count > 0;
-            if (exists && !replace) throw new SqlError(2714, "There is already an object named '" + p.Name + "' in the database.");
-            NonQuery("INSERT OR REPLACE INTO __procs(name, body) VALUES (@n, @b)", ("@n", p.Name), ("@b", src));
+            if (Rows("SELECT 1 FROM __procs WHERE name = @n", ("@n", p.Name)).Count > 0) throw new SqlError(2714, "There is already an object named '" + p.Name + "' in the database.");
+            NonQuery("INSERT INTO __procs(name, body) VALUES (@n, @b)", ("@n", p.Name), ("@b", src));
             Bump();
         }
 
         #region Tables
-        /// <summary>Reads CREATE TABLE, in T-SQL or in the SQLite form this program writes.</summary>
+        /// <summary>Reads CREATE TABLE.</summary>
         TableDef ParseTable(List<Tok> t)
         {
             int k = t.FindIndex(x => x.Is("TABLE")) + 1;
@@ -151,11 +112,10 @@ namespace SqlServerStandIn
             int k = 1;
             if (k < el.Count && el[k].Is("AS")) throw new SqlError(50000, "Computed column '" + c.Name + "' is not supported by the SQL Server stand-in.");
             c.Type = Types.Read(el, ref k) ?? throw new SqlError(173, "The definition for column '" + c.Name + "' must include a data type.");
-            if (c.Type.Contains("_")) c.Type = Types.Decode(c.Type);
             while (k < el.Count)
             {
                 var n = el[k];
-                if (n.IsAny("IDENTITY", "AUTOINCREMENT")) { c.Identity = true; k++; if (k < el.Count && el[k].IsGroup) k++; }
+                if (n.Is("IDENTITY")) { c.Identity = true; k++; if (k < el.Count && el[k].IsGroup) k++; }
                 else if (n.Is("NOT") && k + 1 < el.Count && el[k + 1].Is("NULL")) { c.NotNull = true; k += 2; }
                 else if (n.Is("PRIMARY")) { c.Pk = true; k += 2; }
                 else if (n.Is("UNIQUE")) { c.Unique = true; k++; }
@@ -166,7 +126,7 @@ namespace SqlServerStandIn
             return c;
         }
 
-        static string ToSqlite(TableDef def, string name)
+        static string ToSqlite(TableDef def)
         {
             var id = def.Cols.FirstOrDefault(x => x.Identity);
             var parts = new List<string>();
@@ -180,66 +140,7 @@ namespace SqlServerStandIn
             if (pk.Count > 0 && !(id != null && pk.Count == 1 && pk[0].Equals(id.Name, StringComparison.OrdinalIgnoreCase)))
                 parts.Add((id != null ? "UNIQUE (" : "PRIMARY KEY (") + string.Join(", ", pk.Select(Q)) + ")");
             foreach (var u in def.Uniques) parts.Add("UNIQUE (" + string.Join(", ", u.Select(Q)) + ")");
-            return "CREATE " + (def.Name.StartsWith("#") ? "TEMP " : "") + "TABLE " + Q(name) + " (" + string.Join(", ", parts) + ")";
-        }
-
-        void AlterTable(List<Tok> t)
-        {
-            string name = NameAt(t, 2, out int k);
-            var rows = Rows("SELECT sql FROM sqlite_master WHERE type = 'table' AND name = @n COLLATE NOCASE UNION ALL SELECT sql FROM sqlite_temp_master WHERE type = 'table' AND name = @n COLLATE NOCASE", ("@n", name));
-            if (rows.Count == 0) throw new SqlError(4902, "Cannot find the object \"" + name + "\" because it does not exist or you do not have permissions.");
-            var def = ParseTable(Lexer.Lex((string)rows[0][0]));
-            var old = def.Cols.Select(x => x.Name.ToLowerInvariant()).ToList();
-            if (k < t.Count && t[k].Is("WITH")) k += 2;
-            var nodes = Node.Tree(t.GetRange(k, t.Count - k));
-            if (nodes.Count < 2) return;
-            ColDef Find(string n) => def.Cols.FirstOrDefault(x => x.Name.Equals(n, StringComparison.OrdinalIgnoreCase)) ?? throw new SqlError(4924, "ALTER TABLE ALTER COLUMN failed because column '" + n + "' does not exist in table '" + name + "'.");
-            if (nodes[0].Is("ADD"))
-            {
-                var rest = nodes.Skip(1).ToList();
-                int j = rest[0].Is("CONSTRAINT") ? 2 : 0;
-                if (j < rest.Count && rest[j].Is("DEFAULT"))
-                {
-                    int e = ExprEnd(rest, j + 1);
-                    if (e + 1 >= rest.Count || !rest[e].Is("FOR")) throw new SqlError(102, "Incorrect syntax near 'DEFAULT'.");
-                    Find(rest[e + 1].T.V).Default = DefaultSql(rest.GetRange(j + 1, e - j - 1));
-                }
-                else if (j < rest.Count && rest[j].IsAny("PRIMARY", "UNIQUE", "FOREIGN", "CHECK")) return;
-                else foreach (var el in Node.Split(rest)) def.Cols.Add(Column(el));
-            }
-            else if (nodes[0].Is("DROP") && nodes[1].Is("COLUMN"))
-                foreach (var p in Node.Split(nodes.Skip(2).ToList())) def.Cols.Remove(Find(p[0].T.V));
-            else if (nodes[0].Is("ALTER") && nodes[1].Is("COLUMN"))
-            {
-                var nc = Column(nodes.Skip(2).ToList());
-                var oc = Find(nc.Name);
-                oc.Type = nc.Type; oc.NotNull = nc.NotNull;
-            }
-            else return;
-            Rebuild(def, old);
-        }
-
-        /// <summary>SQLite cannot change a column in place: the table is copied into a new one with the new definition.</summary>
-        void Rebuild(TableDef def, List<string> oldCols)
-        {
-            string q = Q(def.Name), tmp = "__rebuild_" + def.Name.TrimStart('#');
-            var common = string.Join(", ", def.Cols.Where(c => oldCols.Contains(c.Name.ToLowerInvariant())).Select(c => Q(c.Name)));
-            object seq = null;
-            try { seq = Rows("SELECT seq FROM sqlite_sequence WHERE name = @n COLLATE NOCASE", ("@n", def.Name)).FirstOrDefault()?[0]; } catch (SqliteException) { }
-            NonQuery("PRAGMA legacy_alter_table=ON");
-            NonQuery("SAVEPOINT rebuild");
-            try
-            {
-                NonQuery(ToSqlite(def, tmp));
-                if (common != "") NonQuery("INSERT INTO " + Q(tmp) + " (" + common + ") SELECT " + common + " FROM " + q);
-                NonQuery("DROP TABLE " + q);
-                NonQuery("ALTER TABLE " + Q(tmp) + " RENAME TO " + q);
-                if (seq != null) NonQuery("UPDATE sqlite_sequence SET seq = max(seq, @s) WHERE name = @n COLLATE NOCASE", ("@s", seq), ("@n", def.Name));
-                NonQuery("RELEASE rebuild");
-            }
-            catch { NonQuery("ROLLBACK TO rebuild"); NonQuery("RELEASE rebuild"); throw; }
-            finally { NonQuery("PRAGMA legacy_alter_table=OFF"); }
-            Bump();
+            return "CREATE " + (def.Name.StartsWith("#") ? "TEMP " : "") + "TABLE " + Q(def.Name) + " (" + string.Join(", ", parts) + ")";
         }
 
         /// <summary>DBCC CHECKIDENT ('t', RESEED, n): the next identity is n + 1 once the table has had rows, else n.</summary>

@@ -1,5 +1,5 @@
 // Runs T-SQL batches, RPCs and stored procedures of one client session on SQLite (Microsoft.Data.Sqlite):
-// a small interpreter for DECLARE/SET/SELECT @v/IF/ELSE/WHILE/BEGIN..END/EXEC/RETURN, DDL kept with its declared types.
+// a small interpreter for DECLARE/SET/SELECT @v/IF/ELSE/BEGIN..END/EXEC/RETURN, DDL kept with its declared types.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -26,9 +26,9 @@ namespace SqlServerStandIn
         public readonly W W;
         readonly string dir;
         public string Db;
-        public bool NoCount, Verbose;
+        public bool NoCount;
         public int TranCount;
-        long rowCount, tranId;
+        long tranId;
         SqliteConnection C;
         Catalog cat;
         int catVer = -1;
@@ -55,17 +55,9 @@ namespace SqlServerStandIn
             Db = name;
             catVer = -1;
             Functions();
-            NonQuery(@"CREATE TEMP VIEW sysobjects AS
-                SELECT object_id(name) AS id, name, CASE type WHEN 'table' THEN 'U' ELSE 'V' END AS xtype, CASE type WHEN 'table' THEN 'U' ELSE 'V' END AS type, 1 AS uid
-                FROM main.sqlite_master WHERE type IN ('table','view') AND name NOT LIKE 'sqlite%' AND name NOT LIKE '\_\_%' ESCAPE '\'
-                UNION ALL SELECT object_id(name), name, 'P', 'P', 1 FROM main.__procs");
-            NonQuery(@"CREATE TEMP VIEW sys_objects AS SELECT id AS object_id, name, xtype AS type,
-                CASE xtype WHEN 'U' THEN 'USER_TABLE' WHEN 'V' THEN 'VIEW' ELSE 'SQL_STORED_PROCEDURE' END AS type_desc, 1 AS schema_id FROM sysobjects");
-            NonQuery("CREATE TEMP VIEW sys_tables AS SELECT * FROM sys_objects WHERE type = 'U'");
-            NonQuery("CREATE TEMP VIEW sys_views AS SELECT * FROM sys_objects WHERE type = 'V'");
-            NonQuery("CREATE TEMP VIEW sys_procedures AS SELECT * FROM sys_objects WHERE type = 'P'");
-            NonQuery(@"CREATE TEMP VIEW information_schema_tables AS SELECT db_name() AS TABLE_CATALOG, 'dbo' AS TABLE_SCHEMA, name AS TABLE_NAME,
-                CASE xtype WHEN 'U' THEN 'BASE TABLE' ELSE 'VIEW' END AS TABLE_TYPE FROM sysobjects WHERE xtype IN ('U','V')");
+            NonQuery(@"CREATE TEMP VIEW information_schema_tables AS SELECT '" + name + @"' AS TABLE_CATALOG, 'dbo' AS TABLE_SCHEMA, name AS TABLE_NAME,
+                CASE type WHEN 'table' THEN 'BASE TABLE' ELSE 'VIEW' END AS TABLE_TYPE
+                FROM main.sqlite_master WHERE type IN ('table','view') AND name NOT LIKE 'sqlite%' AND name NOT LIKE '\_\_%' ESCAPE '\'");
             if (announce)
             {
                 W.EnvChange(1, name, old ?? "master");
@@ -189,7 +181,6 @@ namespace SqlServerStandIn
                 {
                     case BlockStmt b: Run(b.Body, c); break;
                     case IfStmt f: if (Truth(f.Cond, c)) Exec(f.Then, c); else if (f.Else != null) Exec(f.Else, c); break;
-                    case WhileStmt w: while (!c.Returned && Truth(w.Cond, c)) Exec(w.Body, c); break;
                     case SimpleStmt x: Simple(x.T, c); break;
                 }
             }
@@ -199,7 +190,6 @@ namespace SqlServerStandIn
 
         void Simple(List<Tok> t, Ctx c)
         {
-            if (Verbose) Console.Error.WriteLine("[" + Db + "] " + string.Join(" ", t.Select(Node.Text)));
             Refresh();
             string h = t[0].K == K.Id ? t[0].V.ToUpperInvariant() : t[0].K == K.LP ? "SELECT" : "";
             switch (h)
@@ -207,7 +197,6 @@ namespace SqlServerStandIn
                 case "SELECT":
                     if (t.Count > 2 && t[1].K == K.Var && t[2].IsOp("=")) AssignSelect(t, c); else Query(t, c);
                     break;
-                case "WITH": Query(t, c); break;
                 case "INSERT": Dml(t, c, CmdInsert); break;
                 case "UPDATE": Dml(t, c, CmdUpdate); break;
                 case "DELETE": Dml(t, c, CmdDelete); break;
@@ -215,25 +204,12 @@ namespace SqlServerStandIn
                 case "DECLARE": Declare(t, c); break;
                 case "EXEC": case "EXECUTE": ExecStmt(t, c); break;
                 case "CREATE": Create(t, c); break;
-                case "ALTER": Alter(t, c); break;
-                case "DROP": Drop(t, c); break;
                 case "USE": Use(t.Count > 1 ? t[1].V : "", true); break;
                 case "DBCC": Dbcc(t); Done(c, 0, null); break;
-                case "TRUNCATE":
-                    string tn = NameAt(t, 2, out _);
-                    NonQuery("DELETE FROM \"" + tn + "\"");
-                    NonQuery("DELETE FROM sqlite_sequence WHERE name = @n COLLATE NOCASE", ("@n", tn));
-                    Done(c, 0, null);
-                    break;
-                case "BEGIN": BeginTran(); break;
-                case "COMMIT": Commit(); break;
-                case "ROLLBACK": Rollback(); break;
-                case "SAVE": case "PRINT": case "GRANT": case "DENY": case "REVOKE": case "BREAK": case "CONTINUE": break;
                 case "RETURN":
                     c.Ret = t.Count > 1 ? (int)(Conv.Long(Eval(t.GetRange(1, t.Count - 1), c)) ?? 0) : 0;
                     c.Returned = true;
                     break;
-                case "RAISERROR": Raise(t, c); break;
                 default: throw new SqlError(102, "Incorrect syntax near '" + t[0].V + "'.");
             }
         }
@@ -245,7 +221,6 @@ namespace SqlServerStandIn
 
         SqliteCommand Cmd(string sql, Translator tr, Ctx c)
         {
-            if (Verbose) Console.Error.WriteLine("  -> " + sql);
             var cmd = C.CreateCommand();
             cmd.CommandText = sql;
             foreach (var v in tr.Vars)
@@ -288,7 +263,6 @@ namespace SqlServerStandIn
                     types.Add(ty);
                     if (it != null && !it.Named) names[i] = "";
                 }
-                rowCount = rows.Count;
                 return (names, types, rows);
             }
         }
@@ -334,9 +308,7 @@ namespace SqlServerStandIn
             string sql = tr.Run(t);
             using (var cmd = Cmd(sql, tr, c))
             {
-                int n = cmd.ExecuteNonQuery();
-                rowCount = n;
-                Done(c, cmdType, n);
+                Done(c, cmdType, cmd.ExecuteNonQuery());
             }
         }
 
@@ -367,7 +339,7 @@ namespace SqlServerStandIn
                 if (list && depth == 0 && start && x.K == K.Var && i + 1 < t.Count && t[i + 1].IsOp("=")) { targets.Add(x.V); i++; start = false; continue; }
                 if (x.K == K.LP) depth++; else if (x.K == K.RP) depth--;
                 start = depth == 0 && x.K == K.Comma;
-                if (depth == 0 && x.IsAny("FROM", "WHERE", "GROUP", "ORDER", "HAVING", "UNION")) list = false;
+                if (depth == 0 && x.IsAny("FROM", "WHERE", "GROUP", "ORDER", "HAVING")) list = false;
                 q.Add(x);
             }
             var rows = Select(q, c).rows;
@@ -433,17 +405,6 @@ namespace SqlServerStandIn
                 c.Vars[part[0].V] = new Var { Type = type };
                 if (k < part.Count && part[k].IsOp("=")) Assign(c, part[0].V, Eval(part.GetRange(k + 1, part.Count - k - 1), c));
             }
-        }
-
-        void Raise(List<Tok> t, Ctx c)
-        {
-            var args = SplitToks(t.Skip(2).Take(Math.Max(0, t.Count - 3)).ToList(), 0).Select(a => Eval(a, c)).ToList();
-            string msg = Conv.Str(args.ElementAtOrDefault(0)) ?? "";
-            int ai = 3;
-            msg = Regex.Replace(msg, "%[-+ 0#]*\\d*[sdiuxX]", m => Conv.Str(args.ElementAtOrDefault(ai++)) ?? "(null)");
-            int sev = (int)(Conv.Long(args.ElementAtOrDefault(1)) ?? 16);
-            if (sev <= 10) { W.Message(50000, msg, true); return; }
-            throw new SqlError(50000, msg) { Class = sev, State = (int)(Conv.Long(args.ElementAtOrDefault(2)) ?? 1) };
         }
 
         static string NameAt(List<Tok> t, int k, out int next)
@@ -539,7 +500,7 @@ namespace SqlServerStandIn
             while (k < t.Count)
             {
                 if (paren && t[k].K == K.RP) { k++; break; }
-                if (!paren && t[k].IsAny("AS", "WITH")) break;
+                if (!paren && t[k].Is("AS")) break;
                 if (t[k].K == K.Comma) { k++; continue; }
                 if (t[k].K != K.Var) throw new SqlError(102, "Incorrect syntax near '" + t[k].V + "'.");
                 string name = t[k++].V;
@@ -549,14 +510,13 @@ namespace SqlServerStandIn
                 if (k < t.Count && t[k].IsOp("="))
                 {
                     int st = ++k, d = 0;
-                    while (k < t.Count && !(d == 0 && (t[k].K == K.Comma || (paren && t[k].K == K.RP) || t[k].IsAny("AS", "WITH", "OUTPUT", "OUT", "READONLY"))))
+                    while (k < t.Count && !(d == 0 && (t[k].K == K.Comma || (paren && t[k].K == K.RP) || t[k].IsAny("AS", "OUTPUT", "OUT", "READONLY"))))
                     { if (t[k].K == K.LP) d++; else if (t[k].K == K.RP) d--; k++; }
                     dflt = t.GetRange(st, k - st);
                 }
                 while (k < t.Count && t[k].IsAny("OUTPUT", "OUT", "READONLY", "VARYING")) k++;
                 p.Params.Add((name, type, dflt));
             }
-            if (k < t.Count && t[k].Is("WITH")) while (k < t.Count && !t[k].Is("AS")) k++;
             if (k >= t.Count || !t[k].Is("AS")) throw new SqlError(156, "Incorrect syntax near the keyword 'PROCEDURE'.");
             p.Body = Parser.Parse(t.GetRange(k + 1, t.Count - k - 1), s);
             return p;
@@ -622,11 +582,7 @@ namespace SqlServerStandIn
             return v;
         }
 
-        SqlError Internal(Exception e)
-        {
-            if (Verbose) Console.Error.WriteLine(e);
-            return new SqlError(50000, "SQL Server stand-in: " + e.Message);
-        }
+        static SqlError Internal(Exception e) => new SqlError(50000, "SQL Server stand-in: " + e.Message);
 
         static SqlError Map(SqliteException e)
         {

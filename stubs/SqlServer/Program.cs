@@ -4,7 +4,7 @@
 // typed parameters, stored procedures by name) and transaction request runs on SQLite through Microsoft.Data.Sqlite,
 // one SQLite file per database name in the data folder. The T-SQL the project sends is translated (Translator.cs)
 // and stored procedures are interpreted (Engine.cs); results go back typed as the tables declare them.
-//   dotnet SqlServerStandIn.dll --port 14330 --data ./data [--verbose]
+//   dotnet SqlServerStandIn.dll --port 14330 --data ./data
 using System;
 using System.IO;
 using System.Net;
@@ -20,13 +20,11 @@ namespace SqlServerStandIn
         {
             int port = 1433;
             string data = "data";
-            bool verbose = false;
             for (int i = 0; i < args.Length; i++)
             {
                 if (args[i] == "--port" && i + 1 < args.Length) port = int.Parse(args[++i]);
                 else if (args[i] == "--data" && i + 1 < args.Length) data = args[++i];
-                else if (args[i] == "--verbose") verbose = true;
-                else { Console.Error.WriteLine("usage: SqlServerStandIn --port N --data DIR [--verbose]"); return 2; }
+                else { Console.Error.WriteLine("usage: SqlServerStandIn --port N --data DIR"); return 2; }
             }
             Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
             W.Ansi = Encoding.GetEncoding(936);
@@ -38,7 +36,7 @@ namespace SqlServerStandIn
             {
                 var client = listener.AcceptTcpClient();
                 client.NoDelay = true;
-                new Thread(() => new Session(client, data, verbose).Run()) { IsBackground = true }.Start();
+                new Thread(() => new Session(client, data).Run()) { IsBackground = true }.Start();
             }
         }
     }

@@ -214,15 +214,13 @@ namespace SqlServerStandIn
     abstract class Stmt { public int Line; }
     sealed class SimpleStmt : Stmt { public List<Tok> T; }
     sealed class IfStmt : Stmt { public List<Tok> Cond; public Stmt Then, Else; }
-    sealed class WhileStmt : Stmt { public List<Tok> Cond; public Stmt Body; }
     sealed class BlockStmt : Stmt { public List<Stmt> Body = new List<Stmt>(); }
 
     /// <summary>Cuts a T-SQL batch into statements; T-SQL needs no ';' between them.</summary>
     sealed class Parser
     {
         static readonly HashSet<string> Starts = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
-        { "SELECT","INSERT","UPDATE","DELETE","CREATE","DROP","ALTER","DECLARE","SET","IF","WHILE","BEGIN","EXEC","EXECUTE",
-          "USE","DBCC","PRINT","RETURN","TRUNCATE","GRANT","DENY","REVOKE","COMMIT","ROLLBACK","SAVE","RAISERROR","BREAK","CONTINUE" };
+        { "SELECT","INSERT","UPDATE","DELETE","CREATE","DECLARE","SET","IF","BEGIN","EXEC","EXECUTE","USE","DBCC","RETURN" };
         readonly List<Tok> t; readonly string src; int i;
         Parser(List<Tok> toks, string text) { t = toks; src = text; }
 
@@ -250,18 +248,17 @@ namespace SqlServerStandIn
             if (i >= t.Count || t[i].IsAny("END", "ELSE")) return null;
             int line = LineOf(i);
             var a = t[i];
-            if (a.IsAny("IF", "WHILE"))
+            if (a.Is("IF"))
             {
                 i++;
                 var cond = Cond();
                 var body = Next() ?? throw new SqlError(102, "Incorrect syntax near '" + a.V + "'.") { Line = line };
-                if (a.Is("WHILE")) return new WhileStmt { Cond = cond, Body = body, Line = line };
                 var s = new IfStmt { Cond = cond, Then = body, Line = line };
                 int save = i; Skip();
                 if (i < t.Count && t[i].Is("ELSE")) { i++; s.Else = Next(); } else i = save;
                 return s;
             }
-            if (a.Is("BEGIN") && !(i + 1 < t.Count && t[i + 1].IsAny("TRAN", "TRANSACTION", "DISTRIBUTED")))
+            if (a.Is("BEGIN"))
             {
                 i++;
                 var b = new BlockStmt { Line = line };
@@ -294,9 +291,7 @@ namespace SqlServerStandIn
         {
             int st = i, depth = 0, cases = 0;
             string head = t[i].V.ToUpperInvariant();
-            int h2 = i + 1;
-            if (h2 + 1 < t.Count && t[h2].Is("OR") && t[h2 + 1].Is("ALTER")) h2 += 2;
-            if ((head == "CREATE" || head == "ALTER") && h2 < t.Count && t[h2].IsAny("PROC", "PROCEDURE", "VIEW", "FUNCTION", "TRIGGER"))
+            if (head == "CREATE" && i + 1 < t.Count && t[i + 1].IsAny("PROC", "PROCEDURE", "VIEW", "FUNCTION", "TRIGGER"))
             {
                 while (i < t.Count && t[i].K != K.Go) i++;
                 int e = i; while (e > st && t[e - 1].K == K.Semi) e--;
@@ -330,13 +325,10 @@ namespace SqlServerStandIn
         {
             string k = x.V.ToUpperInvariant();
             if (prev.IsAny("ON", "FOR", "AS")) return false;
-            if (head == "GRANT" || head == "DENY" || head == "REVOKE") return false;
             switch (k)
             {
-                case "SELECT": return !prev.IsAny("UNION", "ALL", "EXCEPT", "INTERSECT") && !(head == "INSERT" && !values && !select);
-                case "SET": return !(head == "UPDATE" && !set) && head != "ALTER" && !prev.IsAny("DELETE", "UPDATE");
-                case "IF": return !prev.IsAny("TABLE", "VIEW", "PROCEDURE", "PROC", "INDEX", "DATABASE", "FUNCTION", "TRIGGER");
-                case "DROP": return head != "ALTER";
+                case "SELECT": return !(head == "INSERT" && !values && !select);
+                case "SET": return !(head == "UPDATE" && !set) && !prev.IsAny("DELETE", "UPDATE");
                 case "EXEC": case "EXECUTE": return !(head == "INSERT" && !values && !select);
                 case "DELETE": case "UPDATE": case "INSERT": return true;
                 default: return true;

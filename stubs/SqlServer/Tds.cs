@@ -20,11 +20,11 @@ namespace SqlServerStandIn
         int packetSize = 4096;
         string loginDb;
 
-        public Session(TcpClient c, string dataDir, bool verbose)
+        public Session(TcpClient c, string dataDir)
         {
             client = c;
             s = c.GetStream();
-            e = new Engine(w, dataDir) { Verbose = verbose };
+            e = new Engine(w, dataDir);
         }
 
         public void Run()
@@ -194,7 +194,6 @@ namespace SqlServerStandIn
                         if (commit) e.Commit(); else e.Rollback();
                         if (again) e.BeginTran();
                         break;
-                    case 9: break;
                     default: throw new SqlError(8009, "This transaction manager request is not supported by the SQL Server stand-in.");
                 }
                 w.Done(Engine.DONE, 0, 0, 0);
@@ -219,19 +218,6 @@ namespace SqlServerStandIn
 
         static readonly DateTime Base1900 = new DateTime(1900, 1, 1);
 
-        static Encoding Enc(byte[] coll)
-        {
-            int lcid = coll[0] | coll[1] << 8 | (coll[2] & 0x0F) << 16;
-            switch (lcid)
-            {
-                case 0x0804: case 0x1004: return Encoding.GetEncoding(936);
-                case 0x0404: case 0x0C04: return Encoding.GetEncoding(950);
-                case 0x0411: return Encoding.GetEncoding(932);
-                case 0x0412: return Encoding.GetEncoding(949);
-                default: return Encoding.GetEncoding(1252);
-            }
-        }
-
         byte[] Plp()
         {
             long total = I64();
@@ -241,28 +227,12 @@ namespace SqlServerStandIn
             return ms.ToArray();
         }
 
-        DateTime Date3() { int days = B[P] | B[P + 1] << 8 | B[P + 2] << 16; P += 3; return new DateTime(1, 1, 1).AddDays(days); }
-
-        long TimeUnits(int len) { long v = 0; for (int i = 0; i < len; i++) v |= (long)B[P + i] << (8 * i); P += len; return v; }
-
         public (string type, object val) Typed()
         {
             byte t = Byte();
             int len, vl;
             switch (t)
             {
-                case 0x1F: return (null, null);
-                case 0x30: return ("tinyint", (long)Byte());
-                case 0x32: return ("bit", Byte() != 0);
-                case 0x34: { long v = BitConverter.ToInt16(B, P); P += 2; return ("smallint", v); }
-                case 0x38: return ("int", (long)I32());
-                case 0x7F: return ("bigint", I64());
-                case 0x3B: { float f = BitConverter.ToSingle(B, P); P += 4; return ("real", (double)f); }
-                case 0x3E: { double f = BitConverter.ToDouble(B, P); P += 8; return ("float", f); }
-                case 0x3C: return ("money", Money8());
-                case 0x7A: return ("smallmoney", I32() / 10000m);
-                case 0x3D: return ("datetime", DateTime8());
-                case 0x3A: { int days = U16(), mins = U16(); return ("smalldatetime", Base1900.AddDays(days).AddMinutes(mins)); }
                 case 0x26:
                     len = Byte(); vl = Byte();
                     string it = len == 1 ? "tinyint" : len == 2 ? "smallint" : len == 8 ? "bigint" : "int";
@@ -270,20 +240,16 @@ namespace SqlServerStandIn
                     { long v = vl == 1 ? B[P] : vl == 2 ? BitConverter.ToInt16(B, P) : vl == 4 ? BitConverter.ToInt32(B, P) : BitConverter.ToInt64(B, P); P += vl; return (it, v); }
                 case 0x68: Byte(); vl = Byte(); return ("bit", vl == 0 ? (object)null : Byte() != 0);
                 case 0x6D:
-                    len = Byte(); vl = Byte();
-                    if (vl == 0) return (len == 4 ? "real" : "float", null);
-                    if (vl == 4) { float f = BitConverter.ToSingle(B, P); P += 4; return ("real", (double)f); }
+                    Byte(); vl = Byte();
+                    if (vl == 0) return ("float", null);
                     { double f = BitConverter.ToDouble(B, P); P += 8; return ("float", f); }
                 case 0x6E:
-                    len = Byte(); vl = Byte();
-                    if (vl == 0) return (len == 4 ? "smallmoney" : "money", null);
-                    return vl == 4 ? ("smallmoney", I32() / 10000m) : ("money", (object)Money8());
+                    Byte(); vl = Byte();
+                    return ("money", vl == 0 ? null : (object)Money8());
                 case 0x6F:
-                    len = Byte(); vl = Byte();
-                    if (vl == 0) return ("datetime", null);
-                    if (vl == 4) { int days = U16(), mins = U16(); return ("smalldatetime", Base1900.AddDays(days).AddMinutes(mins)); }
-                    return ("datetime", DateTime8());
-                case 0x6A: case 0x6C: case 0x37: case 0x3F:
+                    Byte(); vl = Byte();
+                    return ("datetime", vl == 0 ? null : (object)DateTime8());
+                case 0x6C:
                     {
                         Byte(); int prec = Byte(), scale = Byte();
                         string dt = "decimal(" + prec + "," + scale + ")";
@@ -294,46 +260,24 @@ namespace SqlServerStandIn
                         decimal v = (decimal)mag / (decimal)BigInteger.Pow(10, scale);
                         return (dt, pos ? v : -v);
                     }
-                case 0x24: Byte(); vl = Byte(); return ("uniqueidentifier", vl == 0 ? (object)null : new Guid(Bytes(16)));
-                case 0x28: vl = Byte(); return ("date", vl == 0 ? (object)null : Date3());
-                case 0x29: { int sc = Byte(); vl = Byte(); if (vl == 0) return ("time", null); long u = TimeUnits(vl); return ("varchar(16)", new TimeSpan(u * (long)Math.Pow(10, 7 - sc)).ToString()); }
-                case 0x2A: case 0x2B:
-                    {
-                        int sc = Byte(); vl = Byte();
-                        if (vl == 0) return ("datetime", null);
-                        int tl = vl - 3 - (t == 0x2B ? 2 : 0);
-                        long u = TimeUnits(tl);
-                        var dt = Date3().AddTicks(u * (long)Math.Pow(10, 7 - sc));
-                        if (t == 0x2B) { dt = dt.AddMinutes(BitConverter.ToInt16(B, P)); P += 2; }
-                        return ("datetime", dt);
-                    }
-                case 0xA7: case 0xAF: case 0xE7: case 0xEF:
+                case 0xA7: case 0xE7: case 0xEF:
                     {
                         int max = U16();
-                        var coll = Bytes(5);
-                        bool uni = t == 0xE7 || t == 0xEF;
-                        string name = (t == 0xA7 ? "varchar" : t == 0xAF ? "char" : t == 0xE7 ? "nvarchar" : "nchar") + "(" + (max == 0xFFFF ? "max" : (uni ? max / 2 : max).ToString()) + ")";
+                        Bytes(5);
+                        bool uni = t != 0xA7;
+                        string name = (t == 0xA7 ? "varchar" : t == 0xE7 ? "nvarchar" : "nchar") + "(" + (max == 0xFFFF ? "max" : (uni ? max / 2 : max).ToString()) + ")";
                         byte[] raw;
                         if (max == 0xFFFF) raw = Plp();
                         else { int n = U16(); raw = n == 0xFFFF ? null : Bytes(n); }
-                        return (name, raw == null ? null : uni ? Encoding.Unicode.GetString(raw) : Enc(coll).GetString(raw));
+                        return (name, raw == null ? null : uni ? Encoding.Unicode.GetString(raw) : W.Ansi.GetString(raw));
                     }
-                case 0xA5: case 0xAD:
-                    {
-                        int max = U16();
-                        byte[] raw;
-                        if (max == 0xFFFF) raw = Plp();
-                        else { int n = U16(); raw = n == 0xFFFF ? null : Bytes(n); }
-                        return ("varbinary(" + (max == 0xFFFF ? "max" : max.ToString()) + ")", raw);
-                    }
-                case 0x23: case 0x63: case 0x22:
+                case 0x23: case 0x63:
                     {
                         I32();
-                        byte[] coll = t == 0x22 ? null : Bytes(5);
+                        Bytes(5);
                         int n = I32();
                         byte[] raw = n == -1 ? null : Bytes(n);
-                        if (t == 0x22) return ("image", raw);
-                        return (t == 0x23 ? "text" : "ntext", raw == null ? null : t == 0x63 ? Encoding.Unicode.GetString(raw) : Enc(coll).GetString(raw));
+                        return (t == 0x23 ? "text" : "ntext", raw == null ? null : t == 0x63 ? Encoding.Unicode.GetString(raw) : W.Ansi.GetString(raw));
                     }
             }
             throw new SqlError(8009, "The incoming tabular data stream (TDS) remote procedure call (RPC) protocol stream is incorrect. Parameter type 0x" + t.ToString("X2") + " is not supported by the SQL Server stand-in.");

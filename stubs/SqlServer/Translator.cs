@@ -12,12 +12,6 @@ namespace SqlServerStandIn
     {
         public readonly Dictionary<string, Dictionary<string, string>> Cols = new Dictionary<string, Dictionary<string, string>>();
         public readonly Dictionary<string, string> Kinds = new Dictionary<string, string>(); // name -> U / V / P
-        public static int Id(string name)
-        {
-            uint h = 2166136261;
-            foreach (char c in name.ToLowerInvariant()) h = (h ^ c) * 16777619;
-            return (int)(h & 0x3fffffff) | 1;
-        }
     }
 
     sealed class Translator
@@ -26,11 +20,10 @@ namespace SqlServerStandIn
 
         static readonly HashSet<string> Bound = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
         { "AND","OR","NOT","WHERE","ON","WHEN","THEN","ELSE","END","CASE","HAVING","SELECT","SET","FROM","BY","ORDER","GROUP","IS","IN",
-          "BETWEEN","AS","VALUES","INTO","JOIN","INNER","OUTER","CROSS","FULL","LIMIT","OFFSET","ESCAPE","UNION","ALL","DISTINCT","TOP",
-          "EXISTS","UPDATE","DELETE","INSERT","ASC","DESC","RETURN","PERCENT","WITH","OVER","PARTITION","ROWS","FETCH","EXCEPT","INTERSECT" };
+          "BETWEEN","AS","VALUES","INTO","JOIN","INNER","OUTER","CROSS","FULL","LIMIT","ALL","DISTINCT","TOP",
+          "EXISTS","UPDATE","DELETE","INSERT","ASC","DESC","RETURN","OVER","PARTITION" };
         static readonly HashSet<string> ListEnd = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
-        { "FROM","INTO","WHERE","GROUP","ORDER","HAVING","UNION","EXCEPT","INTERSECT","OPTION","FOR" };
-        static readonly string[] Hints = { "NOLOCK", "READUNCOMMITTED", "UPDLOCK", "ROWLOCK", "HOLDLOCK", "TABLOCK", "TABLOCKX", "READPAST", "PAGLOCK", "XLOCK", "NOWAIT", "READCOMMITTED", "SERIALIZABLE" };
+        { "FROM","INTO","WHERE","GROUP","ORDER","HAVING","OPTION","FOR" };
 
         readonly Catalog cat;
         readonly Func<string, string> varType;
@@ -49,7 +42,7 @@ namespace SqlServerStandIn
             return Node.Emit(nodes);
         }
 
-        /// <summary>Flat pass: schema prefixes, N'' and date literals, @@ names, table hints, COLLATE.</summary>
+        /// <summary>Flat pass: schema prefixes, N'' and date literals, @@IDENTITY, COLLATE.</summary>
         List<Tok> Prep(List<Tok> t)
         {
             var r = new List<Tok>();
@@ -64,21 +57,9 @@ namespace SqlServerStandIn
                 }
                 if (x.K == K.Var)
                 {
-                    switch (x.V)
-                    {
-                        case "@@identity": r.Add(new Tok(K.Id, "scope_identity")); r.Add(new Tok(K.LP, "(")); r.Add(new Tok(K.RP, ")")); break;
-                        case "@@rowcount": r.Add(new Tok(K.Id, "tsql_rowcount")); r.Add(new Tok(K.LP, "(")); r.Add(new Tok(K.RP, ")")); break;
-                        case "@@trancount": r.Add(new Tok(K.Id, "tsql_trancount")); r.Add(new Tok(K.LP, "(")); r.Add(new Tok(K.RP, ")")); break;
-                        case "@@error": case "@@fetch_status": r.Add(new Tok(K.Num, "0")); break;
-                        case "@@spid": r.Add(new Tok(K.Num, "51")); break;
-                        case "@@datefirst": r.Add(new Tok(K.Num, "7")); break;
-                        case "@@version": r.Add(new Tok(K.Str, "Microsoft SQL Server 2019 (stand-in on SQLite)") { N = true }); break;
-                        case "@@servername": case "@@servicename": r.Add(new Tok(K.Str, "SqlServerStandIn") { N = true }); break;
-                        case "@@language": r.Add(new Tok(K.Str, "us_english") { N = true }); break;
-                        default:
-                            if (x.V.StartsWith("@@")) throw new SqlError(137, "Must declare the scalar variable \"" + x.V + "\".");
-                            Vars.Add(x.V); r.Add(x); break;
-                    }
+                    if (x.V == "@@identity") { r.Add(new Tok(K.Id, "scope_identity")); r.Add(new Tok(K.LP, "(")); r.Add(new Tok(K.RP, ")")); continue; }
+                    if (x.V.StartsWith("@@")) throw new SqlError(137, "Must declare the scalar variable \"" + x.V + "\".");
+                    Vars.Add(x.V); r.Add(x);
                     continue;
                 }
                 if (x.IsName && i + 1 < t.Count && t[i + 1].K == K.Dot)
@@ -92,21 +73,14 @@ namespace SqlServerStandIn
                         else break;
                     }
                     string p0 = parts[0].Low;
-                    if (parts.Count == 2 && (p0 == "sys" || p0 == "information_schema")) parts = new List<Tok> { new Tok(K.QId, p0 + "_" + parts[1].Low) };
+                    if (parts.Count == 2 && p0 == "information_schema") parts = new List<Tok> { new Tok(K.QId, p0 + "_" + parts[1].Low) };
                     else if (p0 == "dbo") parts.RemoveAt(0);
                     else if (parts.Count >= 3 && (parts[1].Low == "dbo" || parts[1].V == "")) parts.RemoveRange(0, 2);
                     for (int k = 0; k < parts.Count; k++) { if (k > 0) r.Add(new Tok(K.Dot, ".")); r.Add(parts[k]); }
                     i = j - 1;
                     continue;
                 }
-                if ((x.Is("WITH") && i + 1 < t.Count && t[i + 1].K == K.LP) || (x.K == K.LP && i > 0 && t[i - 1].IsName))
-                {
-                    int j = x.K == K.LP ? i + 1 : i + 2, e = j;
-                    while (e < t.Count && (t[e].K == K.Comma || t[e].IsAny(Hints))) e++;
-                    if (e > j && e < t.Count && t[e].K == K.RP) { i = e; continue; }
-                }
                 if (x.Is("COLLATE") && i + 1 < t.Count) { i++; continue; }
-                if (x.Is("CURRENT_TIMESTAMP")) { r.Add(new Tok(K.Id, "getdate")); r.Add(new Tok(K.LP, "(")); r.Add(new Tok(K.RP, ")")); continue; }
                 r.Add(x);
             }
             foreach (var x in r) if (x.IsName && cat.Cols.ContainsKey(x.Low)) tables.Add(x.Low);
@@ -129,41 +103,18 @@ namespace SqlServerStandIn
             foreach (var n in L) if (n.IsGroup) Level(n.Kids);
         }
 
-        #region TOP, OFFSET/FETCH, alias = expr
+        #region TOP, alias = expr
         void Top(List<Node> L)
         {
             for (int s = 0; s < L.Count; s++)
             {
-                if (L[s].Is("OFFSET") && s + 1 < L.Count)
-                {
-                    var off = L[s + 1]; int e = s + 2; Node lim = Node.Num("-1");
-                    if (e < L.Count && L[e].IsAny("ROW", "ROWS")) e++;
-                    if (e + 1 < L.Count && L[e].Is("FETCH")) { lim = L[e + 2]; e += 3; if (e < L.Count && L[e].IsAny("ROW", "ROWS")) e++; if (e < L.Count && L[e].Is("ONLY")) e++; }
-                    L.RemoveRange(s, e - s);
-                    L.InsertRange(s, new[] { Node.Id("LIMIT"), lim, Node.Id("OFFSET"), off });
-                    s += 3;
-                    continue;
-                }
                 if (!L[s].Is("SELECT")) continue;
                 int j = s + 1;
                 if (j < L.Count && L[j].IsAny("DISTINCT", "ALL")) j++;
                 if (j + 1 >= L.Count || !L[j].Is("TOP")) continue;
-                var n = L[j + 1]; int cnt = 2; bool pct = false;
-                if (j + 2 < L.Count && L[j + 2].Is("PERCENT")) { cnt++; pct = true; }
-                if (j + cnt + 1 < L.Count && L[j + cnt].Is("WITH") && L[j + cnt + 1].Is("TIES")) cnt += 2;
-                L.RemoveRange(j, cnt);
-                if (pct) continue;
-                int end = s + 1;
-                while (end < L.Count && !L[end].IsAny("UNION", "EXCEPT", "INTERSECT")) end++;
-                if (end == L.Count) { L.Add(Node.Id("LIMIT")); L.Add(n); }
-                else
-                {
-                    var seg = L.GetRange(s, end - s);
-                    seg.Add(Node.Id("LIMIT")); seg.Add(n);
-                    L.RemoveRange(s, end - s);
-                    L.InsertRange(s, new[] { Node.Id("SELECT"), Node.Op("*"), Node.Id("FROM"), new Node(seg) });
-                    s += 3;
-                }
+                var n = L[j + 1];
+                L.RemoveRange(j, 2);
+                L.Add(Node.Id("LIMIT")); L.Add(n);
             }
         }
 
@@ -218,7 +169,6 @@ namespace SqlServerStandIn
                         var right = seg.GetRange(like + 1, seg.Count - like - 1);
                         var args = new List<Node>(left) { Node.Comma() };
                         args.AddRange(right);
-                        if (b + 1 < L.Count && L[b].Is("ESCAPE")) { args.Add(Node.Comma()); args.Add(L[b + 1]); b += 2; }
                         seg = new List<Node>();
                         if (not) seg.Add(Node.Id("NOT"));
                         seg.Add(Node.Id("tsql_like")); seg.Add(new Node(args));
@@ -300,29 +250,12 @@ namespace SqlServerStandIn
                     case "isnull": n.T = new Tok(K.Id, "ifnull"); break;
                     case "len": n.T = new Tok(K.Id, "tsql_len"); break;
                     case "substring": n.T = new Tok(K.Id, "tsql_substring"); break;
-                    case "left": n.T = new Tok(K.Id, "tsql_left"); break;
-                    case "right": n.T = new Tok(K.Id, "tsql_right"); break;
-                    case "charindex": n.T = new Tok(K.Id, "tsql_charindex"); break;
-                    case "str": n.T = new Tok(K.Id, "tsql_str"); break;
-                    case "newid": n.T = new Tok(K.Id, "tsql_newid"); break;
-                    case "floor": case "ceiling": case "power": case "sqrt": case "rand": case "isnumeric": case "space": case "replicate": case "reverse": case "stuff":
-                        n.T = new Tok(K.Id, "tsql_" + n.T.Low); break;
-                    case "count_big": n.T = new Tok(K.Id, "count"); break;
-                    case "datalength": n.T = new Tok(K.Id, "length"); break;
-                    case "ascii": n.T = new Tok(K.Id, "unicode"); break;
-                    case "nchar": n.T = new Tok(K.Id, "char"); break;
-                    case "getdate": case "sysdatetime":
+                    case "getdate":
                         rep = Fn("strftime", Node.Str("%Y-%m-%d %H:%M:%f"), Node.Str("now"), Node.Str("localtime")); break;
-                    case "getutcdate": case "sysutcdatetime": rep = Fn("strftime", Node.Str("%Y-%m-%d %H:%M:%f"), Node.Str("now")); break;
                     case "scope_identity": rep = Fn("last_insert_rowid"); break;
-                    case "ident_current":
-                        rep = new List<Node> { new Node(new List<Node> { Node.Id("SELECT"), Node.Id("seq"), Node.Id("FROM"), Node.Id("sqlite_sequence"), Node.Id("WHERE"), Node.Id("name"), Node.Op("="), new Node(args), Node.Id("COLLATE"), Node.Id("NOCASE") }) };
-                        break;
-                    case "dateadd": case "datediff": case "datepart": case "datename":
+                    case "datepart":
                         if (args.Count > 0 && args[0].T != null && args[0].T.IsName) args[0] = Node.Str(args[0].T.Low);
-                        n.T = new Tok(K.Id, "tsql_" + (n.T.Low == "datename" ? "datepart" : n.T.Low)); break;
-                    case "year": case "month": case "day":
-                        args.Insert(0, Node.Str(n.T.Low)); args.Insert(1, Node.Comma()); n.T = new Tok(K.Id, "tsql_datepart"); break;
+                        n.T = new Tok(K.Id, "tsql_datepart"); break;
                     case "convert":
                         if (a.Count >= 2) { int p = 0; rep = Convert(Types.Read(a[0], ref p), a[1], a.Count > 2 ? a[2] : null); }
                         break;
@@ -378,7 +311,7 @@ namespace SqlServerStandIn
             if (s < 0) return null;
             int k = s + 1;
             if (k < L.Count && L[k].IsAny("DISTINCT", "ALL")) k++;
-            if (k + 1 < L.Count && L[k].Is("TOP")) { k += 2; if (k < L.Count && L[k].Is("PERCENT")) k++; if (k + 1 < L.Count && L[k].Is("WITH") && L[k + 1].Is("TIES")) k += 2; }
+            if (k + 1 < L.Count && L[k].Is("TOP")) k += 2;
             int e = k;
             while (e < L.Count && !(L[e].T != null && L[e].T.K == K.Id && ListEnd.Contains(L[e].T.V))) e++;
             var r = new List<Item>();
@@ -413,8 +346,8 @@ namespace SqlServerStandIn
             if (e >= L.Count || !L[e].Is("FROM") || e + 1 >= L.Count || L[e + 1].T == null || !L[e + 1].T.IsName) return null;
             int k = e + 2;
             if (k < L.Count && L[k].Is("AS")) k++;
-            if (k < L.Count && L[k].T != null && L[k].T.IsName && !L[k].IsAny("WHERE", "GROUP", "ORDER", "HAVING", "UNION", "EXCEPT", "INTERSECT", "LIMIT", "OPTION")) k++;
-            if (k < L.Count && !L[k].IsAny("WHERE", "GROUP", "ORDER", "HAVING", "UNION", "EXCEPT", "INTERSECT", "LIMIT", "OPTION")) return null;
+            if (k < L.Count && L[k].T != null && L[k].T.IsName && !L[k].IsAny("WHERE", "GROUP", "ORDER", "HAVING", "LIMIT", "OPTION")) k++;
+            if (k < L.Count && !L[k].IsAny("WHERE", "GROUP", "ORDER", "HAVING", "LIMIT", "OPTION")) return null;
             string t = L[e + 1].T.Low;
             return cat.Cols.ContainsKey(t) ? t : null;
         }
@@ -502,7 +435,7 @@ namespace SqlServerStandIn
             switch (f)
             {
                 case "count": return "int";
-                case "count_big": case "row_number": case "rank": case "dense_rank": case "ntile": return "bigint";
+                case "row_number": case "rank": case "dense_rank": case "ntile": return "bigint";
                 case "sum": case "avg":
                     var t = t0();
                     switch (Types.Base(t))
@@ -513,19 +446,16 @@ namespace SqlServerStandIn
                         case "real": return "float";
                         default: return t;
                     }
-                case "max": case "min": case "abs": case "round": case "floor": case "ceiling": return t0();
-                case "len": case "datalength": case "charindex": case "patindex": case "datediff": case "datepart": case "year": case "month": case "day":
-                case "ascii": case "unicode": case "object_id": case "isnumeric": case "tsql_rowcount": case "tsql_trancount": case "sign": case "objectproperty":
+                case "max": case "min": case "abs": case "round": return t0();
+                case "len": case "datepart": case "unicode": case "sign":
                     return "int";
-                case "getdate": case "getutcdate": case "sysdatetime": case "dateadd": return "datetime";
-                case "substring": case "left": case "right": case "upper": case "lower": case "ltrim": case "rtrim": case "replace": case "reverse": case "replicate": case "stuff": case "trim":
+                case "getdate": return "datetime";
+                case "substring": case "upper": case "lower": case "ltrim": case "rtrim": case "replace": case "trim":
                     return Types.IsUnicode(t0()) ? "nvarchar(4000)" : "varchar(8000)";
-                case "space": case "char": case "str": case "datename": return "varchar(8000)";
-                case "nchar": case "db_name": case "user_name": case "suser_sname": case "object_name": case "host_name": case "app_name": return "nvarchar(128)";
-                case "newid": return "uniqueidentifier";
-                case "scope_identity": case "ident_current": case "last_insert_rowid": return "numeric(38,0)";
+                case "char": return "varchar(8000)";
+                case "scope_identity": case "last_insert_rowid": return "numeric(38,0)";
                 case "isnull": case "coalesce": case "nullif": return t0() ?? (a.Count > 1 ? Ty(a[1], 0, a[1].Count) : null);
-                case "power": case "sqrt": case "exp": case "log": case "log10": case "rand": case "pi": case "square": return "float";
+                case "exp": case "log": case "log10": case "pi": case "square": return "float";
                 case "convert": int p = 0; return Types.Read(a[0], ref p);
                 case "cast":
                     int asAt = kids.FindLastIndex(x => x.Is("AS"));
