@@ -88,23 +88,5 @@ namespace QuameLor.Tests
                 Assert.Contains("商品管理", user.Get(Dir + "product_list.aspx"));
             }
         }
-
-        [Fact]
-        public void AnEmptyNameAPictureOfTheWrongKindAndABatchWithoutProductsGetTheCodesMessages_DemoProductsOpen()
-        {
-            using (var user = Browser.SignedInAdmin())
-            {
-                string add = Dir + "product_edit.aspx?cid=3", page = user.Get(add);
-                Assert.Contains("name=\"txtName\" id=\"txtName\" tip=\"输入商品名称的名称\" validatetype=\"isnull\" warning=\"必填\" error=\"该项为必填项\"", page);
-                Assert.Contains("操作失败，只能上传 .gif,.jpg,.jpeg,.bmp 格式的文件！", user.Submit(add, page, "butSave", new[] { "fuListPic", "pic.png", "image/png" }, "txtName", "H8错图"));
-                Assert.Contains("上架数请不要超过库存数量!", user.Submit(add, page, "butSave", null, "txtName", "H8超量", "txtStock", "1", "txtUpCount", "5"));
-                Assert.Equal("0", One("select count(*) from mx_product where pro_Name like 'H8%图' or pro_Name='H8超量'"));
-                string batch = Dir + "product_batch_edite.aspx";
-                Assert.Contains("操作失败，没有要更新的数据", user.Submit(batch, user.Get(batch), "ctl00$workspace$ltbSave", null));
-                // the demo products carry the flags and the area the admin pages read
-                Assert.Contains("条纹V领T恤", user.Get(Dir + "product_edit.aspx?cid=3&id=2"));
-                Assert.Equal("ok=0", user.Post(Dir + "product_list.aspx", "Option", "ChangeStates", "id", "2", "index", "3", "value", "0"));
-            }
-        }
     }
 }

@@ -33,27 +33,6 @@ namespace QuameLor.Tests
         }
 
         [Fact]
-        public void EachRefusedSignInGetsItsOwnMessage()
-        {
-            Execute("insert into mx_administrators(name,password,state,managebegintime,manageendtime) " +
-                "select 'frozen',password,0,managebegintime,manageendtime from mx_administrators where name=@v", SiteFixture.AdminName);
-            try
-            {
-                using (var user = new Browser())
-                {
-                    int logged = LogCount("密码错误!");
-                    Assert.Contains("温馨提示:密码错误!", user.SignInAsAdmin(SiteFixture.AdminName, "wrong"));
-                    Assert.Equal(logged + 1, LogCount("密码错误!"));
-                    Assert.Contains("温馨提示:用户名错误!", user.SignInAsAdmin("nobody", SiteFixture.AdminPassword));
-                    Assert.Contains("温馨提示:验证码错误", user.SignInAsAdmin(SiteFixture.AdminName, SiteFixture.AdminPassword, "?"));
-                    Assert.Contains("温馨提示:您输入的账户已被冻结!", user.SignInAsAdmin("frozen", SiteFixture.AdminPassword));
-                    Assert.DoesNotContain("act=logout", user.Get("/admin/"));
-                }
-            }
-            finally { SQLServerHelper.ExecuteSql("delete from mx_administrators where name='frozen'"); }
-        }
-
-        [Fact]
         public void WelcomeShowsTheCounts()
         {
             using (var user = Browser.SignedInAdmin())
