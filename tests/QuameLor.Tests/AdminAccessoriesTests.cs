@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using QuameLor.Common.DataBase;
 using Xunit;
 using static QuameLor.Tests.Database;
@@ -176,6 +177,22 @@ namespace QuameLor.Tests
 
                 Assert.Equal("ok", user.Post(Dir + "email_order_list.aspx", "Option", "del", "id", gone));
                 Assert.DoesNotContain("gone@example.com", user.Get(Dir + "email_order_list.aspx"));
+            }
+        }
+
+        [Fact]
+        public void ARefusedPictureAndAnOfferTemplateSwitchedOffGetTheCodesMessages()
+        {
+            using (var user = Browser.SignedInAdmin())
+            {
+                Assert.Contains("操作失败，只能上传 .gif,.jpg,.jpeg,.dmp 格式的文件！", user.Upload(Dir + "indexads_edite.aspx", "lbtnSave",
+                    new[] { "fuPicUrl", "pic.txt" }, "txtName", "拒收广告", "txtLinkUrl", "http://shop.example/", "txtSort", "1"));
+                Assert.Equal("0", One("select count(*) from mx_indexAds where Name='拒收广告'"));
+
+                SQLServerHelper.ExecuteSql("update mx_emailtemplate set state=0 where id=5");
+                try { Assert.Contains("邮件模板未开启！", user.Get(Dir + "email_order_send.aspx?q_email=off%40example.com")); }
+                finally { SQLServerHelper.ExecuteSql("update mx_emailtemplate set state=1 where id=5"); }
+                Assert.False(Directory.GetFiles(Path.Combine(site.RunDir, "mail")).Any(f => File.ReadAllText(f).Contains("To: off@example.com")));
             }
         }
     }

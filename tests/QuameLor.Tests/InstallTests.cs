@@ -27,6 +27,17 @@ namespace QuameLor.Tests
         }
 
         [Fact]
+        public void AnEmptyConnectionFieldShowsTheInstallersMessage()
+        {
+            using (var user = new Browser())
+            {
+                string page = user.Post("/install/index.aspx?shopmxreinstall=1", "step", "3", "server", "", "dbname", "quamelor",
+                    "uid", "sa", "pwd", "quamelor", "name", "x", "pass", "y");
+                Assert.Contains("当前数据库链接的参数填写不完整。", page);
+            }
+        }
+
+        [Fact]
         public void AMembersCookieSignsTheMemberInOnALaterVisit()
         {
             string name = DEncryptHelper.Encrypt("quamelor-member", "MEMBER_COOKIE_KEY"), value;

@@ -59,6 +59,26 @@ namespace QuameLor.Tests
         }
 
         [Fact]
+        public void F08_SignedOutOrShortOfTheDeposit_NothingIsStored()
+        {
+            using (var visitor = new Browser())
+            using (var user = Member("f08poor"))
+            {
+                Assert.Contains("您未登陆或注册。", StartGroupBuy(visitor, "f08visitor"));
+                Assert.Contains("您未登陆或注册!", SignUpForGroupBuy(visitor, "1"));
+                Assert.Equal("0", One("select count(*) from mx_product_sendgroupbuyinfo where title=@v", "f08visitor"));
+
+                StartGroupBuy(user, "f08poor团购");
+                string sid = One("select id from mx_product_sendgroupbuyinfo where title=@v", "f08poor团购");
+                Execute("insert into mx_productintegratepurchase(productid,productName,deposit,count) values(3,@v,50,10)", "f08");
+                SQLServerHelper.ExecuteSql("update mx_ShopSetting set AllowGroupbuyDeposit=1");
+                try { Assert.Contains("操作失败,帐户余额不足以缴纳保证金！", SignUpForGroupBuy(user, sid)); }
+                finally { SQLServerHelper.ExecuteSql("update mx_ShopSetting set AllowGroupbuyDeposit=0"); }
+                Assert.Equal("0", One("select count(*) from mx_groupbuy_onlinesignupinfo where sid=@v", sid));
+            }
+        }
+
+        [Fact]
         public void F09_AMemberAsksAndReplies_BothShowUnderMyQuestionsAndMyRepliesOnceTheAdminSwitchesThemOn()
         {
             using (var user = Member("f09m"))
@@ -80,6 +100,19 @@ namespace QuameLor.Tests
         }
 
         [Fact]
+        public void F09_AnEmptyQuestionIsNotStored_AVisitorsIsStoredWithoutAName_AnUnknownProductGetsTheMessage()
+        {
+            using (var visitor = new Browser())
+            {
+                Assert.Contains("id=\"askform\"", visitor.Post("/product/ProductAskList.aspx?q_proId=2", "txtTitle", " ", "txtBody", "f09empty"));
+                Assert.Equal("0", One("select count(*) from mx_productask where Body=@v", "f09empty"));
+                Assert.Contains("问题提交成功，请等待审核！", visitor.Post("/product/ProductAskList.aspx?q_proId=2", "txtTitle", "f09visitor", "txtBody", "?"));
+                Assert.Equal("0", One("select uId from mx_productask where Title=@v and userId is null", "f09visitor"));
+                Assert.Contains("问题提交失败[商品代号：999]！", visitor.Post("/product/ProductAskList.aspx?q_proId=999", "txtTitle", "t", "txtBody", "b"));
+            }
+        }
+
+        [Fact]
         public void F10_AMemberReviewsABoughtProduct_ItShowsUnderMyReviewsAndOnTheReviewPageOnceTheAdminSwitchesItOn()
         {
             using (var user = Member("f10m"))
@@ -97,6 +130,21 @@ namespace QuameLor.Tests
                 Assert.Contains("f10很合身", user.Get("/membercenter/MemberComment.aspx"));
                 Assert.Contains("f10面料好", WebUtility.HtmlDecode(user.Get("/product/productComment.aspx?q_proId=2")));
                 Assert.DoesNotContain("CommentSend.aspx?q_proId=2", user.Get("/membercenter/MemberCommentPro.aspx"));
+            }
+        }
+
+        [Fact]
+        public void F10_OnlyABuyerMayReview_OnThePageOrInTheMemberCentre()
+        {
+            using (var visitor = new Browser())
+            using (var user = Member("f10buyer"))
+            {
+                Assert.Contains("您还没有购买该商品，不能评论！", visitor.Post("/product/productComment.aspx?q_proId=3", "goods-comment", "f10v", "compex", "5"));
+                Assert.Contains("您还没有购买该商品，不能评论！", user.Get("/membercenter/CommentSend.aspx?q_proId=3"));
+                string order = One("insert into mx_orders(OrderId,UserId,OrderStatus) values('F10002',@v,3) select scope_identity()", "f10buyer");
+                Execute("insert into mx_orderproduct(OrderId,ProId,ProName) values(@v,3,'')", order);
+                Assert.Contains("提交成功，等待审核！", user.Post("/product/productComment.aspx?q_proId=3", "goods-comment", "f10page", "compex", "4"));
+                Assert.Equal("f10buyer", One("select userid from mx_procomment where body=@v and state=0 and compex=4", "f10page"));
             }
         }
 

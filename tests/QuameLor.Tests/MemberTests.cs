@@ -31,6 +31,25 @@ namespace QuameLor.Tests
         }
 
         [Fact]
+        public void M01_SignUpRefusesAWrongCodeATakenNameOrEmailAndAShortPassword()
+        {
+            using (var user = new Browser())
+            {
+                user.SignUpAndSignInAsMember("m01taken");
+                user.Send(System.Net.Http.HttpMethod.Get, "/filehandle/loginVerifyCodeImg.ashx");
+                string code = user.Cookie("registerCheckCode");
+                Func<string, string, string, string, string> signUp = (name, email, password, vcode) => user.Post("/filehandle/userregform.ashx",
+                    "ajax", "1", "txtName", name, "txtEmail", email, "txtPassword", password, "txtValidateCode", vcode);
+                Assert.Equal("{error:{message:'验证码错误！'}}", signUp("m01new", "m01new@example.com", "Secret123", "?"));
+                Assert.Equal("{error:{message:'已经存在该账号！'}}", signUp("m01taken", "m01new@example.com", "Secret123", code));
+                Assert.Equal("{error:{message:'已经存在该邮箱！'}}", signUp("m01new", "m01taken@example.com", "Secret123", code));
+                Assert.Equal("{error:{message:'密码不能小于6位！'}}", signUp("m01new", "m01new@example.com", "12345", code));
+                Assert.Equal("true", user.Get("/filehandle/JsonCheckUserName.ashx?UserName=m01new"));
+                Assert.Equal("已经存在该账号", user.Get("/filehandle/JsonCheckUserName.ashx?UserName=m01taken"));
+            }
+        }
+
+        [Fact]
         public void M01_M02_TheOlderPagesSignUpAndInWithTheCheckCodeCookie()
         {
             using (var user = new Browser())
@@ -234,6 +253,16 @@ namespace QuameLor.Tests
             {
                 Assert.Equal("", user.Get("/filehandle/Forum.DNT.ashx?action=login&user_name=s03"));
                 Assert.Contains("登录</a>", Welcome(user));
+            }
+        }
+
+        [Fact]
+        public void AMemberPageOpenedSignedOutSendsTheVisitorToSignIn()
+        {
+            using (var user = new Browser())
+            {
+                Assert.Contains("parent.location.href='/membercenter/UserLogin.aspx'", user.Get("/membercenter/ordserquery.aspx"));
+                Assert.Contains("filehandle/loginform.ashx", user.Get("/membercenter/UserLogin.aspx"));
             }
         }
     }

@@ -163,12 +163,17 @@ namespace QuameLor.Tests
             return c == null ? null : c.Value;
         }
 
-        /// <summary>Signs in at /admin/ as the installed admin with the code the image sets in the CheckCode cookie; returns the admin home.</summary>
-        public string SignInAsAdmin()
+        /// <summary>Posts the sign-in form at /admin/ with the code the image sets in the CheckCode cookie (or the given one); returns the answer.</summary>
+        public string SignInAsAdmin(string name, string password, string code = null)
         {
             Send(HttpMethod.Get, "/admin/plugin/check_code.aspx");
-            string home = Post("/admin/index.aspx", "txtUserLoginName", SiteFixture.AdminName, "txtUserLoginPwd", SiteFixture.AdminPassword,
-                "txtCheckCode", Cookie("CheckCode"));
+            return Post("/admin/index.aspx", "txtUserLoginName", name, "txtUserLoginPwd", password, "txtCheckCode", code ?? Cookie("CheckCode"));
+        }
+
+        /// <summary>Signs in at /admin/ as the installed admin; returns the admin home.</summary>
+        public string SignInAsAdmin()
+        {
+            string home = SignInAsAdmin(SiteFixture.AdminName, SiteFixture.AdminPassword);
             Assert.Contains("index.aspx?act=logout", home);
             return home;
         }
