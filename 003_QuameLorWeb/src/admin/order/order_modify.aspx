@@ -9,7 +9,6 @@
         <h4>操作提示：</h4>
         <asp:Literal ID="ltlMsg" runat="server"></asp:Literal>
     </asp:Panel>
-    <script type="text/javascript"><asp:Literal ID="lblScript" runat="server"></asp:Literal></script>
     <table>
         <tr><td>订单号:</td><td><asp:Label ID="blOrderNo" runat="server"></asp:Label></td>
             <td>下单时间:</td><td><asp:Label ID="lbOrderDateTime" runat="server"></asp:Label></td></tr>
@@ -49,6 +48,7 @@
         <tr><td>使用积分:</td><td><asp:Label ID="lbParvalueAndInte" runat="server"></asp:Label></td>
             <td>备注:</td><td><asp:TextBox ID="txtRemark" runat="server" TextMode="MultiLine"></asp:TextBox></td></tr>
     </table>
+    <script type="text/javascript"><asp:Literal ID="lblScript" runat="server" EnableViewState="false"></asp:Literal></script>
     <h4>订单商品</h4>
     <asp:Literal ID="litData" runat="server"></asp:Literal>
     <asp:Literal ID="lblMoneyList" runat="server"></asp:Literal>

@@ -51,8 +51,8 @@
                             <asp:ListItem Value="+">加</asp:ListItem>
                             <asp:ListItem Value="-">减</asp:ListItem>
                         </asp:DropDownList>
-                        <asp:TextBox ID="txtMoney" runat="server" Visible="False"></asp:TextBox>
-                        <asp:Button ID="butUpMoney" runat="server" Text="修改价格" Visible="False" OnClick="butUpMoney_Click" /></td></tr>
+                        <asp:TextBox ID="txtMoney" runat="server" Visible="False" data-num="价格"></asp:TextBox>
+                        <asp:Button ID="butUpMoney" runat="server" Text="修改价格" Visible="False" OnClick="butUpMoney_Click" OnClientClick="return CheckForm()" /></td></tr>
                 <tr><td>使用积分:</td><td><asp:Label ID="lbParvalueAndInte" runat="server"></asp:Label></td>
                     <td>备注:</td><td><asp:TextBox ID="txtRemark" runat="server" TextMode="MultiLine"></asp:TextBox></td></tr>
             </table>

@@ -2,6 +2,26 @@
 
 <asp:Content ID="Content1" ContentPlaceHolderID="head" runat="server">
     <script type="text/javascript"><asp:Literal ID="script" runat="server"></asp:Literal></script>
+    <script type="text/javascript">
+        // 状态下拉框：所选值在该列 Option 表（上面的 orderstatus 等，末项对应值 3）里的名字 POST 给本页，
+        // 回应 ok 时留下所选，否则提示并选回原状态
+        function setStatus(sel, list, id, orderId) {
+            var o = list.split(','), option = o[o.length - 4 + +sel.value];
+            var back = function (msg) {
+                alert(msg);
+                for (var i = 0; i < sel.options.length; i++) if (sel.options[i].defaultSelected) sel.selectedIndex = i;
+            };
+            if (!option) { back('不能在此改为“' + sel.options[sel.selectedIndex].text + '”'); return; }
+            post(here(), { Option: option, OId: id, OrderId: orderId }, function (t) {
+                if (t != 'ok') { back('操作失败'); return; }
+                for (var i = 0; i < sel.options.length; i++) sel.options[i].defaultSelected = i == sel.selectedIndex;
+            });
+        }
+        function getOrderStatusSelect(sel, id, orderId) { setStatus(sel, orderstatus, id, orderId); }
+        function getOgisticsStatusSelect(sel, id, orderId) { setStatus(sel, ogisticsstatus, id, orderId); }
+        function getPaymentStatuSelect(sel, id, orderId) { setStatus(sel, paymentstatus, id, orderId); }
+        function getRemitJoinModeSelect(sel, id, orderId) { setStatus(sel, remitjoinmode, id, orderId); }
+    </script>
 </asp:Content>
 <asp:Content ID="Content2" ContentPlaceHolderID="workspace" runat="server">
     <div id="iframe_page">
@@ -13,7 +33,7 @@
                 订单类型: <asp:DropDownList ID="w_d_OrderType" runat="server"></asp:DropDownList>
                 <asp:LinkButton ID="linkBtnTel" runat="server">搜索</asp:LinkButton>
             </asp:Panel>
-            <p>下单日期: <input type="text" name="ShoppingDateD" /> 至 <input type="text" name="ShoppingDateX" />
+            <p>下单日期: <input type="text" name="ShoppingDateD" data-date="起始日期" /> 至 <input type="text" name="ShoppingDateX" data-date="结束日期" />
                 订单状态: <asp:DropDownList ID="w_d_OrderStatus" runat="server">
                     <asp:ListItem Value="">全部</asp:ListItem>
                     <asp:ListItem Value="0">等待付款</asp:ListItem>
