@@ -196,11 +196,14 @@ namespace QuameLor.Tests
         {
             using (var user = Browser.SignedInAdmin())
             {
-                Assert.Contains("设置成功！", user.Upload("/admin/systeminfo/thumbnails_setting.aspx", "btnSave",
-                    new[] { "txtWatermarkPicturePath", "mark.png" }, "txtThumbnailsWidth", "320", "ckbType", "1"));
+                string page = user.Upload("/admin/systeminfo/thumbnails_setting.aspx", "btnSave",
+                    new[] { "txtWatermarkPicturePath", "mark.png" }, "txtThumbnailsWidth", "320", "ckbType", "1");
+                Assert.Contains("设置成功！", page);
+                // the picture is shown from the site's root, not under admin/systeminfo/
                 string mark = One("select WatermarkPicturePath from mx_thumbnailssetting");
-                Assert.StartsWith("uploadfiles/product/thumbnail/", mark);
-                Assert.True(File.Exists(site.SitePath(mark)));
+                Assert.StartsWith("/uploadfiles/product/thumbnail/", mark);
+                Assert.Contains("src=\"" + mark + "\"", page);
+                Assert.True(File.Exists(site.SitePath(mark.Substring(1))));
                 Assert.Equal("320", One("select ThumbnailsWidth from mx_thumbnailssetting"));
 
                 Assert.Contains("设置成功！", user.PostBack("/admin/systeminfo/thumbnaillist_setting.aspx", "btnSave", "txtThumbnailsWidth", "120", "txtThumbnailsHeight", "90"));

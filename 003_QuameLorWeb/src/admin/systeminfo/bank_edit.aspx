@@ -19,7 +19,7 @@
                 </tr>
                 <tr>
                     <td>开户行:</td>
-                    <td><asp:DropDownList ID="ddlBankType" runat="server"></asp:DropDownList></td>
+                    <td><asp:DropDownList ID="ddlBankType" runat="server" data-req="开户行"></asp:DropDownList></td>
                 </tr>
                 <tr>
                     <td>帐户:</td>

@@ -25,7 +25,7 @@
                 <tr>
                     <td>模板文件:</td>
                     <td><asp:TextBox ID="txtWebPagePath" runat="server" MaxLength="200"></asp:TextBox>
-                        <div id="fileLists"><asp:Literal ID="ltlFileList" runat="server"></asp:Literal></div>
+                        <div id="fileLists" style="position:absolute;background:#fff"><asp:Literal ID="ltlFileList" runat="server"></asp:Literal></div>
                         <asp:Panel ID="txtWebPagePathTip" runat="server"></asp:Panel></td>
                 </tr>
                 <tr>

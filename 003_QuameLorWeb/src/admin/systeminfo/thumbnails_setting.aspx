@@ -1,6 +1,12 @@
 <%@ Page Language="C#" MasterPageFile="~/admin/admin_page.master" Title="缩略图及水印设置" AutoEventWireup="true" CodeBehind="thumbnails_setting.aspx.cs" Inherits="QuameLor.Web.admin.systeminfo.thumbnails_setting" %>
 
 <asp:Content ID="Content1" ContentPlaceHolderID="workspace" runat="server">
+    <script type="text/javascript">
+        // 选了水印图片文件时先在上面显示它
+        function ShowImg(el) {
+            if (el.files && el.files[0]) document.getElementById('txtWatermarkPicturePathImg').src = URL.createObjectURL(el.files[0]);
+        }
+    </script>
     <div id="iframe_page">
         <div class="iframe_content">
             <ul id="menu_tab">

@@ -78,7 +78,7 @@ namespace QuameLor.Web.admin.systeminfo
             upFile.PostedFile = txtWatermarkPicturePath;
             upFile.ExtensionLim = ".gif,.jpg,.png";
             upFile.FileLengthLim = 100;
-            upFile.SavePath = "uploadfiles/product/thumbnail";
+            upFile.SavePath = "/uploadfiles/product/thumbnail";
             bool result = upFile.Upload();
             if (upFile.Upload())
             {
