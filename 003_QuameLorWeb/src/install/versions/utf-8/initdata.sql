@@ -7,7 +7,7 @@ INSERT INTO [mx_ShopSetting] ([AllowVisitorBuy], [Coupon], [Thumbnails], [WaterM
 INSERT INTO [mx_thumbnailssetting] ([Type], [ImageWidth], [ImageHeight], [ThumbnailsWidth], [ThumbnailsHeight], [Characters], [CharTransparent], [ImgTransparent], [WatermarkPicturePath], [WatermarkPosition]) VALUES ('0', '800', '800', '300', '300', N'QuameLor', 50, '50', '', '9');
 INSERT INTO [mx_thumbnaillistsetting] ([imgheight], [imgwidth]) VALUES ('160', '160');
 /* mx_shopstyle: the site theme (admin/templates/template.aspx) */
-INSERT INTO [mx_shopstyle] ([Name], [SampleMapPath], [IsDefault], [Version], [CrateTime], [TemplatePath]) VALUES (N'默认模板', '', 1, '1.0', getdate(), 'templates/default');
+INSERT INTO [mx_shopstyle] ([Name], [SampleMapPath], [IsDefault], [Version], [CrateTime], [TemplatePath]) VALUES (N'默认模板', '/shopstyle/default.jpg', 1, '1.0', getdate(), 'templates/default');
 /* mx_mouldtype: template groups 1 shop pages, 2 member centre, 3 shopping and orders */
 INSERT INTO [mx_mouldtype] ([Name], [Description], [AddTime]) VALUES (N'商城页面', N'商城页面', getdate());
 INSERT INTO [mx_mouldtype] ([Name], [Description], [AddTime]) VALUES (N'会员中心', N'会员中心', getdate());
