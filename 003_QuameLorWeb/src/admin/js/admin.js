@@ -293,3 +293,29 @@ function ReturnValue() {
     if (q.text) doc.getElementById(q.text).value = picked.name;
     window.close();
 }
+
+// 商品
+
+// 打开选择窗口（include/ 下的 productclass、selarea、color_bord、selproductinfo 等），选中的一项由 ReturnValue 填回本页的 field（编号）和 text（名称）框
+function Pick(url, field, text) {
+    window.open(url + (url.indexOf('?') < 0 ? '?' : '&') + 'field=' + field + '&text=' + text, 'pick', 'width=600,height=500,scrollbars=yes,resizable=yes');
+}
+
+// 选择窗口里的列表框：把选中的一项填回打开者
+function PickOption(s) {
+    var o = s.options[s.selectedIndex];
+    if (!o) return;
+    SelectLable(o);
+    sFiles(o.value, o.text.replace(/^\s+/, ''));
+    ReturnValue();
+}
+
+// 商品分类下拉框：选项取自 filehandle/GetProduct_category_select.ashx（按级缩进），value 为要选中的分类
+function ClassOptions(s, value) {
+    var x = new XMLHttpRequest();
+    x.open('GET', '/filehandle/GetProduct_category_select.ashx?value=' + encodeURIComponent(value || 0), true);
+    x.onreadystatechange = function () {
+        if (x.readyState == 4 && x.status == 200) s.innerHTML = x.responseText;
+    };
+    x.send();
+}

@@ -19,15 +19,16 @@
                 <tr>
                     <td>拍卖商品:</td>
                     <td><asp:TextBox ID="txtProductName" runat="server"></asp:TextBox>
-                        <asp:HiddenField ID="hfid" runat="server" /></td>
+                        <asp:HiddenField ID="hfid" runat="server" />
+                        <input type="button" value="选择" onclick="Pick('../include/selproductinfo.aspx?w_s_pro_Designation=5', 'hfid', 'txtProductName')" /></td>
                 </tr>
                 <tr>
                     <td>开始时间:</td>
-                    <td><asp:TextBox ID="txtStartTime" runat="server"></asp:TextBox></td>
+                    <td><asp:TextBox ID="txtStartTime" runat="server" data-date="开始时间"></asp:TextBox></td>
                 </tr>
                 <tr>
                     <td>结束时间:</td>
-                    <td><asp:TextBox ID="txtEndTime" runat="server"></asp:TextBox></td>
+                    <td><asp:TextBox ID="txtEndTime" runat="server" data-date="结束时间"></asp:TextBox></td>
                 </tr>
                 <tr>
                     <td>起拍价:</td>

@@ -29,7 +29,7 @@
     <asp:Panel ID="pnlItem0" runat="server" Visible="False">
         销售区域: <asp:TextBox ID="txtArea" runat="server">全部</asp:TextBox>
         <asp:HiddenField ID="hfid" runat="server" Value="0" />
-        <span id="showClassTF" runat="server"></span>
+        <span id="showClassTF" runat="server"><input type="button" value="选择" onclick="Pick('../include/selarea.aspx', 'hfid', 'txtArea')" /></span>
     </asp:Panel>
     <asp:Panel ID="pnlItem1" runat="server" Visible="False">
         计量单位: <asp:DropDownList ID="ddlProUnit" runat="server"></asp:DropDownList>
@@ -48,8 +48,8 @@
             <asp:ListItem Value="3">现金或积分购买</asp:ListItem>
         </asp:DropDownList>
         <table>
-            <tr id="trShopPrice" runat="server"><td>商城价:</td><td><asp:TextBox ID="txtShopPrice" runat="server"></asp:TextBox></td></tr>
-            <tr id="trIntegral" runat="server"><td>积分价:</td><td><asp:TextBox ID="txtIntegral" runat="server"></asp:TextBox></td></tr>
+            <tr id="trShopPrice" runat="server"><td>商城价:</td><td><asp:TextBox ID="txtShopPrice" runat="server" data-num="商城价"></asp:TextBox></td></tr>
+            <tr id="trIntegral" runat="server"><td>积分价:</td><td><asp:TextBox ID="txtIntegral" runat="server" data-num="积分价"></asp:TextBox></td></tr>
         </table>
     </asp:Panel>
     <asp:Panel ID="pnlItem5" runat="server" Visible="False">
@@ -59,7 +59,7 @@
         <table><asp:Literal ID="lblMemberRank" runat="server"></asp:Literal></table>
     </asp:Panel>
     <asp:Panel ID="pnlItem7" runat="server" Visible="False">
-        赠送积分: <asp:TextBox ID="txtDonateInteg" runat="server"></asp:TextBox>
+        赠送积分: <asp:TextBox ID="txtDonateInteg" runat="server" data-num="赠送积分"></asp:TextBox>
     </asp:Panel>
     <asp:Panel ID="pnlItem8" runat="server" Visible="False">
         商品状态: <asp:CheckBoxList ID="chklstState" ClientIDMode="AutoID" runat="server" RepeatDirection="Horizontal">
@@ -81,16 +81,16 @@
         </asp:CheckBoxList>
     </asp:Panel>
     <asp:Panel ID="pnlItem10" runat="server" Visible="False">
-        库存: <asp:TextBox ID="txtStock" runat="server"></asp:TextBox>
+        库存: <asp:TextBox ID="txtStock" runat="server" data-int="库存"></asp:TextBox>
     </asp:Panel>
     <asp:Panel ID="pnlItem11" runat="server" Visible="False">
-        查看次数: <asp:TextBox ID="txtOnClick" runat="server"></asp:TextBox>
+        查看次数: <asp:TextBox ID="txtOnClick" runat="server" data-int="查看次数"></asp:TextBox>
     </asp:Panel>
     <asp:Panel ID="pnlItem12" runat="server" Visible="False">
-        上架时间: <asp:TextBox ID="txtFilingTime" runat="server"></asp:TextBox>
+        上架时间: <asp:TextBox ID="txtFilingTime" runat="server" data-req="上架时间" data-date="上架时间"></asp:TextBox>
     </asp:Panel>
     <asp:Panel ID="pnlItem13" runat="server" Visible="False">
-        上架数量: <asp:TextBox ID="txtUpCount" runat="server"></asp:TextBox>
+        上架数量: <asp:TextBox ID="txtUpCount" runat="server" data-int="上架数量"></asp:TextBox>
     </asp:Panel>
     <asp:Panel ID="pnlItem14" runat="server" Visible="False">
         允许评论: <asp:RadioButtonList ID="rblIsAllowComment" runat="server" RepeatDirection="Horizontal">
@@ -98,7 +98,7 @@
             <asp:ListItem Value="0">不允许</asp:ListItem>
         </asp:RadioButtonList>
     </asp:Panel>
-    <asp:LinkButton ID="ltbSave" runat="server" OnClick="ltbSave_Click">保存数据</asp:LinkButton>
+    <asp:LinkButton ID="ltbSave" runat="server" OnClick="ltbSave_Click" OnClientClick="return CheckForm()">保存数据</asp:LinkButton>
     <p>优化标题: <asp:TextBox ID="txtOptimizationtitle" runat="server"></asp:TextBox></p>
     <p>优化关键字: <asp:TextBox ID="txtOptimizationKey" runat="server"></asp:TextBox></p>
     <p>优化描述: <asp:TextBox ID="txtOptimizationDescription" runat="server" TextMode="MultiLine"></asp:TextBox></p>

@@ -16,7 +16,7 @@
                     <td>商品分类:</td>
                     <td><asp:TextBox ID="txtNameCid" runat="server"></asp:TextBox>
                         <asp:HiddenField ID="hfid" runat="server" />
-                        <span id="showClassTF" runat="server"></span>
+                        <span id="showClassTF" runat="server"><input type="button" value="选择" onclick="Pick('../include/selprogiftpackage.aspx', 'hfid', 'txtNameCid')" /></span>
                         <asp:Button ID="ButInsert" runat="server" Text="添加" OnClick="ButInsert_Click" /></td>
                 </tr>
                 <tr id="trgift" runat="server">

@@ -16,7 +16,7 @@
                     <td>所属分类:</td>
                     <td><asp:TextBox ID="txtProductClass" runat="server"></asp:TextBox>
                         <asp:HiddenField ID="hfcid" runat="server" />
-                        <span id="showClassTF" runat="server"></span></td>
+                        <span id="showClassTF" runat="server"><input type="button" value="选择" onclick="Pick('../include/productclass.aspx', 'hfcid', 'txtProductClass')" /></span></td>
                 </tr>
                 <tr>
                     <td>品牌名称:</td>

@@ -1,5 +1,26 @@
 <%@ Page Language="C#" MasterPageFile="~/admin/admin_page.master" Title="礼品包" AutoEventWireup="true" CodeBehind="productgiftpackage_edit.aspx.cs" Inherits="QuameLor.Web.admin.product.productgiftpackage_edit" %>
 
+<asp:Content ID="Content2" ContentPlaceHolderID="head" runat="server">
+    <script type="text/javascript">
+        // 礼品包商品 Groupid：选择窗口填回 giftId/giftName，加入列表；保存时列表里的全部商品随表单提交
+        function AddGift() {
+            var s = document.getElementById('Groupid'), id = document.getElementById('giftId').value;
+            if (id != '' && !s.querySelector('option[value="' + id + '"]')) s.appendChild(new Option(document.getElementById('giftName').value, id));
+        }
+
+        function DelGift() {
+            var s = document.getElementById('Groupid');
+            for (var i = s.options.length - 1; i >= 0; i--) if (s.options[i].selected) s.remove(i);
+        }
+
+        window.onload = function () {
+            document.forms[0].onsubmit = function () {
+                var o = document.getElementById('Groupid').options;
+                for (var i = 0; i < o.length; i++) o[i].selected = true;
+            };
+        };
+    </script>
+</asp:Content>
 <asp:Content ID="Content1" ContentPlaceHolderID="workspace" runat="server">
     <div id="iframe_page">
         <div class="iframe_content">
@@ -37,7 +58,11 @@
                 </tr>
                 <tr>
                     <td>礼品包商品:</td>
-                    <td><select name="Groupid" multiple="multiple"><asp:Literal ID="ltRelatingProduct" runat="server"></asp:Literal></select></td>
+                    <td><select id="Groupid" name="Groupid" multiple="multiple" size="6"><asp:Literal ID="ltRelatingProduct" runat="server"></asp:Literal></select>
+                        <input type="button" value="移除" onclick="DelGift()" /><br />
+                        <input id="giftName" readonly="readonly" /><input type="hidden" id="giftId" />
+                        <input type="button" value="选择商品" onclick="Pick('../include/selproductinfo.aspx', 'giftId', 'giftName')" />
+                        <input type="button" value="加入礼品包" onclick="AddGift()" /></td>
                 </tr>
                 <tr>
                     <td>是否可用:</td>

@@ -2,43 +2,9 @@
 
 <%@ Register TagPrefix="FCKeditorV2" Namespace="FredCK.FCKeditorV2" Assembly="FredCK.FCKeditorV2" %>
 
-<asp:Content ID="Content1" ContentPlaceHolderID="head" runat="server">
-    <link href="/App_Themes/admin/style/main.css" type="text/css" rel="stylesheet" />
-
-    <script type="text/javascript" src="/scripts/utils.js"></script>
-
-    <script type="text/javascript" src="/scripts/validator.js"></script>
-
-    <script type="text/javascript" src="/scripts/jquery/jquery-1.4.2.min.js"></script>
-    <script type="text/javascript">
-        function CheckForm() {
-            $.varmanage.stringBuilder();
-            return  Spry.Widget.ValidationTextField.validate(vm_title) && Spry.Widget.ValidationTextField.validate(vm_type);
-        }
-    </script>
-
-</asp:Content>
 <asp:Content ID="Content2" ContentPlaceHolderID="workspace" runat="server">
     <div id="iframe_page">
         <div class="iframe_content">
-            <link href="/scripts/calendar/calendar-blue.css" type="text/css" rel="stylesheet" />
-            <script type="text/javascript" src="/scripts/calendar/calendar.js"></script>
-            <script type="text/javascript" src="/scripts/calendar/calendar-cn.js"></script>
-            <script type="text/javascript" src="/scripts/calendar/calendar-setup.js"></script>
-            <script type="text/javascript" src="/scripts/validator.js"></script>
-            <script type="text/javascript" src="promain.js"></script>
-            <link href="/scripts/calendar/calendar-blue.css" type="text/css" rel="stylesheet" />
-
-            <script type="text/javascript" src="/scripts/dialoglink.js"></script>
-
-            <script type="text/javascript" src="/scripts/validator.js"></script>
-
-            <link rel="stylesheet" type="text/css" href="/uploadify/uploadify.css" />
-
-            <script type="text/javascript" src="/uploadify/jquery.uploadify.js"></script>
-
-            <script type="text/javascript" src="/uploadify/swfobject.js"></script>
-
             <ul id="menu_tab">
                 <li><asp:HyperLink ID="returnLink" runat="server" NavigateUrl="productproperty_list.aspx">返回商品属性管理</asp:HyperLink><asp:LinkButton ID="LinkButton1" runat="server" CssClass="actionBtn add_btn" OnClick="LinkButton1_Click" ValidationGroup="btnSubmit">保存数据</asp:LinkButton></li>
                 <li class="hr_line"></li>
@@ -63,7 +29,9 @@
                                     父类ID:
                                 </td>
                                 <td>
-                                    <asp:HiddenField ID="hfcid" runat="server" Value="0" />&nbsp;&nbsp;(商品添加时加载父类和板类的属性为：当前类的父类ID，如:NULL,8; 取值NULL,0,8等)
+                                    <asp:HiddenField ID="hfcid" runat="server" Value="0" />
+                                    <input id="className" readonly="readonly" value="<%: ProductClassName(hfcid.Value) %>" />
+                                    <input type="button" value="选择" onclick="Pick('../include/productclass.aspx', 'hfcid', 'className')" />&nbsp;&nbsp;(商品添加时加载父类和板类的属性为：当前类的父类ID，如:NULL,8; 取值NULL,0,8等)
                                     <asp:Panel ID="txtProductClassTip" runat="server">
                                     </asp:Panel>
                                 </td>

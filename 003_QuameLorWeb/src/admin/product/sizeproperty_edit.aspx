@@ -14,7 +14,8 @@
             <table>
                 <tr>
                     <td>商品分类:</td>
-                    <td><input type="text" name="cid" value="<%: Request.QueryString["cid"] %>" />
+                    <td><select id="cid" name="cid"></select>
+                        <script type="text/javascript">ClassOptions(document.getElementById('cid'), '<%: Request.QueryString["cid"] %>');</script>
                         <asp:Panel ID="txtCidTip" runat="server"></asp:Panel></td>
                 </tr>
                 <tr>
