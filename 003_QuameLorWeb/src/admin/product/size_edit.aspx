@@ -36,7 +36,7 @@
             <table>
                 <tr>
                     <td>商品分类:</td>
-                    <td><select id="cat_id" name="cat_id" onchange="SizeForm(this.value)"></select>
+                    <td><select id="cat_id" name="cat_id" onchange="SizeForm(this.value)"><option value="<%: Request.QueryString["cid"] %>"></option></select>
                         <script type="text/javascript">ClassOptions(document.getElementById('cat_id'), '<%: Request.QueryString["cid"] %>');</script>
                         <asp:Panel ID="txtCidTip" runat="server"></asp:Panel></td>
                 </tr>

@@ -14,7 +14,7 @@
             <table>
                 <tr>
                     <td>商品分类:</td>
-                    <td><select id="cid" name="cid"></select>
+                    <td><select id="cid" name="cid"><option value="<%: Request.QueryString["cid"] %>"></option></select>
                         <script type="text/javascript">ClassOptions(document.getElementById('cid'), '<%: Request.QueryString["cid"] %>');</script>
                         <asp:Panel ID="txtCidTip" runat="server"></asp:Panel></td>
                 </tr>
