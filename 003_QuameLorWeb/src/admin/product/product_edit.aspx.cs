@@ -1189,7 +1189,7 @@ namespace QuameLor.Web.admin.product
                 }
             }
 
-            imgColorImg.Visible = true;
+            imgColorImg.Visible = productinfo.pro_ColorImg != string.Empty;
             imgColorImg.ImageUrl = Picuri + productinfo.pro_ColorImg;
 
             imgListPic.Visible = true;
