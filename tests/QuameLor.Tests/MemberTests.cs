@@ -90,17 +90,18 @@ namespace QuameLor.Tests
         }
 
         [Fact]
-        public void M03_AForgottenPasswordIsResetThroughTheLinkInTheMail()
+        public void M03_AForgottenPasswordIsResetThroughTheLinkInTheMail_ForAMemberWhoseNameIsNotTheEmail()
         {
-            const string name = "m03@example.com";
+            const string name = "m03", email = "m03@example.com";
             using (var owner = new Browser())
                 owner.SignUpAndSignInAsMember(name);
             using (var user = new Browser())
             {
                 Assert.Contains("Email地址不存在！", user.Post("/membercenter/GetPwdStep1.aspx", "txtEmail", "nobody@example.com"));
-                Assert.Contains("重设密码的链接已发送", user.Post("/membercenter/GetPwdStep1.aspx", "txtEmail", name));
+                Assert.Equal("true", user.Get("/filehandle/JsonCheckUserName.ashx?Optin=g&UserName=" + email));
+                Assert.Contains("重设密码的链接已发送", user.Post("/membercenter/GetPwdStep1.aspx", "txtEmail", email));
 
-                string link = Regex.Match(site.MailTo(name), @"http://\S+GetPwdStep3\.aspx\?r=\S+&g=[0-9a-f-]+").Value;
+                string link = Regex.Match(site.MailTo(email), @"http://\S+GetPwdStep3\.aspx\?r=" + name + @"&g=[0-9a-f-]+").Value;
                 Assert.Contains("txtRePwd1", user.Get(link));
                 Assert.Contains("标识不正确!", user.Post(link.Substring(0, link.IndexOf("&g=")) + "&g=x", "txtRePwd1", "Fresh123", "txtRePwd2", "Fresh123"));
                 Assert.Contains("输入密码不一致", user.Post(link, "txtRePwd1", "Fresh123", "txtRePwd2", "Fresh124"));
@@ -162,8 +163,8 @@ namespace QuameLor.Tests
             {
                 user.SignUpAndSignInAsMember("m06");
                 other.SignUpAndSignInAsMember("m06other");
-                Assert.Contains("添加成功！", user.Post("/membercenter/memberDeliveryInfo.aspx", "txtUserName", "张三", "ddlProvince", "北京",
-                    "ddlCity", "北京市", "ddlBorough", "东城区", "txtAddress", "长安街1号", "txtZip", "100000", "txtMobile", "13800000000"));
+                Assert.Contains("添加成功！", user.Post("/membercenter/memberDeliveryInfo.aspx", "txtUserName", "张三", "ddlProvince", "1",
+                    "ddlCity", "4", "ddlBorough", "7", "txtAddress", "长安街1号", "txtZip", "100000", "txtMobile", "13800000000"));
                 Assert.Contains("长安街1号", user.Get("/membercenter/memberDeliveryInfo.aspx"));
                 string id = One("select max(ID) from mx_receaddress where UserId=@v", "m06");
 
@@ -207,11 +208,12 @@ namespace QuameLor.Tests
             using (var user = new Browser())
             {
                 user.SignUpAndSignInAsMember("m08");
+                Assert.Contains("AddFavourite(1)", user.Get("/product/product_content.aspx?q_proId=1"));
                 Assert.Equal("ok", user.Post("/membercenter/Favourite.aspx", "AddCart", "1"));
                 Assert.Equal("ok", user.Post("/membercenter/Favourite.aspx", "AddCart", "1"));
-                Assert.Contains("q_proId=1", user.Get("/membercenter/Favourite.aspx"));
-                string id = One("select c.id from mx_collection c inner join mx_memberaccount a on a.UID=c.CollectionUid where a.UserId=@v", "m08");
-                Assert.Equal("ok", user.Post("/membercenter/Favourite.aspx", "Option", "del", "id", id));
+                string list = user.Get("/membercenter/Favourite.aspx");
+                Assert.Contains("q_proId=1", list);
+                Assert.Equal("ok", user.Post("/membercenter/Favourite.aspx", "Option", "del", "id", Regex.Match(list, "Del\\((\\d+), this\\)").Groups[1].Value));
                 Assert.Contains("没有相关记录", user.Get("/membercenter/Favourite.aspx"));
             }
         }
@@ -223,7 +225,7 @@ namespace QuameLor.Tests
             {
                 user.SignUpAndSignInAsMember("m09");
                 user.SignInAsMember("m09", Browser.MemberPassword);
-                Assert.Contains("积分：1.00", user.Get("/membercenter/memberARQuery_LE.aspx"));
+                Assert.Contains("积分：1　", user.Get("/membercenter/memberARQuery_LE.aspx"));
             }
         }
 
