@@ -151,7 +151,7 @@ var listTable = {
 // 表单检查（form 的 onsubmit="return CheckForm()"）：
 // 代码用 WebControl.Validate 标在框上的 validatetype（isnull、isint、isfloat、isnumber、isemail，
 // 前缀 if 或 warning="选填" 表示可空，_最少_最多 为长度），不符时显示它的 error；
-// 标记里的 data-req/data-num/data-int/data-date="名称" 检查代码另外解析的框（日期为 yyyy-m-d 或页面自己显示的 m/d/yyyy，可带时间；
+// 标记里的 data-req/data-num/data-int/data-date="名称" 检查代码另外解析的框（日期为 yyyy-m-d 或页面显示的 yyyy/m/d，可带时间；
 // 有 data-num/int/date 时 validatetype 只用来查空）
 function CheckForm() {
     var f = document.forms[0], els = f.elements;
@@ -172,7 +172,7 @@ function checkField(el) {
     if (a('data-req') && v == '') return a('data-req') + '不能为空';
     if (a('data-num') && v != '' && !/^-?\d+(\.\d+)?$/.test(v)) return a('data-num') + '必须是数字';
     if (a('data-int') && v != '' && !/^-?\d+$/.test(v)) return a('data-int') + '必须是整数';
-    if (a('data-date') && v != '' && !/^(\d{4}-\d{1,2}-\d{1,2}|\d{1,2}\/\d{1,2}\/\d{4})( \d{1,2}:\d{1,2}(:\d{1,2})?)?$/.test(v)) return a('data-date') + '格式不正确';
+    if (a('data-date') && v != '' && !/^\d{4}([-\/])\d{1,2}\1\d{1,2}( \d{1,2}:\d{1,2}(:\d{1,2})?)?$/.test(v)) return a('data-date') + '格式不正确';
     var type = a('validatetype');
     if (!type) return '';
     var p = type.replace(/^if/, '').split('_'), len = p[0] == 'isint' ? v.replace(/^-/, '').length : v.length;
