@@ -17,7 +17,7 @@
                 <tr><td>订单号:</td><td><asp:Literal ID="lblOrderId" runat="server"></asp:Literal></td></tr>
                 <tr><td>订单金额:</td><td><asp:Literal ID="lblMoneyCount" runat="server"></asp:Literal></td></tr>
                 <tr><td>已付金额:</td><td><asp:Literal ID="lblMoneyPayed" runat="server"></asp:Literal></td></tr>
-                <tr><td>汇款日期:</td><td><asp:TextBox ID="txtRemittanceDate" runat="server" data-req="汇款日期"></asp:TextBox></td></tr>
+                <tr><td>汇款日期:</td><td><asp:TextBox ID="txtRemittanceDate" runat="server" data-req="汇款日期" data-date="汇款日期"></asp:TextBox></td></tr>
                 <tr><td>汇款金额:</td><td><asp:TextBox ID="txtRemittanceMoney" runat="server"></asp:TextBox>
                     <asp:Panel ID="txtRemittanceMoneyTip" runat="server"></asp:Panel></td></tr>
                 <tr><td>赠送点券:</td><td><asp:TextBox ID="txtPresentTick" runat="server">0</asp:TextBox>

@@ -21,7 +21,7 @@
                     <asp:ListItem>邮政汇款</asp:ListItem>
                 </asp:RadioButtonList></td></tr>
                 <tr><td>应收金额:</td><td><asp:Literal ID="lblMoneyCount" runat="server"></asp:Literal></td></tr>
-                <tr><td>收款日期:</td><td><asp:TextBox ID="txtGatheringDate" runat="server" data-req="收款日期"></asp:TextBox></td></tr>
+                <tr><td>收款日期:</td><td><asp:TextBox ID="txtGatheringDate" runat="server" data-req="收款日期" data-date="收款日期"></asp:TextBox></td></tr>
                 <tr><td>收款金额:</td><td><asp:TextBox ID="txtGatheringMoney" runat="server"></asp:TextBox>
                     <asp:Panel ID="txtGatheringMoneyTip" runat="server"></asp:Panel></td></tr>
                 <tr><td>备注:</td><td><asp:TextBox ID="txtRemark" runat="server"></asp:TextBox>
