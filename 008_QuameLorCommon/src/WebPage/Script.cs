@@ -59,6 +59,8 @@ namespace QuameLor.Common.WebPage
         private static void Write(string js)
         {
             HttpResponse response = HttpContext.Current.Response;
+            // 处理程序设了 text/plain 时浏览器不会执行脚本
+            response.ContentType = "text/html";
             response.Write("<script type=\"text/javascript\">" + js + "</script>");
             response.End();
         }
