@@ -296,6 +296,11 @@ function ReturnValue() {
     window.close();
 }
 
+// 分页控件（QuameLor.Controls.PageCtrl）的跳页框：页码须为正整数
+function IsNumber(v) {
+    return /^\d+$/.test(v) && v > 0;
+}
+
 // 商品
 
 // 打开选择窗口（include/ 下的 productclass、selarea、color_bord、selproductinfo 等），选中的一项由 ReturnValue 填回本页的 field（编号）和 text（名称）框
