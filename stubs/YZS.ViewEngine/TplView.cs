@@ -11,6 +11,7 @@ using System.Reflection;
 using System.Text;
 using System.Web;
 using Scriban;
+using Scriban.Functions;
 using Scriban.Parsing;
 using Scriban.Runtime;
 using Scriban.Syntax;
@@ -95,6 +96,9 @@ namespace YZS.ViewEngine
                 EnableNullIndexer = true,
                 LoopLimit = 0
             };
+            // Numbers and dates in the site's culture (Web.config's globalization), a date as DateTime.ToString() writes it
+            context.PushCulture(CultureInfo.CurrentCulture);
+            ((DateTimeFunctions)context.BuiltinObject["date"]).Format = "%x %X";
             context.PushGlobal(globals);
             return template.Render(context);
         }

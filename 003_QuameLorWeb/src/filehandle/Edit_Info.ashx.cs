@@ -132,7 +132,7 @@ namespace QuameLor.Web.filehandle
                 model.IntroducSelf = PageRequest.GetFormString("txtIntroducSelf");
 
                 yonghu.Update(model);
-                Script.Alert("更新成功！");
+                Script.AlertAndRedirect("更新成功！", context.Request.UrlReferrer != null ? context.Request.UrlReferrer.ToString() : new SysParameter().SiteHttp);
 
                 #endregion
             }
@@ -141,7 +141,7 @@ namespace QuameLor.Web.filehandle
                 #region 更新邮箱
                 QuameLor.BLL.Member.MemberAccount ac = new QuameLor.BLL.Member.MemberAccount();
                 ac.Amend(memberId, "Email", PageRequest.GetFormString("txtEmail"));
-                Script.Alert("更新成功！");
+                Script.AlertAndRedirect("更新成功！", context.Request.UrlReferrer != null ? context.Request.UrlReferrer.ToString() : new SysParameter().SiteHttp);
                 #endregion
             }
             else if (op == "update_pwd")

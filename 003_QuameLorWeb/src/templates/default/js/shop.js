@@ -40,6 +40,14 @@ function AddFavourite(id) {
     });
 }
 
+// 页头的购物车件数与金额（加入、修改、删除后页面重新载入，随之更新）
+function ShowCartCount() {
+    ShopPost(ShopRoot + 'product/shoppingcart.aspx', { Option: 'getshoppingcartcount' }, function (text) {
+        var cart = JSON.parse(text).count;
+        document.getElementById('cartcount').innerHTML = '（' + cart.count + ' 件，￥' + cart.sumprice.toFixed(2) + '）';
+    });
+}
+
 // 购物车的修改与删除，完成后显示更新后的购物车
 function UpdateCart(id, quantity) {
     ShopPost(ShopRoot + 'product/shoppingcart.aspx', { Option: 'update', id: id, quantity: quantity }, function () { location.reload(); });
