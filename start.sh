@@ -38,7 +38,9 @@ mkdir -p "$RUN/logs" "$RUN/tmp" "$RUN/db" "$RUN/mail" "$RUN/site"
 rm -f "$RUN/site/Web.config"
 cp -a "$top/003_QuameLorWeb/src/." "$RUN/site/"
 rm -f "$RUN/site/Web.config"; ln -s ../Web.config "$RUN/site/Web.config"
-sed -i "s/127\.0\.0\.1,[0-9]*/127.0.0.1,$SQL_PORT/; s/\(key=\"SmtpPort\" value=\"\)[0-9]*/\1$SMTP_PORT/" "$RUN/Web.config"
+# the forum's install (stand-in: stubs/Forum.DNT) as ~/Forum.DNT/; opening or closing the forum writes into it, so it is kept
+[ -d "$RUN/site/Forum.DNT" ] || cp -r "$top/stubs/Forum.DNT" "$RUN/site/Forum.DNT"
+sed -i "s/127\.0\.0\.1,[0-9]*/127.0.0.1,$SQL_PORT/; s/\(key=\"SmtpPort\" value=\"\)[0-9]*/\1$SMTP_PORT/" "$RUN/Web.config" "$RUN/site/Forum.DNT/DNT.config"
 
 dotnet "$top/stubs/SqlServer/bin/Debug/net10.0/SqlServerStandIn.dll" --port "$SQL_PORT" --data "$RUN/db" > "$RUN/logs/sql.log" 2>&1 &
 echo $! > "$RUN/sql.pid"
@@ -76,7 +78,8 @@ http {
       include /etc/nginx/fastcgi_params;
       fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
       fastcgi_param PATH_INFO "";
-      fastcgi_param HTTP_HOST \$host:\$server_port;
+      # the Host header as the browser sent it, as IIS passes it (with the port on any port but 80)
+      fastcgi_param HTTP_HOST \$http_host;
       fastcgi_pass 127.0.0.1:$FCGI_PORT;
     }
   }

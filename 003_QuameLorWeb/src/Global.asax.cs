@@ -194,7 +194,12 @@ namespace QuameLor.Web
                         System.Xml.XmlDocument xmlDoc = new System.Xml.XmlDocument();
                         xmlDoc.XmlResolver = null;
                         string ForumURl = "filehandle/Forum.DNT.ashx?action=login&uid=" + Manager.UID.ToString() + "&user_name=" + Manager.UserId;
-                        if (new QuameLor.Web.UI.SysParameter().IsOpenBBS) xmlDoc.Load(ForumURl);
+                        //同步登录论坛，失败时略过（同其他论坛调用）
+                        if (new QuameLor.Web.UI.SysParameter().IsOpenBBS)
+                        {
+                            try { xmlDoc.Load(ForumURl); }
+                            catch { }
+                        }
                     }
                 }
 

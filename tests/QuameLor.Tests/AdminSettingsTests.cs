@@ -183,11 +183,18 @@ namespace QuameLor.Tests
                     Assert.Contains("操作成功，已经保存了您的设置", user.PostBack("/admin/systeminfo/site_setting.aspx", "btnSubmit", "txtWebSiteName", "改名后的商城"));
                     Assert.Contains("改名后的商城", user.Get("/"));
 
+                    // the forum opened with its address, then closed again
+                    Assert.Contains("操作成功，已经保存了您的设置", user.PostBack("/admin/systeminfo/site_setting.aspx", "btnSubmit",
+                        "txtBbsPath", "http://127.0.0.1:" + TestStack.SitePort + "/Forum.DNT/", "ckbCloseBBS", ""));
+                    Assert.Equal("0", One("select CloseBBS from mx_websetting"));
+                    Assert.Contains("操作成功，已经保存了您的设置", user.PostBack("/admin/systeminfo/site_setting.aspx", "btnSubmit", "ckbCloseBBS", "on"));
+                    Assert.Equal("1", One("select CloseBBS from mx_websetting"));
+
                     string page = user.Upload("/admin/systeminfo/site_setting.aspx", "btn:btnFileUpload", new[] { "FileUpload1", "x.jpg" });
                     Assert.Contains("value=\"/logo.jpg\"", page);
                     Assert.True(File.Exists(site.SitePath("uploadfiles/logo.jpg")));
                 }
-                finally { Execute("update mx_websetting set WebSiteName=@v", name); }
+                finally { Execute("update mx_websetting set WebSiteName=@v, CloseBBS=1", name); }
             }
         }
 

@@ -112,18 +112,25 @@ namespace QuameLor.Tests
         [Fact]
         public void A10_SizesAreAddedEditedSwitchedDeletedAndCopiedToAnotherClass()
         {
-            const string edit = "/admin/product/size_edit.aspx", list = "/admin/product/size_list.aspx";
+            const string edit = "/admin/product/size_edit.aspx", list = "/admin/product/size_list.aspx", property = "/admin/product/productproperty_edit.aspx";
             int cid = NewClass("尺码类"), to = NewClass("尺码复制类");
-            SQLServerHelper.ExecuteSql("insert into mx_productproperty(cid,filed,datavalue,type) values ('" + cid + "',N'尺码','S\r\nM',2);" +
-                "insert into mx_prosizeproperty(cid,name,sort) values (" + cid + ",N'胸围',1);insert into mx_prosizeproperty(cid,name,sort) values (" + cid + ",N'衣长',2)");
+            SQLServerHelper.ExecuteSql("insert into mx_prosizeproperty(cid,name,sort) values (" + cid + ",N'胸围',1);insert into mx_prosizeproperty(cid,name,sort) values (" + cid + ",N'衣长',2)");
             using (var user = Browser.SignedInAdmin())
             {
-                Assert.Contains("<th>胸围</th><th>衣长</th>", user.Post(edit, "cid", cid.ToString()));
+                // the class's sizes, typed one a line in the property page's multi-line box
+                Assert.Matches("<textarea[^>]*txtDataValue", user.Get(property));
+                Assert.Contains(Ok, user.PostBack(property, "LinkButton1", "hfcid", cid.ToString(), "txtName", "尺码", "ddlType", "2", "txtDataValue", "S\r\nM", "txtSort", "1"));
+                string form = user.Post(edit, "cid", cid.ToString());
+                Assert.Contains("<th>胸围</th><th>衣长</th>", form);
+                Assert.Contains("<option value=\"S\" selected=\"selected\">S</option><option value=\"M\">M</option></select>", form);
                 string add = edit + "?cid=" + cid;
                 Assert.Contains(Ok, user.PostBack(add, "lbtnSave", "txtNameValue", "S,80,60", "txtSort", "1"));
                 Assert.Contains(Ok, user.PostBack(add, "lbtnSave", "txtNameValue", "M,90,65", "txtSort", "2"));
                 Assert.Contains(Bad, user.PostBack(add, "lbtnSave", "txtNameValue", ""));
-                Assert.Contains(">80</span></span>", user.Get(list + "?cid=" + cid));
+                string sizes = user.Get(list + "?cid=" + cid);
+                Assert.Contains(">S</span>", sizes);
+                Assert.Contains(">M</span>", sizes);
+                Assert.Contains(">80</span></span>", sizes);
                 string s = Row("select id from mx_prosize where name=@v", "S,80,60"), m = Row("select id from mx_prosize where name=@v", "M,90,65");
 
                 Assert.Contains("value=\"80\"", user.Get(edit + "?id=" + s + "&cid=" + cid));

@@ -245,7 +245,7 @@ namespace QuameLor.Tests
         }
 
         [Fact]
-        public void S03_TheForumLinkSignsNoOneInWhileTheForumIsOff()
+        public void S03_TheForumLinkSignsAMemberInOnlyOnceTheForumIsOpened()
         {
             using (var owner = new Browser())
                 owner.SignUpAndSignInAsMember("s03");
@@ -254,6 +254,17 @@ namespace QuameLor.Tests
                 Assert.Equal("", user.Get("/filehandle/Forum.DNT.ashx?action=login&user_name=s03"));
                 Assert.Contains("登录</a>", Welcome(user));
             }
+            using (var admin = Browser.SignedInAdmin())
+                try
+                {
+                    Assert.Contains("操作成功", admin.PostBack("/admin/systeminfo/site_setting.aspx", "btnSubmit", "ckbCloseBBS", ""));
+                    using (var user = new Browser())
+                    {
+                        user.Get("/filehandle/Forum.DNT.ashx?action=login&user_name=s03");
+                        Assert.Contains("您好，s03。", Welcome(user));
+                    }
+                }
+                finally { admin.PostBack("/admin/systeminfo/site_setting.aspx", "btnSubmit", "ckbCloseBBS", "on"); }
         }
 
         [Fact]

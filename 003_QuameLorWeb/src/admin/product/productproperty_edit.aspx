@@ -2,6 +2,23 @@
 
 <%@ Register TagPrefix="FCKeditorV2" Namespace="FredCK.FCKeditorV2" Assembly="FredCK.FCKeditorV2" %>
 
+<asp:Content ID="Content1" ContentPlaceHolderID="head" runat="server">
+    <script type="text/javascript">
+        // 第二个类型列表：选中的类型填入属性类型，多行文本和编辑器类型（4、5）没有数据范围，隐藏该行
+        function showdiv() {
+            var t = document.getElementById('sltype').value;
+            document.getElementById('ddlType').value = t;
+            document.getElementById('trDatavalue').style.display = t == '4' || t == '5' ? 'none' : '';
+        }
+
+        // Mono 的多行 TextBox 在文字前写出缩进（一个 Tab），去掉它，免得每次保存都加在第一个值前
+        document.addEventListener('DOMContentLoaded', function () {
+            var box = document.getElementById('txtDataValue');
+            box.value = box.value.replace(/^\t/, '');
+        });
+    </script>
+</asp:Content>
+
 <asp:Content ID="Content2" ContentPlaceHolderID="workspace" runat="server">
     <div id="iframe_page">
         <div class="iframe_content">
@@ -115,7 +132,7 @@
                                     属性数据范围:
                                 </td>
                                 <td>
-                                    <asp:TextBox ID="txtDataValue" runat="server" CssClass="input" MaxLength="255" Width="300px"></asp:TextBox>
+                                    <asp:TextBox ID="txtDataValue" runat="server" CssClass="input" MaxLength="255" Width="300px" TextMode="MultiLine" Rows="5"></asp:TextBox>
                                 </td>
                             </tr>
                         </table>
