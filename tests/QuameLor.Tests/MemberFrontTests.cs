@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Net;
+using System.Text.RegularExpressions;
 using QuameLor.Common.DataBase;
 using Xunit;
 using static QuameLor.Tests.Database;
@@ -41,6 +42,9 @@ namespace QuameLor.Tests
             {
                 Assert.Contains("恭喜您，发起团购成功，待审核。');location.href='/product/product_groupbuy_content.aspx?q_productid=3'", StartGroupBuy(user, "f08团购"));
                 string sid = One("select id from mx_product_sendgroupbuyinfo where title=@v and state=0", "f08团购");
+                const string groupBuyPage = "/product/product_groupbuy_content.aspx?q_productid=3";
+                Assert.DoesNotContain("id=\"groupbuy" + sid + "\"", user.Get(groupBuyPage));
+                Execute("update mx_product_sendgroupbuyinfo set state=1 where id=@v", sid);
                 Assert.True(File.Exists(site.SitePath(One("select images from mx_product_sendgroupbuyinfo where title=@v", "f08团购"))));
 
                 Execute("insert into mx_productintegratepurchase(productid,productName,deposit,count) values(3,@v,50,10)", "f08");
@@ -49,7 +53,9 @@ namespace QuameLor.Tests
                 try
                 {
                     decimal deposit = Convert.ToDecimal(SQLServerHelper.GetSingle("select deposit from mx_productintegratepurchase where productid=3"));
-                    Assert.Contains("恭喜,报名成功..", SignUpForGroupBuy(user, sid));
+                    Match form = Regex.Match(user.Get(groupBuyPage), "<div class=\"groupbuy\" id=\"groupbuy" + sid + "\">.*?<form action=\"([^\"]+)\".*?</form>", RegexOptions.Singleline);
+                    Assert.Contains("恭喜,报名成功..", user.Submit(form.Groups[1].Value, form.Value, null, null, "txtName", "小李", "txtSignUp", "2", "txtTel", "139"));
+                    Assert.Equal("小李", One("select name from mx_groupbuy_onlinesignupinfo where sid=@v and signupcount=2 and sex=1 and tel='139'", sid));
                     Assert.Equal(120 - deposit, Convert.ToDecimal(One("select Capital from mx_memberaccount where UserId=@v", "f08m")));
                     Assert.Equal(deposit, Convert.ToDecimal(One("select TicketCount from mx_userinfonote where Username=@v and Causation='团购在线报名扣除保证金'", "f08m")));
                     Assert.Equal("1", One("select count(*) from mx_groupbuy_onlinesignupinfo where sid=@v", sid));

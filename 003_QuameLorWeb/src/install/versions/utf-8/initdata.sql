@@ -53,6 +53,7 @@ INSERT INTO [mx_mouldinfo] ([Name], [MouldType], [WebPagePath], [Description], [
 INSERT INTO [mx_mouldinfo] ([Name], [MouldType], [WebPagePath], [Description], [Stat]) VALUES ('pro_proindex_photo', 1, 'pro_proindex_photo.html', N'画册图片', 1);
 INSERT INTO [mx_mouldinfo] ([Name], [MouldType], [WebPagePath], [Description], [Stat]) VALUES ('Integral', 1, 'integral.html', N'积分商品', 1);
 INSERT INTO [mx_mouldinfo] ([Name], [MouldType], [WebPagePath], [Description], [Stat]) VALUES ('product_auction_agreement', 1, 'product_auction_agreement.html', N'拍卖商品', 1);
+INSERT INTO [mx_mouldinfo] ([Name], [MouldType], [WebPagePath], [Description], [Stat]) VALUES ('product_groupbuy_content', 1, 'product_groupbuy_content.html', N'商品团购', 1);
 INSERT INTO [mx_mouldinfo] ([Name], [MouldType], [WebPagePath], [Description], [Stat]) VALUES ('ShoppingCart', 3, 'shoppingcart.html', N'购物车', 1);
 INSERT INTO [mx_mouldinfo] ([Name], [MouldType], [WebPagePath], [Description], [Stat]) VALUES ('ShoppingForm', 3, 'shoppingform.html', N'一页结算', 1);
 /* mx_memberrank: the default member rank (UserGroup 1); Discount is a percent */
