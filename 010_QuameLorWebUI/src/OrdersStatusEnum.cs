@@ -63,11 +63,11 @@ namespace QuameLor.Web.UI
         }
 
         /// <summary>
-        /// 付款状态的显示文字
+        /// 付款状态的显示文字（4 的名称 Payment 由支付宝返回页沿用，显示为“支付宝付款”）
         /// </summary>
         public string PaymentStatus(int status)
         {
-            return GetName(typeof(PaymentStatu), status);
+            return status == (int)PaymentStatu.Payment ? "支付宝付款" : GetName(typeof(PaymentStatu), status);
         }
 
         /// <summary>

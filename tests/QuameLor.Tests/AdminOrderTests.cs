@@ -34,7 +34,7 @@ namespace QuameLor.Tests
         }
 
         [Fact]
-        public void A20_AFrontOrderIsFoundByDateAndStatusConfirmedPaidInCashDispatchedAndFinishedWithPointsAndRank()
+        public void A20_AFrontOrderIsFoundByDateAndStatusConfirmedPaidInCashDispatchedShippedSignedForAndFinishedWithPointsAndRank()
         {
             SQLServerHelper.ExecuteSql("insert into mx_memberrank(Name,Discount,Priority) values (N'a20银牌',100,500)");
             SQLServerHelper.ExecuteSql("insert into mx_memberrank(Name,Discount,Priority,FastToBe) values (N'a20金牌',100,1000,1)");
@@ -54,14 +54,18 @@ namespace QuameLor.Tests
                     Assert.Contains("输入的金额错误！", admin.PostBack(cash, "lbtnSave", "rdPayTyep", "货到付款", "txtGatheringMoney", "209"));
                     Assert.Contains(Ok, admin.PostBack(cash, "lbtnSave", "rdPayTyep", "货到付款", "txtGatheringMoney", "199"));
                     Assert.Equal("ok", admin.Post(List, "Option", "dis", "OId", id, "OrderId", order));
+                    // 发货 on the info page opens order_consignment; the member then signs for the order
+                    Assert.Contains("href=\"order_consignment.aspx?OrderId=" + id + "\"", admin.Get(Order + "order_order_info.aspx?OrderId=" + id));
+                    Assert.Contains("alert('操作成功，订单已经发货。')", admin.PostBack(Order + "order_consignment.aspx?OrderId=" + id, "lbtnSave"));
+                    Assert.Equal("ok", member.Post("/membercenter/OrderDetail.aspx", "Option", "confirm", "id", id));
                     Assert.Equal("ok", admin.Post(List, "Option", "over", "OId", id, "OrderId", order));
 
                     string info = admin.Get(Order + "order_order_info.aspx?OrderId=" + id);
                     Assert.Contains("'>a20m</a>", info);
                     Assert.Contains("<td>a20m</td><td>" + today + "</td><td>货到付款</td>", info);
                     var log = Regex.Matches(info, "<td>admin\\(管理员\\)</td><td>([^<]+)</td>").Cast<Match>().Select(m => m.Groups[1].Value);
-                    Assert.Equal(new[] { "交易完成", "配货中", "已经付款", "已确认" }, log);
-                    Assert.Equal("3,1,1", One("select convert(varchar(9),OrderStatus)+','+convert(varchar(9),PaymentStatus)+','+convert(varchar(9),OgisticsStatus) from mx_orders where OrderId=@v", order));
+                    Assert.Equal(new[] { "交易完成", "已发货", "配货中", "已经付款", "已确认" }, log);
+                    Assert.Equal("3,1,5", One("select convert(varchar(9),OrderStatus)+','+convert(varchar(9),PaymentStatus)+','+convert(varchar(9),OgisticsStatus) from mx_orders where OrderId=@v", order));
                     // 1 for the sign-in, 20 for the order
                     Assert.Equal("21," + One("select Id from mx_memberrank where Name=@v", "a20金牌"),
                         One("select convert(varchar(20),convert(int,Points))+','+convert(varchar(9),UserGroup) from mx_memberaccount where UserId=@v", "a20m"));
@@ -123,9 +127,13 @@ namespace QuameLor.Tests
                 foreach (string page in new[] { "order_modify", "order_order_TelSend" })
                 {
                     string path = Order + page + ".aspx?OrderId=" + id;
-                    Assert.Contains("操作失败！请选择省市区。", admin.PostBack(path, W + "lbtnSave", W + "ddlProvince", "1"));
-                    Assert.Contains("操作成功，已保存该信息！", admin.PostBack(path, W + "lbtnSave", W + "txtConsigneeName", page,
-                        W + "ddlProvince", "1", W + "ddlCity", "2", W + "ddlBorough", "4", W + "rdInvoice", "1"));
+                    string refused = admin.PostBack(path, W + "lbtnSave", W + "ddlProvince", "1"), saved = admin.PostBack(path, W + "lbtnSave", W + "txtConsigneeName", page,
+                        W + "ddlProvince", "1", W + "ddlCity", "2", W + "ddlBorough", "4", W + "rdInvoice", "1");
+                    Assert.Contains("操作失败！请选择省市区。", refused);
+                    Assert.Contains("操作成功，已保存该信息！", saved);
+                    // each answer fills the area lists once: the refused one so that they can be corrected, the saved one with the saved area
+                    Assert.Single(Regex.Matches(refused, "GetCity\\('ddlBorough'").Cast<Match>());
+                    Assert.Equal(new[] { "GetCity('ddlBorough','2','4')" }, Regex.Matches(saved, "GetCity\\('ddlBorough'[^)]*\\)").Cast<Match>().Select(m => m.Value));
                     Assert.Equal(page + "|1,2,4|1", One("select ConsigneeName+'|'+ConsigneeProvince+'|'+convert(varchar(9),Invoice) from mx_orders where OrderId=@v", order));
                 }
                 Assert.Equal("2", One("select count(*) from mx_ordersoperation where OperationType=N'修改订单' and OrdersId=@v", order));
@@ -140,6 +148,9 @@ namespace QuameLor.Tests
             {
                 string order = Member(member, "a20b", 1, "纯棉圆领T恤", 59, 0), id = One("select Id from mx_orders where OrderId=@v", order);
                 string bank = Order + "order_bank_pay.aspx?OrderId=" + id;
+                // a confirmed bank-transfer order links its remittance page
+                Assert.Equal("ok", admin.Post(List, "Option", "confirm", "OId", id, "OrderId", order));
+                Assert.Contains("href=\"order_bank_pay.aspx?OrderId=" + id + "\"", admin.Get(Order + "order_order_info.aspx?OrderId=" + id));
                 Assert.Contains("输入的金额大于了订单总额！", admin.PostBack(bank, "lbtnSave", "txtRemittanceMoney", "70", "txtBosomNote", "b"));
                 Assert.Contains(Ok, admin.PostBack(bank, "lbtnSave", "txtRemittanceMoney", "60", "txtPresentTick", "5", "txtBosomNote", "b"));
                 Assert.Equal("0", One("select PaymentStatus from mx_orders where OrderId=@v", order));

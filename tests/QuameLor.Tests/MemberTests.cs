@@ -175,7 +175,7 @@ namespace QuameLor.Tests
         }
 
         [Fact]
-        public void M07_AnOrderWaitingForPaymentIsShownAndCancelledOnlyByItsMember()
+        public void M07_AnOrderWaitingForPaymentIsShownAndCancelledOnlyByItsMemberAndAShippedOneIsSignedFor()
         {
             using (var user = new Browser())
             using (var other = new Browser())
@@ -199,6 +199,13 @@ namespace QuameLor.Tests
                 Assert.Equal("err", user.Post("/membercenter/ordserquery.aspx", "Option", "cancel", "id", id));
                 Assert.Equal(5, Convert.ToInt32(One("select OrderStatus from mx_orders where UserId=@v", "m07")));
                 Assert.Contains("无效", user.Get("/membercenter/ordserquery.aspx"));
+
+                // paid and shipped, as order_consignment leaves it: the member signs for it on its detail
+                Execute("insert into mx_orders(OrderId,UserId,OrderStatus,PaymentStatus,OgisticsStatus,ConsigneeProvince) values ('MX-M07S',@v,1,1,2,'1,4,7')", "m07");
+                string shipped = One("select Id from mx_orders where OrderId=@v", "MX-M07S");
+                Assert.Contains("onclick=\"ConfirmOrder(" + shipped + ")\">我要签收</a>", user.Get("/membercenter/OrderDetail.aspx?q_orderId=" + shipped));
+                Assert.Equal("ok", user.Post("/membercenter/OrderDetail.aspx", "Option", "confirm", "id", shipped));
+                Assert.Contains("物流状态：已签收", user.Get("/membercenter/OrderDetail.aspx?q_orderId=" + shipped));
             }
         }
 

@@ -346,6 +346,7 @@ namespace QuameLor.Web.admin.order
                 // The controls are rebound and the order is reloaded, so the page shows the values
                 // as saved.
                 DeliverBind();
+                lblScript.Text = string.Empty; // the area script kept since the last load gives way to the saved area
                 OrderInfo(model.Id);
                 OrdersProduct(model.Id);
                 ltlMsg.Text = "操作成功，已保存该信息！";

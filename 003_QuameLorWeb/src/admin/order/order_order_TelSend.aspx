@@ -48,7 +48,7 @@
         <tr><td>使用积分:</td><td><asp:Label ID="lbParvalueAndInte" runat="server"></asp:Label></td>
             <td>备注:</td><td><asp:TextBox ID="txtRemark" runat="server" TextMode="MultiLine"></asp:TextBox></td></tr>
     </table>
-    <script type="text/javascript"><asp:Literal ID="lblScript" runat="server" EnableViewState="false"></asp:Literal></script>
+    <script type="text/javascript"><asp:Literal ID="lblScript" runat="server"></asp:Literal></script>
     <h4>订单商品</h4>
     <asp:Literal ID="litData" runat="server"></asp:Literal>
     <asp:Literal ID="lblMoneyList" runat="server"></asp:Literal>

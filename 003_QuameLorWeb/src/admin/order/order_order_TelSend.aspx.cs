@@ -324,6 +324,7 @@ namespace QuameLor.Web.admin.order
                 // Rebinding reloads the saved order, which also recomputes display mode and the
                 // Session template.
                 DeliverBind();
+                lblScript.Text = string.Empty; // the area script kept since the last load gives way to the saved area
                 OrderInfo(xx.Id);
                 OrdersProduct(xx.Id);
 

@@ -14,6 +14,7 @@
                     <asp:HyperLink ID="hlRefundment" runat="server" Enabled="False">退款</asp:HyperLink>
                     <asp:HyperLink ID="hlSign" runat="server" Enabled="False">客户签收</asp:HyperLink>
                     <asp:HyperLink ID="hlCash" runat="server" Enabled="False">现金收款</asp:HyperLink>
+                    <asp:HyperLink ID="hlBankPay" runat="server" Enabled="False">银行收款</asp:HyperLink>
                     <asp:HyperLink ID="hlSquare" runat="server" Enabled="False">完成交易</asp:HyperLink>
                     <asp:HyperLink ID="hlCancelConfirm" runat="server">取消订单</asp:HyperLink>
                     <asp:Label ID="lblEarnings" runat="server"></asp:Label></li>

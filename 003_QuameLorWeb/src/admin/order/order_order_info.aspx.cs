@@ -777,6 +777,16 @@ namespace QuameLor.Web.admin.order
                             {
                                 OptionOgisticsStatus(OgisticsStatus, PaymentStatus, id, OrderIds);
                             }
+                            else if (PaymentStatus.Equals(0))
+                            {
+                                //会员以线下支付的订单未付款时，登记银行汇款
+                                QuameLor.Model.SystemInfo.TerraceManage terrace = new QuameLor.BLL.SystemInfo.TerraceManage().GetModelById(PaymentType);
+                                if (terrace != null && terrace.Tmgarden != "1" && new QuameLor.BLL.Member.MemberAccount().Exists(orderModel.UserId))
+                                {
+                                    hlBankPay.Enabled = true;
+                                    hlBankPay.NavigateUrl = "order_bank_pay.aspx?OrderId=" + id;
+                                }
+                            }
                         break;
                     }
                 case 2:

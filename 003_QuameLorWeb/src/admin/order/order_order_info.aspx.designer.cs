@@ -14,6 +14,7 @@ namespace QuameLor.Web.admin.order
         protected global::System.Web.UI.WebControls.HyperLink hlRefundment;
         protected global::System.Web.UI.WebControls.HyperLink hlSign;
         protected global::System.Web.UI.WebControls.HyperLink hlCash;
+        protected global::System.Web.UI.WebControls.HyperLink hlBankPay;
         protected global::System.Web.UI.WebControls.HyperLink hlSquare;
         protected global::System.Web.UI.WebControls.HyperLink hlCancelConfirm;
         protected global::System.Web.UI.WebControls.HiddenField hidOId;

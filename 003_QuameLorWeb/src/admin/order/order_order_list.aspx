@@ -49,7 +49,7 @@
                     <asp:ListItem Value="1">付款</asp:ListItem>
                     <asp:ListItem Value="2">付款中</asp:ListItem>
                     <asp:ListItem Value="3">已付清</asp:ListItem>
-                    <asp:ListItem Value="4">Payment</asp:ListItem>
+                    <asp:ListItem Value="4">支付宝付款</asp:ListItem>
                     <asp:ListItem Value="5">已付款</asp:ListItem>
                 </asp:DropDownList>
                 物流状态: <asp:DropDownList ID="w_d_OgisticsStatus" runat="server">

@@ -409,7 +409,7 @@ namespace QuameLor.Web.admin.order
             builder.Append("<select onchange=\"getPaymentStatuSelect(this," + id.ToString() + ",'" + orderId + "')\">");
             foreach (OrdersStatusEnum.PaymentStatu item in System.Enum.GetValues(typeof(OrdersStatusEnum.PaymentStatu)))
             {
-                builder.Append(string.Format("<option value=\"{0}\"{2}>{1}</option>", (int)item, item.ToString(), status == (int)item ? " selected=\"selected\"" : ""));
+                builder.Append(string.Format("<option value=\"{0}\"{2}>{1}</option>", (int)item, new OrdersStatusEnum().PaymentStatus((int)item), status == (int)item ? " selected=\"selected\"" : ""));
             }
             builder.Append("</select>");
             return builder.ToString();
