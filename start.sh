@@ -40,6 +40,8 @@ cp -a "$top/003_QuameLorWeb/src/." "$RUN/site/"
 rm -f "$RUN/site/Web.config"; ln -s ../Web.config "$RUN/site/Web.config"
 # the forum's install (stand-in: stubs/Forum.DNT) as ~/Forum.DNT/; opening or closing the forum writes into it, so it is kept
 [ -d "$RUN/site/Forum.DNT" ] || cp -r "$top/stubs/Forum.DNT" "$RUN/site/Forum.DNT"
+# its REST server (services/restserver.aspx) is code, not settings: copied at each start
+cp -r "$top/stubs/Forum.DNT/services" "$RUN/site/Forum.DNT/"
 sed -i "s/127\.0\.0\.1,[0-9]*/127.0.0.1,$SQL_PORT/; s/\(key=\"SmtpPort\" value=\"\)[0-9]*/\1$SMTP_PORT/" "$RUN/Web.config" "$RUN/site/Forum.DNT/DNT.config"
 
 dotnet "$top/stubs/SqlServer/bin/Debug/net10.0/SqlServerStandIn.dll" --port "$SQL_PORT" --data "$RUN/db" > "$RUN/logs/sql.log" 2>&1 &

@@ -1,6 +1,8 @@
 using System;
+using System.Data.SqlClient;
 using System.Text.RegularExpressions;
 using QuameLor.Common.Common;
+using QuameLor.Common.DataBase;
 using Xunit;
 using static QuameLor.Tests.Database;
 
@@ -252,7 +254,7 @@ namespace QuameLor.Tests
         }
 
         [Fact]
-        public void S03_TheForumLinkSignsAMemberInOnlyOnceTheForumIsOpened()
+        public void S03_TheForumLinkSignsAMemberInOnlyOnceTheForumIsOpened_ThenSignUpAndTheHomePageGoThroughTheForum()
         {
             using (var owner = new Browser())
                 owner.SignUpAndSignInAsMember("s03");
@@ -264,11 +266,30 @@ namespace QuameLor.Tests
             using (var admin = Browser.SignedInAdmin())
                 try
                 {
-                    Assert.Contains("操作成功", admin.PostBack("/admin/systeminfo/site_setting.aspx", "btnSubmit", "ckbCloseBBS", ""));
+                    Assert.Contains("操作成功", admin.PostBack("/admin/systeminfo/site_setting.aspx", "btnSubmit",
+                        "txtBbsPath", "http://127.0.0.1:" + TestStack.SitePort + "/Forum.DNT/", "ckbCloseBBS", ""));
                     using (var user = new Browser())
                     {
                         user.Get("/filehandle/Forum.DNT.ashx?action=login&user_name=s03");
                         Assert.Contains("您好，s03。", Welcome(user));
+                    }
+                    // sign-up registers the member with the forum first; the home page lists the forum's boards and topics
+                    using (var user = new Browser())
+                    {
+                        user.SignUpAndSignInAsMember("s03forum");
+                        Assert.Contains("您好，s03forum。", Welcome(user));
+                    }
+                    using (var forum = new SqlConnection(new SqlConnectionStringBuilder(SQLServerHelper.Connection.ConnectionString) { InitialCatalog = "dnt" }.ConnectionString))
+                    {
+                        forum.Open();
+                        Assert.Equal(1, Convert.ToInt32(new SqlCommand("select count(*) from dnt_users where username='s03forum'", forum).ExecuteScalar()));
+                        new SqlCommand("insert into dnt_forums(name) values (N'S03版块'); insert into dnt_topics(fid,title,poster) values (scope_identity(),N'S03主题','s03forum')", forum).ExecuteNonQuery();
+                    }
+                    using (var user = new Browser())
+                    {
+                        string home = user.Get("/");
+                        Assert.Contains("S03版块", home);
+                        Assert.Contains("S03主题", home);
                     }
                 }
                 finally { admin.PostBack("/admin/systeminfo/site_setting.aspx", "btnSubmit", "ckbCloseBBS", "on"); }
