@@ -58,7 +58,7 @@ namespace QuameLor.Tests
                 DataRow o = FirstRow("select Id, UserId, FactPrice, PaymentType, Courier, ConsigneeName from mx_orders where OrderId=@v", order);
                 Assert.Equal(new object[] { "127.0.0.1" + guest.Cookie("quamelor_visitor"), 187m, bank, "普通快递", "张三" }, o.ItemArray.Skip(1).ToArray());
                 DataRow p = FirstRow("select ProId, ProNum, ProYardage, ProPrice from mx_orderproduct where OrderId=@v", o["Id"].ToString());
-                Assert.Equal(new object[] { 1, 3m, "L", 59m }, p.ItemArray);
+                Assert.Equal(new object[] { 1, 3, "L", 59m }, p.ItemArray);
                 Assert.Contains("购物车中没有商品", guest.Get(Cart));
             }
         }

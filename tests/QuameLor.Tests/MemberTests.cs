@@ -186,6 +186,8 @@ namespace QuameLor.Tests
                 Execute("insert into mx_orders(OrderId,UserId,OrderStatus,PaymentStatus,PaymentType,TotalPrice,FactPrice,ConsigneeName,ConsigneeProvince,ConsigneeAddress) " +
                     "values ('MX-M07',@v,0,0,'2',59,69,'张三','1,4,7','长安街1号')", "m07");
                 string id = One("select Id from mx_orders where UserId=@v", "m07");
+                // a line of 轻便跑步鞋, which gives 20 points, as checkout writes it
+                Execute("insert into mx_orderproduct(OrderId,ProId,ProName,ProPrice,ProNum,ParvalueAndInte) values(@v,3,'轻便跑步鞋',199,1,'-20')", id);
 
                 string list = user.Get("/membercenter/ordserquery.aspx");
                 Assert.Contains("MX-M07", list);
@@ -193,6 +195,10 @@ namespace QuameLor.Tests
                 string detail = user.Get("/membercenter/OrderDetail.aspx?q_orderId=" + id);
                 Assert.Contains("订单 MX-M07", detail);
                 Assert.Contains("北京-北京市-东城区", detail);
+                Assert.Contains("付款状态：未付款", detail);
+                Assert.Contains("<td>￥199.00+-20积分</td><td>1</td>", detail);
+                using (var admin = Browser.SignedInAdmin())
+                    Assert.Contains("<td>￥199.00+-20积分</td><td>1</td>", admin.Get("/admin/order/order_order_TelSend.aspx?OrderId=" + id));
 
                 Assert.Equal("err", other.Post("/membercenter/ordserquery.aspx", "Option", "cancel", "id", id));
                 Assert.Equal("ok", user.Post("/membercenter/ordserquery.aspx", "Option", "cancel", "id", id));
@@ -203,7 +209,9 @@ namespace QuameLor.Tests
                 // paid and shipped, as order_consignment leaves it: the member signs for it on its detail
                 Execute("insert into mx_orders(OrderId,UserId,OrderStatus,PaymentStatus,OgisticsStatus,ConsigneeProvince) values ('MX-M07S',@v,1,1,2,'1,4,7')", "m07");
                 string shipped = One("select Id from mx_orders where OrderId=@v", "MX-M07S");
-                Assert.Contains("onclick=\"ConfirmOrder(" + shipped + ")\">我要签收</a>", user.Get("/membercenter/OrderDetail.aspx?q_orderId=" + shipped));
+                string paid = user.Get("/membercenter/OrderDetail.aspx?q_orderId=" + shipped);
+                Assert.Contains("onclick=\"ConfirmOrder(" + shipped + ")\">我要签收</a>", paid);
+                Assert.Contains("付款状态：付款", paid);
                 Assert.Equal("ok", user.Post("/membercenter/OrderDetail.aspx", "Option", "confirm", "id", shipped));
                 Assert.Contains("物流状态：已签收", user.Get("/membercenter/OrderDetail.aspx?q_orderId=" + shipped));
             }

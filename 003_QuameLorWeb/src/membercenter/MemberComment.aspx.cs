@@ -214,13 +214,14 @@ namespace QuameLor.Web.membercenter
         private string GetListStar(int score)
         {
             StringBuilder strQuans = new StringBuilder();
+            string picpath = sp.DummyPaht + sp.WebSiteTemplatePath.TrimEnd('/', '\\') + "/";
             for (int i = 0; i < score; i++)
             {
-                strQuans.Append(@"<img src=""{#PelneLorRivetTag*模板方案路径#}/images/list09.gif"" width=""13"" height=""13"" />");
+                strQuans.Append(@"<img src=""" + picpath + @"/images/list09.gif"" width=""13"" height=""13"" />");
             }
             for (int j = 0; j < 5-score; j++)
             {
-                strQuans.Append(@"<img src=""{#PelneLorRivetTag*模板方案路径#}/images/list10.gif"" width=""13"" height=""13"" />");
+                strQuans.Append(@"<img src=""" + picpath + @"/images/list10.gif"" width=""13"" height=""13"" />");
             }
             return strQuans.ToString();
         }

@@ -177,7 +177,7 @@ namespace QuameLor.Web.membercenter
                         Tv.Assign("OrderStatue", ordersStatus);
                     }                    
                     Tv.Assign("LogisticsStatus", orderStatus.OgisticsStatu(model.OgisticsStatus));
-                    Tv.Assign("Payment", orderStatus.OgisticsStatu(model.PaymentStatus));
+                    Tv.Assign("Payment", orderStatus.PaymentStatus(model.PaymentStatus));
                     Tv.Assign("PaymentMode", PaymentType(model.PaymentType));
                     Tv.Assign("OrderTotalSumPrice", String.Format("{0:c2}", model.TotalPrice).ToString());
                     Tv.Assign("Carriage", String.Format("{0:c2}", model.Carriage).ToString());

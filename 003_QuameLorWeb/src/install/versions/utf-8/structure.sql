@@ -923,7 +923,7 @@ CREATE TABLE [mx_orderproduct] (
 	[ProImg] nvarchar(500) NOT NULL DEFAULT '',
 	[ProClass] nvarchar(100) NOT NULL DEFAULT '',
 	[ProPrice] decimal(18,2) NOT NULL DEFAULT 0,
-	[ProNum] decimal(18,2) NOT NULL DEFAULT 1,
+	[ProNum] int NOT NULL DEFAULT 1,
 	[ProColor] nvarchar(200) NOT NULL DEFAULT '',
 	[ProYardage] nvarchar(200) NOT NULL DEFAULT '',
 	[ProOtherPara] nvarchar(500) NOT NULL DEFAULT '',
