@@ -214,7 +214,7 @@ namespace QuameLor.Web.membercenter
         private string GetListStar(int score)
         {
             StringBuilder strQuans = new StringBuilder();
-            string picpath = sp.DummyPaht + sp.WebSiteTemplatePath.TrimEnd('/', '\\') + "/";
+            string picpath = sp.DummyPaht + sp.WebSiteTemplatePath.TrimEnd('/', '\\');
             for (int i = 0; i < score; i++)
             {
                 strQuans.Append(@"<img src=""" + picpath + @"/images/list09.gif"" width=""13"" height=""13"" />");
