@@ -82,6 +82,23 @@ namespace QuameLor.Tests
         }
 
         [Fact]
+        public void A20_AnOrderFinishedOnItsInfoPageAwardsItsPointsAndKeepsTheMembersPassword()
+        {
+            using (var member = new Browser())
+            using (var admin = Browser.SignedInAdmin())
+            {
+                string order = Member(member, "a20i", 3, "轻便跑步鞋", 199, 20), id = One("select Id from mx_orders where OrderId=@v", order);
+                Assert.Contains("操作成功，订单已完成交易。", admin.Get(Order + "order_order_info.aspx?option=over&OrderId=" + id + "&OId=" + order));
+                Assert.Equal("21", One("select convert(varchar(20),convert(int,Points)) from mx_memberaccount where UserId=@v", "a20i"));
+                using (var again = new Browser())
+                {
+                    again.SignInAsMember("a20i", Browser.MemberPassword);
+                    Assert.Contains("您好，a20i。", again.Get("/filehandle/JsonUserLoginInfo.ashx"));
+                }
+            }
+        }
+
+        [Fact]
         public void A20_ACancelledOrderGetsTheCancelMailInTheSink()
         {
             using (var member = new Browser())

@@ -199,6 +199,7 @@ namespace QuameLor.Web.admin.order
                         if (ordersModel.WhetherCouAndinte != "" && ordersModel.WhetherCouAndinte != "0")
                         {
                             //返还积分
+                            memberModel.PassWord = "";
                             memberModel.Points = memberModel.Points + decimal.Parse(ordersModel.WhetherCouAndinte);
                             memberBll.Update(memberModel);
                             
