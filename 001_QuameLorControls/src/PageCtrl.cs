@@ -498,10 +498,11 @@ namespace QuameLor.Controls
 			{
 				// If the filter changed since the last bind, the new settings are saved before
 				// they are read back, so the new query is not overwritten by the old one.
-				if(SelectWhere == ViewState["SelectWhere"].ToString())
+				if(SelectWhere == (string)ViewState["SelectWhere"])
 					GetPostBackValue();
 				else
 				{
+					ViewState["SelectWhere"] = this.SelectWhere;
 					SetPostBackValue();
 					GetPostBackValue();
 				}
@@ -584,7 +585,7 @@ namespace QuameLor.Controls
 		{
 			// Settings are only re-saved on page 1 or when the filter differs from the saved one,
 			// so paging through results keeps the original query.
-			if(!(this.CurPageIndex > 1 && SelectWhere == ViewState["SelectWhere"].ToString()))
+			if(!(this.CurPageIndex > 1 && SelectWhere == (string)ViewState["SelectWhere"]))
 			{
 				// The full query settings are stored only at page 1 with a non-empty table name;
 				// otherwise only the page index is updated.
@@ -616,7 +617,7 @@ namespace QuameLor.Controls
 			DataKeyField = ViewState["DataKeyField"].ToString();
 			PageSize = int.Parse(ViewState["PageSize"].ToString());
 			BindToDataGrid = ViewState["BindToDataGrid"].ToString();
-			SelectWhere = ViewState["SelectWhere"].ToString();
+			SelectWhere = (string)ViewState["SelectWhere"];
 			SortField = ViewState["SortField"].ToString();
 			CurPageIndex = int.Parse(ViewState["CurPageIndex"].ToString());
 		}
