@@ -35,7 +35,7 @@ namespace QuameLor.TemplateAction
                         discount = System.Convert.ToDouble(model1.Discount.ToString());
                     }
                     string[] strings = discountprice.Split('|');
-                    if (strings.Length > 0)
+                    if (strings.Length > 1)
                     {
                         for (int i = 0; i < strings.Length - 1; i++)
                         {
@@ -55,7 +55,7 @@ namespace QuameLor.TemplateAction
                             }
                         }
                     }
-                    else
+                    else if (model1 != null)
                     {
                         pricing = price * discount / 100;
                     }
@@ -105,17 +105,16 @@ namespace QuameLor.TemplateAction
                     if (!string.IsNullOrEmpty(oldpra[0]))
                     {
                         // 查询连接符中是否存在将要替换的参数
-                        if (query.IndexOf(oldpra[0]) > -1)
+                        if (Array.Exists(newpra, p => p.Split('=')[0] == oldpra[0]))
                         {
                             for (int i = 0; i < newpra.Length; i++)
                             {
                                 //显示地址栏就是数组里的值了
-                                if (newpra[i].IndexOf(oldpra[0]) > -1)
+                                if (newpra[i].Split('=')[0] == oldpra[0])
                                 {
-                                    // 旧的参数
-                                    string oldvalue = newpra[i].ToString();
                                     // 新的参数
-                                    query = query.Replace(oldvalue, pra);
+                                    newpra[i] = pra;
+                                    query = string.Join("&", newpra);
                                 }
                             }
                         }
@@ -174,17 +173,16 @@ namespace QuameLor.TemplateAction
                     if (!string.IsNullOrEmpty(oldpra[0]))
                     {
                         // 查询连接符中是否存在将要替换的参数
-                        if (query.IndexOf(oldpra[0]) > -1)
+                        if (Array.Exists(newpra, p => p.Split('=')[0] == oldpra[0]))
                         {
                             for (int i = 0; i < newpra.Length; i++)
                             {
                                 //显示地址栏就是数组里的值了
-                                if (newpra[i].IndexOf(oldpra[0]) > -1)
+                                if (newpra[i].Split('=')[0] == oldpra[0])
                                 {
-                                    // 旧的参数
-                                    string oldvalue = newpra[i].ToString();
                                     // 新的参数
-                                    query = query.Replace(oldvalue, pra);
+                                    newpra[i] = pra;
+                                    query = string.Join("&", newpra);
                                 }
                             }
                         }
