@@ -79,7 +79,10 @@ namespace QuameLor.TemplateAction.Data
                 {
                     temp.Add("State=1");
                 }
-                list.Add(string.Join(key.Contains(",") ? " AND " : " OR ", temp.ToArray()));
+                if (temp.Count > 0)
+                {
+                    list.Add("(" + string.Join(key.Contains(",") ? " AND " : " OR ", temp.ToArray()) + ")");
+                }
             }
             if (!string.IsNullOrEmpty(keyword))
             {
