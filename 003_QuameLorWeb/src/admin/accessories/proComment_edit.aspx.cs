@@ -42,6 +42,7 @@ namespace QuameLor.Web.admin.accessories
             model.compex = Convert.ToInt32(ddlCompex.SelectedValue);
             model.outward = Convert.ToInt32(ddlOutWard.SelectedValue);
             model.cosy = Convert.ToInt32(ddlCosy.SelectedValue);
+            model.aboutsize = Convert.ToInt32(ddlSize.SelectedValue);
             model.title = txtTitle.Text;
             model.body = txtBody.Text;
             model.isindex = Convert.ToInt32(rabIndex.SelectedValue);
