@@ -108,10 +108,14 @@ namespace QuameLor.Web.admin.accessories
         /// <param name="id"></param>
         private void Del(string id)
         {
-            amodel = abll.GetModelByID(Convert.ToInt32(bll.GetModelByID(Convert.ToInt32(id)).askId));
+            QuameLor.Model.Product.ProAskReply model = bll.GetModelByID(Convert.ToInt32(id));
+            amodel = abll.GetModelByID(Convert.ToInt32(model.askId));
             int replyCount = amodel.replyCount;
-            amodel.replyCount = replyCount - 1;
-            abll.Amend(amodel);
+            if (model.State != 0)
+            {
+                amodel.replyCount = replyCount - 1;
+                abll.Amend(amodel);
+            }
             bll.Delete(id);
             Response.Write("ok");
         }
