@@ -70,10 +70,10 @@ namespace QuameLor.Web.admin.accessories
         {
             string[] t = strContent.Split(',');
             string strResult = "";
-            strResult = "<tr><td width=100 colspan=3 style=font-size:9pt;text-align:center>问题："+strjj+"</td></tr>\n";
+            strResult = "<tr><td width=100 colspan=3 style=font-size:9pt;text-align:center>问题："+HttpUtility.HtmlEncode(strjj)+"</td></tr>\n";
             foreach (string str in t)
             {
-                strResult += "<tr><td width=100 colspan=3 style=font-size:9pt;text-align:center>" + str + "</td></tr>\n";
+                strResult += "<tr><td width=100 colspan=3 style=font-size:9pt;text-align:center>" + HttpUtility.HtmlEncode(str) + "</td></tr>\n";
             }
             lblLog.Text = strResult;
         }
