@@ -20,6 +20,11 @@ namespace QuameLor.Web.admin.include
             if (!IsPostBack)
             {
                 str = PageRequest.GetQueryString("w_s_pro_Designation");
+                ViewState["w_s_pro_Designation"] = str;
+            }
+            else
+            {
+                str = Convert.ToString(ViewState["w_s_pro_Designation"]);
             }
             GetList();
         }
@@ -64,11 +69,11 @@ namespace QuameLor.Web.admin.include
                     }
                     if (b)
                     {
-                        tb.AddCol("<span style='color:#666666'>" + reader["pro_Name"].ToString() + "</span>");
+                        tb.AddCol("<span style='color:#666666'>" + HttpUtility.HtmlEncode(reader["pro_Name"].ToString()) + "</span>");
                     }
                     else
                     {
-                        tb.AddCol("<span id='" + reader["pro_ID"].ToString() + "' style='cursor:pointer' ondblclick=\"ReturnValue();\" onClick=\"SelectLable(this);sFiles('" + reader["pro_ID"].ToString() + "','" + reader["pro_Name"].ToString() + "');\">" + reader["pro_Name"].ToString() + "</span>");
+                        tb.AddCol("<span id='" + reader["pro_ID"].ToString() + "' style='cursor:pointer' ondblclick=\"ReturnValue();\" onClick=\"SelectLable(this);sFiles('" + reader["pro_ID"].ToString() + "','" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(reader["pro_Name"].ToString())) + "');\">" + HttpUtility.HtmlEncode(reader["pro_Name"].ToString()) + "</span>");
                     }
                     tb.AddCol(string.Format("{0}{1}", reader["pro_Stock"].ToString(), reader["pro_Unit"].ToString()));
                     tb.AddRow();
