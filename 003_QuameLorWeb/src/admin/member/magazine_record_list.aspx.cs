@@ -80,9 +80,9 @@ namespace QuameLor.Web.admin.member
                 if (dataReader != null)
                     while (dataReader.Read())
                     {
-                        list.AddCol(dataReader["recivename"].ToString());
-                        list.AddCol(dataReader["zip"].ToString());
-                        list.AddCol(dataReader["phone"].ToString());
+                        list.AddCol(HttpUtility.HtmlEncode(dataReader["recivename"].ToString()));
+                        list.AddCol(HttpUtility.HtmlEncode(dataReader["zip"].ToString()));
+                        list.AddCol(HttpUtility.HtmlEncode(dataReader["phone"].ToString()));
                         list.AddCol(dataReader["createdate"].ToString());
                         list.AddCol(string.Format("<img src='/App_Themes/admin/style/images/201007/{0}.gif' style=\"cursor:pointer;\" onclick='SetIsUser({1})' alt='点击改变状态'/>", dataReader["state"].ToString(), dataReader["id"].ToString()));
                         list.AddCol(string.Format("<a href=magazine_record_view.aspx?id={0}>查看</a> <a href='javascript:void(0)' onclick='Del({0}, this)'>删除</a>", dataReader["id"].ToString()));
