@@ -114,7 +114,7 @@ namespace QuameLor.Web.admin.member
             }
             
             model.AdsumMoney = Convert.ToDecimal(txtMoney.Text.Trim());
-            MAbll.Amend(userId,"Capital", Convert.ToDecimal(lblCapital.Text) + Convert.ToDecimal(txtMoney.Text));
+            MAbll.Amend(userId,"Capital", Convert.ToDecimal(MAbll.GetModel(userId).Capital) + Convert.ToDecimal(txtMoney.Text));
             model.RemitMode = 1;
             model.RemitBank = ddlBankType.SelectedItem.Text;
             model.Remark = txtRemark.Text.Trim();
@@ -127,7 +127,7 @@ namespace QuameLor.Web.admin.member
             model.UserId = GetUserID(userId);
             if (cbxSendCoupons.Checked)
             {
-                MAbll.Amend(userId, "Coupons", Convert.ToDecimal(lblCoupons.Text) + Convert.ToDecimal(txtCoupons.Text));
+                MAbll.Amend(userId, "Coupons", Convert.ToDecimal(MAbll.GetModel(userId).Coupons) + Convert.ToDecimal(txtCoupons.Text));
                 //添加点卷收支记录
                 QuameLor.Model.Member.UserInfoNote UIMmodel = new QuameLor.Model.Member.UserInfoNote();
                 QuameLor.BLL.Member.UserInfoNote UIMbll = new QuameLor.BLL.Member.UserInfoNote();
