@@ -52,6 +52,7 @@ namespace QuameLor.Web.admin.member
             {
                 txtName.Text = model.Name;
                 txtSort.Text = model.Sort.ToString();
+                radState.SelectedValue = model.State.ToString();
 
                 ViewState["ID"] = model.ID.ToString();
             }
