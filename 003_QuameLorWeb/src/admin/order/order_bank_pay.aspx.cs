@@ -323,7 +323,7 @@ namespace QuameLor.Web.admin.order
             userinAndExp.UID = GetUidByUserId(this.lblUserId.Text);
             userinAndExp.AdsumMoneyDate = Convert.ToDateTime(this.txtRemittanceDate.Text);
             userinAndExp.AdsumMoney = Convert.ToDecimal(this.txtRemittanceMoney.Text);
-            userinAndExp.PresentCoupons = Convert.ToDecimal(this.txtRemittanceMoney.Text.Trim());
+            userinAndExp.PresentCoupons = Convert.ToDecimal(this.txtPresentTick.Text.Trim());
             userinAndExp.RemitMode = 1;
             // ListControl.Text returns the selected value, so this stores the bank ID as text
             // rather than the bank name.
@@ -346,32 +346,10 @@ namespace QuameLor.Web.admin.order
             MemberAccount member = new MemberAccount();
             Model.Member.MemberAccount nemberModel = member.GetModel(this.lblUserId.Text);
 
-            if (nemberModel != null)
-            {
-                // Notifications run here, before the amount check and outside the try block. Value
-                // 0 sends an internal message and 1 an e-mail; other values are ignored. An
-                // exception from SendEmail is not caught by this handler.
-                foreach (ListItem Item in this.cbxInformMode.Items)
-                {
-                    if (Item.Selected)
-                    {
-                        switch (Item.Value)
-                        {
-                            case "0":
-                                this.SendMessage(nemberModel.UID, nemberModel.UserId, "系统通知", "银行资金确认", adminInfo.AdminName);
-                                break;
-                            case "1":
-                                this.SendEmail(nemberModel.Email, "系统通知", "银行资金确认");
-                                break;
-                        }
-                    }
-                }
-            }
-
             Model.Member.UserInfoNote userInfo = new Model.Member.UserInfoNote();
             UserInfoNote userInfoBill = new UserInfoNote();
 
-            userInfo.UserID = nemberModel.UID;
+            userInfo.UserID = userinAndExp.UID;
             userInfo.TicketCount = Convert.ToDecimal(this.txtPresentTick.Text.Trim());
             userInfo.Causation = "银行支付赠送点卷";
             userInfo.BosomNote = this.txtBosomNote.Text;
@@ -424,6 +402,28 @@ namespace QuameLor.Web.admin.order
                     if (id > 0)
                     {
                         order.Amend(id, "PaymentStatus", (int)QuameLor.Web.UI.OrdersStatusEnum.PaymentStatu.付款);
+                    }
+                }
+
+                if (nemberModel != null)
+                {
+                    // Notifications run only after the amount check and the saves, inside the try
+                    // block. Value 0 sends an internal message and 1 an e-mail; other values are
+                    // ignored. An exception from SendEmail is caught by the handler below.
+                    foreach (ListItem Item in this.cbxInformMode.Items)
+                    {
+                        if (Item.Selected)
+                        {
+                            switch (Item.Value)
+                            {
+                                case "0":
+                                    this.SendMessage(nemberModel.UID, nemberModel.UserId, "系统通知", "银行资金确认", adminInfo.AdminName);
+                                    break;
+                                case "1":
+                                    this.SendEmail(nemberModel.Email, "系统通知", "银行资金确认");
+                                    break;
+                            }
+                        }
                     }
                 }
 
