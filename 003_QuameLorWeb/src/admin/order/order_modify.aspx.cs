@@ -99,7 +99,7 @@ namespace QuameLor.Web.admin.order
                 {
                     // Keeps the Courier template so that saving can write it back while ddlDeliver
                     // is hidden.
-                    Session["dateinput"] = orederInfo.Courier;
+                    ViewState["dateinput"] = orederInfo.Courier;
                     lbSaleUserType.Text = ReplaceDateTimeInputValue(orederInfo.Courier, orederInfo.SaleUserType);
                     drSaleUserType.Visible = false;
 
@@ -109,8 +109,8 @@ namespace QuameLor.Web.admin.order
                 }
                 else
                 {
-                    // Set here as well, so the save handler always finds a session value to read.
-                    Session["dateinput"] = string.Empty;
+                    // Set here as well, so the save handler always finds a stored value to read.
+                    ViewState["dateinput"] = string.Empty;
                     drSaleUserType.SelectedValue = orederInfo.SaleUserType;
                     lbSaleUserType.Visible = false;
 
@@ -321,7 +321,7 @@ namespace QuameLor.Web.admin.order
             // When the list is hidden, the value comes from the "dateinput" field produced by
             // ReplaceDateTimeInputValue.
             model.SaleUserType = drSaleUserType.Visible ? drSaleUserType.SelectedValue : PageRequest.GetFormString("dateinput");
-            model.Courier = ddlDeliver.Visible ? ddlDeliver.SelectedValue : Session["dateinput"].ToString();
+            model.Courier = ddlDeliver.Visible ? ddlDeliver.SelectedValue : Convert.ToString(ViewState["dateinput"]);
 
             model.Invoice = int.Parse(rdInvoice.SelectedValue);
             model.SaleUserID = StringHelper.InputTexts(txtSaleUserID.Text.Trim());
@@ -369,7 +369,8 @@ namespace QuameLor.Web.admin.order
 
         /// <summary>
         /// Replaces every occurrence of the first matching token in name with a date picker input
-        /// named "dateinput", prefilled with value. DateTime is tested before Date because
+        /// named "dateinput", prefilled in order with the comma-separated parts of value; the last
+        /// input takes the remaining parts. DateTime is tested before Date because
         /// "DateTime" also contains "Date". With no token, name is returned as it is.
         /// </summary>
         private string ReplaceDateTimeInputValue(string name, string value)
@@ -392,7 +393,19 @@ namespace QuameLor.Web.admin.order
                 format_lower = "Time";
                 format = "{dateFmt:'H:mm:ss'}";
             }
-            return !string.IsNullOrEmpty(format_lower) ? name.Replace(format_lower, "<input name=\"dateinput\" class=\"Wdate\" type=\"text\" value=\"" + HttpUtility.HtmlAttributeEncode(value) + "\" onClick=\"WdatePicker(" + format + ")\" />") : name;
+            if (string.IsNullOrEmpty(format_lower))
+            {
+                return name;
+            }
+            string[] parts = name.Split(new string[] { format_lower }, StringSplitOptions.None);
+            string[] vals = value.Split(',');
+            string result = parts[0];
+            for (int i = 1; i < parts.Length; i++)
+            {
+                string part = vals.Length < i ? "" : (i < parts.Length - 1 ? vals[i - 1] : string.Join(",", vals, i - 1, vals.Length - i + 1));
+                result += "<input name=\"dateinput\" class=\"Wdate\" type=\"text\" value=\"" + HttpUtility.HtmlAttributeEncode(part) + "\" onClick=\"WdatePicker(" + format + ")\" />" + parts[i];
+            }
+            return result;
         }
 
         /// <summary>
