@@ -242,7 +242,7 @@ namespace QuameLor.Web.admin.order
 
                             if (listMR.Count != 0)
                             {
-                                for (int i = listMR.Count - 1; i > 0; i--)
+                                for (int i = listMR.Count - 1; i >= 0; i--)
                                 {
                                     if (listMR[i].FastToBe < OrderPrice && listMR[i].FastToBe != null)
                                     {
@@ -252,6 +252,7 @@ namespace QuameLor.Web.admin.order
                                     else if (listMR[i].UpgradeMoney < OrderAccount && listMR[i].UpgradeMoney != null)
                                     {
                                         member.UserGroup = Convert.ToInt32(listMR[i].Id);
+                                        break;
                                     }
                                 }
                             }
