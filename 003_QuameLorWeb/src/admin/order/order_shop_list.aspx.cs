@@ -62,8 +62,8 @@ namespace QuameLor.Web.admin.order
                     while (reader.Read())
                     {
                         t.AddCol("<input ID=\"cBox\" type=\"checkbox\" value=\"" + reader["id"].ToString() + "\" />");
-                        t.AddCol(!string.IsNullOrEmpty(reader["userid"].ToString()) ? reader["userid"].ToString() : "匿名用户");
-                        t.AddCol(string.Format("<a href=\"../../product/product_content.aspx?q_proId={1}\" target=_blank>{0}</a> <span style=\"text-decoration:underline;\"><font color=\"#FF0033\">{2}</font> <font color=\"#6699CC\">{3}</font><font color=\"#6699CC\">{4}</font></span>", reader["proname"].ToString(), reader["productid"].ToString(), reader["quantity"].ToString(), string.IsNullOrEmpty(reader["style"].ToString()) ? "" : reader["style"].ToString() + " ", reader["yardage"].ToString()));
+                        t.AddCol(!string.IsNullOrEmpty(reader["userid"].ToString()) ? Server.HtmlEncode(reader["userid"].ToString()) : "匿名用户");
+                        t.AddCol(string.Format("<a href=\"../../product/product_content.aspx?q_proId={1}\" target=_blank>{0}</a> <span style=\"text-decoration:underline;\"><font color=\"#FF0033\">{2}</font> <font color=\"#6699CC\">{3}</font><font color=\"#6699CC\">{4}</font></span>", Server.HtmlEncode(reader["proname"].ToString()), Server.HtmlEncode(reader["productid"].ToString()), Server.HtmlEncode(reader["quantity"].ToString()), string.IsNullOrEmpty(reader["style"].ToString()) ? "" : Server.HtmlEncode(reader["style"].ToString()) + " ", Server.HtmlEncode(reader["yardage"].ToString())));
                         t.AddCol(reader["type"].ToString() == "1" ? "礼包" : "商品");
                         t.AddCol(reader["ShoppingDate"].ToString());
                         t.AddCol(string.Format("<a href='javascript:void(0)' onclick='Del({0}, this)'>删除</a>", reader["id"].ToString()));
@@ -95,7 +95,7 @@ namespace QuameLor.Web.admin.order
                 else
                 {
                     pnlMsg.Visible = false;
-                    Date = " and ShoppingDate between '" + Convert.ToDateTime(sDate) + "' and '" + Convert.ToDateTime(eDate) + "' ";
+                    Date = " and ShoppingDate between '" + Convert.ToDateTime(sDate) + "' and '" + Convert.ToDateTime(eDate).AddDays(1) + "' ";
                 }
             }
             if (sDate != "" && eDate == "")
