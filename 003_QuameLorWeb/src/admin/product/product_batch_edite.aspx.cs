@@ -304,6 +304,7 @@ namespace QuameLor.Web.admin.product
                     ltlMsg.Text = "操作失败，请注意数据格式";
                     pnlMsg.Visible = true;
                     pnlMsg.CssClass = "actionErr";
+                    return;
                 }
                 model.pro_UpdateTime = DateTime.Now;
                 pis.Update(model);
