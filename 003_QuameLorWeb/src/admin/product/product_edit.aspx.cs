@@ -501,7 +501,7 @@ namespace QuameLor.Web.admin.product
             productinfo.pro_Name = txtName.Text.Trim();
             productinfo.pro_Model = txtModel.Text.Trim();
             productinfo.pro_NO = txtNo.Text.Trim();
-            productinfo.pro_ContentTemplate = string.IsNullOrEmpty(txtCategoryTemplates.Text.Trim()) ? txtContentPageTemplate.Text.Trim() : txtCategoryTemplates.Text.Trim();
+            productinfo.pro_ContentTemplate = txtContentPageTemplate.Text.Trim();
             productinfo.pro_KeyWord = txtKey.Text.Trim();
             productinfo.pro_MarketPrice = txtMarketPrice.Text.Trim() != string.Empty ? Convert.ToDecimal(txtMarketPrice.Text.Trim()) : 0;
             productinfo.pro_ShopPrice = txtShopPrice.Text.Trim() != string.Empty ? Convert.ToDecimal(txtShopPrice.Text.Trim()) : 0;
@@ -782,7 +782,7 @@ namespace QuameLor.Web.admin.product
                     }
                     txtName.Text = string.Empty;
                     
-                    Response.Redirect("product_list.aspx?cid=" + productinfo.pro_CID);
+                    if (ID > 0) Response.Redirect("product_list.aspx?cid=" + productinfo.pro_CID);
                 }
             }
 
@@ -906,6 +906,8 @@ namespace QuameLor.Web.admin.product
                 myUpload.FileLengthLim = 4000;
                 for (int i = 3; i < uploadedFiles.Count; i++)
                 {
+                    picOriginalAddress = string.Empty;
+                    tmpThumbnailAddress = string.Empty;
                     myUpload.MyFile = uploadedFiles[i];
                     myUpload.SavePath = OriginalAddress;
                     if (myUpload.HTMLUpLoad())
@@ -986,11 +988,11 @@ namespace QuameLor.Web.admin.product
                     {
                         try
                         {
-                            if (removeRepeat.ToString().Contains(model.Name))
+                            if (removeRepeat.ToString().Contains("\n" + model.Name + "\n"))
                             {
                                 continue;
                             }
-                            removeRepeat.Append(model.Name);
+                            removeRepeat.Append("\n" + model.Name + "\n");
                             model.CustomData = model.Name;
                             prosizelist.Add(model);
                         }
@@ -1150,7 +1152,7 @@ namespace QuameLor.Web.admin.product
             }
             
             txtNo.Text = productinfo.pro_NO;
-            txtCategoryTemplates.Text = productinfo.pro_ContentTemplate.ToString();
+            txtContentPageTemplate.Text = productinfo.pro_ContentTemplate.ToString();
             txtKey.Text = productinfo.pro_KeyWord;
             txtMarketPrice.Text = productinfo.pro_MarketPrice.ToString();
             txtCostPrice.Text = productinfo.pro_CostPrice.ToString();
@@ -1169,13 +1171,16 @@ namespace QuameLor.Web.admin.product
             txtOptimizationDescription.Text = productinfo.pro_MetaDescription;
             txtCategoryTemplates.Text = productinfo.pro_Templates;
             invocation.SelectedValue = productinfo.Pro_isInvocation.ToString();
+            lack.SelectedValue = productinfo.IsLack.ToString();
+            flush.SelectedValue = productinfo.Pro_isFlush.ToString();
+            RadioIntg.SelectedValue = productinfo.pro_SaleType.ToString();
             txtProColor.Text = productinfo.pro_Color == null ? "" : productinfo.pro_Color;
             rabListIsGift.SelectedValue = productinfo.pro_IsGift.ToString();
 
             string proWashType = productinfo.pro_WashType;
             for (int i = 0; i < cbxWashType.Items.Count; i++)
             {
-                if (proWashType.IndexOf(cbxWashType.Items[i].Value) != -1)
+                if (("," + proWashType + ",").IndexOf("," + cbxWashType.Items[i].Value + ",") != -1)
                 {
                     cbxWashType.Items[i].Selected = true;
                 }
@@ -1183,7 +1188,7 @@ namespace QuameLor.Web.admin.product
             string proSize = productinfo.pro_Size;
             for (int i = 0; i < cbxProSize.Items.Count; i++)
             {
-                if (proSize.IndexOf(cbxProSize.Items[i].Value) != -1)
+                if (("," + proSize + ",").IndexOf("," + cbxProSize.Items[i].Value + ",") != -1)
                 {
                     cbxProSize.Items[i].Selected = true;
                 }
@@ -1450,14 +1455,14 @@ namespace QuameLor.Web.admin.product
                                     i--;
                                     continue;
                                 }
-                                if (removeRepeat.ToString().Contains(dt.Rows[i]["filed"].ToString()))
+                                if (removeRepeat.ToString().Contains("\n" + dt.Rows[i]["filed"].ToString() + "\n"))
                                 {
                                     dt.Rows.RemoveAt(i);
                                     dr--;
                                     i--;
                                     continue;
                                 }
-                                removeRepeat.Append(dt.Rows[i]["filed"].ToString());
+                                removeRepeat.Append("\n" + dt.Rows[i]["filed"].ToString() + "\n");
                                 isrequire = dt.Rows[i]["isrequire"].ToString() == "1" ? true : false;
                                 id = dt.Rows[i]["id"].ToString();
                                 filed = dt.Rows[i]["filed"].ToString();
@@ -1638,6 +1643,7 @@ namespace QuameLor.Web.admin.product
                 {
                     sb.Append("<option value=\"" + dp.DataReader["pro_ID"].ToString() + "\">" + dp.DataReader["pro_Name"].ToString() + "</option>");
                 }
+                dp.DataReader.Close();
             }
             sb.Append("</select>");
             Response.Write(sb.ToString());
@@ -1655,6 +1661,7 @@ namespace QuameLor.Web.admin.product
                 {
                     sb.Append("<option value=\"" + dp.DataReader["pro_ID"].ToString() + "\" selected>" + dp.DataReader["pro_Name"].ToString() + "</option>");
                 }
+                dp.DataReader.Close();
             }
             sb.Append("</select>");
             ltRelatingProductSelected.Text = sb.ToString();
@@ -1673,6 +1680,7 @@ namespace QuameLor.Web.admin.product
                 {
                     sb.Append("<option value=\"" + dp.DataReader["Id"].ToString() + "\">" + dp.DataReader["Title"].ToString() + "</option>");
                 }
+                dp.DataReader.Close();
             }
             sb.Append("</select>");
             Response.Write(sb.ToString());
@@ -1690,6 +1698,7 @@ namespace QuameLor.Web.admin.product
                 {
                     sb.Append("<option value=\"" + dp.DataReader["Id"].ToString() + "\" selected>" + dp.DataReader["Title"].ToString() + "</option>");
                 }
+                dp.DataReader.Close();
             }
             sb.Append("</select>");
             ltRelatingArticle.Text = sb.ToString();
