@@ -207,7 +207,7 @@ namespace QuameLor.Web.admin.product
                             productInfoModel.pro_Weight = proZL;
                             productInfoModel.pro_WeightUnit = 1;
                             productInfoModel.pro_Stock = proKC;
-                            productInfoModel.pro_Unit = yp;
+                            productInfoModel.pro_Unit = proDW != string.Empty ? proDW : yp;
                             productInfoModel.pro_Alarm = proKCJX;
                             productInfoModel.pro_AuditCount = count;
                             productInfoModel.pro_Audit = 0;
