@@ -71,7 +71,7 @@ namespace QuameLor.Web.admin.product {
                                 {
                                     var effectCount = new ProductInfo().Amend(id, act.Replace("edit_", ""), val);
 
-                                    Result = "{message:0,content:'" + val.Replace("'", "'") + "',error:" + (effectCount > 0 ? "0" : "1") + "}";
+                                    Result = "{message:0,content:'" + HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(val)) + "',error:" + (effectCount > 0 ? "0" : "1") + "}";
                                 }
                                 break;
                         }    
@@ -137,8 +137,8 @@ namespace QuameLor.Web.admin.product {
                     var id = rd["pro_ID"].ToString();
                     var nameStr = "<span style=\"float:left\" onmouseover=\"this.className='pic_btn_over';showPic('" + ApplicationData.PicHttp + rd["pro_Thumbnail"].ToString() + "',event,null,[300,100,true]);\" onmouseout=\"this.className='pic_btn';hiddenPic(event);\" onmouseup=\"\" class=\"pic_btn\"> </span>";
 					WTable.AddCol(string.Format("<input ID=\"cBox\" type=\"checkbox\" value=\"{0}\" />",id));
-                    WTable.AddCol("text-align:left", "", string.Format("{2} <span onclick=\"listTable.edit(this, 'edit_pro_Name', {0})\">{1}</span>", id, rd["pro_Name"].ToString(), nameStr));
-                    WTable.AddCol(string.Format("<span onclick=\"listTable.edit(this, 'edit_pro_NO', {0})\">{1}</span>", id, rd["pro_NO"].ToString()));
+                    WTable.AddCol("text-align:left", "", string.Format("{2} <span onclick=\"listTable.edit(this, 'edit_pro_Name', {0})\">{1}</span>", id, HttpUtility.HtmlEncode(rd["pro_Name"].ToString()), nameStr));
+                    WTable.AddCol(string.Format("<span onclick=\"listTable.edit(this, 'edit_pro_NO', {0})\">{1}</span>", id, HttpUtility.HtmlEncode(rd["pro_NO"].ToString())));
 					WTable.AddCol(string.Format("<a href='javascript:void(0)' onclick='SelProByCid({0})'>{1}</a>",rd["cid"].ToString(),ProductClassName(rd["cid"].ToString())));
                     WTable.AddCol(string.Format("￥<span onclick=\"listTable.edit(this, 'edit_pro_ShopPrice', {0})\">{1:f2}</span>", id, Convert.ToDouble(rd["pro_ShopPrice"].ToString())));
 					WTable.AddCol(string.Format("<span onclick=\"listTable.edit(this, 'edit_pro_Stock', {0})\">{1}</span> {2}", id, rd["pro_Stock"].ToString(),rd["pro_Unit"].ToString()));
