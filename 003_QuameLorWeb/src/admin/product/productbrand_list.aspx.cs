@@ -60,7 +60,7 @@ namespace QuameLor.Web.admin.product
                         {
                             case "edit_name":
                                 int i = new ProductBrand().Amend(id, act.Replace("edit_", ""), val);
-                                result = "{message:0,content:'" + val.Replace("'", "'") + "',error:" + (i > 0 ? 0 : 1) + "}";
+                                result = "{message:0,content:'" + HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(val)) + "',error:" + (i > 0 ? 0 : 1) + "}";
                                 break;
                         }
                     }
@@ -120,7 +120,7 @@ namespace QuameLor.Web.admin.product
                         string bid = reader["bid"].ToString();
                         string imgstr = "<span style=\"float:left\" onmouseover=\"this.className='pic_btn_over';showPic('" + sysp.DummyPaht + reader["image"].ToString() + "',event,null,[300,100,true]);\" onmouseout=\"this.className='pic_btn';hiddenPic(event);\" onmouseup=\"\" class=\"pic_btn\"> </span>";
                         t.AddCol(string.Format("<label cid=\"{1}\" sort=\"{2}\" title=\"排序号：{2}\">{0}</label>", ssid, bid, reader["sort"].ToString()));
-                        t.AddCol("text-align:left", "", string.Format("{2} <span onclick=\"listTable.edit(this, 'edit_name', {0})\" onmouseover=\"listTable.over(this)\" onmouseout=\"listTable.out(this)\">{1}</span>", bid, reader["name"].ToString(), imgstr));
+                        t.AddCol("text-align:left", "", string.Format("{2} <span onclick=\"listTable.edit(this, 'edit_name', {0})\" onmouseover=\"listTable.over(this)\" onmouseout=\"listTable.out(this)\">{1}</span>", bid, HttpUtility.HtmlEncode(reader["name"].ToString()), imgstr));
                         t.AddCol(ProductClassName(reader["cid"].ToString()));
                         t.AddCol(string.Format("<img src='/App_Themes/admin/style/images/201007/{1}.gif' alt=\"是否使用\" style=\"cursor:pointer;\" onclick=\"isState(this)\" cid=\"{0}\" isstate=\"{1}\"/>", bid, reader["isrecommend"].ToString()));
                         t.AddCol(string.Format("<a href=productbrand_edit.aspx?id={0}>编辑</a> <a href='javascript:void(0)' onclick='Del({0}, this)'>删除</a>", bid));
