@@ -307,7 +307,11 @@ namespace QuameLor.Web.admin.product
                         // A target attribute is matched by category and name, quotes doubled for
                         // the SQL literal; a non-null reader counts as a match and is updated,
                         // otherwise one is added, so a repeat run updates rather than duplicates.
-                        if (bModel.GetList(orderfield, fetchData.RecordCount, " and cid=" + dataModel.CID + " and filed='" + dataModel.Filed.Replace("'", "''") + "'").DataReader != null)
+                        DataByPage dpCheck = bModel.GetList(orderfield, fetchData.RecordCount, " and cid=" + dataModel.CID + " and filed='" + dataModel.Filed.Replace("'", "''") + "'");
+                        bool bExists = dpCheck.DataReader != null;
+                        if (bExists) dpCheck.DataReader.Close();
+                        dpCheck.Dispose();
+                        if (bExists)
                             bTarget.Update(dataModel);
                         else
                             bTarget.Add(dataModel);
@@ -341,6 +345,8 @@ namespace QuameLor.Web.admin.product
                                         bTargetSizeProperty.Add(tm);
                                     }
                                 }
+                                if (dpExists.DataReader != null) dpExists.DataReader.Close();
+                                dpExists.Dispose();
 
                                 #endregion
 
@@ -365,10 +371,16 @@ namespace QuameLor.Web.admin.product
                                             bTartgetSize.Add(tm);
                                         }
                                     }
+                                    if (dpSizeExists.DataReader != null) dpSizeExists.DataReader.Close();
+                                    dpSizeExists.Dispose();
+                                    dpSize.DataReader.Close();
                                 }
+                                dpSize.Dispose();
 
                                 #endregion
+                                dpList.DataReader.Close();
                             }
+                            dpList.Dispose();
                         }
 
                         #endregion
@@ -432,7 +444,11 @@ namespace QuameLor.Web.admin.product
                         dataModel.Type = StringHelper.StringToInt(dr["type"].ToString());
                         dataModel.Sort = StringHelper.StringToInt(dr["sort"].ToString());
                         dataModel.State = StringHelper.StringToInt(dr["state"].ToString());
-                        if (bModel.GetList(orderfield, fetchData.RecordCount, " and cid=" + dataModel.CID + " and filed='" + dataModel.Filed.Replace("'", "''") + "'").DataReader != null)
+                        DataByPage dpCheck = bModel.GetList(orderfield, fetchData.RecordCount, " and cid=" + dataModel.CID + " and filed='" + dataModel.Filed.Replace("'", "''") + "'");
+                        bool bExists = dpCheck.DataReader != null;
+                        if (bExists) dpCheck.DataReader.Close();
+                        dpCheck.Dispose();
+                        if (bExists)
                             bTarget.Update(dataModel);
                         else
                             bTarget.Add(dataModel);
@@ -464,6 +480,8 @@ namespace QuameLor.Web.admin.product
                                         bTargetSizeProperty.Add(tm);
                                     }
                                 }
+                                if (dpExists.DataReader != null) dpExists.DataReader.Close();
+                                dpExists.Dispose();
 
                                 #endregion
 
@@ -486,10 +504,16 @@ namespace QuameLor.Web.admin.product
                                             bTartgetSize.Add(tm);
                                         }
                                     }
+                                    if (dpSizeExists.DataReader != null) dpSizeExists.DataReader.Close();
+                                    dpSizeExists.Dispose();
+                                    dpSize.DataReader.Close();
                                 }
+                                dpSize.Dispose();
 
                                 #endregion
+                                dpList.DataReader.Close();
                             }
+                            dpList.Dispose();
                         }
 
                         #endregion
