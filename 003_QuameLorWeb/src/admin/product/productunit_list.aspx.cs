@@ -88,8 +88,8 @@ namespace QuameLor.Web.admin.product {
 
             using (SqlDataReader reader = pageInfo.DataReader) {
                 int PageIndex = PageRequest.GetInt("pageindex");
-                // A negative page index falls back to page 1.
-                if (PageIndex < 0) PageIndex = 1;
+                // A page index below 1 falls back to page 1.
+                if (PageIndex < 1) PageIndex = 1;
                 int i = 0;
                 if (reader != null) {
                     while (reader.Read()) {
