@@ -190,7 +190,7 @@ namespace QuameLor.Web.admin.product
                     this.pnlMsg.CssClass = "actionOk";
                     return;
                 }
-                if (pspi.GetList("cid=" + pspm.Cid.ToString() + " and Substring(name,0," + pspm.Name.Substring(0, pspm.Name.IndexOf(',')).Length.ToString() + ")='" + pspm.Name.Substring(0, pspm.Name.IndexOf(',')).Replace("'", "''") + "'").DataReader == null)
+                if (pspi.GetList("cid=" + pspm.Cid.ToString() + " and Substring(name,1," + pspm.Name.Substring(0, pspm.Name.IndexOf(',') + 1).Length.ToString() + ")='" + pspm.Name.Substring(0, pspm.Name.IndexOf(',') + 1).Replace("'", "''") + "'").DataReader == null)
                 {
                     pspi.Add(pspm);
                     this.ltlMsg.Text = "操作成功，已保存该信息";
