@@ -223,7 +223,7 @@ namespace QuameLor.Web.admin.product
                                     //防止內容為空
                                     try { SizeNameValue = _nameValuesArr[_endIndex].ToString(); }
                                     catch (Exception) { SizeNameValue = string.Empty; }
-                                    htmlTable.Append(string.Format(@"<span style=""{0}""><span onmouseover=""listTable.over(this)"" onmouseout=""listTable.out(this)"" onclick=""listTable.edit(this,'edit_name',{1},{3},{4})"">{2}</span></span>", liCss + widthList[_endIndex], id, string.IsNullOrEmpty(SizeNameValue) ? "*" : SizeNameValue, _startIndex, _endIndex));
+                                    htmlTable.Append(string.Format(@"<span style=""{0}""><span onmouseover=""listTable.over(this)"" onmouseout=""listTable.out(this)"" onclick=""listTable.edit(this,'edit_name',{1},{3},{4})"">{2}</span></span>", liCss + widthList[_endIndex], id, string.IsNullOrEmpty(SizeNameValue) ? "*" : HttpUtility.HtmlEncode(SizeNameValue), _startIndex, _endIndex));
                                     _endIndex++;
                                 }
                                 htmlTable.Append("</li>");
