@@ -163,7 +163,7 @@ namespace QuameLor.Web.admin.product
                         {
                             SpClass.AddCol("-");
                         }
-                        SpClass.AddCol(string.Format("<span onmouseover=\"listTable.over(this)\" onmouseout=\"listTable.out(this)\" onclick=\"listTable.edit(this, 'edit_name', {0})\">{1}</span>", dataReader["id"].ToString(), dataReader["name"].ToString()));
+                        SpClass.AddCol(string.Format("<span onmouseover=\"listTable.over(this)\" onmouseout=\"listTable.out(this)\" onclick=\"listTable.edit(this, 'edit_name', {0})\">{1}</span>", dataReader["id"].ToString(), HttpUtility.HtmlEncode(dataReader["name"].ToString())));
 
                         SpClass.AddCol(string.Format("<img src='/App_Themes/admin/style/images/201007/{1}.gif' alt=\"是否可用\" style=\"cursor:pointer;\" onclick=\"isUse(this)\" cid=\"{0}\" isuse=\"{1}\"/>", dataReader["id"].ToString(), dataReader["state"].ToString()));
                         SpClass.AddCol(string.Format("<a href='sizeproperty_edit.aspx?id={0}&cid={1}'>编辑</a> <a href='javascript:void(0)' onclick='Del({0}, this)'>删除</a>", dataReader["id"].ToString(), dataReader["cid"].ToString()));
