@@ -69,7 +69,7 @@ namespace QuameLor.Web.admin.shop
                         i++;
                         string number = (15 * (pageindex - 1) + i).ToString();
                         ta.AddCol(number);
-                        ta.AddCol(dr["name"].ToString());
+                        ta.AddCol(HttpUtility.HtmlEncode(dr["name"].ToString()));
                         ta.AddCol(string.Format("<img src='/App_Themes/admin/style/images/201007/{0}.gif' style=\"cursor:pointer;\" onclick='SetIsUser({1})' alt='点击改变状态'/>", dr["isuse"].ToString(), dr["id"].ToString()));
                         ta.AddCol(string.Format("<input id='txtSort{0}' value='{1}' size='5' onblur='SetSort({0})'/>", dr["id"].ToString(), dr["sort"].ToString()));
                         ta.AddCol(dr["adddate"].ToString());
