@@ -86,12 +86,12 @@ namespace QuameLor.Web.admin.systeminfo
                     while (dr.Read())
                     {
                         ta.AddCol("<input id=\"cbTm\"  type=\"checkbox\" value=" + dr["bank_id"] + " />");
-                        ta.AddCol("<img src='/" + dr["bank_icon"] + "' width=\"100\" height=\"48\"  />");
-                        ta.AddCol(dr["bank_name"].ToString());
-                        ta.AddCol(dr["bank_bankac"].ToString());
-                        ta.AddCol(GetName(dr["bank_putouttypeid"]));
+                        ta.AddCol("<img src='/" + HttpUtility.HtmlEncode(dr["bank_icon"].ToString()) + "' width=\"100\" height=\"48\"  />");
+                        ta.AddCol(HttpUtility.HtmlEncode(dr["bank_name"].ToString()));
+                        ta.AddCol(HttpUtility.HtmlEncode(dr["bank_bankac"].ToString()));
+                        ta.AddCol(HttpUtility.HtmlEncode(GetName(dr["bank_putouttypeid"])));
                         ta.AddCol(PutMemberOut(dr["bank_putouttypeid"], dr["bank_putoutID"]));
-                        ta.AddCol(dr["bank_account"].ToString());
+                        ta.AddCol(HttpUtility.HtmlEncode(dr["bank_account"].ToString()));
                         ta.AddCol(dr["bank_ordernum"].ToString());
                         ta.AddCol(dr["bank_putout"].ToString() == "1" ? "禁用" : "默认");
                         ta.AddCol("<a href='bank_edit.aspx?Bank_ID="+dr["bank_id"]+"'>编辑</a>  <a href=\"#\" onclick='Del(" + dr["bank_id"] + ")'> 删除</a>");
