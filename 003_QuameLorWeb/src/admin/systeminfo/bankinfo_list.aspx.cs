@@ -91,7 +91,7 @@ namespace QuameLor.Web.admin.systeminfo
                         i++;
                         strnum = (15 * (pageindex - 1) + i).ToString();
                         table.AddCol("<input id=\"cbTm\"  type=\"checkbox\" value=" + dr["id"] + " />");
-                        table.AddCol(string.Format("<a href='bankinfo_edit.aspx?id={0}'>{1}</a>", dr["id"].ToString(), dr["bankname"].ToString()));
+                        table.AddCol(string.Format("<a href='bankinfo_edit.aspx?id={0}'>{1}</a>", dr["id"].ToString(), HttpUtility.HtmlEncode(dr["bankname"].ToString())));
                         table.AddCol(dr["adminid"].ToString());
                         table.AddCol(dr["adddate"].ToString());
 
