@@ -312,7 +312,7 @@ namespace QuameLor.Web.admin.systeminfo
 
 
             }
-            else//关闭论坛
+            else if (model.CloseBBS == 1)//关闭论坛
             {
                 try
                 {
