@@ -9,6 +9,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
+using System.Text.RegularExpressions;
 
 namespace QuameLor.Web.admin.systeminfo
 {
@@ -42,7 +43,7 @@ namespace QuameLor.Web.admin.systeminfo
         /// <param name="e"></param>
         protected void btnSave_Click(object sender, EventArgs e)
         {
-            string sql = txtSql.Text.Replace("GO", Convert.ToString('\n'));
+            string sql = Regex.Replace(txtSql.Text, @"^[ \t]*GO[ \t\r]*$", Convert.ToString('\n'), RegexOptions.Multiline);
             ExecSql(FilterSql(sql));
 
             if (string.IsNullOrEmpty(message))
@@ -118,8 +119,9 @@ namespace QuameLor.Web.admin.systeminfo
                 Cmd.Dispose();
 
             }
-            catch
+            catch (Exception ex)
             {
+                message = ex.Message;
             }
             finally
             {
@@ -179,7 +181,11 @@ namespace QuameLor.Web.admin.systeminfo
                             strSql += sqlLine + Convert.ToString('\n');
                         }
                     }
-                    return true;
+                    if (!string.IsNullOrEmpty(strSql.Trim()))
+                    {
+                        ExecSql(FilterSql(strSql));
+                    }
+                    return string.IsNullOrEmpty(message);
                 }
             }
             catch (FileNotFoundException)
