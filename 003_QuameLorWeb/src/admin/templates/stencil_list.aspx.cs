@@ -75,7 +75,7 @@ namespace QuameLor.Web.admin.templates
             string s = "~/" + name;
 
 
-            lbpath.Text = name;
+            lbpath.Text = HttpUtility.HtmlEncode(name);
             hfpath.Value = name;
             DirectoryInfo[] f;
             FileInfo[] n;
@@ -93,7 +93,7 @@ namespace QuameLor.Web.admin.templates
                 }
                 else
                 {
-                    string t = "<tr height=\"25\"><td><img src=\"/App_Themes/admin/style/images/treetable/fshut.gif\" /><a href=\"stencil_list.aspx?name=" + name + "/" + dir.Name + "\">" + dir.Name + "</a></td><td>文件夹</td><td>...</td><td>" + dir.LastWriteTimeUtc + "</td><td></td></tr>";
+                    string t = "<tr height=\"25\"><td><img src=\"/App_Themes/admin/style/images/treetable/fshut.gif\" /><a href=\"stencil_list.aspx?name=" + HttpUtility.HtmlAttributeEncode(name + "/" + dir.Name) + "\">" + HttpUtility.HtmlEncode(dir.Name) + "</a></td><td>文件夹</td><td>...</td><td>" + dir.LastWriteTimeUtc + "</td><td></td></tr>";
                     strList += t;
                 }
             }
