@@ -45,7 +45,11 @@ namespace QuameLor.Web.filehandle
                 }
                 model.Title = string.Empty;
                 model.Photo = string.Empty;
-                DateTime selectTime = Convert.ToDateTime(PageRequest.GetFormString("txtBirthday"));
+                DateTime selectTime;
+                if (!DateTime.TryParse(PageRequest.GetFormString("txtBirthday"), out selectTime))
+                {
+                    Script.AlertAndGoBack("请填写正确的生日！");
+                }
                 model.Birthday = selectTime;
 
 
