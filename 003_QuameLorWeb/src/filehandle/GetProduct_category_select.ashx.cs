@@ -51,7 +51,7 @@ namespace QuameLor.Web.filehandle
                 }
                 else
                 {
-                    sb.Append("<select name=\"" + context.Request.QueryString[select_name].Trim() + "\">");
+                    sb.Append("<select name=\"" + HttpUtility.HtmlAttributeEncode(context.Request.QueryString[select_name].Trim()) + "\">");
                     sb.Append("<option value=\"0\">所有分类</option>");
                 }
 
@@ -62,10 +62,11 @@ namespace QuameLor.Web.filehandle
             }
             else
             {
-                if (string.IsNullOrEmpty(context.Request.QueryString[select_name]))
-                    select_name = "data";
+                string json_name = context.Request.QueryString[select_name];
+                if (string.IsNullOrEmpty(json_name))
+                    json_name = "data";
 
-                sb.Append("{\"" + select_name + "\":[");
+                sb.Append("{\"" + HttpUtility.JavaScriptStringEncode(json_name.Trim()) + "\":[");
 
                 ProductClassListData_Get_Json(query_fatherid, selectedvalue, ref sb);
 
@@ -79,7 +80,7 @@ namespace QuameLor.Web.filehandle
         {
             foreach (DataRow dr in new Productclass().GetFatherList(fatherid).Rows)
             {
-                options.Append("<option value=\"" + dr[table_id].ToString() + "\"" + (value == int.Parse(dr[table_id].ToString()) ? " selected=\"selected\"" : "") + (int.Parse(dr[table_notid].ToString())==0?" disabled=\"disabled\"":"") + ">" + GetSeparaterString(level, separater) + dr[table_name].ToString() + "</option>");
+                options.Append("<option value=\"" + dr[table_id].ToString() + "\"" + (value == int.Parse(dr[table_id].ToString()) ? " selected=\"selected\"" : "") + (int.Parse(dr[table_notid].ToString())==0?" disabled=\"disabled\"":"") + ">" + GetSeparaterString(level, separater) + HttpUtility.HtmlEncode(dr[table_name].ToString()) + "</option>");
 
                 level = level + 1; ProductClassListData_Get(int.Parse(dr[table_id].ToString()), value, ref options, ref level, separater); level = level - 1;
             }
@@ -93,7 +94,7 @@ namespace QuameLor.Web.filehandle
             {
                 DataRow dr = drs[i];
 
-                options.Append("{\"value\":" + dr[table_id].ToString() + ",\"selected\":" + (value == int.Parse(dr[table_id].ToString()) ? "true" : "false") + ",\"disabled\":" + (int.Parse(dr[table_notid].ToString()) == 0 ? "true" : "false") + ",\"name\":\"" + dr[table_name].ToString() + "\",\"children\":[");
+                options.Append("{\"value\":" + dr[table_id].ToString() + ",\"selected\":" + (value == int.Parse(dr[table_id].ToString()) ? "true" : "false") + ",\"disabled\":" + (int.Parse(dr[table_notid].ToString()) == 0 ? "true" : "false") + ",\"name\":\"" + HttpUtility.JavaScriptStringEncode(dr[table_name].ToString()) + "\",\"children\":[");
 
                 ProductClassListData_Get_Json(int.Parse(dr[table_id].ToString()), value, ref options);
 
