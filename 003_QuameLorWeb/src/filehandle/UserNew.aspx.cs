@@ -58,7 +58,7 @@ namespace QuameLor.Web.filehandle
                 {
                     Script.AlertAndGoBack("已经存在该账号！");
                 }
-                if (sParameter.ForbidUserId.IndexOf(TxtEmail) > 0)
+                if (sParameter.ForbidUserId.IndexOf(TxtEmail) >= 0)
                 {
                     Script.AlertAndGoBack("禁止使用该账号！");
                 }
