@@ -110,6 +110,11 @@ namespace QuameLor.Web.filehandle
                                 BLLUserInfoNote.Add(UserInfoNoteMonel);
 
                             }
+                            else
+                            {
+                                PrompteMessageHelper.show("操作失败,扣除保证金失败！");
+                                return;
+                            }
 
                         }
                         else
@@ -122,6 +127,8 @@ namespace QuameLor.Web.filehandle
 
                         SidOrUidJudger.Dispose();
                         SidOrUidJudger = null;
+                        PrompteMessageHelper.show("操作失败,您已经报名！");
+                        return;
                     }
 
                 }
