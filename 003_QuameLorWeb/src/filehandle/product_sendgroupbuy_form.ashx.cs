@@ -67,8 +67,14 @@ namespace QuameLor.Web.filehandle
             model.State = 0;                //状态
             model.CreateTime = DateTime.Now;  //创建时间
             model.CreateIP = HttpContext.Current.Request.UserHostAddress;         //创建ip地址
-            model.ActivityStartTime = Convert.ToDateTime(PageRequest.GetFormString("txtActivityTime"));   //团购开时时间
-            model.ActivityEndTime = Convert.ToDateTime( PageRequest.GetFormString("txtEndActivityTime"));      //团购结束时间
+            DateTime activityStartTime, activityEndTime;
+            if (!DateTime.TryParse(PageRequest.GetFormString("txtActivityTime"), out activityStartTime) || !DateTime.TryParse(PageRequest.GetFormString("txtEndActivityTime"), out activityEndTime))
+            {
+                PrompteMessageHelper.show("操作失败，团购时间格式不正确。");
+                return;
+            }
+            model.ActivityStartTime = activityStartTime;   //团购开时时间
+            model.ActivityEndTime = activityEndTime;      //团购结束时间
             model.ActivityQQ = PageRequest.GetFormString("txtQQ");              //qq
             model.Tel = PageRequest.GetFormString("txtTel");                //联系电话
             model.IDCard = PageRequest.GetFormString("txtidcard");               //身份证
