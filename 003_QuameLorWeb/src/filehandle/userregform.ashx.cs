@@ -81,13 +81,13 @@ namespace QuameLor.Web.filehandle
                     context.Response.End();
                     return;
                 }
-                if (sysconfig.ForbidUserId.IndexOf(email) > 0)
+                if (sysconfig.ForbidUserId.IndexOf(email) >= 0)
                 {
                     context.Response.Write("{error:{message:'禁止使用该邮箱！'}}");
                     context.Response.End();
                     return;
                 }
-                if (sysconfig.ForbidUserId.IndexOf(username) > 0)
+                if (sysconfig.ForbidUserId.IndexOf(username) >= 0)
                 {
                     context.Response.Write("{error:{message:'禁止使用该账号！'}}");
                     context.Response.End();
@@ -163,11 +163,11 @@ namespace QuameLor.Web.filehandle
                 {
                     Script.AlertAndGoBack("已经存在该账号！");
                 }
-                if (sysconfig.ForbidUserId.IndexOf(email) > 0)
+                if (sysconfig.ForbidUserId.IndexOf(email) >= 0)
                 {
                     Script.AlertAndGoBack("禁止使用该邮箱！");
                 }
-                if (sysconfig.ForbidUserId.IndexOf(username) > 0)
+                if (sysconfig.ForbidUserId.IndexOf(username) >= 0)
                 {
                     Script.AlertAndGoBack("禁止使用该账号！");
                 }
