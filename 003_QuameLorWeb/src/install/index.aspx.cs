@@ -58,17 +58,13 @@ namespace QuameLor.Web.install
             mx_doing_step_file_now = doings[0];
 
             #region 初始化配置
-            if (!string.IsNullOrEmpty(Request.Form["step"]))
+            if (File.Exists(Server.MapPath(LOCK_FILE)))
+            {
+                mx_doing = 0;
+            }
+            else if (!string.IsNullOrEmpty(Request.Form["step"]))
             {
                 Install();
-            }
-            else
-            {
-                if (File.Exists(Server.MapPath(LOCK_FILE)))
-                {
-                    if (Request.QueryString["shopmxreinstall"] == null) 
-                        mx_doing = 0;
-                }
             }
             #endregion
 
@@ -432,6 +428,11 @@ namespace QuameLor.Web.install
                         sqlstrs = sqlstrs + t + Convert.ToString('\n');
                     }
 
+                    if (!string.IsNullOrEmpty(sqlstrs.Trim()))
+                        ExecSql(this.FilterSql(sqlstrs));
+                    if (!string.IsNullOrEmpty(message))
+                        return false;
+
                     return true;
                 }
                 #endregion
@@ -488,6 +489,11 @@ namespace QuameLor.Web.install
                         }
                         sqlstrs = sqlstrs + t + Convert.ToString('\n');
                     }
+
+                    if (!string.IsNullOrEmpty(sqlstrs.Trim()))
+                        ExecSql(this.FilterSql(sqlstrs));
+                    if (!string.IsNullOrEmpty(message))
+                        return false;
 
                     return true;
                 }
