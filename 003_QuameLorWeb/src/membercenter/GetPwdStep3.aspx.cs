@@ -31,7 +31,7 @@ namespace QuameLor.Web.membercenter
             }
             else
             {
-                if (userName != "")
+                if (userName != "" && pwd2 != "")
                 {
                     model = bll.GetModel(userName);
                     if (model == null)
@@ -54,7 +54,7 @@ namespace QuameLor.Web.membercenter
                         }
                     }
                 }
-                else
+                else if (userName == "")
                 {
                     Script.AlertAndGoBack("修改密码失败!");
 
