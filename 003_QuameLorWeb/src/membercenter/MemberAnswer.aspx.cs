@@ -136,7 +136,7 @@ namespace QuameLor.Web.membercenter
                         Url2 = string.Format("此商品全部问答<font color=\"#A20000\">(<a href=\"{0}\"  style=\"color:#A20000\" target=\"_blank\">{1}</a>)</font>",Url1, bPA.GetCounyByPid(proId));                        
                         Url = QuameLor.TemplateAction.Common.UrlStr("product_content", "q_proId=" + proId.ToString(), "product/");
                         row.Append("<tr>\n");
-                        row.AppendFormat("<td rowspan=\"2\" style=\"text-align:center;\"><a href=\"{1}\" target=\"_blank\"><img src=\"{0}\" alt=\"\" width=\"68\" height=\"68\" /></a></td>\n",sp.PicHttp+pmod.pro_Thumbnail,Url);
+                        row.AppendFormat("<td rowspan=\"2\" style=\"text-align:center;\"><a href=\"{1}\" target=\"_blank\"><img src=\"{0}\" alt=\"\" width=\"68\" height=\"68\" /></a></td>\n",sp.PicHttp+(pmod == null ? string.Empty : pmod.pro_Thumbnail),Url);
                         row.AppendFormat("<td class=\"question\" colspan=\"2\"><span>(来自：{2}){0}</span>{1}</td>\n",dr["CreateDate"].ToString(), "<a href=\"" + Url4 + "\" target=\"_blank\">" + HttpUtility.HtmlEncode(dr["Title"].ToString()) + "</a>", HttpUtility.HtmlEncode(dr["userId"].ToString()));                        
                         row.Append("</tr>\n");
                         row.Append("<tr>\n");                        
