@@ -127,10 +127,10 @@ namespace QuameLor.Web.membercenter
 
                         pStr.Append("<tr>\n");
                         pStr.AppendFormat("<td rowspan=\"2\" style=\"text-align:center;\"><img src=\"{0}\" alt=\"\" width=\"68\" height=\"68\" /></td>\n", sp.PicHttp + drP["proThumbnail"].ToString(), proNameUrl);
-                        pStr.AppendFormat("<td class=\"ask\" colspan=\"2\"><span>{0}</span>{1}</td>\n", drP["CreateDate"].ToString(), "<a href=\"" + yReplyUrl + "\" target=\"_blank\">" + drP["Title"].ToString() + "</a>");
+                        pStr.AppendFormat("<td class=\"ask\" colspan=\"2\"><span>{0}</span>{1}</td>\n", drP["CreateDate"].ToString(), "<a href=\"" + yReplyUrl + "\" target=\"_blank\">" + HttpUtility.HtmlEncode(drP["Title"].ToString()) + "</a>");
                         pStr.Append("</tr>\n");
                         pStr.Append("<tr>\n");
-                        pStr.AppendFormat("<td colspan=\"2\">{0}</td>\n", drP["Body"].ToString());
+                        pStr.AppendFormat("<td colspan=\"2\">{0}</td>\n", HttpUtility.HtmlEncode(drP["Body"].ToString()));
                         pStr.Append("</tr>\n");
                         pStr.Append("<tr>\n");
                         proNameUrl =TemplateAction.Common.UrlStr("product_content", "q_proId=" + proId.ToString(),"product/");
