@@ -96,7 +96,7 @@ namespace QuameLor.Web.membercenter
             {
                 sb.Append("<table class=\"color\" cellpadding=\"0\" cellspacing=\"0\">\n");
                 sb.Append("  <tr>\n");
-                if (userColorList.IndexOf(bllcolorModel[j].ID.ToString()) > -1)
+                if (userColorList.Split(',').Select(s => s.Trim()).Contains(bllcolorModel[j].ID.ToString()))
                 {
                     sb.AppendFormat("  <td width=\"18\"><input type=\"checkbox\" value=\"{0}\" name=\"ColorList\" checked=\"checked\" /></td>\n", bllcolorModel[j].ID);
                 }
@@ -125,7 +125,7 @@ namespace QuameLor.Web.membercenter
             {
                 sb.Append("<table class=\"color\" cellpadding=\"0\" cellspacing=\"0\">\n");
                 sb.Append("  <tr>\n");
-                if (userStyleList.IndexOf(bllstyleModel[j].ID.ToString()) > -1)
+                if (userStyleList.Split(',').Select(s => s.Trim()).Contains(bllstyleModel[j].ID.ToString()))
                 {
                     sb.AppendFormat("  <td width=\"18\"><input type=\"checkbox\" name=\"StyleList\" value=\"{0}\" checked=\"checked\" /></td>\n", bllstyleModel[j].ID);
                 }
