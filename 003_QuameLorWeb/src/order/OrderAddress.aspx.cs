@@ -121,7 +121,7 @@ namespace QuameLor.Web.order
             else if (OperID > 0)
             {
                 ra = bll.GetModelByID(OperID);
-                if (ra != null && ra.UID != uid)
+                if (ra != null && (ra.UID != uid || (uid == 0 && ra.UserId != userid)))
                     ra = null;
                 if (ra != null)
                result =ra.ID;
@@ -217,6 +217,8 @@ namespace QuameLor.Web.order
         {
             QuameLor.TemplateAction.Data.ShoppingCart m = new QuameLor.TemplateAction.Data.ShoppingCart();
             List<QuameLor.Model.Member.ReceAddress> listre = m.GetReceAddress(MemberInfo.GetMemeberId());
+            if (uid == 0)
+                listre = listre.Where(a => a.UserId == userid).ToList();
 
             StringBuilder str = new StringBuilder();
             str.Append("<table class=\"infobox order mb10\"><caption>我的收货地址簿</caption>");
@@ -231,11 +233,11 @@ namespace QuameLor.Web.order
 
                 for (int i = 0; i < listre.Count; i++)
                 {
-                    str.AppendFormat("<tr><td>{0}</td>", listre[i].UserName);
-                    str.AppendFormat("<td>{0}</td>", listre[i].Address);
-                    str.AppendFormat("<td>{0}</td>", listre[i].Zip);
-                    str.AppendFormat("<td>{0}</td>", listre[i].Phone);
-                    str.AppendFormat("<td>{0}</td>", listre[i].Mobile);
+                    str.AppendFormat("<tr><td>{0}</td>", HttpUtility.HtmlEncode(listre[i].UserName));
+                    str.AppendFormat("<td>{0}</td>", HttpUtility.HtmlEncode(listre[i].Address));
+                    str.AppendFormat("<td>{0}</td>", HttpUtility.HtmlEncode(listre[i].Zip));
+                    str.AppendFormat("<td>{0}</td>", HttpUtility.HtmlEncode(listre[i].Phone));
+                    str.AppendFormat("<td>{0}</td>", HttpUtility.HtmlEncode(listre[i].Mobile));
                     str.AppendFormat("<td><input type=\"button\" onclick=\"javascript:window.location.href='{0}'\" value=\"配送到此收货地址\" />&nbsp;\n",
                         sp.DummyPaht + "order/OrderAddress.aspx?OperType=1&OperID=" + listre[i].ID.ToString());
                     str.AppendFormat("<input type=\"button\" value=\"删除\" onclick=\"DeleteAddress({0})\"/></td></tr>\n", listre[i].ID.ToString());
@@ -257,7 +259,7 @@ namespace QuameLor.Web.order
         {
             QuameLor.BLL.Member.ReceAddress bll = new QuameLor.BLL.Member.ReceAddress();
             QuameLor.Model.Member.ReceAddress address = bll.GetModelByID(Convert.ToInt32(id));
-            if (address != null && address.UID == uid)
+            if (address != null && address.UID == uid && (uid != 0 || address.UserId == userid))
             {
                 bll.Delete(id);
             }
@@ -309,9 +311,12 @@ namespace QuameLor.Web.order
                 mod.type = dr["type"].ToString();
 
                 QuameLor.Model.Product.ProductInfo modPro = new QuameLor.BLL.Product.ProductInfo().GetModel(Convert.ToInt32(mod.productid.Split(',')[0]));
-                mod.CustomData = modPro.pro_NO + "|" + Convert.ToString(Convert.ToInt32(modPro.pro_AuditCount) - Convert.ToInt32(modPro.pro_SaleNum));
-                mod.CustomData = mod.CustomData + "|" + Convert.ToDecimal(modPro.pro_DonateIntegral).ToString();
-                mod.CustomData = mod.CustomData + "|" + Convert.ToDecimal(modPro.pro_IntegralPrice).ToString();
+                if (modPro != null)
+                {
+                    mod.CustomData = modPro.pro_NO + "|" + Convert.ToString(Convert.ToInt32(modPro.pro_AuditCount) - Convert.ToInt32(modPro.pro_SaleNum));
+                    mod.CustomData = mod.CustomData + "|" + Convert.ToDecimal(modPro.pro_DonateIntegral).ToString();
+                    mod.CustomData = mod.CustomData + "|" + Convert.ToDecimal(modPro.pro_IntegralPrice).ToString();
+                }
 
                 if (!string.IsNullOrEmpty(mod.giftsid) && mod.giftsid != "0" && !(Convert.ToInt32(mod.type.Split(',')[0]) >= 3))
                 {
