@@ -507,7 +507,7 @@ namespace QuameLor.Web.order
                             {
                                 urlArr2.Add(drs["productid"] + "," + drs["proname"].ToString().Replace(",", "，").Replace(";", "；") + "," + drs["quantity"] + "," + drs["proimageurl"] + "," + drs["sumprice"]);
                             }
-                            try
+                            else try
                             {
                                 sumprice += Convert.ToDecimal(drs["sumprice"]);
                                 sumintegral += Convert.ToInt32(drs["ParvalueAndInte"]);
