@@ -271,9 +271,12 @@ namespace QuameLor.Web.order {
                 QuameLor.BLL.Product.ProductInfo proinfo = new ProductInfo();
                 QuameLor.Model.Product.ProductInfo pmodel = proinfo.GetModel(Convert.ToInt32(model.productid.Split(',')[0]));
                
-                model.CustomData = pmodel.pro_NO + "|" + Convert.ToString(Convert.ToInt32(pmodel.pro_AuditCount) - Convert.ToInt32(pmodel.pro_SaleNum));
-                model.CustomData = model.CustomData + "|" + Convert.ToDecimal(pmodel.pro_DonateIntegral).ToString();
-                model.CustomData = model.CustomData + "|" + Convert.ToDecimal(pmodel.pro_IntegralPrice).ToString();
+                if (pmodel != null)
+                {
+                    model.CustomData = pmodel.pro_NO + "|" + Convert.ToString(Convert.ToInt32(pmodel.pro_AuditCount) - Convert.ToInt32(pmodel.pro_SaleNum));
+                    model.CustomData = model.CustomData + "|" + Convert.ToDecimal(pmodel.pro_DonateIntegral).ToString();
+                    model.CustomData = model.CustomData + "|" + Convert.ToDecimal(pmodel.pro_IntegralPrice).ToString();
+                }
                 if (!string.IsNullOrEmpty(model.giftsid) && model.giftsid != "0" && Convert.ToInt32(model.type.Split(',')[0]) >= 3)
                 {
                     List<string> Tao = new List<string>();
