@@ -123,10 +123,10 @@ namespace QuameLor.Web.product
                 view.Assign("ProductInfo", templateAction.GetProductInfo(pimodel));//取前导语，标题
                 //产品所属分类
                 proId = int.Parse(pimodel.pro_CID);
-                // pro_BrandID.Value throws InvalidOperationException when the brand id is null. A
+                // pro_BrandID.Value is read only when the brand id has a value. A
                 // missing brand falls back to an empty model, so the template always gets an
                 // object.
-                view.Assign("ProductBrand", (new QuameLor.BLL.Product.ProductBrand()).GetModelID(pimodel.pro_BrandID.Value) ?? new QuameLor.Model.Product.ProductBrand());
+                view.Assign("ProductBrand", pimodel.pro_BrandID.HasValue ? ((new QuameLor.BLL.Product.ProductBrand()).GetModelID(pimodel.pro_BrandID.Value) ?? new QuameLor.Model.Product.ProductBrand()) : new QuameLor.Model.Product.ProductBrand());
                 view.Assign("ShopSetting", (new QuameLor.BLL.SystemInfo.ShopSetting()).GetModel());
                 //取得当前所属栏目
                 QuameLor.Model.Product.Productclass tempcmodel = currentDatas.Keys.Contains("id_" + proId) ? currentDatas["id_" + proId] : new QuameLor.Model.Product.Productclass();
