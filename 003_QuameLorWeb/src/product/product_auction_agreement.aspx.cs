@@ -85,7 +85,7 @@ namespace QuameLor.Web.product
                 // pagesize, recordcount, pageindex and startcount are passed by ref so GetList can
                 // set them. The filter on the next line must come after this call to report those
                 // values.
-                v.Assign("ProductInfoList", p.GetList(0, ref pagesize, ref recordcount, ref pageindex, ref startcount, brand, attr, "", "", order, price1, price2));
+                v.Assign("ProductInfoList", p.GetList(pclassid, ref pagesize, ref recordcount, ref pageindex, ref startcount, brand, attr, "", "", order, price1, price2));
                 v.Assign("ProductInfoListFilter", new { pclassid, pagesize, recordcount, pageindex, startcount, price1, price2, brand, order });
 
                 //cookie
