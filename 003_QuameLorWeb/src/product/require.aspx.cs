@@ -58,7 +58,7 @@ namespace QuameLor.Web.product
                 QuameLor.Common.DataBase.DataByPage dbp = new QuameLor.Common.DataBase.DataByPage();
                 pageSize = PageRequest.GetInt("pagesize");
                 if (pageSize < 15) pageSize = 15;
-                dbp.PageSize = 1;
+                dbp.PageSize = pageSize;
                 pageIndex = PageRequest.GetInt("pageindex");
                 dbp.PageIndex = pageIndex;
                 dbp.OrderBy = " sort asc";
