@@ -350,7 +350,7 @@ namespace QuameLor.Web.product
                                 if (class_model.nowPrice != System.Convert.ToDecimal(c.proprice))
                                     c.proprice = class_model.nowPrice.ToString();
                                 c.sumprice = (class_model.nowPrice * (decimal)System.Convert.ToInt32(c.quantity)).ToString();
-                                if (class_model.points != System.Convert.ToDecimal(c.ParvalueAndInte))
+                                if (string.IsNullOrEmpty(c.ParvalueAndInte) || class_model.points != System.Convert.ToDecimal(c.ParvalueAndInte))
                                     c.ParvalueAndInte = class_model.points.ToString();
                             }
                         }
@@ -372,7 +372,7 @@ namespace QuameLor.Web.product
                                 bllcardshopping.UpdateQuantity("quantity", System.Convert.ToInt32(ss.NumberLimit).ToString(), name);
                             else
                                 bllcardshopping.UpdateQuantity("quantity", "convert(varchar(50), convert(int,quantity)+" + c.quantity + ")", name);
-                            bllcardshopping.UpdateQuantity("ParvalueAndInte", "convert(varchar(50), convert(int,ParvalueAndInte)+" + c.ParvalueAndInte + ")", name);
+                            bllcardshopping.UpdateQuantity("ParvalueAndInte", "convert(varchar(50), convert(int,ParvalueAndInte)+" + (string.IsNullOrEmpty(c.ParvalueAndInte) ? "0" : c.ParvalueAndInte) + ")", name);
                             bllcardshopping.UpdateQuantity("sumprice", "convert(varchar(50), convert(decimal,sumprice)+" + c.sumprice + ")", name);
                             if (!string.IsNullOrEmpty(c.giftsid) && c.giftsid != "0")
                                 bllcardshopping.UpdateQuantity("giftsid", c.giftsid, name);
@@ -433,7 +433,7 @@ namespace QuameLor.Web.product
                                     if (class_model.nowPrice != System.Convert.ToDecimal(c.proprice))
                                         c.proprice = class_model.nowPrice.ToString();
                                     c.sumprice = (class_model.nowPrice * (decimal)System.Convert.ToInt32(c.quantity)).ToString();
-                                    if (class_model.points != System.Convert.ToDecimal(c.ParvalueAndInte))
+                                    if (string.IsNullOrEmpty(c.ParvalueAndInte) || class_model.points != System.Convert.ToDecimal(c.ParvalueAndInte))
                                         c.ParvalueAndInte = class_model.points.ToString();
                                 }
                             }
@@ -455,7 +455,7 @@ namespace QuameLor.Web.product
                                     bllcardshopping.UpdateQuantity("quantity", System.Convert.ToInt32(ss.NumberLimit).ToString(), name);
                                 else
                                     bllcardshopping.UpdateQuantity("quantity", "convert(varchar(50), convert(int,quantity)+" + c.quantity + ")", name);
-                                bllcardshopping.UpdateQuantity("ParvalueAndInte", "convert(varchar(50), convert(int,ParvalueAndInte)+" + c.ParvalueAndInte + ")", name);
+                                bllcardshopping.UpdateQuantity("ParvalueAndInte", "convert(varchar(50), convert(int,ParvalueAndInte)+" + (string.IsNullOrEmpty(c.ParvalueAndInte) ? "0" : c.ParvalueAndInte) + ")", name);
                                 bllcardshopping.UpdateQuantity("sumprice", "convert(varchar(50), convert(decimal,sumprice)+" + c.sumprice + ")", name);
                                 if (!string.IsNullOrEmpty(c.giftsid) && c.giftsid != "0")
                                     bllcardshopping.UpdateQuantity("giftsid", c.giftsid, name);
@@ -512,7 +512,7 @@ namespace QuameLor.Web.product
                                     if (class_model.nowPrice != System.Convert.ToDecimal(c.proprice))
                                         c.proprice = class_model.nowPrice.ToString();
                                     c.sumprice = (class_model.nowPrice * (decimal)System.Convert.ToInt32(c.quantity)).ToString();
-                                    if (class_model.points != System.Convert.ToDecimal(c.ParvalueAndInte))
+                                    if (string.IsNullOrEmpty(c.ParvalueAndInte) || class_model.points != System.Convert.ToDecimal(c.ParvalueAndInte))
                                         c.ParvalueAndInte = class_model.points.ToString();
                                 }
                             }
@@ -534,7 +534,7 @@ namespace QuameLor.Web.product
                                     bllcardshopping.UpdateQuantity("quantity", System.Convert.ToInt32(ss.NumberLimit).ToString(), name);
                                 else
                                     bllcardshopping.UpdateQuantity("quantity", "convert(varchar(50), convert(int,quantity)+" + c.quantity + ")", name);
-                                bllcardshopping.UpdateQuantity("ParvalueAndInte", "convert(varchar(50), convert(int,ParvalueAndInte)+" + c.ParvalueAndInte + ")", name);
+                                bllcardshopping.UpdateQuantity("ParvalueAndInte", "convert(varchar(50), convert(int,ParvalueAndInte)+" + (string.IsNullOrEmpty(c.ParvalueAndInte) ? "0" : c.ParvalueAndInte) + ")", name);
                                 bllcardshopping.UpdateQuantity("sumprice", "convert(varchar(50), convert(decimal,sumprice)+" + c.sumprice + ")", name);
                                 if (!string.IsNullOrEmpty(c.giftsid) && c.giftsid != "0")
                                     bllcardshopping.UpdateQuantity("giftsid", c.giftsid, name);
@@ -584,9 +584,14 @@ namespace QuameLor.Web.product
         {
             int qty;
             int cartId;
-            if (!int.TryParse(quantity, out qty) || !int.TryParse(id, out cartId))
+            if (!int.TryParse(quantity, out qty) || !int.TryParse(id, out cartId) || qty <= 0)
                 return;
             CardShopping bll = new QuameLor.BLL.Order.CardShopping();
+            DataSet ds = bll.CardUser("userid='" + SqlEscape(userid) + "' and id=" + cartId + " ");
+            bool owned = ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0;
+            ds.Dispose();
+            if (!owned)
+                return;
             bll.UpdateQuantitySum(" ParvalueAndInte=convert(varchar(50), convert(int,ParvalueAndInte)*" + qty + "/convert(int,quantity)) ", cartId.ToString());
             bll.UpdateQuantitySum(" quantity='" + qty + "',sumprice=(convert(decimal,proprice)*" + qty + ") ", cartId.ToString());
         }
@@ -619,10 +624,14 @@ namespace QuameLor.Web.product
                 c.proimageurl = dr["proimageurl"].ToString();
                 c.type = dr["type"].ToString();
                 QuameLor.BLL.Product.ProductInfo p = new QuameLor.BLL.Product.ProductInfo();
-                QuameLor.Model.Product.ProductInfo m = p.GetModel(System.Convert.ToInt32(c.productid.Split(',')[0]));
-                c.CustomData = m.pro_NO + "|" + System.Convert.ToString(System.Convert.ToInt32(m.pro_AuditCount) - System.Convert.ToInt32(m.pro_SaleNum));//获取数据库是否已经被修改
-                c.CustomData = c.CustomData + "|" + System.Convert.ToDecimal(m.pro_DonateIntegral).ToString();
-                c.CustomData = c.CustomData + "|" + System.Convert.ToDecimal(m.pro_IntegralPrice).ToString();
+                int firstProId;
+                QuameLor.Model.Product.ProductInfo m = int.TryParse(c.productid.Split(',')[0], out firstProId) ? p.GetModel(firstProId) : null;
+                if (m != null)
+                {
+                    c.CustomData = m.pro_NO + "|" + System.Convert.ToString(System.Convert.ToInt32(m.pro_AuditCount) - System.Convert.ToInt32(m.pro_SaleNum));//获取数据库是否已经被修改
+                    c.CustomData = c.CustomData + "|" + System.Convert.ToDecimal(m.pro_DonateIntegral).ToString();
+                    c.CustomData = c.CustomData + "|" + System.Convert.ToDecimal(m.pro_IntegralPrice).ToString();
+                }
                 if (!string.IsNullOrEmpty(c.giftsid) && c.giftsid != "0" && System.Convert.ToInt32(c.type.Split(',')[0]) < 3)
                 {
                     List<string> data = new List<string>();
@@ -688,7 +697,7 @@ namespace QuameLor.Web.product
             string name = "";
             if (HttpContext.Current.Session["MemberID"] != null && HttpContext.Current.Session["MemberName"] != null)
             {
-                name = HttpContext.Current.Session["MemberID"].ToString();    //如果有用户信息了，则将session中的MemberID赋值给name
+                name = QuameLor.Web.UI.MemberInfo.GetMemeberName();    //如果有用户信息了，则将会员名称赋值给name
             }
             else
             {
@@ -707,6 +716,7 @@ namespace QuameLor.Web.product
             for (ii = 0; ii < ds.Tables[0].Rows.Count; ii++)
             {
                 groupidq = ds.Tables[0].Rows[ii]["Groupid"].ToString();
+                prodid = "";
                 var dt = bllgiftgroup.GetPartData(groupidq.ToString());
                 for (x = 0; x < dt.Rows.Count; x++)
                 {
