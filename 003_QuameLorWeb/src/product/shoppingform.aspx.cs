@@ -412,7 +412,7 @@ namespace QuameLor.Web.product
                                 prc_m = pc.GetModelID(Convert.ToInt32(pro_Info.pro_CID));
                                 if (prc_m.nowPrice != Convert.ToDecimal(ct.proprice)) ct.proprice =prc_m.nowPrice + "";
                                 ct.sumprice = (prc_m.nowPrice * Convert.ToInt32(ct.quantity))+"";
-                                if (prc_m.points != Convert.ToDecimal(ct.ParvalueAndInte)) ct.ParvalueAndInte = prc_m.points + "";
+                                if (string.IsNullOrEmpty(ct.ParvalueAndInte) || prc_m.points != Convert.ToDecimal(ct.ParvalueAndInte)) ct.ParvalueAndInte = prc_m.points + "";
                             }
                         }
 
@@ -436,7 +436,7 @@ namespace QuameLor.Web.product
                                 cs.UpdateQuantity("quantity", Convert.ToInt32(ss.NumberLimit).ToString(), fWhere);
                             else
                                 cs.UpdateQuantity("quantity", "convert(varchar(50), convert(int,quantity)+" + Convert.ToInt32(ct.quantity) + ")", fWhere);
-                            cs.UpdateQuantity("ParvalueAndInte", "convert(varchar(50), convert(int,ParvalueAndInte)+" + ct.ParvalueAndInte + ")", fWhere);
+                            cs.UpdateQuantity("ParvalueAndInte", "convert(varchar(50), convert(int,ParvalueAndInte)+" + (string.IsNullOrEmpty(ct.ParvalueAndInte) ? "0" : ct.ParvalueAndInte) + ")", fWhere);
                             cs.UpdateQuantity("sumprice", "convert(varchar(50), convert(decimal,sumprice)+" + ct.sumprice + ")", fWhere);
                             if (!string.IsNullOrEmpty(ct.giftsid) && ct.giftsid != "0") cs.UpdateQuantity("giftsid", "'" + SqlQuote(ct.giftsid) + "'", fWhere);
                             bl = true;
@@ -495,7 +495,7 @@ namespace QuameLor.Web.product
                                     prc_m = pc.GetModelID(Convert.ToInt32(pro_Info.pro_CID));
                                     if (prc_m.nowPrice != Convert.ToDecimal(ct.proprice)) ct.proprice = prc_m.nowPrice + "";
                                     ct.sumprice = (prc_m.nowPrice * Convert.ToInt32(ct.quantity)) + "";
-                                    if (prc_m.points != Convert.ToDecimal(ct.ParvalueAndInte)) ct.ParvalueAndInte = prc_m.points + "";
+                                    if (string.IsNullOrEmpty(ct.ParvalueAndInte) || prc_m.points != Convert.ToDecimal(ct.ParvalueAndInte)) ct.ParvalueAndInte = prc_m.points + "";
                                 }
                             }
                             ct.proimageurl = pro_Info.pro_Thumbnail;
@@ -518,7 +518,7 @@ namespace QuameLor.Web.product
                                     cs.UpdateQuantity("quantity", Convert.ToInt32(ss.NumberLimit).ToString(), fWhere);
                                 else
                                     cs.UpdateQuantity("quantity", "convert(varchar(50), convert(int,quantity)+" + Convert.ToInt32(ct.quantity) + ")", fWhere);
-                                cs.UpdateQuantity("ParvalueAndInte", "convert(varchar(50), convert(int,ParvalueAndInte)+" + ct.ParvalueAndInte + ")", fWhere);
+                                cs.UpdateQuantity("ParvalueAndInte", "convert(varchar(50), convert(int,ParvalueAndInte)+" + (string.IsNullOrEmpty(ct.ParvalueAndInte) ? "0" : ct.ParvalueAndInte) + ")", fWhere);
                                 cs.UpdateQuantity("sumprice", "convert(varchar(50), convert(decimal,sumprice)+" + ct.sumprice + ")", fWhere);
                                 if (!string.IsNullOrEmpty(ct.giftsid) && ct.giftsid != "0") cs.UpdateQuantity("giftsid", "'" + SqlQuote(ct.giftsid) + "'", fWhere);
                             }
@@ -570,7 +570,7 @@ namespace QuameLor.Web.product
                                     prc_m = pc.GetModelID(Convert.ToInt32(pro_Info.pro_CID));
                                     if (prc_m.nowPrice != Convert.ToDecimal(ct.proprice)) ct.proprice = prc_m.nowPrice + "";
                                     ct.sumprice = (prc_m.nowPrice * Convert.ToInt32(ct.quantity)) + "";
-                                    if (prc_m.points != Convert.ToDecimal(ct.ParvalueAndInte)) ct.ParvalueAndInte = prc_m.points + "";
+                                    if (string.IsNullOrEmpty(ct.ParvalueAndInte) || prc_m.points != Convert.ToDecimal(ct.ParvalueAndInte)) ct.ParvalueAndInte = prc_m.points + "";
                                 }
                             }
                             ct.proimageurl = pro_Info.pro_Thumbnail;
@@ -593,7 +593,7 @@ namespace QuameLor.Web.product
                                     cs.UpdateQuantity("quantity", Convert.ToInt32(ss.NumberLimit).ToString(), fWhere);
                                 else
                                     cs.UpdateQuantity("quantity", "convert(varchar(50), convert(int,quantity)+" + Convert.ToInt32(ct.quantity) + ")", fWhere);
-                                cs.UpdateQuantity("ParvalueAndInte", "convert(varchar(50), convert(int,ParvalueAndInte)+" + ct.ParvalueAndInte + ")", fWhere);
+                                cs.UpdateQuantity("ParvalueAndInte", "convert(varchar(50), convert(int,ParvalueAndInte)+" + (string.IsNullOrEmpty(ct.ParvalueAndInte) ? "0" : ct.ParvalueAndInte) + ")", fWhere);
                                 cs.UpdateQuantity("sumprice", "convert(varchar(50), convert(decimal,sumprice)+" + ct.sumprice + ")", fWhere);
                                 if (!string.IsNullOrEmpty(ct.giftsid) && ct.giftsid != "0") cs.UpdateQuantity("giftsid", "'" + SqlQuote(ct.giftsid) + "'", fWhere);
                             }
@@ -640,6 +640,11 @@ namespace QuameLor.Web.product
             CardShopping cs = new CardShopping();
             int qty, cartId;
             if (!int.TryParse(quantity, out qty) || !int.TryParse(id, out cartId)) return;
+            if (qty < 0) return;
+            DataSet ds = cs.CardUser("userid='" + SqlQuote(userid) + "' and id=" + cartId + " ");
+            bool owned = ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0;
+            ds.Dispose();
+            if (!owned) return;
             cs.UpdateQuantitySum(" ParvalueAndInte=convert(varchar(50), convert(int,ParvalueAndInte)*" + qty + "/convert(int,quantity)) ", id);
             cs.UpdateQuantitySum(" quantity='" + qty + "',sumprice=(convert(decimal,proprice)*" + qty + ") ", id);
         }
@@ -927,6 +932,7 @@ namespace QuameLor.Web.product
             string giftsize2 = "";
             for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
             {
+                Productid = "";
                 Galleryid = ds.Tables[0].Rows[i]["Groupid"].ToString();
                 DataTable dt = sgro.GetPartData(Galleryid.ToString());
                 for (int a = 0; a < dt.Rows.Count; a++)
