@@ -90,7 +90,11 @@ public class return_url : System.Web.UI.Page
                         {
                             QuameLor.BLL.Order.Orders order_bll = new QuameLor.BLL.Order.Orders();
                             QuameLor.Model.Order.Orders order_model = order_bll.GetModel(orderid);
-                            if (order_model != null)
+                            if (order_model != null && Convert.ToInt32(order_model.PaymentStatus) == (int)OrdersStatusEnum.PaymentStatu.Payment)
+                            {
+                                msg = "支付成功！";
+                            }
+                            else if (order_model != null)
                             {
                                 QuameLor.Model.Admin.AdminInfo admin = AdministrorManager.Get();
                                 QuameLor.BLL.Member.MemberAccount ma_bll = new QuameLor.BLL.Member.MemberAccount();
