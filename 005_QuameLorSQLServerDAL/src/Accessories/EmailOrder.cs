@@ -114,7 +114,7 @@ namespace QuameLor.SQLServerDAL.Accessories
                     new SqlParameter("@id",id)
              };
 
-            object obj = SQLServerHelper.GetSingle(strSql, parameters);
+            object obj = SQLServerHelper.ExecuteSql(strSql, parameters);
             if (obj == null)
             {
                 return 0;
