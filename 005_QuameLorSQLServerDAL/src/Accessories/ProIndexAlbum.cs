@@ -83,7 +83,7 @@ namespace QuameLor.SQLServerDAL.Accessories
             sql += "[" + (columnName ?? string.Empty).Replace("]", "]]") + "] =@Value ";
             sql += UpdateWhereSequel;
             SqlParameter[] paras = { new SqlParameter("@Value", value), new SqlParameter("@id", id) };
-            object obj = SQLServerHelper.GetSingle(sql, paras);
+            object obj = SQLServerHelper.ExecuteSql(sql, paras);
             if (obj == null)
             {
                 return 0;
