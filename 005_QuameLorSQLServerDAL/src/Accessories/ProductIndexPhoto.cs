@@ -67,7 +67,7 @@ namespace QuameLor.SQLServerDAL.Accessories
             Sql += "[" + (columnName ?? "").Replace("]", "]]") + "] =@Value ";
             Sql += UpdateWhereSequel;
             SqlParameter[] parameters = { new SqlParameter("@Value", value), new SqlParameter("@id", id) };
-            object obj = SQLServerHelper.GetSingle(Sql, parameters);
+            object obj = SQLServerHelper.ExecuteSql(Sql, parameters);
             if (obj == null)
             {
                 return 0;
