@@ -123,7 +123,7 @@ namespace QuameLor.SQLServerDAL.Accessories
         {
             List<QuameLor.Model.Accessories.Questionnaire> list = new List<QuameLor.Model.Accessories.Questionnaire>();
             StringBuilder strSql=new StringBuilder();
-            strSql.Append("select top 1 [quest_id],[quest_name],[quest_describe],[quest_iphand],[quest_vote],[quest_pwd],[quest_way],[quest_endtime],[quest_rowform],[quest_appearance] from [mx_questionnaire]   ");
+            strSql.Append("select [quest_id],[quest_name],[quest_describe],[quest_iphand],[quest_vote],[quest_pwd],[quest_way],[quest_endtime],[quest_rowform],[quest_appearance] from [mx_questionnaire]   ");
             if(strWhere!=null && strWhere!="")
             {
                 strSql.Append("where "+strWhere+" ");
