@@ -434,6 +434,7 @@ namespace QuameLor.SQLServerDAL.Order
                 model.proprice = ds.Tables[0].Rows[0]["proprice"].ToString();
                 model.datetime = ds.Tables[0].Rows[0]["datetime"].ToString();
                 model.giftsid = ds.Tables[0].Rows[0]["giftsid"].ToString();
+                model.ParvalueAndInte = ds.Tables[0].Rows[0]["ParvalueAndInte"].ToString();
                 model.proimageurl = ds.Tables[0].Rows[0]["proimageurl"].ToString();
                 model.type = ds.Tables[0].Rows[0]["type"].ToString();
                 return model;
