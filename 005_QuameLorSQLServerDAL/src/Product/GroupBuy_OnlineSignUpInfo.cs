@@ -57,7 +57,7 @@ namespace QuameLor.SQLServerDAL.Product
 			s += "[sid], [uid], [name], [qq], [deposit], [createtime], [count], [state], [signupcount], [sex], [tel], [address], [content])";
 			s += "Values(";
 			s += "@sid, @uid,@name,@qq,@deposit,@createtime,@count,@state,@signupcount,@sex,@tel,@address,@content) Select scope_IDENTITY() ";
-			object obj= SQLServerHelper.ExecuteSql(s,parameters);
+			object obj= SQLServerHelper.GetSingle(s,parameters);
 			if (obj == null) 
 			{
 				return 0;
