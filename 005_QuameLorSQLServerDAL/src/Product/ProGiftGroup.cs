@@ -183,7 +183,7 @@ namespace QuameLor.SQLServerDAL.Product
         /// </summary>
         public DataSet GetListsql(string strWhere)
         {
-            string strsql = "select * from GiftGroup where " + strWhere + " order by sort asc";
+            string strsql = "select * from mx_giftgroup where " + strWhere + " order by sort asc";
             return SQLServerHelper.Query(strsql.ToString());
         }
         /// <summary>获取全部数据
