@@ -84,13 +84,13 @@ namespace QuameLor.SQLServerDAL.Product
         #region --获得部分数据--
         public DataTable GetPartData(string StrID)
         {
-            string strSql = "Select * From mx_prosize where id = (" + FilterIds(StrID) + ")";
+            string strSql = "Select * From mx_prosize where id in (" + FilterIds(StrID) + ")";
             DataTable dt = SQLServerHelper.Query(strSql.ToString()).Tables[0];
             return dt;
         }
         public DataTable GetCidPartData(string StrID)
         {
-            string strSql = "Select * From mx_prosize where cid = (" + FilterIds(StrID) + ")";
+            string strSql = "Select * From mx_prosize where cid in (" + FilterIds(StrID) + ")";
             DataTable dt = SQLServerHelper.Query(strSql.ToString()).Tables[0];
             return dt;
         }
