@@ -345,6 +345,7 @@ namespace QuameLor.SQLServerDAL.Product
             keyWord = SqlQuote(keyWord);
             fid = KeepChars(fid, "0123456789");
             Conditions = KeepChars(Conditions, "0123456789._");
+            orderfield = KeepChars(orderfield, "abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZ0123456789_., ");
 
             if (key == "f")
             {
