@@ -28,7 +28,7 @@ namespace QuameLor.SQLServerDAL.Product
             strSql.Append("Values(");
             strSql.Append("@cid, @filed,@datavalue,@type,@isrequire,@sort,@state) ");
             strSql.Append("Select scope_IDENTITY() ");
-            object obj = SQLServerHelper.ExecuteSql(strSql.ToString(), parameters);
+            object obj = SQLServerHelper.GetSingle(strSql.ToString(), parameters);
             if (obj == null)
             {
                 return 0;
