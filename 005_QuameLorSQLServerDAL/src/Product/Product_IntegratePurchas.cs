@@ -88,7 +88,7 @@ namespace QuameLor.SQLServerDAL.Product
 			sql = sql + "[" + (columnName ?? string.Empty).Replace("]", "]]") + "] =@Value ";
 			sql += UpdateWhereSequel;
 			SqlParameter[] paras = { new SqlParameter("@Value", value), new SqlParameter("@id", id) };
-			object obj = QuameLor.Common.DataBase.SQLServerHelper.GetSingle(sql, paras);
+			object obj = QuameLor.Common.DataBase.SQLServerHelper.ExecuteSql(sql, paras);
 			if (obj == null)
 			{
 				return 0;
