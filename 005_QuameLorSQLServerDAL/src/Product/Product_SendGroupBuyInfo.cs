@@ -25,7 +25,7 @@ namespace QuameLor.SQLServerDAL.Product
             strSql.Append("Values(");
             strSql.Append("@uid, @productid, @buycount, @deposit, @address, @title, @synopsis,@content, @images, @state, @createtime,@createip, @activitystarttime, @activityendtime,@activityqq, @signupnumber, @withsignupnumber,@tel,@idcard,@name) Select scope_IDENTITY() ");
 
-            object obj = SQLServerHelper.ExecuteSql(strSql.ToString(), parameters);
+            object obj = SQLServerHelper.Query(strSql.ToString(), parameters).Tables[0].Rows[0][0];
             if (obj == null)
             {
                 return 0;
