@@ -106,7 +106,7 @@ namespace QuameLor.SQLServerDAL.Shop
 			new SqlParameter("@id",id)            
 			};
 
-            object obj = SQLServerHelper.GetSingle(sql, InputParameters);
+            object obj = SQLServerHelper.ExecuteSql(sql, InputParameters);
             if (obj == null)
             {
                 return 0;
