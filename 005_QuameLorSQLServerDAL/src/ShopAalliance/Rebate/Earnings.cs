@@ -68,7 +68,8 @@ namespace QuameLor.SQLServerDAL.ShopAalliance.Rebate
 			parameters[15].Value = model.OrderIds;
 			parameters[16].Value = model.Notes;
 
-			return SQLServerHelper.ExecuteSql(strSql.ToString(),parameters);
+			DataSet ds=SQLServerHelper.Query(strSql.ToString(),parameters);
+			return Convert.ToInt32(ds.Tables[0].Rows[0][0]);
 		}
 		/// <summary>
 		/// 修改一条数据
