@@ -20,9 +20,9 @@ namespace QuameLor.SQLServerDAL.SystemInfo
 		{
 			StringBuilder strSql=new StringBuilder();
 			strSql.Append("insert into mx_ShopSetting(");
-			strSql.Append("AllowVisitorBuy,Coupon,Thumbnails,WaterMark,NumberLimit,OrdersReceive,OrdersText,Tel,Adress,Zip)");
+			strSql.Append("AllowVisitorBuy,Coupon,Thumbnails,WaterMark,NumberLimit,OrdersReceive,OrdersText,Tel,Adress,Zip,allowgroupbuydeposit,allowauctiondeposit,listpicpath,midpicpath,colorpicpath,oripicpath)");
 			strSql.Append(" values (");
-			strSql.Append("@AllowVisitorBuy,@Coupon,@Thumbnails,@WaterMark,@NumberLimit,@OrdersReceive,@OrdersText,@Tel,@Adress,@Zip)");
+			strSql.Append("@AllowVisitorBuy,@Coupon,@Thumbnails,@WaterMark,@NumberLimit,@OrdersReceive,@OrdersText,@Tel,@Adress,@Zip,@allowgroupbuydeposit,@allowauctiondeposit,@listpicpath,@midpicpath,@colorpicpath,@oripicpath)");
 			strSql.Append(";select @@IDENTITY");
 			SqlParameter[] parameters = {
 					new SqlParameter("@AllowVisitorBuy", SqlDbType.TinyInt,1),
