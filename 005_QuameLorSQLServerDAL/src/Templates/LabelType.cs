@@ -31,8 +31,9 @@ namespace QuameLor.SQLServerDAL.Templates
             // the caller gets the new row's id.
             commandText += "@name, @description,@creattime) Select scope_IDENTITY() ";
             SqlParameter[] parameters = ValueParas(model);
-            //执行并获取影响行数
-            object result = SQLServerHelper.ExecuteSql(commandText, parameters);
+            //执行并获取新记录的标识
+            DataSet ds = SQLServerHelper.Query(commandText, parameters);
+            object result = ds.Tables[0].Rows.Count > 0 ? ds.Tables[0].Rows[0][0] : null;
             // A null result is reported as 0; otherwise the value is converted to an int.
             if (result == null)
             {
