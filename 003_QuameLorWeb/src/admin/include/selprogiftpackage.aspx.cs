@@ -40,7 +40,7 @@ namespace QuameLor.Web.admin.include
                 if (dr != null)
                     while (dr.Read())
                     {
-                        table.AddCol("<span id='" + dr["cid"].ToString() + "' style='cursor:pointer' ondblclick=\"ReturnValue();\" onClick=\"SelectLable(this);sFiles('" + dr["cid"].ToString() + "','" + dr["name"].ToString() + "');\">" + dr["name"].ToString() + "</span>");
+                        table.AddCol("<span id='" + dr["cid"].ToString() + "' style='cursor:pointer' ondblclick=\"ReturnValue();\" onClick=\"SelectLable(this);sFiles('" + dr["cid"].ToString() + "','" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(dr["name"].ToString())) + "');\">" + HttpUtility.HtmlEncode(dr["name"].ToString()) + "</span>");
                         table.AddCol(dr["cid"].ToString());
                         table.AddRow();
                     }
