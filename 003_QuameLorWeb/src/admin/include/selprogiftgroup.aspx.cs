@@ -37,7 +37,7 @@ namespace QuameLor.Web.admin.include
                 {
                     while (dr.Read())
                     {
-                        table.AddCol("<span id='" + dr["id"].ToString() + "' style='cursor:pointer' ondblclick=\"ReturnValue();\" onClick=\"SelectLable(this);sFiles('" + dr["id"].ToString() + "','" + dr["GroupName"].ToString() + "');\">" + dr["GroupName"].ToString() + "</span>");
+                        table.AddCol("<span id='" + dr["id"].ToString() + "' style='cursor:pointer' ondblclick=\"ReturnValue();\" onClick=\"SelectLable(this);sFiles('" + dr["id"].ToString() + "','" + System.Web.HttpUtility.HtmlAttributeEncode(System.Web.HttpUtility.JavaScriptStringEncode(dr["GroupName"].ToString())) + "');\">" + System.Web.HttpUtility.HtmlEncode(dr["GroupName"].ToString()) + "</span>");
                         table.AddCol(dr["id"].ToString());
                         table.AddRow();
                     }
