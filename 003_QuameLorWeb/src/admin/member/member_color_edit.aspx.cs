@@ -58,6 +58,7 @@ namespace QuameLor.Web.admin.member
                 txtName.Text = model.Name;
                 txtColor.Text = model.Color;
                 txtSort.Text = model.Sort.ToString();
+                radState.SelectedValue = model.State.ToString();
                 // The ID kept in ViewState decides whether a later save updates or inserts. If no
                 // record matches the id, it stays unset and saving adds a new row.
                 this.ViewState["ID"] = model.ID.ToString();
