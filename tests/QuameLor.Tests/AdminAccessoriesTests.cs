@@ -62,6 +62,17 @@ namespace QuameLor.Tests
         }
 
         [Fact]
+        public void A29_DeletingAReplyNotYetApprovedLeavesTheCountAsItIs()
+        {
+            string ask = Insert("insert into mx_productask(ProId,uId,userId,Title,Body,replyCount,State) values(1,77,'asker@example.com','会缩水吗','洗后会不会缩水',1,1)");
+            Insert("insert into mx_proaskreply(askId,uId,userId,Body,State) values(" + ask + ",78,'other@example.com','不会',1)");
+            string waiting = Insert("insert into mx_proaskreply(askId,uId,userId,Body,State) values(" + ask + ",79,'third@example.com','会一点',0)");
+            using (var user = Browser.SignedInAdmin())
+                Assert.Equal("ok", user.Post(Dir + "proaskreply_list.aspx", "Option", "del", "id", waiting));
+            Assert.Equal("1", One("select replyCount from mx_productask where id=" + ask));
+        }
+
+        [Fact]
         public void A30_ASurveyGetsTwoQuestionsWhoseVotesAreShownAndReset()
         {
             string survey = Insert("insert into mx_questionnaire(quest_name,quest_endtime,quest_appearance) values('购物体验调查','2030-01-01',1)");

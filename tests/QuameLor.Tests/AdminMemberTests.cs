@@ -71,6 +71,33 @@ namespace QuameLor.Tests
             }
         }
 
+        [Fact]
+        public void A23_ASecondRemittanceFromTheSamePageAddsToTheFirst()
+        {
+            SignUp("a23b");
+            string remit = Member + "member_bank_remit.aspx?uid=" + Uid("a23b");
+            using (var admin = Browser.SignedInAdmin())
+            {
+                string page = admin.Submit(remit, admin.Get(remit), "lbSave", null, "txtMoney", "500", "cbxSendCoupons", "on", "txtCoupons", "20");
+                Assert.Contains("操作成功！", admin.Submit(remit, page, "lbSave", null, "txtMoney", "300", "cbxSendCoupons", "on", "txtCoupons", "10"));
+                Assert.Equal("1", One("select count(*) from mx_memberaccount where UserId=@v and Capital=800 and Coupons=30", "a23b"));
+            }
+        }
+
+        [Fact]
+        public void A24_A25_EditingAColourOrAStyleKeepsItSwitchedOff()
+        {
+            string color = Insert("insert into mx_membercolor(name,color,sort,state) values('墨绿','006400',5,0)");
+            string style = Insert("insert into mx_memberstyle(name,sort,state) values('复古',5,0)");
+            using (var admin = Browser.SignedInAdmin())
+            {
+                Assert.Contains(Ok, admin.PostBack(Member + "member_color_edit.aspx?id=" + color, "lbtnSave", "txtName", "深绿"));
+                Assert.Contains(Ok, admin.PostBack(Member + "member_style_edit.aspx?id=" + style, "lbtnSave", "txtName", "怀旧"));
+            }
+            Assert.Equal("深绿|0", One("select name+'|'+convert(varchar(10),state) from mx_membercolor where id=" + color));
+            Assert.Equal("怀旧|0", One("select name+'|'+convert(varchar(10),state) from mx_memberstyle where id=" + style));
+        }
+
         /// <summary>Adds two rows, edits the second, moves it first, switches the first off and deletes it (A24, A25).</summary>
         static void AddEditSortSwitchDelete(string kind, string table, string[] first, string[] second, string[] edit)
         {
