@@ -90,7 +90,8 @@ namespace QuameLor.TemplateAction.Data
                     searchStrings.Add(searchkey[12] + "=" + (key.Contains("!" + keyname[12]) || key.Contains("!" + keyname2[12]) ? "0" : "1"));
                 #endregion
 
-                return "(" + string.Join(key.Contains(",") ? " AND " : " OR ", searchStrings.ToArray()) + ")";//是否为and分隔符
+                if (searchStrings.Count > 0)
+                    return "(" + string.Join(key.Contains(",") ? " AND " : " OR ", searchStrings.ToArray()) + ")";//是否为and分隔符
             }
             return " pro_Audit=1 ";
         }
