@@ -100,10 +100,10 @@ namespace QuameLor.Web.admin.order
                 string value = replaceDateTimeInput(mx.Courier, Actions);
                 // A multi-character SaleUserType or a placeholder in Courier switches both fields
                 // to read-only text with an inline date input. The raw Courier template is kept in
-                // Session so the save can write it back unchanged.
+                // view state so the save can write it back unchanged.
                 if (mx.SaleUserType.Length > 1 || mx.Courier != value)
                 {
-                    Session["dateinput"] = mx.Courier;
+                    ViewState["dateinput"] = mx.Courier;
                     lbSaleUserType.Text = replaceDateTimeInputValue(mx.Courier, mx.SaleUserType);
                     drSaleUserType.Visible = false;
 
@@ -112,9 +112,9 @@ namespace QuameLor.Web.admin.order
                 }
                 else
                 {
-                    // An empty Session value marks dropdown mode. In that mode the save takes
+                    // An empty stored value marks dropdown mode. In that mode the save takes
                     // Courier from ddlDeliver instead.
-                    Session["dateinput"] = string.Empty;
+                    ViewState["dateinput"] = string.Empty;
                     drSaleUserType.SelectedValue = mx.SaleUserType;
                     lbSaleUserType.Visible = false;
 
@@ -302,7 +302,7 @@ namespace QuameLor.Web.admin.order
             // is kept across the postback. When the list is hidden, the value comes from the
             // "dateinput" field that replaceDateTimeInputValue renders.
             xx.SaleUserType = drSaleUserType.Visible ? drSaleUserType.SelectedValue : Common.WebPage.PageRequest.GetFormString("dateinput");
-            xx.Courier = ddlDeliver.Visible ? ddlDeliver.SelectedValue : Session["dateinput"].ToString();//送货日期
+            xx.Courier = ddlDeliver.Visible ? ddlDeliver.SelectedValue : Convert.ToString(ViewState["dateinput"]);//送货日期
             xx.Invoice = int.Parse(rdInvoice.SelectedValue);
             xx.SaleUserID = QuameLor.Common.Common.StringHelper.InputTexts(txtSaleUserID.Text.Trim());
             xx.BusinessmanID = QuameLor.Common.Common.StringHelper.InputTexts(txtBusinessmanID.Text.Trim());
@@ -348,7 +348,8 @@ namespace QuameLor.Web.admin.order
         #endregion
 	
         /// <summary>
-        /// Replaces the first placeholder word in name with a date input whose value is value.
+        /// Replaces the first placeholder word in name with date inputs prefilled in order with the
+        /// comma-separated parts of value; the last input takes the remaining parts.
         /// DateTime is checked before Date and Time so it is not split into two matches. The picker
         /// allows today up to 360 days ahead.
         /// </summary>
@@ -371,7 +372,19 @@ namespace QuameLor.Web.admin.order
                 typeTmp = "Time";
                 attribute = "{dateFmt:'H:mm:ss'}";
             }
-            return !string.IsNullOrEmpty(typeTmp) ? name.Replace(typeTmp, "<input name=\"dateinput\" class=\"Wdate\" type=\"text\" value=\"" + HttpUtility.HtmlAttributeEncode(value) + "\" onClick=\"WdatePicker(" + attribute + ")\" />") : name;
+            if (string.IsNullOrEmpty(typeTmp))
+            {
+                return name;
+            }
+            string[] parts = name.Split(new string[] { typeTmp }, StringSplitOptions.None);
+            string[] vals = value.Split(',');
+            string result = parts[0];
+            for (int i = 1; i < parts.Length; i++)
+            {
+                string part = vals.Length < i ? "" : (i < parts.Length - 1 ? vals[i - 1] : string.Join(",", vals, i - 1, vals.Length - i + 1));
+                result += "<input name=\"dateinput\" class=\"Wdate\" type=\"text\" value=\"" + HttpUtility.HtmlAttributeEncode(part) + "\" onClick=\"WdatePicker(" + attribute + ")\" />" + parts[i];
+            }
+            return result;
         }
 
         /// <summary>
