@@ -268,13 +268,10 @@ namespace QuameLor.Web.admin.order
 
                             if (allMR.Count > 0)
                             {
-                                // The walk runs from the last rank down to index 1, and index 0 is
-                                // never examined. A FastToBe below OM takes that rank and stops.
-                                // An UpgradeMoney below UM takes the rank but keeps going, so a
-                                // lower index that also passes overwrites it. For four ranks where
-                                // indexes 3 and 1 pass on UpgradeMoney, index 1 wins. Both
-                                // comparisons are strict.
-                                for (int i = allMR.Count - 1; i > 0; i--)
+                                // The walk runs from the last rank down to index 0. A FastToBe
+                                // below OM or an UpgradeMoney below UM takes that rank and stops,
+                                // so the highest qualifying rank wins. Both comparisons are strict.
+                                for (int i = allMR.Count - 1; i >= 0; i--)
                                 {
                                     if ((allMR[i].FastToBe) < (OM) && allMR[i].FastToBe != null)
                                     {
@@ -284,6 +281,7 @@ namespace QuameLor.Web.admin.order
                                     else if ((allMR[i].UpgradeMoney) < (UM) && allMR[i].UpgradeMoney != null)
                                     {
                                         mf.UserGroup = Convert.ToInt32(allMR[i].Id);
+                                        break;
                                     }
                                 }
                             }
