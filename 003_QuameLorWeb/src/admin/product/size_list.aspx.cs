@@ -89,11 +89,11 @@ namespace QuameLor.Web.admin.product
                             //決定修改的是哪幾條記錄及修改後的值返回new ProSize().Amend
                             if (new ProSize().Amend(id, fild.Replace("edit_", ""), string.Join(";", nameValuesArr)) > 0)
                             {
-                                result = "{message:0,content:'" + value.Replace("'", "'") + "',error:0}";
+                                result = "{message:0,content:'" + HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(value)) + "',error:0}";
                             }
                             else
                             {
-                                result = "{message:0,content:'" + value.Replace("'", "'") + "',error:1}";
+                                result = "{message:0,content:'" + HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(value)) + "',error:1}";
                             }
                             break;
                         default:
