@@ -61,7 +61,7 @@ namespace QuameLor.Web.admin.member
             using (SqlDataReader DataRead = DataByPage.DataReader)
             {
                 int pageIndex = PageRequest.GetInt("pageindex");
-                if (pageIndex < 0)
+                if (pageIndex < 1)
                 {
                     pageIndex = 1;
                 }
