@@ -67,7 +67,7 @@ namespace QuameLor.Web.admin.member
             using (SqlDataReader dr = _dbp.DataReader)
             {
                 int pageindex = PageRequest.GetInt("pageindex");
-                if (pageindex < 0)
+                if (pageindex < 1)
                 {
                     pageindex = 1;
                 }
