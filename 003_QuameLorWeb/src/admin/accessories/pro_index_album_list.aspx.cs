@@ -56,7 +56,7 @@ namespace QuameLor.Web.admin.accessories
             using (SqlDataReader rdr = ObjSql.DataReader)
             {
                 int pageIndex = QuameLor.Common.WebPage.PageRequest.GetInt("pageindex");
-                if (pageIndex < 0) { pageIndex = 1; }
+                if (pageIndex < 1) { pageIndex = 1; }
 
                 int i = 0;
                 string str;
