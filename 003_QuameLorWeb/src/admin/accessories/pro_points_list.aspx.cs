@@ -61,7 +61,7 @@ namespace QuameLor.Web.admin.accessories
             using (System.Data.SqlClient.SqlDataReader reader = dp.DataReader)
             {
                 int pageIndex = PageRequest.GetInt("pageindex");
-                if (pageIndex < 0)
+                if (pageIndex < 1)
                 {
                     pageIndex = 1;
                 }
