@@ -74,7 +74,7 @@ namespace QuameLor.Web.admin.accessories
                 // Row numbers assume 15 rows per page: page 3, row 2 gives 15*2+2 = 32. A negative
                 // pageindex counts as page 1.
                 int pageindex = PageRequest.GetInt("pageindex");
-                if (pageindex < 0) { pageindex = 1; }
+                if (pageindex < 1) { pageindex = 1; }
                 int i = 0;
                 if (dr != null)
                 {
