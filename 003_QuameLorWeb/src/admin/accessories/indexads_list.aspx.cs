@@ -71,7 +71,7 @@ namespace QuameLor.Web.admin.accessories
             {
                 //初始化数据
                 int pageindex = PageRequest.GetInt("pageindex");
-                if (pageindex < 0)
+                if (pageindex < 1)
                 {
                     pageindex = 1;
                 }
