@@ -62,7 +62,7 @@ namespace QuameLor.Web.admin.accessories
             using (SqlDataReader dr = dataPage.DataReader)
             {
                 int currentPageIndex = PageRequest.GetInt("pageindex");
-                if (currentPageIndex < 0)
+                if (currentPageIndex < 1)
                     currentPageIndex = 1;
                 int i = 0;
                 if (dr != null)
