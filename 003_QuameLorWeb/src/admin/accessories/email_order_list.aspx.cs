@@ -56,7 +56,7 @@ namespace QuameLor.Web.admin.accessories
             using (SqlDataReader reader = dataByPage.DataReader)
             {
                 int nowPage = PageRequest.GetInt("pageindex");
-                if (nowPage < 0) { nowPage = 1; }
+                if (nowPage < 1) { nowPage = 1; }
                 int id = 0;
                 if (reader != null)
                     while (reader.Read())
