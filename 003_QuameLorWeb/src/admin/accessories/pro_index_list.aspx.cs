@@ -64,7 +64,7 @@ namespace QuameLor.Web.admin.accessories
             using (SqlDataReader dr = dbp.DataReader)
             {
                 int pageindex = PageRequest.GetInt("pageindex");
-                if (pageindex < 0) { pageindex = 1; }
+                if (pageindex < 1) { pageindex = 1; }
                 int i = 0;
                 if (dr != null)
                 {
