@@ -79,7 +79,7 @@ namespace QuameLor.Web.admin.systeminfo
             {
 
                 pageindex = PageRequest.GetInt("pageindex");
-                if (pageindex < 0)
+                if (pageindex < 1)
                 {
                     pageindex = 1;
                 }
