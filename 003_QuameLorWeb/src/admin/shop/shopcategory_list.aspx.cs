@@ -58,7 +58,7 @@ namespace QuameLor.Web.admin.shop
             using (SqlDataReader dr = dp.DataReader)
             {
                 int pageindex = PageRequest.GetInt("pageindex");
-                if (pageindex < 0)
+                if (pageindex < 1)
                 {
                     pageindex = 1;
                 }
