@@ -133,7 +133,7 @@ namespace QuameLor.Web.admin.product
             {
                 // A negative pageindex is read as page 1; 0 is left as is.
                 int page = PageRequest.GetInt("pageindex");
-                if (page < 0)
+                if (page < 1)
                 {
                     page = 1;
                 }
