@@ -65,7 +65,7 @@ namespace QuameLor.Web.admin.product
             using (SqlDataReader dr = dp.DataReader)
             {
                 int page = PageRequest.GetInt("pageindex");
-                if (page < 0)
+                if (page < 1)
                 {
                     page = 1;
                 }
