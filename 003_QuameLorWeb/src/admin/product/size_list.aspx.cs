@@ -138,7 +138,7 @@ namespace QuameLor.Web.admin.product
             using (SqlDataReader rdr = dataByPage.DataReader)
             {
                 int pageindex = QuameLor.Common.WebPage.PageRequest.GetInt("pageindex");
-                if (pageindex < 0) { pageindex = 1; }
+                if (pageindex < 1) { pageindex = 1; }
                 int r = 0;
                 if (rdr != null)
                 {
