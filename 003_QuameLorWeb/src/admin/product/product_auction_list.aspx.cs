@@ -48,7 +48,7 @@ namespace QuameLor.Web.admin.product {
             table.AddRow();
             using (SqlDataReader dr = marqueeDb.DataReader) {
                 int tPage = PageRequest.GetInt("pageindex");
-                if (tPage < 0) { tPage = 1; }
+                if (tPage < 1) { tPage = 1; }
                 int n = 0;
                 string ids;
                 if (dr != null) {
