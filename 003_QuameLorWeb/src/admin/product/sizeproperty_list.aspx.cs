@@ -142,7 +142,7 @@ namespace QuameLor.Web.admin.product
             using (SqlDataReader dataReader = modelList.DataReader)
             {
                 int pageIndex = PageRequest.GetInt("pageindex");
-                if (pageIndex < 0)
+                if (pageIndex < 1)
                     pageIndex = 1;
                 int i = 0;
                 if (dataReader != null)
