@@ -73,8 +73,8 @@ namespace QuameLor.Web.admin.product
             using (SqlDataReader reader = db.DataReader)
             {
                 int pageindex = PageRequest.GetInt("pageindex");
-                // Only negative values are reset to 1; zero is left as it is.
-                if (pageindex < 0)
+                // A page index below 1 falls back to page 1.
+                if (pageindex < 1)
                 {
                     pageindex = 1;
                 }
