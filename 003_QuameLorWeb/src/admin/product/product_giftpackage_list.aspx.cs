@@ -59,7 +59,7 @@ namespace QuameLor.Web.admin.product
             using (System.Data.SqlClient.SqlDataReader rdr = pagerList.DataReader)
             {
                 int pi = PageRequest.GetInt("pageindex");
-                if (pi < 0)
+                if (pi < 1)
                 {
                     pi = 1;
                 }
