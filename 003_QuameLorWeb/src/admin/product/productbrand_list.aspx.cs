@@ -106,7 +106,7 @@ namespace QuameLor.Web.admin.product
             using (SqlDataReader reader = db.DataReader)
             {
                 int pageindex = PageRequest.GetInt("pageindex");
-                if (pageindex < 0)
+                if (pageindex < 1)
                 {
                     pageindex = 1;
                 }
