@@ -178,6 +178,68 @@ namespace QuameLor.Tests
         }
 
         [Fact]
+        public void A20_ABankRemittanceTellsTheMemberOnlyOnceSavedRecordsTheCouponsGivenAndTakesAGuestsOrder()
+        {
+            using (var member = new Browser())
+            using (var guest = new Browser())
+            using (var admin = Browser.SignedInAdmin())
+            {
+                string order = Member(member, "a20p", 1, "纯棉圆领T恤", 59, 0), id = One("select Id from mx_orders where OrderId=@v", order);
+                string bank = Order + "order_bank_pay.aspx?OrderId=" + id;
+                Assert.Contains("输入的金额大于了订单总额！", admin.PostBack(bank, "lbtnSave", "txtRemittanceMoney", "70", "txtBosomNote", "b", "cbxInformMode$0", "0"));
+                Assert.Equal("0", One("select count(*) from mx_mailreceiver m inner join mx_memberaccount a on a.UID=m.ReceiverId where a.UserId=@v", "a20p"));
+                Assert.Contains(Ok, admin.PostBack(bank, "lbtnSave", "txtRemittanceMoney", "60", "txtPresentTick", "5", "txtBosomNote", "b"));
+                Assert.Equal("60|5", One("select convert(varchar(20),convert(int,AdsumMoney))+'|'+convert(varchar(20),convert(int,PresentCoupons)) from mx_userinandexp where UserId=@v", "a20p"));
+
+                string guestOrder = PlaceOrder(guest, 1, "纯棉圆领T恤", 59, 0);
+                Assert.Contains(Ok, admin.PostBack(Order + "order_bank_pay.aspx?OrderId=" + One("select Id from mx_orders where OrderId=@v", guestOrder), "lbtnSave", "txtRemittanceMoney", "69", "txtBosomNote", "b"));
+                Assert.Equal("1", One("select PaymentStatus from mx_orders where OrderId=@v", guestOrder));
+            }
+        }
+
+        [Fact]
+        public void A20_AnOrderFinishedOnItsInfoPageOrOnTheListRaisesTheMemberToTheOneRankItQualifiesFor()
+        {
+            string rank = Insert("insert into mx_memberrank(Name,Discount,Priority,FastToBe) values (N'a20一级',100,2,1)");
+            try
+            {
+                using (var member = new Browser())
+                using (var other = new Browser())
+                using (var admin = Browser.SignedInAdmin())
+                {
+                    string order = Member(member, "a20r", 3, "轻便跑步鞋", 199, 20), id = One("select Id from mx_orders where OrderId=@v", order);
+                    Assert.Contains("操作成功，订单已完成交易。", admin.Get(Order + "order_order_info.aspx?option=over&OrderId=" + id + "&OId=" + order));
+                    Assert.Equal(rank, One("select UserGroup from mx_memberaccount where UserId=@v", "a20r"));
+                    order = Member(other, "a20s", 3, "轻便跑步鞋", 199, 20);
+                    Assert.Equal("ok", admin.Post(List, "Option", "over", "OId", One("select Id from mx_orders where OrderId=@v", order), "OrderId", order));
+                    Assert.Equal(rank, One("select UserGroup from mx_memberaccount where UserId=@v", "a20s"));
+                }
+            }
+            finally { SQLServerHelper.ExecuteSql("delete from mx_memberrank where Name like N'a20%'"); }
+        }
+
+        [Fact]
+        public void A20_TheModifyPageFillsEachDateBoxWithItsOwnDateAndKeepsItsOrdersDeliveryWhenAnotherIsOpened()
+        {
+            using (var guest = new Browser())
+            using (var admin = Browser.SignedInAdmin())
+            {
+                string first = PlaceOrder(guest, 1, "纯棉圆领T恤", 59, 0), second = PlaceOrder(guest, 1, "纯棉圆领T恤", 59, 0);
+                const string W = "ctl00$workspace$";
+                foreach (string page in new[] { "order_modify", "order_order_TelSend" })
+                {
+                    Execute("update mx_orders set Courier=N'送货Date至Date',SaleUserType='2030/1/1,2030/1/5' where OrderId=@v", first);
+                    string path = Order + page + ".aspx?OrderId=" + One("select Id from mx_orders where OrderId=@v", first), form = admin.Get(path);
+                    Assert.Contains("value=\"2030/1/1\"", form);
+                    Assert.Contains("value=\"2030/1/5\"", form);
+                    admin.Get(Order + page + ".aspx?OrderId=" + One("select Id from mx_orders where OrderId=@v", second));
+                    Assert.Contains("操作成功，已保存该信息！", admin.Submit(path, form, W + "lbtnSave", null, W + "ddlProvince", "1", W + "ddlCity", "2", W + "ddlBorough", "4", W + "rdInvoice", "1"));
+                    Assert.Equal("送货Date至Date", One("select Courier from mx_orders where OrderId=@v", first));
+                }
+            }
+        }
+
+        [Fact]
         public void A21_TheAdminFindsACustomersCartLineByUserAndDeletesIt()
         {
             using (var guest = new Browser())

@@ -69,6 +69,19 @@ namespace QuameLor.Tests
         }
 
         [Fact]
+        public void A05_SavingAProductKeepsItsSaleTypeFlagsAndContentTemplate()
+        {
+            string id = Insert("insert into mx_product(pro_Property,cid,pro_BrandID,pro_Name,pro_ShopPrice,pro_Stock,pro_Unit,pro_AuditCount,pro_Audit,pro_State,pro_IsAllowComment,pro_size,"
+                + "pro_SaleType,pro_isLack,pro_isFlush,pro_ContentTemplate,pro_Templates) values('','3',1,'H8保存商品',59,100,'件',100,1,'1|1|0|0|1|1|',1,'S',2,1,1,'c.html','t.html')");
+            using (var user = Browser.SignedInAdmin())
+            {
+                string edit = Dir + "product_edit.aspx?cid=3&id=" + id;
+                Assert.Contains("操作成功，您的商品信息已修改。", user.PostBack(edit, "butSave"));
+                Assert.Equal("2|1|1|c.html|t.html", One("select convert(varchar(9),pro_SaleType)+'|'+convert(varchar(9),pro_isLack)+'|'+convert(varchar(9),pro_isFlush)+'|'+pro_ContentTemplate+'|'+pro_Templates from mx_product where pro_ID=" + id));
+            }
+        }
+
+        [Fact]
         public void A04_ThePickerListsProductsAndGreysThoseInAGroupBuy()
         {
             string id = Insert("insert into mx_product(pro_Name,pro_Unit,pro_Stock) values('H8拣选商品','件',7)");
