@@ -58,7 +58,7 @@ namespace QuameLor.Web.filehandle
 
                     while (dr.Read())
                     {
-                        options.Append("<option value=\"" + dr[table_id] + "\"" + ((selectedValue == int.Parse(dr[table_id].ToString())) ? " selected=\"selected\"" : "") + ">" + dr[table_name] + "</option>");
+                        options.Append("<option value=\"" + dr[table_id] + "\"" + ((selectedValue == int.Parse(dr[table_id].ToString())) ? " selected=\"selected\"" : "") + ">" + HttpUtility.HtmlEncode(dr[table_name].ToString()) + "</option>");
                     }
                 }
             }
