@@ -200,7 +200,7 @@ namespace QuameLor.Web.admin.product
                     {
                         string sWidth = @"width:" + (item.Name.Length * 10).ToString() + "pt;";
                         widthList.Add(sWidth);
-                        htmlTable.Append(string.Format(@"<span style=""{0}{1}"">{2}</span>", item.State == 1 ? string.Empty : "color:gray;", liCss + sWidth, item.Name));
+                        htmlTable.Append(string.Format(@"<span style=""{0}{1}"">{2}</span>", item.State == 1 ? string.Empty : "color:gray;", liCss + sWidth, HttpUtility.HtmlEncode(item.Name)));
                     }
                     htmlTable.Append("</li>");
 
