@@ -93,7 +93,7 @@ namespace QuameLor.Web.admin.product
                         foreach (QuameLor.Model.Product.ProSizeProperty item in pspmodellist)
                         {
                             QuameLor.Model.Product.ProSizeProperty pspm = item;
-                            info.Append(string.Format("<th{0}>{1}</th>", pspm.State == 1 ? string.Empty : " style=\"color:gray\"", pspm.Name));
+                            info.Append(string.Format("<th{0}>{1}</th>", pspm.State == 1 ? string.Empty : " style=\"color:gray\"", HttpUtility.HtmlEncode(pspm.Name)));
                             input.Append(string.Format("<td><input{0} type=\"text\" value=\"\" style=\"width:5em\"></td>", pspm.State == 1 ? string.Empty : " style=\"color:gray\""));
                         }
                         info.Append("</tr></thead><tbody>");
@@ -116,7 +116,7 @@ namespace QuameLor.Web.admin.product
                         foreach (QuameLor.Model.Product.ProSizeProperty item in pspmodellist)
                         {
                             QuameLor.Model.Product.ProSizeProperty pspm = item;
-                            info.Append(string.Format("<th{0}>{1}</th>", pspm.State == 1 ? string.Empty : " style=\"color:gray\"", pspm.Name));
+                            info.Append(string.Format("<th{0}>{1}</th>", pspm.State == 1 ? string.Empty : " style=\"color:gray\"", HttpUtility.HtmlEncode(pspm.Name)));
                         }
                         info.Append("</tr></thead><tbody>");
                         int rowIndex = 0;
@@ -142,7 +142,7 @@ namespace QuameLor.Web.admin.product
                                     {
                                         cellValue = string.Empty;
                                     }
-                                    info.Append(string.Format("<td><input{0} type=\"text\" value=\"{1}\" style=\"width:5em\"></td>", item2.State == 1 ? string.Empty : " style=\"color:gray\"", cellValue));
+                                    info.Append(string.Format("<td><input{0} type=\"text\" value=\"{1}\" style=\"width:5em\"></td>", item2.State == 1 ? string.Empty : " style=\"color:gray\"", HttpUtility.HtmlAttributeEncode(cellValue)));
                                     colIndex++;
                                 }
                                 rowIndex++;
