@@ -1045,7 +1045,7 @@ namespace QuameLor.Web.admin.product
                             string width = "width:" + (property.Name.Length * 10).ToString() + "pt;";
 
                             mpwidth.Add(width);
-                            sb.Append(string.Format("<span style=\"{0}{1}\">{2}</span>", property.State == 1 ? string.Empty : "color:gray;", cssclasssize + width + (showNameValueInfo ? string.Empty : "display:none;"), property.Name));
+                            sb.Append(string.Format("<span style=\"{0}{1}\">{2}</span>", property.State == 1 ? string.Empty : "color:gray;", cssclasssize + width + (showNameValueInfo ? string.Empty : "display:none;"), HttpUtility.HtmlEncode(property.Name)));
                         }
 
                         sb.Append(showNameValueInfo ? "</li>" : "");
@@ -1083,7 +1083,7 @@ namespace QuameLor.Web.admin.product
                                             valueInfo = string.Empty;
                                         }
 
-                                        sb.Append(string.Format("<span style=\"{0}\">{1}</span>", cssclasssize + mpwidth[indx] + (showNameValueInfo ? string.Empty : "display:none;"), string.IsNullOrEmpty(valueInfo) ? "*" : valueInfo));
+                                        sb.Append(string.Format("<span style=\"{0}\">{1}</span>", cssclasssize + mpwidth[indx] + (showNameValueInfo ? string.Empty : "display:none;"), string.IsNullOrEmpty(valueInfo) ? "*" : HttpUtility.HtmlEncode(valueInfo)));
 
                                         indx++;
                                     }
