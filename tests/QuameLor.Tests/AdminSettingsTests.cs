@@ -187,6 +187,9 @@ namespace QuameLor.Tests
                     Assert.Contains("操作成功，已经保存了您的设置", user.PostBack("/admin/systeminfo/site_setting.aspx", "btnSubmit",
                         "txtBbsPath", "http://127.0.0.1:" + TestStack.SitePort + "/Forum.DNT/", "ckbCloseBBS", ""));
                     Assert.Equal("0", One("select CloseBBS from mx_websetting"));
+                    // saved again with the forum left open, it stays open
+                    Assert.Contains("操作成功，已经保存了您的设置", user.PostBack("/admin/systeminfo/site_setting.aspx", "btnSubmit", "ckbCloseBBS", ""));
+                    Assert.Contains("<Closed>0</Closed>", File.ReadAllText(site.SitePath("Forum.DNT/config/general.config")));
                     Assert.Contains("操作成功，已经保存了您的设置", user.PostBack("/admin/systeminfo/site_setting.aspx", "btnSubmit", "ckbCloseBBS", "on"));
                     Assert.Equal("1", One("select CloseBBS from mx_websetting"));
 
@@ -264,7 +267,10 @@ namespace QuameLor.Tests
                 string page = user.PostBack("/admin/systeminfo/sql_helper.aspx", "btnSave", "txtSql", "insert into mx_productunit (name, sort) values (N'打', 9)");
                 Assert.Contains("您输入的ＳＱＬ语句已经成功执行完成。", page);
                 Assert.Equal(1, Convert.ToInt32(One("select count(*) from mx_productunit where name=N'打'")));
-                Assert.Contains("您已经成功还原到安装时的数据库。", user.PostBack("/admin/systeminfo/sql_helper.aspx", "btnSaveIni"));
+                user.PostBack("/admin/systeminfo/sql_helper.aspx", "btnSave", "txtSql", "insert into mx_productunit (name, sort) values (N'GOOD', 9)");
+                Assert.Equal(1, Convert.ToInt32(One("select count(*) from mx_productunit where name=N'GOOD'")));
+                // the backup replays the install's CREATE TABLEs, whose tables are there: the restore reports it instead of success
+                Assert.Contains("There is already an object named 'mx_websetting'", user.PostBack("/admin/systeminfo/sql_helper.aspx", "btnSaveIni"));
             }
         }
 

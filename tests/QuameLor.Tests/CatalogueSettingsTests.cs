@@ -126,6 +126,7 @@ namespace QuameLor.Tests
                 string add = edit + "?cid=" + cid;
                 Assert.Contains(Ok, user.PostBack(add, "lbtnSave", "txtNameValue", "S,80,60", "txtSort", "1"));
                 Assert.Contains(Ok, user.PostBack(add, "lbtnSave", "txtNameValue", "M,90,65", "txtSort", "2"));
+                Assert.Contains("你已经添加了这个分类的相应尺码", user.PostBack(add, "lbtnSave", "txtNameValue", "S,85,62", "txtSort", "3"));
                 Assert.Contains(Bad, user.PostBack(add, "lbtnSave", "txtNameValue", ""));
                 string sizes = user.Get(list + "?cid=" + cid);
                 Assert.Contains(">S</span>", sizes);
