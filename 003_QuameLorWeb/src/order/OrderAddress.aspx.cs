@@ -350,7 +350,7 @@ namespace QuameLor.Web.order
                                     drf["sumprice"]);
                             }
 
-                            try
+                            else try
                             {
                                 sumprice += Convert.ToDecimal(drf["sumprice"]);
                                 sumintegral += Convert.ToInt32(drf["ParvalueAndInte"]);
