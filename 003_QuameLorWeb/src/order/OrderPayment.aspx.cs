@@ -244,7 +244,7 @@ namespace QuameLor.Web.order
                                 sgift.Add(rows["productid"] + "," + rows["proname"].ToString().Replace(",", "，").Replace(";", "；") + "," + rows["quantity"] + "," + rows["proimageurl"] + "," + rows["sumprice"]);
                             }
                             //送礼计算购物车价格
-                            try
+                            else try
                             {
                                 sumprice += Convert.ToDecimal(rows["sumprice"]);
                                 sumintegral += Convert.ToInt32(rows["ParvalueAndInte"]);
