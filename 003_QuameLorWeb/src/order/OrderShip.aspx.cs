@@ -294,7 +294,7 @@ namespace QuameLor.Web.order {
                                 Tao.Add(dataRow["productid"] + "," + dataRow["proname"].ToString().Replace(",", "，").Replace(";", "；") + "," + dataRow["quantity"] + "," + dataRow["proimageurl"] + "," + dataRow["sumprice"]);
                             else if (dataRow["type"].ToString() == "2")
                                 yushou.Add(dataRow["productid"] + "," + dataRow["proname"].ToString().Replace(",", "，").Replace(";", "；") + "," + dataRow["quantity"] + "," + dataRow["proimageurl"] + "," + dataRow["sumprice"]);
-                            try
+                            else try
                             {
 
                                 sumprice = sumprice + Convert.ToDecimal(dataRow["sumprice"]);//购物车总价
