@@ -646,9 +646,9 @@ namespace QuameLor.Web.product
                         {
                             if (ad2["type"].ToString() == "1")
                                 giftdata.Add(ad2["productid"] + "," + ad2["proname"].ToString().Replace(",", "，").Replace(";", "；") + "," + ad2["quantity"] + "," + ad2["proimageurl"] + "," + ad2["sumprice"]);
-                            if (ad2["type"].ToString() == "2")
+                            else if (ad2["type"].ToString() == "2")
                                 data.Add(ad2["productid"] + "," + ad2["proname"].ToString().Replace(",", "，").Replace(";", "；") + "," + ad2["quantity"] + "," + ad2["proimageurl"] + "," + ad2["sumprice"]);
-                            try
+                            else try
                             {
                                 sumprice += System.Convert.ToDecimal(ad2["sumprice"]);
                                 sumintegral += System.Convert.ToInt32(ad2["ParvalueAndInte"]);
