@@ -774,7 +774,7 @@ namespace QuameLor.Web.product
                             {
                                 suit.Add(rw1["productid"] + "," + rw1["proname"].ToString().Replace(",", "，").Replace(";", "；") + "," + rw1["quantity"] + "," + rw1["proimageurl"] + "," + rw1["sumprice"]);
                             }
-                            try
+                            else try
                             {
                                 sumprice += Convert.ToDecimal(rw1["sumprice"]); // 获取购物车产品总价格
                                 sumintegral += Convert.ToInt32(rw1["ParvalueAndInte"]);// 获取购物车产品总可获积分
