@@ -211,9 +211,12 @@ namespace QuameLor.Web.order
                 //获取产品编号迎合商品属性积分数量
                 QuameLor.BLL.Product.ProductInfo productbll = new QuameLor.BLL.Product.ProductInfo();
                 QuameLor.Model.Product.ProductInfo product = productbll.GetModel(Convert.ToInt32(cart.productid.Split(',')[0]));
-                cart.CustomData = product.pro_NO + "|" + Convert.ToString(Convert.ToInt32(product.pro_AuditCount) - Convert.ToInt32(product.pro_SaleNum));
-                cart.CustomData += "|" + Convert.ToDecimal(product.pro_DonateIntegral).ToString();
-                cart.CustomData += "|" + Convert.ToDecimal(product.pro_IntegralPrice).ToString();
+                if (product != null)
+                {
+                    cart.CustomData = product.pro_NO + "|" + Convert.ToString(Convert.ToInt32(product.pro_AuditCount) - Convert.ToInt32(product.pro_SaleNum));
+                    cart.CustomData += "|" + Convert.ToDecimal(product.pro_DonateIntegral).ToString();
+                    cart.CustomData += "|" + Convert.ToDecimal(product.pro_IntegralPrice).ToString();
+                }
                 #endregion
 
                
