@@ -749,9 +749,12 @@ namespace QuameLor.Web.product
 
                 QuameLor.BLL.Product.ProductInfo pm = new QuameLor.BLL.Product.ProductInfo();
                 QuameLor.Model.Product.ProductInfo p = pm.GetModel(Convert.ToInt32(cart.productid.Split(',')[0]));
-                cart.CustomData = p.pro_NO + "|" + (Convert.ToInt32(p.pro_AuditCount) - Convert.ToInt32(p.pro_SaleNum));
-                cart.CustomData = cart.CustomData + "|" + Convert.ToDecimal(p.pro_DonateIntegral).ToString();
-                cart.CustomData = cart.CustomData + "|" + Convert.ToDecimal(p.pro_IntegralPrice).ToString();
+                if (p != null)
+                {
+                    cart.CustomData = p.pro_NO + "|" + (Convert.ToInt32(p.pro_AuditCount) - Convert.ToInt32(p.pro_SaleNum));
+                    cart.CustomData = cart.CustomData + "|" + Convert.ToDecimal(p.pro_DonateIntegral).ToString();
+                    cart.CustomData = cart.CustomData + "|" + Convert.ToDecimal(p.pro_IntegralPrice).ToString();
+                }
                 // 判断是否为载入的赠品
                 if (!string.IsNullOrEmpty(cart.giftsid) && cart.giftsid != "0" && Convert.ToInt32(cart.type.Split(',')[0]) >= 3)
                 {
