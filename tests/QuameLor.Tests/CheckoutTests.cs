@@ -101,6 +101,22 @@ namespace QuameLor.Tests
             }
         }
 
+        [Fact]
+        public void F12_AGuestCannotPickOrDeleteAnotherGuestsAddress()
+        {
+            using (var one = new Browser())
+            using (var two = new Browser())
+            {
+                one.Post(Cart, "Option", "add", "productinfo", Line(1, "纯棉圆领T恤", "S", 59, 1));
+                two.Post(Cart, "Option", "add", "productinfo", Line(2, "条纹V领T恤", "S", 79, 1));
+                string address = Regex.Match(one.Post("/order/OrderAddress.aspx", Address("300000")), "name=\"address\" value=\"(\\d+)\"").Groups[1].Value;
+                Assert.NotEmpty(address);
+                Assert.DoesNotContain("name=\"address\" value=\"" + address + "\"", two.Get("/order/OrderAddress.aspx?OperType=1&OperID=" + address));
+                Assert.Equal("ok", two.Post("/order/OrderAddress.aspx", "Option", "del", "id", address));
+                Assert.Equal(address, One("select ID from mx_receaddress where ID=@v", address));
+            }
+        }
+
         static string Sign(IEnumerable<KeyValuePair<string, string>> query, string key)
         {
             string text = string.Join("&", query.Where(p => p.Key != "sign" && p.Key != "sign_type" && p.Value != "")

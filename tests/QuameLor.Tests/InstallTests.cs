@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -29,11 +30,16 @@ namespace QuameLor.Tests
         [Fact]
         public void AnEmptyConnectionFieldShowsTheInstallersMessage()
         {
+            string lockFile = site.SitePath("data/install.lock"), backup = File.ReadAllText(site.SitePath("data/db-backup.sql"));
             using (var user = new Browser())
             {
-                string page = user.Post("/install/index.aspx?shopmxreinstall=1", "step", "3", "server", "", "dbname", "quamelor",
+                Func<string> post = () => user.Post("/install/index.aspx?shopmxreinstall=1", "step", "3", "server", "", "dbname", "quamelor",
                     "uid", "sa", "pwd", "quamelor", "name", "x", "pass", "y");
-                Assert.Contains("当前数据库链接的参数填写不完整。", page);
+                // installed: the lock keeps the installer from running again
+                Assert.Contains("商城已经安装完成", post());
+                File.Move(lockFile, lockFile + ".away");
+                try { Assert.Contains("当前数据库链接的参数填写不完整。", post()); }
+                finally { File.Move(lockFile + ".away", lockFile); File.WriteAllText(site.SitePath("data/db-backup.sql"), backup); }
             }
         }
 

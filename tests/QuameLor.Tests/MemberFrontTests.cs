@@ -85,6 +85,25 @@ namespace QuameLor.Tests
         }
 
         [Fact]
+        public void F08_ASecondSignUpForTheSameGroupBuyIsRefusedAndNotStored()
+        {
+            using (var user = Member("f08twice"))
+            {
+                StartGroupBuy(user, "f08twice团购");
+                string sid = One("select id from mx_product_sendgroupbuyinfo where title=@v", "f08twice团购");
+                Execute("update mx_memberaccount set Capital=120 where UserId=@v", "f08twice");
+                SQLServerHelper.ExecuteSql("update mx_ShopSetting set AllowGroupbuyDeposit=1");
+                try
+                {
+                    Assert.Contains("恭喜,报名成功..", SignUpForGroupBuy(user, sid));
+                    Assert.Contains("操作失败,您已经报名！", SignUpForGroupBuy(user, sid));
+                }
+                finally { SQLServerHelper.ExecuteSql("update mx_ShopSetting set AllowGroupbuyDeposit=0"); }
+                Assert.Equal("1", One("select count(*) from mx_groupbuy_onlinesignupinfo where sid=@v", sid));
+            }
+        }
+
+        [Fact]
         public void F09_AMemberAsksAndReplies_BothShowUnderMyQuestionsAndMyRepliesOnceTheAdminSwitchesThemOn()
         {
             using (var user = Member("f09m"))
