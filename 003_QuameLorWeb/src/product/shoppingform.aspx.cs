@@ -640,7 +640,7 @@ namespace QuameLor.Web.product
             CardShopping cs = new CardShopping();
             int qty, cartId;
             if (!int.TryParse(quantity, out qty) || !int.TryParse(id, out cartId)) return;
-            if (qty < 0) return;
+            if (qty <= 0) return;
             DataSet ds = cs.CardUser("userid='" + SqlQuote(userid) + "' and id=" + cartId + " ");
             bool owned = ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0;
             ds.Dispose();
@@ -748,7 +748,8 @@ namespace QuameLor.Web.product
                 cart.type = rw["type"].ToString();
 
                 QuameLor.BLL.Product.ProductInfo pm = new QuameLor.BLL.Product.ProductInfo();
-                QuameLor.Model.Product.ProductInfo p = pm.GetModel(Convert.ToInt32(cart.productid.Split(',')[0]));
+                int firstProId;
+                QuameLor.Model.Product.ProductInfo p = int.TryParse(cart.productid.Split(',')[0], out firstProId) ? pm.GetModel(firstProId) : null;
                 if (p != null)
                 {
                     cart.CustomData = p.pro_NO + "|" + (Convert.ToInt32(p.pro_AuditCount) - Convert.ToInt32(p.pro_SaleNum));
@@ -916,7 +917,7 @@ namespace QuameLor.Web.product
             string iUserID = "";
             if (System.Web.HttpContext.Current.Session["MemberID"] != null && System.Web.HttpContext.Current.Session["MemberName"] != null)
             {
-                iUserID = System.Web.HttpContext.Current.Session["MemberID"].ToString();
+                iUserID = QuameLor.Web.UI.MemberInfo.GetMemeberName();
             }
             else
             {
