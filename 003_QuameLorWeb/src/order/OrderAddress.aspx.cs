@@ -310,7 +310,8 @@ namespace QuameLor.Web.order
                 mod.proimageurl = dr["proimageurl"].ToString();
                 mod.type = dr["type"].ToString();
 
-                QuameLor.Model.Product.ProductInfo modPro = new QuameLor.BLL.Product.ProductInfo().GetModel(Convert.ToInt32(mod.productid.Split(',')[0]));
+                int firstProId;
+                QuameLor.Model.Product.ProductInfo modPro = int.TryParse(mod.productid.Split(',')[0], out firstProId) ? new QuameLor.BLL.Product.ProductInfo().GetModel(firstProId) : null;
                 if (modPro != null)
                 {
                     mod.CustomData = modPro.pro_NO + "|" + Convert.ToString(Convert.ToInt32(modPro.pro_AuditCount) - Convert.ToInt32(modPro.pro_SaleNum));
