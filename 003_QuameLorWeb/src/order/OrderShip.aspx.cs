@@ -269,7 +269,8 @@ namespace QuameLor.Web.order {
                 model.proimageurl = da["proimageurl"].ToString();
                 model.type = da["type"].ToString();
                 QuameLor.BLL.Product.ProductInfo proinfo = new ProductInfo();
-                QuameLor.Model.Product.ProductInfo pmodel = proinfo.GetModel(Convert.ToInt32(model.productid.Split(',')[0]));
+                int firstProId;
+                QuameLor.Model.Product.ProductInfo pmodel = int.TryParse(model.productid.Split(',')[0], out firstProId) ? proinfo.GetModel(firstProId) : null;
                
                 if (pmodel != null)
                 {
