@@ -210,7 +210,8 @@ namespace QuameLor.Web.order
                 #region CustomData
                 //获取产品编号迎合商品属性积分数量
                 QuameLor.BLL.Product.ProductInfo productbll = new QuameLor.BLL.Product.ProductInfo();
-                QuameLor.Model.Product.ProductInfo product = productbll.GetModel(Convert.ToInt32(cart.productid.Split(',')[0]));
+                int firstProId;
+                QuameLor.Model.Product.ProductInfo product = int.TryParse(cart.productid.Split(',')[0], out firstProId) ? productbll.GetModel(firstProId) : null;
                 if (product != null)
                 {
                     cart.CustomData = product.pro_NO + "|" + Convert.ToString(Convert.ToInt32(product.pro_AuditCount) - Convert.ToInt32(product.pro_SaleNum));
