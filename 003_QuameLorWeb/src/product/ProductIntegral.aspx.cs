@@ -73,7 +73,7 @@ namespace QuameLor.Web.product
                 int pagesize = PageRequest.GetInt("pagesize"),
                     pageindex = PageRequest.GetInt("pageindex");
                 int pageindex_redisplay = 0, count = 0;
-                view.Assign("ProductInfoList", p.GetList(0, ref pagesize, ref pageindex_redisplay, ref pageindex, ref count, brand, where, "", "", order, price1, price2));
+                view.Assign("ProductInfoList", p.GetList(q_proId, ref pagesize, ref pageindex_redisplay, ref pageindex, ref count, brand, where, "", "", order, price1, price2));
                 view.Assign("ProductInfoListFilter", new { q_proId, pagesize, pageindex_redisplay, pageindex, count, price1, price2, brand, order });
 
                 view.Assign("QuameLor", new QuameLor.Web.App_DataAccess.QuameLorDataContext());
