@@ -43,6 +43,19 @@ namespace QuameLor.Tests
         }
 
         [Fact]
+        public void F11_AProductTakenOutOfTheShopAfterItWasCartedLeavesTheCartAndCheckoutOpen()
+        {
+            using (var guest = new Browser())
+            {
+                guest.Post(Cart, "Option", "add", "productinfo", Line(1, "纯棉圆领T恤", "S", 59, 1));
+                Execute("update mx_cart set productid='99999' where userid=@v", "127.0.0.1" + guest.Cookie("quamelor_visitor"));
+                Assert.Contains("纯棉圆领T恤", guest.Get(Cart));
+                Assert.Contains("{\"count\":1,", guest.Post(Cart, "Option", "getshoppingcartcount"));
+                Assert.Contains("纯棉圆领T恤", guest.Get(Form));
+            }
+        }
+
+        [Fact]
         public void F12_AGuestChecksOutInFourStepsAndAnEmptyAddressFieldGetsThePagesMessage()
         {
             using (var guest = new Browser())
@@ -157,6 +170,9 @@ namespace QuameLor.Tests
                 Assert.Contains("支付成功！", callback("c15key", "c15-n1"));
                 Assert.Equal(4, FirstRow("select PaymentStatus from mx_orders where OrderId=@v", order)[0]);
                 Assert.Equal(59m, FirstRow("select gatheringmoney from mx_paymentmoney where orderid=@v", order)[0]);
+                // the buyer's browser comes back to the return page again: still paid, no second payment row
+                Assert.Contains("支付成功！", callback("c15key", "c15-n1"));
+                Assert.Equal("1", One("select count(*) from mx_paymentmoney where orderid=@v", order));
 
                 string tenpay = raw.GetAsync("/tenpaymd5/md5_pay.aspx?OrdersID=" + order + "&MerchantId=1234567890&MD5Key=k&TotalPrice=69.00").Result.Headers.Location.ToString();
                 Assert.Contains("pay_gate.cgi?cmdno=1&", tenpay);
