@@ -92,7 +92,7 @@ namespace QuameLor.SQLServerDAL.Accessories
 			SqlParameter[] SqlParameter = new SqlParameter[]{
 			new SqlParameter("@Value",value),
 			new SqlParameter("@id",id)};
-            object obj = SQLServerHelper.GetSingle(strSql.ToString(), SqlParameter);
+            object obj = SQLServerHelper.ExecuteSql(strSql.ToString(), SqlParameter);
 			if (obj == null)
 			{
 				return 0;
