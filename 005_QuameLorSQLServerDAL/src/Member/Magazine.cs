@@ -87,7 +87,7 @@ namespace QuameLor.SQLServerDAL.Member
             _param[0] = new SqlParameter("@Value", value);
             _param[1] = new SqlParameter("@id", id);
 
-            object obj = SQLServerHelper.GetSingle(_SqlText, _param);
+            object obj = SQLServerHelper.ExecuteSql(_SqlText, _param);
             if (obj == null)
             {
                 return 0;
