@@ -64,7 +64,7 @@ namespace QuameLor.SQLServerDAL.Member
             Sql += "[" + (columnName ?? "").Replace("]", "]]") + "] =@Value ";
             Sql += UpdateWhereSequel;
             SqlParameter[] parameters = { new SqlParameter("@Value", value), new SqlParameter("@id", id) };
-            object obj = SQLServerHelper.GetSingle(Sql, parameters);
+            object obj = SQLServerHelper.ExecuteSql(Sql, parameters);
             if (obj == null)
             {
                 return 0;
