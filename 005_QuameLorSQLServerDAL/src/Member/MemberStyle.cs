@@ -78,7 +78,7 @@ namespace QuameLor.SQLServerDAL.Member
 					new SqlParameter("@Value", value),
 					new SqlParameter("@id", id)
 			}; 
-			object obj= SQLServerHelper.GetSingle(s,param);
+			object obj= SQLServerHelper.ExecuteSql(s,param);
 			if (obj == null) 
 			{
 				return 0;
