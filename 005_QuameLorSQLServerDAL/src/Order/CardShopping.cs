@@ -247,7 +247,7 @@ namespace QuameLor.SQLServerDAL.Order
             SqlParameter[] parameters = { new SqlParameter("@Value", value),
                                                      new SqlParameter("@userid", userid)
                                          };
-            object obj = SQLServerHelper.GetSingle(strSql, parameters);
+            object obj = SQLServerHelper.ExecuteSql(strSql, parameters);
             if (obj == null)
             {
                 return 0;
