@@ -134,9 +134,8 @@ namespace QuameLor.SQLServerDAL.Order
 					new SqlParameter("@Value", value),
 					new SqlParameter("@Id", id)};
 
-            // The statement has no select, so the result depends on what GetSingle returns here. A
-            // null result becomes 0.
-            object obj = SQLServerHelper.GetSingle(strSql, parameters);
+            // The statement has no select, so the count of rows changed is returned.
+            object obj = SQLServerHelper.ExecuteSql(strSql, parameters);
             if (obj == null)
             {
                 return 0;
