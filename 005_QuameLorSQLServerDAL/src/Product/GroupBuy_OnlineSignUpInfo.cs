@@ -106,7 +106,7 @@ namespace QuameLor.SQLServerDAL.Product
 					new SqlParameter("@Value", value),
 					new SqlParameter("@id", id)
 			}; 
-			object obj= SQLServerHelper.GetSingle(s,param);
+			object obj= SQLServerHelper.ExecuteSql(s,param);
 			if (obj == null) 
 			{
 				return 0;
