@@ -89,7 +89,7 @@ namespace QuameLor.SQLServerDAL.Product
                 new SqlParameter("@id", id)
             };
 
-            object obj = SQLServerHelper.GetSingle(strSql, parameters);
+            object obj = SQLServerHelper.ExecuteSql(strSql, parameters);
             if (obj == null)
             {
                 return 0;
