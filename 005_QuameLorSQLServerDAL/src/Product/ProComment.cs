@@ -175,7 +175,7 @@ namespace QuameLor.SQLServerDAL.Product
             cmdText += "[" + (columnName ?? "").Replace("]", "]]") + "] =@Value ";
             cmdText += UpdateWhereSequel;
             SqlParameter[] paras = new SqlParameter[] { new SqlParameter("@Value", value), new SqlParameter("@id", id) };
-            object obj = SQLServerHelper.GetSingle(cmdText, paras);
+            object obj = SQLServerHelper.ExecuteSql(cmdText, paras);
             if (obj == null)
             {
                 return 0;
