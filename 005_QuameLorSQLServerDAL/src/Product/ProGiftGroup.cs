@@ -72,7 +72,7 @@ namespace QuameLor.SQLServerDAL.Product
             SqlParameter[] parameters = { 
                  new SqlParameter("@Value",value),
                 new SqlParameter("@id", id) };
-            object obj = SQLServerHelper.GetSingle(SQLString, parameters);
+            object obj = SQLServerHelper.ExecuteSql(SQLString, parameters);
             if (obj == null)
             {
                 return 0;
