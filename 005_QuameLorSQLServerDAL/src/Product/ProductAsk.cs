@@ -130,7 +130,7 @@ namespace QuameLor.SQLServerDAL.Product
 				};
 
 			
-			object obj = QuameLor.Common.DataBase.SQLServerHelper.GetSingle(strSql, parameters);
+			object obj = QuameLor.Common.DataBase.SQLServerHelper.ExecuteSql(strSql, parameters);
 			if (obj == null)
 			{
 				return 0;
