@@ -77,7 +77,7 @@ namespace QuameLor.SQLServerDAL.Product
                 new SqlParameter("@nid", id)
             };
 
-            object obj = SQLServerHelper.GetSingle(strSql, parameters);
+            object obj = SQLServerHelper.ExecuteSql(strSql, parameters);
             if (obj == null)
             {
                 return 0;
