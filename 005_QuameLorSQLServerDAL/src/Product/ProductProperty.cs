@@ -92,7 +92,7 @@ namespace QuameLor.SQLServerDAL.Product
             SqlParameter[] parameters = {
                                             new SqlParameter("@value",value),
 											new SqlParameter("@id", id) };
-            object obj = SQLServerHelper.GetSingle(strSql, parameters);
+            object obj = SQLServerHelper.ExecuteSql(strSql, parameters);
             if (obj == null)
             {
                 return 0;
