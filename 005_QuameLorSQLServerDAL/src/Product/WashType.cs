@@ -62,7 +62,7 @@ namespace QuameLor.SQLServerDAL.Product
             _TempSqlstr += UpdateWhereSequel;
             SqlParameter[] parameters = { new SqlParameter("@Value",value),
                                         new SqlParameter("@id",id)};            
-            object obj = SQLServerHelper.GetSingle(_TempSqlstr, parameters);
+            object obj = SQLServerHelper.ExecuteSql(_TempSqlstr, parameters);
             if (obj == null)
             {
                 return 0;
