@@ -105,7 +105,7 @@ namespace QuameLor.SQLServerDAL.SystemInfo
 				};
 
 			
-			object obj = QuameLor.Common.DataBase.SQLServerHelper.GetSingle(strSql, parameters);
+			object obj = QuameLor.Common.DataBase.SQLServerHelper.ExecuteSql(strSql, parameters);
 			if (obj == null)
 			{
 				return 0;
