@@ -98,7 +98,7 @@ namespace QuameLor.SQLServerDAL.SystemInfo
             SqlParameter[] parameters = {
 					new SqlParameter("@Value", value), 
 					new SqlParameter("@id", id)			};
-            object obj = SQLServerHelper.GetSingle(UpSql, parameters);
+            object obj = SQLServerHelper.ExecuteSql(UpSql, parameters);
             if (obj == null)
                 return 0;
 
