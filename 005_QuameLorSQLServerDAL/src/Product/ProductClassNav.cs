@@ -19,7 +19,7 @@ namespace QuameLor.SQLServerDAL.Product
             strSql += "Values(";
             strSql += "@cid, @name,@sort) Select scope_IDENTITY() ";
 
-            object obj = SQLServerHelper.ExecuteSql(strSql, parameters);
+            object obj = SQLServerHelper.GetSingle(strSql, parameters);
             if (obj == null)
             {
                 return 0;
