@@ -69,6 +69,25 @@ namespace QuameLor.Tests
             dal.Delete(string.Join(",", ids));
         }
 
+        [Fact]
+        public void AmendReturnsTheRowsItChanged()
+        {
+            var dal = new QuameLor.SQLServerDAL.Shop.ShopCategory();
+            int id = dal.Add(new QuameLor.Model.Shop.ShopCategory { Name = "s", Path = "0,", Sort = 1, IsUse = 1, AddDate = DateTime.Now });
+            Assert.Equal(1, dal.Amend(id, "sort", 5));
+            Assert.Equal(5, dal.GetModelByID(id).Sort);
+            Assert.Equal(0, dal.Amend(id + 100, "sort", 5));
+        }
+
+        [Fact]
+        public void AddReturnsTheNewRowsId()
+        {
+            var dal = new QuameLor.SQLServerDAL.Templates.LabelType();
+            dal.Add(new QuameLor.Model.Templates.LabelType { Name = "first", Description = "", CreatTime = DateTime.Now });
+            int id = dal.Add(new QuameLor.Model.Templates.LabelType { Name = "second", Description = "", CreatTime = DateTime.Now });
+            Assert.Equal("second", dal.GetModel(id).Name);
+        }
+
         static DataTable PageList(int pageIndex, bool isCount)
         {
             // the parameters as 001 PageCtrl.cs passes them
