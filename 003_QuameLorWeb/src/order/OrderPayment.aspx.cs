@@ -210,10 +210,14 @@ namespace QuameLor.Web.order
                 #region CustomData
                 //获取产品编号迎合商品属性积分数量
                 QuameLor.BLL.Product.ProductInfo productbll = new QuameLor.BLL.Product.ProductInfo();
-                QuameLor.Model.Product.ProductInfo product = productbll.GetModel(Convert.ToInt32(cart.productid.Split(',')[0]));
-                cart.CustomData = product.pro_NO + "|" + Convert.ToString(Convert.ToInt32(product.pro_AuditCount) - Convert.ToInt32(product.pro_SaleNum));
-                cart.CustomData += "|" + Convert.ToDecimal(product.pro_DonateIntegral).ToString();
-                cart.CustomData += "|" + Convert.ToDecimal(product.pro_IntegralPrice).ToString();
+                int firstProId;
+                QuameLor.Model.Product.ProductInfo product = int.TryParse(cart.productid.Split(',')[0], out firstProId) ? productbll.GetModel(firstProId) : null;
+                if (product != null)
+                {
+                    cart.CustomData = product.pro_NO + "|" + Convert.ToString(Convert.ToInt32(product.pro_AuditCount) - Convert.ToInt32(product.pro_SaleNum));
+                    cart.CustomData += "|" + Convert.ToDecimal(product.pro_DonateIntegral).ToString();
+                    cart.CustomData += "|" + Convert.ToDecimal(product.pro_IntegralPrice).ToString();
+                }
                 #endregion
 
                
@@ -244,7 +248,7 @@ namespace QuameLor.Web.order
                                 sgift.Add(rows["productid"] + "," + rows["proname"].ToString().Replace(",", "，").Replace(";", "；") + "," + rows["quantity"] + "," + rows["proimageurl"] + "," + rows["sumprice"]);
                             }
                             //送礼计算购物车价格
-                            try
+                            else try
                             {
                                 sumprice += Convert.ToDecimal(rows["sumprice"]);
                                 sumintegral += Convert.ToInt32(rows["ParvalueAndInte"]);

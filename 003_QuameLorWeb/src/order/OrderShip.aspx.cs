@@ -269,11 +269,15 @@ namespace QuameLor.Web.order {
                 model.proimageurl = da["proimageurl"].ToString();
                 model.type = da["type"].ToString();
                 QuameLor.BLL.Product.ProductInfo proinfo = new ProductInfo();
-                QuameLor.Model.Product.ProductInfo pmodel = proinfo.GetModel(Convert.ToInt32(model.productid.Split(',')[0]));
+                int firstProId;
+                QuameLor.Model.Product.ProductInfo pmodel = int.TryParse(model.productid.Split(',')[0], out firstProId) ? proinfo.GetModel(firstProId) : null;
                
-                model.CustomData = pmodel.pro_NO + "|" + Convert.ToString(Convert.ToInt32(pmodel.pro_AuditCount) - Convert.ToInt32(pmodel.pro_SaleNum));
-                model.CustomData = model.CustomData + "|" + Convert.ToDecimal(pmodel.pro_DonateIntegral).ToString();
-                model.CustomData = model.CustomData + "|" + Convert.ToDecimal(pmodel.pro_IntegralPrice).ToString();
+                if (pmodel != null)
+                {
+                    model.CustomData = pmodel.pro_NO + "|" + Convert.ToString(Convert.ToInt32(pmodel.pro_AuditCount) - Convert.ToInt32(pmodel.pro_SaleNum));
+                    model.CustomData = model.CustomData + "|" + Convert.ToDecimal(pmodel.pro_DonateIntegral).ToString();
+                    model.CustomData = model.CustomData + "|" + Convert.ToDecimal(pmodel.pro_IntegralPrice).ToString();
+                }
                 if (!string.IsNullOrEmpty(model.giftsid) && model.giftsid != "0" && Convert.ToInt32(model.type.Split(',')[0]) >= 3)
                 {
                     List<string> Tao = new List<string>();
@@ -291,7 +295,7 @@ namespace QuameLor.Web.order {
                                 Tao.Add(dataRow["productid"] + "," + dataRow["proname"].ToString().Replace(",", "，").Replace(";", "；") + "," + dataRow["quantity"] + "," + dataRow["proimageurl"] + "," + dataRow["sumprice"]);
                             else if (dataRow["type"].ToString() == "2")
                                 yushou.Add(dataRow["productid"] + "," + dataRow["proname"].ToString().Replace(",", "，").Replace(";", "；") + "," + dataRow["quantity"] + "," + dataRow["proimageurl"] + "," + dataRow["sumprice"]);
-                            try
+                            else try
                             {
 
                                 sumprice = sumprice + Convert.ToDecimal(dataRow["sumprice"]);//购物车总价

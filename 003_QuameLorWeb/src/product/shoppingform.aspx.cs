@@ -412,7 +412,7 @@ namespace QuameLor.Web.product
                                 prc_m = pc.GetModelID(Convert.ToInt32(pro_Info.pro_CID));
                                 if (prc_m.nowPrice != Convert.ToDecimal(ct.proprice)) ct.proprice =prc_m.nowPrice + "";
                                 ct.sumprice = (prc_m.nowPrice * Convert.ToInt32(ct.quantity))+"";
-                                if (prc_m.points != Convert.ToDecimal(ct.ParvalueAndInte)) ct.ParvalueAndInte = prc_m.points + "";
+                                if (string.IsNullOrEmpty(ct.ParvalueAndInte) || prc_m.points != Convert.ToDecimal(ct.ParvalueAndInte)) ct.ParvalueAndInte = prc_m.points + "";
                             }
                         }
 
@@ -436,7 +436,7 @@ namespace QuameLor.Web.product
                                 cs.UpdateQuantity("quantity", Convert.ToInt32(ss.NumberLimit).ToString(), fWhere);
                             else
                                 cs.UpdateQuantity("quantity", "convert(varchar(50), convert(int,quantity)+" + Convert.ToInt32(ct.quantity) + ")", fWhere);
-                            cs.UpdateQuantity("ParvalueAndInte", "convert(varchar(50), convert(int,ParvalueAndInte)+" + ct.ParvalueAndInte + ")", fWhere);
+                            cs.UpdateQuantity("ParvalueAndInte", "convert(varchar(50), convert(int,ParvalueAndInte)+" + (string.IsNullOrEmpty(ct.ParvalueAndInte) ? "0" : ct.ParvalueAndInte) + ")", fWhere);
                             cs.UpdateQuantity("sumprice", "convert(varchar(50), convert(decimal,sumprice)+" + ct.sumprice + ")", fWhere);
                             if (!string.IsNullOrEmpty(ct.giftsid) && ct.giftsid != "0") cs.UpdateQuantity("giftsid", "'" + SqlQuote(ct.giftsid) + "'", fWhere);
                             bl = true;
@@ -495,7 +495,7 @@ namespace QuameLor.Web.product
                                     prc_m = pc.GetModelID(Convert.ToInt32(pro_Info.pro_CID));
                                     if (prc_m.nowPrice != Convert.ToDecimal(ct.proprice)) ct.proprice = prc_m.nowPrice + "";
                                     ct.sumprice = (prc_m.nowPrice * Convert.ToInt32(ct.quantity)) + "";
-                                    if (prc_m.points != Convert.ToDecimal(ct.ParvalueAndInte)) ct.ParvalueAndInte = prc_m.points + "";
+                                    if (string.IsNullOrEmpty(ct.ParvalueAndInte) || prc_m.points != Convert.ToDecimal(ct.ParvalueAndInte)) ct.ParvalueAndInte = prc_m.points + "";
                                 }
                             }
                             ct.proimageurl = pro_Info.pro_Thumbnail;
@@ -518,7 +518,7 @@ namespace QuameLor.Web.product
                                     cs.UpdateQuantity("quantity", Convert.ToInt32(ss.NumberLimit).ToString(), fWhere);
                                 else
                                     cs.UpdateQuantity("quantity", "convert(varchar(50), convert(int,quantity)+" + Convert.ToInt32(ct.quantity) + ")", fWhere);
-                                cs.UpdateQuantity("ParvalueAndInte", "convert(varchar(50), convert(int,ParvalueAndInte)+" + ct.ParvalueAndInte + ")", fWhere);
+                                cs.UpdateQuantity("ParvalueAndInte", "convert(varchar(50), convert(int,ParvalueAndInte)+" + (string.IsNullOrEmpty(ct.ParvalueAndInte) ? "0" : ct.ParvalueAndInte) + ")", fWhere);
                                 cs.UpdateQuantity("sumprice", "convert(varchar(50), convert(decimal,sumprice)+" + ct.sumprice + ")", fWhere);
                                 if (!string.IsNullOrEmpty(ct.giftsid) && ct.giftsid != "0") cs.UpdateQuantity("giftsid", "'" + SqlQuote(ct.giftsid) + "'", fWhere);
                             }
@@ -570,7 +570,7 @@ namespace QuameLor.Web.product
                                     prc_m = pc.GetModelID(Convert.ToInt32(pro_Info.pro_CID));
                                     if (prc_m.nowPrice != Convert.ToDecimal(ct.proprice)) ct.proprice = prc_m.nowPrice + "";
                                     ct.sumprice = (prc_m.nowPrice * Convert.ToInt32(ct.quantity)) + "";
-                                    if (prc_m.points != Convert.ToDecimal(ct.ParvalueAndInte)) ct.ParvalueAndInte = prc_m.points + "";
+                                    if (string.IsNullOrEmpty(ct.ParvalueAndInte) || prc_m.points != Convert.ToDecimal(ct.ParvalueAndInte)) ct.ParvalueAndInte = prc_m.points + "";
                                 }
                             }
                             ct.proimageurl = pro_Info.pro_Thumbnail;
@@ -593,7 +593,7 @@ namespace QuameLor.Web.product
                                     cs.UpdateQuantity("quantity", Convert.ToInt32(ss.NumberLimit).ToString(), fWhere);
                                 else
                                     cs.UpdateQuantity("quantity", "convert(varchar(50), convert(int,quantity)+" + Convert.ToInt32(ct.quantity) + ")", fWhere);
-                                cs.UpdateQuantity("ParvalueAndInte", "convert(varchar(50), convert(int,ParvalueAndInte)+" + ct.ParvalueAndInte + ")", fWhere);
+                                cs.UpdateQuantity("ParvalueAndInte", "convert(varchar(50), convert(int,ParvalueAndInte)+" + (string.IsNullOrEmpty(ct.ParvalueAndInte) ? "0" : ct.ParvalueAndInte) + ")", fWhere);
                                 cs.UpdateQuantity("sumprice", "convert(varchar(50), convert(decimal,sumprice)+" + ct.sumprice + ")", fWhere);
                                 if (!string.IsNullOrEmpty(ct.giftsid) && ct.giftsid != "0") cs.UpdateQuantity("giftsid", "'" + SqlQuote(ct.giftsid) + "'", fWhere);
                             }
@@ -640,6 +640,11 @@ namespace QuameLor.Web.product
             CardShopping cs = new CardShopping();
             int qty, cartId;
             if (!int.TryParse(quantity, out qty) || !int.TryParse(id, out cartId)) return;
+            if (qty <= 0) return;
+            DataSet ds = cs.CardUser("userid='" + SqlQuote(userid) + "' and id=" + cartId + " ");
+            bool owned = ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0;
+            ds.Dispose();
+            if (!owned) return;
             cs.UpdateQuantitySum(" ParvalueAndInte=convert(varchar(50), convert(int,ParvalueAndInte)*" + qty + "/convert(int,quantity)) ", id);
             cs.UpdateQuantitySum(" quantity='" + qty + "',sumprice=(convert(decimal,proprice)*" + qty + ") ", id);
         }
@@ -743,10 +748,14 @@ namespace QuameLor.Web.product
                 cart.type = rw["type"].ToString();
 
                 QuameLor.BLL.Product.ProductInfo pm = new QuameLor.BLL.Product.ProductInfo();
-                QuameLor.Model.Product.ProductInfo p = pm.GetModel(Convert.ToInt32(cart.productid.Split(',')[0]));
-                cart.CustomData = p.pro_NO + "|" + (Convert.ToInt32(p.pro_AuditCount) - Convert.ToInt32(p.pro_SaleNum));
-                cart.CustomData = cart.CustomData + "|" + Convert.ToDecimal(p.pro_DonateIntegral).ToString();
-                cart.CustomData = cart.CustomData + "|" + Convert.ToDecimal(p.pro_IntegralPrice).ToString();
+                int firstProId;
+                QuameLor.Model.Product.ProductInfo p = int.TryParse(cart.productid.Split(',')[0], out firstProId) ? pm.GetModel(firstProId) : null;
+                if (p != null)
+                {
+                    cart.CustomData = p.pro_NO + "|" + (Convert.ToInt32(p.pro_AuditCount) - Convert.ToInt32(p.pro_SaleNum));
+                    cart.CustomData = cart.CustomData + "|" + Convert.ToDecimal(p.pro_DonateIntegral).ToString();
+                    cart.CustomData = cart.CustomData + "|" + Convert.ToDecimal(p.pro_IntegralPrice).ToString();
+                }
                 // 判断是否为载入的赠品
                 if (!string.IsNullOrEmpty(cart.giftsid) && cart.giftsid != "0" && Convert.ToInt32(cart.type.Split(',')[0]) >= 3)
                 {
@@ -769,7 +778,7 @@ namespace QuameLor.Web.product
                             {
                                 suit.Add(rw1["productid"] + "," + rw1["proname"].ToString().Replace(",", "，").Replace(";", "；") + "," + rw1["quantity"] + "," + rw1["proimageurl"] + "," + rw1["sumprice"]);
                             }
-                            try
+                            else try
                             {
                                 sumprice += Convert.ToDecimal(rw1["sumprice"]); // 获取购物车产品总价格
                                 sumintegral += Convert.ToInt32(rw1["ParvalueAndInte"]);// 获取购物车产品总可获积分
@@ -908,7 +917,7 @@ namespace QuameLor.Web.product
             string iUserID = "";
             if (System.Web.HttpContext.Current.Session["MemberID"] != null && System.Web.HttpContext.Current.Session["MemberName"] != null)
             {
-                iUserID = System.Web.HttpContext.Current.Session["MemberID"].ToString();
+                iUserID = QuameLor.Web.UI.MemberInfo.GetMemeberName();
             }
             else
             {
@@ -927,6 +936,7 @@ namespace QuameLor.Web.product
             string giftsize2 = "";
             for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
             {
+                Productid = "";
                 Galleryid = ds.Tables[0].Rows[i]["Groupid"].ToString();
                 DataTable dt = sgro.GetPartData(Galleryid.ToString());
                 for (int a = 0; a < dt.Rows.Count; a++)

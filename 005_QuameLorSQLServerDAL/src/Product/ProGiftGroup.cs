@@ -72,7 +72,7 @@ namespace QuameLor.SQLServerDAL.Product
             SqlParameter[] parameters = { 
                  new SqlParameter("@Value",value),
                 new SqlParameter("@id", id) };
-            object obj = SQLServerHelper.GetSingle(SQLString, parameters);
+            object obj = SQLServerHelper.ExecuteSql(SQLString, parameters);
             if (obj == null)
             {
                 return 0;
@@ -183,7 +183,7 @@ namespace QuameLor.SQLServerDAL.Product
         /// </summary>
         public DataSet GetListsql(string strWhere)
         {
-            string strsql = "select * from GiftGroup where " + strWhere + " order by sort asc";
+            string strsql = "select * from mx_giftgroup where " + strWhere + " order by sort asc";
             return SQLServerHelper.Query(strsql.ToString());
         }
         /// <summary>获取全部数据

@@ -89,11 +89,11 @@ namespace QuameLor.Web.admin.product
                             //決定修改的是哪幾條記錄及修改後的值返回new ProSize().Amend
                             if (new ProSize().Amend(id, fild.Replace("edit_", ""), string.Join(";", nameValuesArr)) > 0)
                             {
-                                result = "{message:0,content:'" + value.Replace("'", "'") + "',error:0}";
+                                result = "{message:0,content:'" + HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(value)) + "',error:0}";
                             }
                             else
                             {
-                                result = "{message:0,content:'" + value.Replace("'", "'") + "',error:1}";
+                                result = "{message:0,content:'" + HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(value)) + "',error:1}";
                             }
                             break;
                         default:
@@ -138,7 +138,7 @@ namespace QuameLor.Web.admin.product
             using (SqlDataReader rdr = dataByPage.DataReader)
             {
                 int pageindex = QuameLor.Common.WebPage.PageRequest.GetInt("pageindex");
-                if (pageindex < 0) { pageindex = 1; }
+                if (pageindex < 1) { pageindex = 1; }
                 int r = 0;
                 if (rdr != null)
                 {
@@ -200,7 +200,7 @@ namespace QuameLor.Web.admin.product
                     {
                         string sWidth = @"width:" + (item.Name.Length * 10).ToString() + "pt;";
                         widthList.Add(sWidth);
-                        htmlTable.Append(string.Format(@"<span style=""{0}{1}"">{2}</span>", item.State == 1 ? string.Empty : "color:gray;", liCss + sWidth, item.Name));
+                        htmlTable.Append(string.Format(@"<span style=""{0}{1}"">{2}</span>", item.State == 1 ? string.Empty : "color:gray;", liCss + sWidth, HttpUtility.HtmlEncode(item.Name)));
                     }
                     htmlTable.Append("</li>");
 
@@ -223,7 +223,7 @@ namespace QuameLor.Web.admin.product
                                     //防止內容為空
                                     try { SizeNameValue = _nameValuesArr[_endIndex].ToString(); }
                                     catch (Exception) { SizeNameValue = string.Empty; }
-                                    htmlTable.Append(string.Format(@"<span style=""{0}""><span onmouseover=""listTable.over(this)"" onmouseout=""listTable.out(this)"" onclick=""listTable.edit(this,'edit_name',{1},{3},{4})"">{2}</span></span>", liCss + widthList[_endIndex], id, string.IsNullOrEmpty(SizeNameValue) ? "*" : SizeNameValue, _startIndex, _endIndex));
+                                    htmlTable.Append(string.Format(@"<span style=""{0}""><span onmouseover=""listTable.over(this)"" onmouseout=""listTable.out(this)"" onclick=""listTable.edit(this,'edit_name',{1},{3},{4})"">{2}</span></span>", liCss + widthList[_endIndex], id, string.IsNullOrEmpty(SizeNameValue) ? "*" : HttpUtility.HtmlEncode(SizeNameValue), _startIndex, _endIndex));
                                     _endIndex++;
                                 }
                                 htmlTable.Append("</li>");
