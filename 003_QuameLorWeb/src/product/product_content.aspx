@@ -1,1 +1,1 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="Dorneren.Web.cs" Inherits="QuameLor.Web.product.product_content" %>
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="product_content.aspx.cs" Inherits="QuameLor.Web.product.product_content" %>
