@@ -110,9 +110,9 @@ namespace QuameLor.Tests
             {
                 Assert.Contains("问题提交成功，请等待审核！", user.Post("/product/ProductAskList.aspx?q_proId=2", "txtTitle", "f09有大码吗", "txtBody", "要XXL"));
                 string askId = One("select id from mx_productask where Title=@v and State=0", "f09有大码吗");
-                Assert.DoesNotContain("f09有大码吗", user.Get("/membercenter/__App_Data_MemberCenter_MemberQuestion.aspx"));
+                Assert.DoesNotContain("f09有大码吗", user.Get("/membercenter/MemberQuestion.aspx"));
                 Execute("update mx_productask set State=1 where id=@v", askId);
-                string mine = user.Get("/membercenter/__App_Data_MemberCenter_MemberQuestion.aspx");
+                string mine = user.Get("/membercenter/MemberQuestion.aspx");
                 string replyPage = "/product/ProductAskReplyList.aspx?q_askId=" + askId + "&q_proId=2";
                 Assert.Contains("<a href=\"" + replyPage + "\" target=\"_blank\">f09有大码吗</a>", mine);
 

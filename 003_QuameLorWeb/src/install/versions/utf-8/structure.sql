@@ -623,7 +623,7 @@ CREATE TABLE [mx_productask] (
 	[replyCount] int NOT NULL DEFAULT 0,
 	[State] int NOT NULL DEFAULT 0
 )
-/* P_v_ask: mx_productask + askId (= id, 002 Data/Product.cs), proName, proThumbnail, UserEmail (admin/accessories/proask_list.aspx.cs, membercenter/__App_Data_MemberCenter_MemberQuestion.aspx.cs) */
+/* P_v_ask: mx_productask + askId (= id, 002 Data/Product.cs), proName, proThumbnail, UserEmail (admin/accessories/proask_list.aspx.cs, membercenter/MemberQuestion.aspx.cs) */
 CREATE VIEW [P_v_ask] AS
 SELECT a.[id], a.[id] AS [askId], a.[ProId], a.[uId], a.[userId], a.[Title], a.[Body], a.[CreateDate], a.[replyCount], a.[State],
 	p.[pro_Name] AS proName, p.[pro_Thumbnail] AS proThumbnail, m.[Email] AS UserEmail
