@@ -184,7 +184,7 @@ namespace QuameLor.Tests
             {
                 user.SignUpAndSignInAsMember("m07");
                 other.SignUpAndSignInAsMember("m07other");
-                // checkout is another issue: the order row is written here as checkout would leave it
+                // checkout has tests of its own: the order row is written here as checkout would leave it
                 Execute("insert into mx_orders(OrderId,UserId,OrderStatus,PaymentStatus,PaymentType,TotalPrice,FactPrice,ConsigneeName,ConsigneeProvince,ConsigneeAddress) " +
                     "values ('MX-M07',@v,0,0,'2',59,69,'张三','1,4,7','长安街1号')", "m07");
                 string id = One("select Id from mx_orders where UserId=@v", "m07");
