@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # Starts QuameLor on 127.0.0.1: builds, then the SQL Server stand-in, the SMTP sink, the FastCGI host
-# (fastcgi-mono-server4) and nginx. The site runs from a copy of 003_QuameLorWeb/src in the run folder, so
+# (fastcgi-mono-server4) and nginx. The site runs from a copy of QuameLor.Web/src in the run folder, so
 # that the installer's writes (Web.config, data/) leave the tracked files as they are.
 #   ./start.sh          build and start (site on http://127.0.0.1:${PORT:-8080}/)
 #   ./start.sh stop     stop what the run folder's pid files name
@@ -34,9 +34,9 @@ mkdir -p "$RUN/logs" "$RUN/tmp" "$RUN/db" "$RUN/mail" "$RUN/site"
 # which would cut off the installer's request that rewrites it; written through the link, the change goes
 # unnoticed and takes effect at the next start.
 [ -f "$RUN/site/Web.config" ] && [ ! -L "$RUN/site/Web.config" ] && mv "$RUN/site/Web.config" "$RUN/Web.config"
-[ -f "$RUN/Web.config" ] || cp "$top/003_QuameLorWeb/src/Web.config" "$RUN/Web.config"
+[ -f "$RUN/Web.config" ] || cp "$top/QuameLor.Web/src/Web.config" "$RUN/Web.config"
 rm -f "$RUN/site/Web.config"
-cp -a "$top/003_QuameLorWeb/src/." "$RUN/site/"
+cp -a "$top/QuameLor.Web/src/." "$RUN/site/"
 rm -f "$RUN/site/Web.config"; ln -s ../Web.config "$RUN/site/Web.config"
 # the forum's install (stand-in: stubs/Forum.DNT) as ~/Forum.DNT/; opening or closing the forum writes into it, so it is kept
 [ -d "$RUN/site/Forum.DNT" ] || cp -r "$top/stubs/Forum.DNT" "$RUN/site/Forum.DNT"

@@ -25,7 +25,7 @@ namespace QuameLor.Tests
         static void LoadStructure()
         {
             // split as install/index.aspx.cs does: a batch ends at a one-line /* ... */ comment
-            string path = Path.Combine(TestStack.RepoRoot, "003_QuameLorWeb/src/install/versions/utf-8/structure.sql");
+            string path = Path.Combine(TestStack.RepoRoot, "QuameLor.Web/src/install/versions/utf-8/structure.sql");
             var batch = new StringBuilder();
             using (var conn = SQLServerHelper.Connection)
             {
@@ -90,7 +90,7 @@ namespace QuameLor.Tests
 
         static DataTable PageList(int pageIndex, bool isCount)
         {
-            // the parameters as 001 PageCtrl.cs passes them
+            // the parameters as QuameLor.Controls PageCtrl.cs passes them
             SqlParameter[] parameters = {
                 new SqlParameter("@tblName", SqlDbType.VarChar, 255), new SqlParameter("@strGotFields", SqlDbType.VarChar, 1000),
                 new SqlParameter("@strSort", SqlDbType.VarChar, 200), new SqlParameter("@OrderType", SqlDbType.Bit),

@@ -26,7 +26,7 @@ CREATE TABLE [mx_websetting] (
 	[PublicMethod] int NOT NULL DEFAULT 0,
 	[UsersAgreement] ntext NOT NULL DEFAULT ''
 )
-/* mx_ShopSetting: columns from 005 SystemInfo/ShopSetting.cs */
+/* mx_ShopSetting: columns from QuameLor.SQLServerDAL/SystemInfo/ShopSetting.cs */
 CREATE TABLE [mx_ShopSetting] (
 	[ShopId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[AllowVisitorBuy] tinyint NOT NULL DEFAULT 1,
@@ -60,7 +60,7 @@ CREATE TABLE [mx_thumbnailssetting] (
 	[WatermarkPicturePath] varchar(200) NOT NULL DEFAULT '',
 	[WatermarkPosition] varchar(50) NOT NULL DEFAULT ''
 )
-/* mx_thumbnaillistsetting: columns from 005 SystemInfo/ThumbnailListSetting.cs */
+/* mx_thumbnaillistsetting: columns from QuameLor.SQLServerDAL/SystemInfo/ThumbnailListSetting.cs */
 CREATE TABLE [mx_thumbnaillistsetting] (
 	[id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[imgheight] varchar(50) NOT NULL DEFAULT '',
@@ -73,7 +73,7 @@ CREATE TABLE [mx_mailsetting] (
 	[MailId] varchar(100) NOT NULL DEFAULT '',
 	[MailPassword] varchar(100) NOT NULL DEFAULT ''
 )
-/* mx_shopstyle: columns from 005 SystemInfo/ShopStyle.cs */
+/* mx_shopstyle: columns from QuameLor.SQLServerDAL/SystemInfo/ShopStyle.cs */
 CREATE TABLE [mx_shopstyle] (
 	[id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[Name] nvarchar(100) NOT NULL DEFAULT '',
@@ -99,7 +99,7 @@ CREATE TABLE [mx_mouldinfo] (
 	[Description] nvarchar(500) NOT NULL DEFAULT '',
 	[Stat] int NOT NULL DEFAULT 1
 )
-/* mx_emailtemplate: columns from 005 SystemInfo/EmailTemplate.cs */
+/* mx_emailtemplate: columns from QuameLor.SQLServerDAL/SystemInfo/EmailTemplate.cs */
 CREATE TABLE [mx_emailtemplate] (
 	[id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[name] varchar(50) NOT NULL DEFAULT '',
@@ -108,7 +108,7 @@ CREATE TABLE [mx_emailtemplate] (
 	[state] int NOT NULL DEFAULT 1,
 	[emailcontent] text NOT NULL DEFAULT ''
 )
-/* mx_bankinfo: columns from 005 SystemInfo/BankInfo.cs */
+/* mx_bankinfo: columns from QuameLor.SQLServerDAL/SystemInfo/BankInfo.cs */
 CREATE TABLE [mx_bankinfo] (
 	[id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[bankname] varchar(50) NOT NULL DEFAULT '',
@@ -118,7 +118,7 @@ CREATE TABLE [mx_bankinfo] (
 	[sort] int NOT NULL DEFAULT 0,
 	[state] int NOT NULL DEFAULT 1
 )
-/* mx_bankaccount: columns from 005 SystemInfo/BankAccount.cs (strict (int)/(string) reads) */
+/* mx_bankaccount: columns from QuameLor.SQLServerDAL/SystemInfo/BankAccount.cs (strict (int)/(string) reads) */
 CREATE TABLE [mx_bankaccount] (
 	[bank_id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[bank_name] varchar(100) NOT NULL DEFAULT '',
@@ -147,7 +147,7 @@ CREATE TABLE [mx_terracemanage] (
 	[Tmsetup] int NOT NULL DEFAULT 1,
 	[Tmtaxis] int NOT NULL DEFAULT 0
 )
-/* mx_provinces: areas tree; columns from admin/plugin/getcity.aspx.cs, admin/systeminfo/area_setting.aspx.cs, 002 Data/ShoppingCart.cs */
+/* mx_provinces: areas tree; columns from admin/plugin/getcity.aspx.cs, admin/systeminfo/area_setting.aspx.cs, QuameLor.TemplateAction/Data/ShoppingCart.cs */
 CREATE TABLE [mx_provinces] (
 	[id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[CityName] nvarchar(50) NOT NULL DEFAULT '',
@@ -155,7 +155,7 @@ CREATE TABLE [mx_provinces] (
 	[isuse] int NOT NULL DEFAULT 1,
 	[sort] int NOT NULL DEFAULT 0
 )
-/* mx_articlechannel: Id is a code of 3 characters per level; columns as LINQ yxs_articlechannel, 002 Data/Article.cs, filehandle/active_option.ashx.cs */
+/* mx_articlechannel: Id is a code of 3 characters per level; columns as LINQ yxs_articlechannel, QuameLor.TemplateAction/Data/Article.cs, filehandle/active_option.ashx.cs */
 CREATE TABLE [mx_articlechannel] (
 	[Id] varchar(500) NOT NULL PRIMARY KEY,
 	[Name] varchar(500) NOT NULL DEFAULT '',
@@ -174,7 +174,7 @@ CREATE TABLE [mx_articlechannel] (
 	[sort] int NOT NULL DEFAULT 0,
 	[state] int NOT NULL DEFAULT 1
 )
-/* mx_article: columns from 002 Data/Article.cs, Data/Product.cs (IsTop etc. compared with 'True') */
+/* mx_article: columns from QuameLor.TemplateAction/Data/Article.cs, Data/Product.cs (IsTop etc. compared with 'True') */
 CREATE TABLE [mx_article] (
 	[Id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[Channel] varchar(500) NOT NULL DEFAULT '',
@@ -222,7 +222,7 @@ CREATE TABLE [mx_adminloginlog] (
 	[OperateNote] nvarchar(200) NOT NULL DEFAULT ''
 )
 /* ======== Member ======== */
-/* mx_memberrank: columns from 002 Common.cs, order/OrderShip.aspx.cs, membercenter/ordserquery.aspx.cs, admin/product/product_batch_edite.aspx.cs */
+/* mx_memberrank: columns from QuameLor.TemplateAction/Common.cs, order/OrderShip.aspx.cs, membercenter/ordserquery.aspx.cs, admin/product/product_batch_edite.aspx.cs */
 CREATE TABLE [mx_memberrank] (
 	[Id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[Name] nvarchar(50) NOT NULL DEFAULT '',
@@ -308,7 +308,7 @@ CREATE TABLE [mx_memberinfo] (
 	[FaverBrand] nvarchar(200) NOT NULL DEFAULT '',
 	[IntroducSelf] nvarchar(1000) NOT NULL DEFAULT ''
 )
-/* mx_membercolor: columns from 005 Member/MemberColor.cs */
+/* mx_membercolor: columns from QuameLor.SQLServerDAL/Member/MemberColor.cs */
 CREATE TABLE [mx_membercolor] (
 	[id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[name] varchar(20) NOT NULL DEFAULT '',
@@ -316,7 +316,7 @@ CREATE TABLE [mx_membercolor] (
 	[sort] int NOT NULL DEFAULT 0,
 	[state] int NOT NULL DEFAULT 1
 )
-/* mx_memberstyle: columns from 005 Member/MemberStyle.cs */
+/* mx_memberstyle: columns from QuameLor.SQLServerDAL/Member/MemberStyle.cs */
 CREATE TABLE [mx_memberstyle] (
 	[id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[name] varchar(50) NOT NULL DEFAULT '',
@@ -353,7 +353,7 @@ CREATE TABLE [mx_integral] (
 	[Remark] nvarchar(200) NOT NULL DEFAULT '',
 	[gainDate] datetime NOT NULL DEFAULT getdate()
 )
-/* mx_magazine: columns from 005 Member/Magazine.cs */
+/* mx_magazine: columns from QuameLor.SQLServerDAL/Member/Magazine.cs */
 CREATE TABLE [mx_magazine] (
 	[id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[recivename] varchar(20) NOT NULL DEFAULT '',
@@ -425,7 +425,7 @@ CREATE TABLE [mx_userinandexp] (
 	[NoteDate] datetime NOT NULL DEFAULT getdate()
 )
 /* ======== Product ======== */
-/* mx_productclass: class tree (cid, fatherid, parentpath "1,5,23"); columns from 002 Data/Product.cs, 005 Product/ProductInfo.cs, product/shoppingcart.aspx.cs */
+/* mx_productclass: class tree (cid, fatherid, parentpath "1,5,23"); columns from QuameLor.TemplateAction/Data/Product.cs, QuameLor.SQLServerDAL/Product/ProductInfo.cs, product/shoppingcart.aspx.cs */
 CREATE TABLE [mx_productclass] (
 	[cid] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[fatherid] int NOT NULL DEFAULT 0,
@@ -438,7 +438,7 @@ CREATE TABLE [mx_productclass] (
 	[orPrice] decimal(18,2) NOT NULL DEFAULT 0,
 	[points] decimal(18,2) NOT NULL DEFAULT 0
 )
-/* mx_productbrand: model ID = bid, Images = image; columns from admin/product/productbrand_list.aspx.cs, productbrand_edit.aspx.cs, 002 Data/Product.cs */
+/* mx_productbrand: model ID = bid, Images = image; columns from admin/product/productbrand_list.aspx.cs, productbrand_edit.aspx.cs, QuameLor.TemplateAction/Data/Product.cs */
 CREATE TABLE [mx_productbrand] (
 	[bid] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[cid] varchar(100) NOT NULL DEFAULT '0',
@@ -449,7 +449,7 @@ CREATE TABLE [mx_productbrand] (
 	[isrecommend] int NOT NULL DEFAULT 0,
 	[sort] int NOT NULL DEFAULT 0
 )
-/* mx_product: as the LINQ entity App_DataAccess/mx_product.cs and 005 Product/ProductInfo.cs; pro_State and pro_Designation are lists of 0/1 flags each ended by '|' (admin/product), pro_Area an area id */
+/* mx_product: as the LINQ entity App_DataAccess/mx_product.cs and QuameLor.SQLServerDAL/Product/ProductInfo.cs; pro_State and pro_Designation are lists of 0/1 flags each ended by '|' (admin/product), pro_Area an area id */
 CREATE TABLE [mx_product] (
 	[pro_ID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[pro_Property] varchar(2000) NOT NULL DEFAULT '',
@@ -511,7 +511,7 @@ CREATE TABLE [mx_product] (
 	[pro_isFlush] int NOT NULL DEFAULT 0,
 	[cid_other] varchar(100) NOT NULL DEFAULT ''
 )
-/* mx_productalbum: columns from 002 Data/Product.cs, admin/product/product_edit.aspx.cs (descriptoin sic) */
+/* mx_productalbum: columns from QuameLor.TemplateAction/Data/Product.cs, admin/product/product_edit.aspx.cs (descriptoin sic) */
 CREATE TABLE [mx_productalbum] (
 	[id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[productid] int NOT NULL DEFAULT 0,
@@ -519,7 +519,7 @@ CREATE TABLE [mx_productalbum] (
 	[originaladdress] varchar(200) NOT NULL DEFAULT '',
 	[thumbnailaddress] varchar(200) NOT NULL DEFAULT ''
 )
-/* mx_productproperty: columns from 005 Product/ProductProperty.cs */
+/* mx_productproperty: columns from QuameLor.SQLServerDAL/Product/ProductProperty.cs */
 CREATE TABLE [mx_productproperty] (
 	[id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[cid] varchar(100) NOT NULL DEFAULT '',
@@ -530,7 +530,7 @@ CREATE TABLE [mx_productproperty] (
 	[sort] int NOT NULL DEFAULT 0,
 	[state] int NOT NULL DEFAULT 1
 )
-/* mx_productclassnav: columns from 005 Product/ProductClassNav.cs */
+/* mx_productclassnav: columns from QuameLor.SQLServerDAL/Product/ProductClassNav.cs */
 CREATE TABLE [mx_productclassnav] (
 	[nid] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[cid] varchar(100) NOT NULL DEFAULT '',
@@ -543,7 +543,7 @@ CREATE TABLE [mx_productunit] (
 	[name] nvarchar(50) NOT NULL DEFAULT '',
 	[sort] int NOT NULL DEFAULT 0
 )
-/* mx_prosize: columns from 005 Product/ProSize.cs */
+/* mx_prosize: columns from QuameLor.SQLServerDAL/Product/ProSize.cs */
 CREATE TABLE [mx_prosize] (
 	[id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[cid] int NOT NULL DEFAULT 0,
@@ -551,10 +551,10 @@ CREATE TABLE [mx_prosize] (
 	[state] int NOT NULL DEFAULT 1,
 	[sort] int NOT NULL DEFAULT 0
 )
-/* P_v_mx_prosize: 005 Product/ProSize.cs */
+/* P_v_mx_prosize: QuameLor.SQLServerDAL/Product/ProSize.cs */
 CREATE VIEW [P_v_mx_prosize] AS
 SELECT [id], [cid], [name], [state], [sort] FROM [mx_prosize]
-/* mx_prosizeproperty: columns from 005 Product/ProSizeProperty.cs */
+/* mx_prosizeproperty: columns from QuameLor.SQLServerDAL/Product/ProSizeProperty.cs */
 CREATE TABLE [mx_prosizeproperty] (
 	[id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[cid] int NOT NULL DEFAULT 0,
@@ -562,10 +562,10 @@ CREATE TABLE [mx_prosizeproperty] (
 	[state] int NOT NULL DEFAULT 1,
 	[sort] int NOT NULL DEFAULT 0
 )
-/* P_v_prosizeproperty: 005 Product/ProSizeProperty.cs */
+/* P_v_prosizeproperty: QuameLor.SQLServerDAL/Product/ProSizeProperty.cs */
 CREATE VIEW [P_v_prosizeproperty] AS
 SELECT [id], [cid], [name], [state], [sort] FROM [mx_prosizeproperty]
-/* mx_washtype: columns from 005 Product/WashType.cs */
+/* mx_washtype: columns from QuameLor.SQLServerDAL/Product/WashType.cs */
 CREATE TABLE [mx_washtype] (
 	[id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[name] varchar(50) NOT NULL DEFAULT '',
@@ -583,7 +583,7 @@ CREATE TABLE [mx_deliver] (
 	[sort] int NOT NULL DEFAULT 0,
 	[isused] int NOT NULL DEFAULT 1
 )
-/* mx_giftgroup: columns from 005 Product/ProGiftGroup.cs */
+/* mx_giftgroup: columns from QuameLor.SQLServerDAL/Product/ProGiftGroup.cs */
 CREATE TABLE [mx_giftgroup] (
 	[id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[GroupName] nvarchar(50) NOT NULL DEFAULT '',
@@ -591,7 +591,7 @@ CREATE TABLE [mx_giftgroup] (
 	[State] int NOT NULL DEFAULT 1,
 	[Sort] int NOT NULL DEFAULT 0
 )
-/* mx_giftpackage: columns from 005 Product/ProGiftPackage.cs, 002 Data/Product.cs (GetDecimal on GiftPrice, Price) */
+/* mx_giftpackage: columns from QuameLor.SQLServerDAL/Product/ProGiftPackage.cs, QuameLor.TemplateAction/Data/Product.cs (GetDecimal on GiftPrice, Price) */
 CREATE TABLE [mx_giftpackage] (
 	[id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[GiftName] nvarchar(50) NOT NULL DEFAULT '',
@@ -611,7 +611,7 @@ CREATE TABLE [mx_progifts] (
 	[sort] int NOT NULL DEFAULT 0,
 	[state] int NOT NULL DEFAULT 1
 )
-/* mx_productask: columns from 005 Product/ProductAsk.cs */
+/* mx_productask: columns from QuameLor.SQLServerDAL/Product/ProductAsk.cs */
 CREATE TABLE [mx_productask] (
 	[id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[ProId] int NOT NULL DEFAULT 0,
@@ -623,14 +623,14 @@ CREATE TABLE [mx_productask] (
 	[replyCount] int NOT NULL DEFAULT 0,
 	[State] int NOT NULL DEFAULT 0
 )
-/* P_v_ask: mx_productask + askId (= id, 002 Data/Product.cs), proName, proThumbnail, UserEmail (admin/accessories/proask_list.aspx.cs, membercenter/MemberQuestion.aspx.cs) */
+/* P_v_ask: mx_productask + askId (= id, QuameLor.TemplateAction/Data/Product.cs), proName, proThumbnail, UserEmail (admin/accessories/proask_list.aspx.cs, membercenter/MemberQuestion.aspx.cs) */
 CREATE VIEW [P_v_ask] AS
 SELECT a.[id], a.[id] AS [askId], a.[ProId], a.[uId], a.[userId], a.[Title], a.[Body], a.[CreateDate], a.[replyCount], a.[State],
 	p.[pro_Name] AS proName, p.[pro_Thumbnail] AS proThumbnail, m.[Email] AS UserEmail
 FROM [mx_productask] a
 LEFT JOIN [mx_product] p ON p.[pro_ID] = a.[ProId]
 LEFT JOIN [mx_memberaccount] m ON m.[UID] = a.[uId]
-/* mx_proaskreply: columns from 005 Product/ProAskReply.cs */
+/* mx_proaskreply: columns from QuameLor.SQLServerDAL/Product/ProAskReply.cs */
 CREATE TABLE [mx_proaskreply] (
 	[id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[askId] int NOT NULL DEFAULT 0,
@@ -640,13 +640,13 @@ CREATE TABLE [mx_proaskreply] (
 	[CreateDate] datetime NOT NULL DEFAULT getdate(),
 	[State] int NOT NULL DEFAULT 0
 )
-/* P_v_askreply: mx_proaskreply + ProId, Title, replyCount of its question (membercenter/MemberAnswer.aspx.cs, 002 Data/Product.cs) */
+/* P_v_askreply: mx_proaskreply + ProId, Title, replyCount of its question (membercenter/MemberAnswer.aspx.cs, QuameLor.TemplateAction/Data/Product.cs) */
 CREATE VIEW [P_v_askreply] AS
 SELECT r.[id], r.[askId], r.[uId], r.[userId], r.[Body], r.[CreateDate], r.[State],
 	a.[ProId], a.[Title], a.[replyCount]
 FROM [mx_proaskreply] r
 LEFT JOIN [mx_productask] a ON a.[id] = r.[askId]
-/* mx_procomment: columns from 005 Product/ProComment.cs */
+/* mx_procomment: columns from QuameLor.SQLServerDAL/Product/ProComment.cs */
 CREATE TABLE [mx_procomment] (
 	[id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[pid] int NOT NULL DEFAULT 0,
@@ -693,7 +693,7 @@ CREATE TABLE [mx_product_auction_bid] (
 	[datetime] datetime NOT NULL DEFAULT getdate(),
 	[state] int NOT NULL DEFAULT 0
 )
-/* mx_productintegratepurchase: columns from 005 Product/Product_IntegratePurchas.cs */
+/* mx_productintegratepurchase: columns from QuameLor.SQLServerDAL/Product/Product_IntegratePurchas.cs */
 CREATE TABLE [mx_productintegratepurchase] (
 	[id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[productid] int NOT NULL DEFAULT 0,
@@ -707,7 +707,7 @@ CREATE TABLE [mx_productintegratepurchase] (
 	[ladderPrice] nvarchar(100) NOT NULL DEFAULT '',
 	[description] nvarchar(2000) NOT NULL DEFAULT ''
 )
-/* mx_product_sendgroupbuyinfo: columns from 005 Product/Product_SendGroupBuyInfo.cs */
+/* mx_product_sendgroupbuyinfo: columns from QuameLor.SQLServerDAL/Product/Product_SendGroupBuyInfo.cs */
 CREATE TABLE [mx_product_sendgroupbuyinfo] (
 	[id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[uid] int NOT NULL DEFAULT 0,
@@ -731,7 +731,7 @@ CREATE TABLE [mx_product_sendgroupbuyinfo] (
 	[idcard] varchar(50) NOT NULL DEFAULT '',
 	[name] varchar(50) NOT NULL DEFAULT ''
 )
-/* mx_groupbuy_onlinesignupinfo: columns from 005 Product/GroupBuy_OnlineSignUpInfo.cs */
+/* mx_groupbuy_onlinesignupinfo: columns from QuameLor.SQLServerDAL/Product/GroupBuy_OnlineSignUpInfo.cs */
 CREATE TABLE [mx_groupbuy_onlinesignupinfo] (
 	[id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[sid] int NOT NULL DEFAULT 0,
@@ -763,14 +763,14 @@ CREATE TABLE [mx_collection] (
 	[CollectionType] int NOT NULL DEFAULT 1,
 	[CollectionDate] datetime NOT NULL DEFAULT getdate()
 )
-/* mx_emailorder: columns from 005 Accessories/EmailOrder.cs */
+/* mx_emailorder: columns from QuameLor.SQLServerDAL/Accessories/EmailOrder.cs */
 CREATE TABLE [mx_emailorder] (
 	[id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[email] varchar(100) NOT NULL DEFAULT '',
 	[state] int NOT NULL DEFAULT 1,
 	[createdate] datetime NOT NULL DEFAULT getdate()
 )
-/* mx_indexAds: columns from 005 Accessories/IndexAds.cs */
+/* mx_indexAds: columns from QuameLor.SQLServerDAL/Accessories/IndexAds.cs */
 CREATE TABLE [mx_indexAds] (
 	[id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[Name] varchar(100) NOT NULL DEFAULT '',
@@ -779,7 +779,7 @@ CREATE TABLE [mx_indexAds] (
 	[Sort] int NOT NULL DEFAULT 0,
 	[State] int NOT NULL DEFAULT 1
 )
-/* mx_proindexalbum: columns from 005 Accessories/ProIndexAlbum.cs */
+/* mx_proindexalbum: columns from QuameLor.SQLServerDAL/Accessories/ProIndexAlbum.cs */
 CREATE TABLE [mx_proindexalbum] (
 	[id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[albumname] varchar(50) NOT NULL DEFAULT '',
@@ -787,7 +787,7 @@ CREATE TABLE [mx_proindexalbum] (
 	[sort] int NOT NULL DEFAULT 0,
 	[state] int NOT NULL DEFAULT 1
 )
-/* mx_productindexphoto: columns from 005 Accessories/ProductIndexPhoto.cs */
+/* mx_productindexphoto: columns from QuameLor.SQLServerDAL/Accessories/ProductIndexPhoto.cs */
 CREATE TABLE [mx_productindexphoto] (
 	[id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[albumId] int NOT NULL DEFAULT 0,
@@ -798,7 +798,7 @@ CREATE TABLE [mx_productindexphoto] (
 	[sort] int NOT NULL DEFAULT 0,
 	[state] int NOT NULL DEFAULT 1
 )
-/* mx_question: columns from 005 Accessories/Question.cs (strict (int)/(string) reads) */
+/* mx_question: columns from QuameLor.SQLServerDAL/Accessories/Question.cs (strict (int)/(string) reads) */
 CREATE TABLE [mx_question] (
 	[id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[questionId] int NOT NULL DEFAULT 0,
@@ -811,7 +811,7 @@ CREATE TABLE [mx_question] (
 	[investigateEndDate] datetime NOT NULL DEFAULT getdate(),
 	[questionArea] varchar(50) NOT NULL DEFAULT ''
 )
-/* mx_questionnaire: columns from 005 Accessories/Questionnaire.cs (strict (int)/(string) reads) */
+/* mx_questionnaire: columns from QuameLor.SQLServerDAL/Accessories/Questionnaire.cs (strict (int)/(string) reads) */
 CREATE TABLE [mx_questionnaire] (
 	[quest_id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[quest_name] varchar(50) NOT NULL DEFAULT '',
@@ -824,7 +824,7 @@ CREATE TABLE [mx_questionnaire] (
 	[quest_rowform] varchar(2000) NOT NULL DEFAULT '',
 	[quest_appearance] int NOT NULL DEFAULT 0
 )
-/* mx_questionnaireIp: columns from 005 Accessories/QuestionnaireIp.cs */
+/* mx_questionnaireIp: columns from QuameLor.SQLServerDAL/Accessories/QuestionnaireIp.cs */
 CREATE TABLE [mx_questionnaireIp] (
 	[ip_id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[quest_id] int NOT NULL DEFAULT 0,
@@ -833,7 +833,7 @@ CREATE TABLE [mx_questionnaireIp] (
 	[ip_lx] varchar(50) NOT NULL DEFAULT ''
 )
 /* ======== Order ======== */
-/* mx_cart: numbers are kept as text, as 005 Order/CardShopping.cs binds them (convert(int,quantity) in updates) */
+/* mx_cart: numbers are kept as text, as QuameLor.SQLServerDAL/Order/CardShopping.cs binds them (convert(int,quantity) in updates) */
 CREATE TABLE [mx_cart] (
 	[id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[userid] nvarchar(500) NOT NULL DEFAULT '',
@@ -855,7 +855,7 @@ CREATE VIEW [P_v_cart] AS
 SELECT [id], [userid], [productid], [quantity], [style], [yardage], [proname], [sumprice], [proprice], [datetime], [giftsid], [ParvalueAndInte], [proimageurl], [type],
 	CONVERT(datetime, [datetime]) AS ShoppingDate
 FROM [mx_cart]
-/* mx_ShoppingCard: columns from 005 Order/ShoppingCard.cs */
+/* mx_ShoppingCard: columns from QuameLor.SQLServerDAL/Order/ShoppingCard.cs */
 CREATE TABLE [mx_ShoppingCard] (
 	[Id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[ProId] int NOT NULL DEFAULT 0,
@@ -867,7 +867,7 @@ CREATE TABLE [mx_ShoppingCard] (
 	[OtherParas] varchar(5000) NOT NULL DEFAULT '',
 	[ShoppingDate] datetime NOT NULL DEFAULT getdate()
 )
-/* mx_code_order_step: columns from 005 Order/CodeOrderStep.cs */
+/* mx_code_order_step: columns from QuameLor.SQLServerDAL/Order/CodeOrderStep.cs */
 CREATE TABLE [mx_code_order_step] (
 	[code] varchar(50) NOT NULL PRIMARY KEY,
 	[content] nvarchar(500) NOT NULL DEFAULT ''
@@ -931,7 +931,7 @@ CREATE TABLE [mx_orderproduct] (
 	[ParvalueAndInte] varchar(50) NOT NULL DEFAULT '0',
 	[AddTime] datetime NOT NULL DEFAULT getdate()
 )
-/* mx_ordersoperation: columns from 005 Order/OrdersOperation.cs */
+/* mx_ordersoperation: columns from QuameLor.SQLServerDAL/Order/OrdersOperation.cs */
 CREATE TABLE [mx_ordersoperation] (
 	[Id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[OrdersId] varchar(50) NOT NULL DEFAULT '',
@@ -989,7 +989,7 @@ CREATE TABLE [mx_prepaymoney] (
 	[PayoutMoney] decimal(18,2) NOT NULL DEFAULT 0
 )
 /* ======== Shop ======== */
-/* mx_shopcategory: columns from 005 Shop/ShopCategory.cs */
+/* mx_shopcategory: columns from QuameLor.SQLServerDAL/Shop/ShopCategory.cs */
 CREATE TABLE [mx_shopcategory] (
 	[id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[name] nvarchar(50) NOT NULL DEFAULT '',
@@ -1012,14 +1012,14 @@ CREATE TABLE [mx_shoplevel] (
 	[Sort] int NOT NULL DEFAULT 0
 )
 /* ======== Templates ======== */
-/* mx_labeltype: columns from 005 Templates/LabelType.cs */
+/* mx_labeltype: columns from QuameLor.SQLServerDAL/Templates/LabelType.cs */
 CREATE TABLE [mx_labeltype] (
 	[id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[name] varchar(20) NOT NULL DEFAULT '',
 	[description] varchar(50) NOT NULL DEFAULT '',
 	[creattime] datetime NOT NULL DEFAULT getdate()
 )
-/* mx_freelable: columns from 005 Templates/FreeLabel.cs (strict (int)/(string) reads) */
+/* mx_freelable: columns from QuameLor.SQLServerDAL/Templates/FreeLabel.cs (strict (int)/(string) reads) */
 CREATE TABLE [mx_freelable] (
 	[free_id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[type_id] int NOT NULL DEFAULT 0,
@@ -1032,7 +1032,7 @@ CREATE TABLE [mx_freelable] (
 	[free_labelsql] varchar(500) NOT NULL DEFAULT ''
 )
 /* ======== ShopAalliance (sa_) ======== */
-/* sa_websetting: columns from 005 ShopAalliance/SystemInfo/WebSetting.cs */
+/* sa_websetting: columns from QuameLor.SQLServerDAL/ShopAalliance/SystemInfo/WebSetting.cs */
 CREATE TABLE [sa_websetting] (
 	[Id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[WebName] varchar(100) NOT NULL DEFAULT '',
@@ -1058,21 +1058,21 @@ CREATE TABLE [sa_websetting] (
 	[MeteKey] varchar(500) NOT NULL DEFAULT '',
 	[MeteDescription] varchar(5000) NOT NULL DEFAULT ''
 )
-/* sa_webcategories: columns from 005 ShopAalliance/SystemInfo/WebCategories.cs */
+/* sa_webcategories: columns from QuameLor.SQLServerDAL/ShopAalliance/SystemInfo/WebCategories.cs */
 CREATE TABLE [sa_webcategories] (
 	[Id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[Name] varchar(20) NOT NULL DEFAULT '',
 	[OrderId] int NOT NULL DEFAULT 0,
 	[State] int NOT NULL DEFAULT 1
 )
-/* sa_memberaccount: alliance members; UPwd is the code that GetPwdModel looks up (the asFrom cookie value); Rate is a percent (order/OrderComplete.aspx.cs, 005 ShopAalliance/Member/MemberInfo.cs) */
+/* sa_memberaccount: alliance members; UPwd is the code that GetPwdModel looks up (the asFrom cookie value); Rate is a percent (order/OrderComplete.aspx.cs, QuameLor.SQLServerDAL/ShopAalliance/Member/MemberInfo.cs) */
 CREATE TABLE [sa_memberaccount] (
 	[UId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[UPwd] varchar(50) NOT NULL DEFAULT '',
 	[Email] varchar(100) NOT NULL DEFAULT '',
 	[Rate] int NOT NULL DEFAULT 0
 )
-/* sa_memberinfo: UId = sa_memberaccount.UId; columns from 005 ShopAalliance/Member/MemberInfo.cs */
+/* sa_memberinfo: UId = sa_memberaccount.UId; columns from QuameLor.SQLServerDAL/ShopAalliance/Member/MemberInfo.cs */
 CREATE TABLE [sa_memberinfo] (
 	[UId] int NOT NULL PRIMARY KEY,
 	[UserName] varchar(50) NOT NULL DEFAULT '',
@@ -1092,7 +1092,7 @@ CREATE TABLE [sa_memberinfo] (
 	[UIntroduction] varchar(200) NOT NULL DEFAULT '',
 	[UNotes] varchar(200) NOT NULL DEFAULT ''
 )
-/* sa_memberbank: UId is given by the caller (GetMaxID); columns from 005 ShopAalliance/Member/MemberBank.cs */
+/* sa_memberbank: UId is given by the caller (GetMaxID); columns from QuameLor.SQLServerDAL/ShopAalliance/Member/MemberBank.cs */
 CREATE TABLE [sa_memberbank] (
 	[UId] int NOT NULL PRIMARY KEY,
 	[UBankType] varchar(20) NOT NULL DEFAULT '',
@@ -1101,7 +1101,7 @@ CREATE TABLE [sa_memberbank] (
 	[UBankNumber] varchar(50) NOT NULL DEFAULT '',
 	[UBankName] varchar(20) NOT NULL DEFAULT ''
 )
-/* sa_earnings: columns from 005 ShopAalliance/Rebate/Earnings.cs */
+/* sa_earnings: columns from QuameLor.SQLServerDAL/ShopAalliance/Rebate/Earnings.cs */
 CREATE TABLE [sa_earnings] (
 	[Id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[ETime] datetime NOT NULL DEFAULT getdate(),
@@ -1122,7 +1122,7 @@ CREATE TABLE [sa_earnings] (
 	[OrderIds] varchar(1000) NOT NULL DEFAULT '',
 	[Notes] varchar(500) NOT NULL DEFAULT ''
 )
-/* sa_adpicture: columns from 005 ShopAalliance/Advertising/Adpicture.cs */
+/* sa_adpicture: columns from QuameLor.SQLServerDAL/ShopAalliance/Advertising/Adpicture.cs */
 CREATE TABLE [sa_adpicture] (
 	[Id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[Name] varchar(100) NOT NULL DEFAULT '',
@@ -1132,7 +1132,7 @@ CREATE TABLE [sa_adpicture] (
 	[Notes] varchar(200) NOT NULL DEFAULT ''
 )
 /* ======== Procedures ======== */
-/* pPageList: paging for 001 PageCtrl.cs; @isCount = 1 returns the record count, otherwise page @PageIndex (from 1) of @PageSize rows */
+/* pPageList: paging for QuameLor.Controls PageCtrl.cs; @isCount = 1 returns the record count, otherwise page @PageIndex (from 1) of @PageSize rows */
 CREATE PROCEDURE [pPageList]
 	@tblName varchar(255),
 	@strGotFields varchar(1000) = '*',
@@ -1177,7 +1177,7 @@ BEGIN
 	END
 	EXEC(@sql)
 END
-/* pro_GetBuySameProduct: products of class @ProClass bought in orders (status @OrderStatus) that also hold product @ProId (005 Product/ProductInfo.cs GetBuySameProduct) */
+/* pro_GetBuySameProduct: products of class @ProClass bought in orders (status @OrderStatus) that also hold product @ProId (QuameLor.SQLServerDAL/Product/ProductInfo.cs GetBuySameProduct) */
 CREATE PROCEDURE [pro_GetBuySameProduct]
 	@ProId int,
 	@OrderStatus int,
