@@ -310,8 +310,7 @@ namespace QuameLor.Web.order
                 mod.proimageurl = dr["proimageurl"].ToString();
                 mod.type = dr["type"].ToString();
 
-                int firstProId;
-                QuameLor.Model.Product.ProductInfo modPro = int.TryParse(mod.productid.Split(',')[0], out firstProId) ? new QuameLor.BLL.Product.ProductInfo().GetModel(firstProId) : null;
+                QuameLor.Model.Product.ProductInfo modPro = new QuameLor.BLL.Product.ProductInfo().GetModel(QuameLor.Common.Common.StringHelper.StringToInt(mod.productid.Split(',')[0]));
                 if (modPro != null)
                 {
                     mod.CustomData = modPro.pro_NO + "|" + Convert.ToString(Convert.ToInt32(modPro.pro_AuditCount) - Convert.ToInt32(modPro.pro_SaleNum));

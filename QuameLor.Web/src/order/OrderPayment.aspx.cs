@@ -210,8 +210,7 @@ namespace QuameLor.Web.order
                 #region CustomData
                 //获取产品编号迎合商品属性积分数量
                 QuameLor.BLL.Product.ProductInfo productbll = new QuameLor.BLL.Product.ProductInfo();
-                int firstProId;
-                QuameLor.Model.Product.ProductInfo product = int.TryParse(cart.productid.Split(',')[0], out firstProId) ? productbll.GetModel(firstProId) : null;
+                QuameLor.Model.Product.ProductInfo product = productbll.GetModel(QuameLor.Common.Common.StringHelper.StringToInt(cart.productid.Split(',')[0]));
                 if (product != null)
                 {
                     cart.CustomData = product.pro_NO + "|" + Convert.ToString(Convert.ToInt32(product.pro_AuditCount) - Convert.ToInt32(product.pro_SaleNum));

@@ -269,8 +269,7 @@ namespace QuameLor.Web.order {
                 model.proimageurl = da["proimageurl"].ToString();
                 model.type = da["type"].ToString();
                 QuameLor.BLL.Product.ProductInfo proinfo = new ProductInfo();
-                int firstProId;
-                QuameLor.Model.Product.ProductInfo pmodel = int.TryParse(model.productid.Split(',')[0], out firstProId) ? proinfo.GetModel(firstProId) : null;
+                QuameLor.Model.Product.ProductInfo pmodel = proinfo.GetModel(QuameLor.Common.Common.StringHelper.StringToInt(model.productid.Split(',')[0]));
                
                 if (pmodel != null)
                 {

@@ -624,8 +624,7 @@ namespace QuameLor.Web.product
                 c.proimageurl = dr["proimageurl"].ToString();
                 c.type = dr["type"].ToString();
                 QuameLor.BLL.Product.ProductInfo p = new QuameLor.BLL.Product.ProductInfo();
-                int firstProId;
-                QuameLor.Model.Product.ProductInfo m = int.TryParse(c.productid.Split(',')[0], out firstProId) ? p.GetModel(firstProId) : null;
+                QuameLor.Model.Product.ProductInfo m = p.GetModel(QuameLor.Common.Common.StringHelper.StringToInt(c.productid.Split(',')[0]));
                 if (m != null)
                 {
                     c.CustomData = m.pro_NO + "|" + System.Convert.ToString(System.Convert.ToInt32(m.pro_AuditCount) - System.Convert.ToInt32(m.pro_SaleNum));//获取数据库是否已经被修改

@@ -748,8 +748,7 @@ namespace QuameLor.Web.product
                 cart.type = rw["type"].ToString();
 
                 QuameLor.BLL.Product.ProductInfo pm = new QuameLor.BLL.Product.ProductInfo();
-                int firstProId;
-                QuameLor.Model.Product.ProductInfo p = int.TryParse(cart.productid.Split(',')[0], out firstProId) ? pm.GetModel(firstProId) : null;
+                QuameLor.Model.Product.ProductInfo p = pm.GetModel(QuameLor.Common.Common.StringHelper.StringToInt(cart.productid.Split(',')[0]));
                 if (p != null)
                 {
                     cart.CustomData = p.pro_NO + "|" + (Convert.ToInt32(p.pro_AuditCount) - Convert.ToInt32(p.pro_SaleNum));
