@@ -71,8 +71,8 @@ namespace QuameLor.Web.admin.accessories
             objTable.AddRow();
             using (SqlDataReader dr = dbp.DataReader)
             {
-                // Row numbers assume 15 rows per page: page 3, row 2 gives 15*2+2 = 32. A negative
-                // pageindex counts as page 1.
+                // Row numbers assume 15 rows per page: page 3, row 2 gives 15*2+2 = 32. A pageindex
+                // below 1 counts as page 1.
                 int pageindex = PageRequest.GetInt("pageindex");
                 if (pageindex < 1) { pageindex = 1; }
                 int i = 0;

@@ -91,7 +91,7 @@ namespace QuameLor.Web.admin.accessories
                     while (dr.Read())
                     {
                         i++;
-                        // 15 rows per page: page 2, row 4 shows 19. A negative pageindex counts as
+                        // 15 rows per page: page 2, row 4 shows 19. A pageindex below 1 counts as
                         // page 1.
                         string rowID = ((15 * (pageindex - 1)) + i).ToString();                        
                         objTable.AddCol(rowID);

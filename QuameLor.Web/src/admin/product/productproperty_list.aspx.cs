@@ -131,7 +131,7 @@ namespace QuameLor.Web.admin.product
 
             using (SqlDataReader dr = dp.DataReader)
             {
-                // A negative pageindex is read as page 1; 0 is left as is.
+                // A pageindex below 1 is read as page 1.
                 int page = PageRequest.GetInt("pageindex");
                 if (page < 1)
                 {
