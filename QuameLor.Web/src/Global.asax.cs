@@ -94,7 +94,7 @@ namespace QuameLor.Web
                 string fieldname = "";
                 if (HttpContext.Current.Request.QueryString != null)
                 {
-                    if (!string.IsNullOrEmpty(HttpContext.Current.Request.QueryString["shoppassed"]))
+                    if (!string.IsNullOrEmpty(HttpContext.Current.Request.QueryString["shoppassed"]) && QuameLor.Web.UI.AdministrorManager.Get() != null)
                         return;
                     for (int i = 0; i < HttpContext.Current.Request.QueryString.Count; i++)
                     {
@@ -107,7 +107,7 @@ namespace QuameLor.Web
                 }
                 if (HttpContext.Current.Request.Form != null)
                 {
-                    if (!string.IsNullOrEmpty(HttpContext.Current.Request.Form["shoppassed"]))
+                    if (!string.IsNullOrEmpty(HttpContext.Current.Request.Form["shoppassed"]) && QuameLor.Web.UI.AdministrorManager.Get() != null)
                         return;
                     for (int i = 0; i < HttpContext.Current.Request.Form.Count; i++)
                     {
@@ -161,10 +161,15 @@ namespace QuameLor.Web
         }
 
  
+        /// <summary>
+        /// 会员 Cookie 的加密密钥，应用启动时随机生成（应用重启后需重新登录）
+        /// </summary>
+        private static readonly string MemberCookieKey = Guid.NewGuid().ToString("N");
+
         public static void ProcessCookie(string ID, string Name)
         {
             string Spt = "$$";
-            string memberkey = "MEMBER_COOKIE_KEY";
+            string memberkey = MemberCookieKey;
             string cookieName = QuameLor.Common.Common.DEncryptHelper.Encrypt("quamelor-member", memberkey);
             HttpCookie Cook = System.Web.HttpContext.Current.Request.Cookies[cookieName];
             if (Cook != null)

@@ -248,6 +248,8 @@ namespace QuameLor.Tests
                 Assert.Equal("ok", user.Post("/admin/templates/stencil_list.aspx", "Option", "delfolder", "path", "templates\\default\\newdir2"));
                 Assert.False(Directory.Exists(site.SitePath("templates/default/newdir2")));
 
+                // the editor opens only what lies under templates/
+                Assert.Contains("文件不存在！", user.Get("/admin/templates/stencil_edit.aspx?dir=~/&filename=Web.config"));
                 string path = "/admin/templates/stencil_edit.aspx?dir=~/templates/default&filename=default.html";
                 string original = File.ReadAllText(site.SitePath("templates/default/default.html"));
                 try

@@ -23,6 +23,7 @@ namespace QuameLor.Tests
             {
                 int logged = LogCount("登陆成功!");
                 string home = user.SignInAsAdmin();
+                Assert.Null(user.Cookie("CheckCode"));
                 Assert.Contains("欢迎您，" + SiteFixture.AdminName, home);
                 Assert.Contains("/admin/welcome.aspx", home);
                 Assert.Equal(logged + 1, LogCount("登陆成功!"));
@@ -41,6 +42,14 @@ namespace QuameLor.Tests
                 Assert.Contains("txtUserLoginName", page);
                 Assert.DoesNotContain("纯棉圆领T恤", page);
             }
+            // an edit page left open after signing out saves nothing
+            using (var user = Browser.SignedInAdmin())
+            {
+                string page = user.Get("/admin/shop/shopcategory_edite.aspx");
+                user.Get("/admin/index.aspx?act=logout");
+                Assert.Contains("txtUserLoginName", user.Submit("/admin/shop/shopcategory_edite.aspx", page, "lbtnSave", null, "txtName", "退出后的店铺", "txtSort", "1"));
+                Assert.Equal("0", One("select count(*) from mx_shopcategory where name=@v", "退出后的店铺"));
+            }
         }
 
         [Fact]
@@ -57,6 +66,10 @@ namespace QuameLor.Tests
                     Assert.Equal(logged + 1, LogCount("密码错误!"));
                     Assert.Contains("温馨提示:用户名错误!", user.SignInAsAdmin("nobody", SiteFixture.AdminPassword));
                     Assert.Contains("温馨提示:验证码错误", user.SignInAsAdmin(SiteFixture.AdminName, SiteFixture.AdminPassword, "?"));
+                    // a code serves one try: sent again without a new picture, the right password does not sign in
+                    string code = user.ReadCheckCode("/admin/plugin/check_code.aspx");
+                    Assert.Contains("温馨提示:密码错误!", user.Post("/admin/index.aspx", "txtUserLoginName", SiteFixture.AdminName, "txtUserLoginPwd", "wrong", "txtCheckCode", code));
+                    Assert.DoesNotContain("act=logout", user.Post("/admin/index.aspx", "txtUserLoginName", SiteFixture.AdminName, "txtUserLoginPwd", SiteFixture.AdminPassword, "txtCheckCode", code));
                     Assert.Contains("温馨提示:您输入的账户已被冻结!", user.SignInAsAdmin("frozen", SiteFixture.AdminPassword));
                     Assert.DoesNotContain("act=logout", user.Get("/admin/"));
                 }

@@ -40,6 +40,14 @@ namespace QuameLor.Tests
                 Assert.Equal("ok", guest.Post(Cart, "Option", "delete", "id", rows[1].Groups[1].Value, "type", rows[1].Groups[2].Value, "time", rows[1].Groups[3].Value));
                 Assert.Contains("{\"count\":1,\"sumprice\":177.00,", guest.Post(Cart, "Option", "getshoppingcartcount"));
             }
+            // a quantity below 1 adds nothing; a page opened before a price change is carted at the shop's price
+            using (var guest = new Browser())
+            {
+                guest.Post(Cart, "Option", "add", "productinfo", Line(1, "纯棉圆领T恤", "S", 59, -1));
+                Assert.Contains("{\"count\":0,", guest.Post(Cart, "Option", "getshoppingcartcount"));
+                guest.Post(Cart, "Option", "add", "productinfo", Line(1, "纯棉圆领T恤", "S", 49, 2));
+                Assert.Contains("{\"count\":1,\"sumprice\":118.00,", guest.Post(Cart, "Option", "getshoppingcartcount"));
+            }
         }
 
         [Fact]
@@ -125,6 +133,8 @@ namespace QuameLor.Tests
                 string address = Regex.Match(one.Post("/order/OrderAddress.aspx", Address("300000")), "name=\"address\" value=\"(\\d+)\"").Groups[1].Value;
                 Assert.NotEmpty(address);
                 Assert.DoesNotContain("name=\"address\" value=\"" + address + "\"", two.Get("/order/OrderAddress.aspx?OperType=1&OperID=" + address));
+                Assert.DoesNotContain("name=\"address\" value=\"" + address + "\"", two.Get("/order/OrderPayment.aspx?address=" + address + "&deliver=1"));
+                Assert.DoesNotContain("name=\"address\" value=\"" + address + "\"", two.Get("/order/OrderShip.aspx?address=" + address));
                 Assert.Equal("ok", two.Post("/order/OrderAddress.aspx", "Option", "del", "id", address));
                 Assert.Equal(address, One("select ID from mx_receaddress where ID=@v", address));
             }
@@ -174,9 +184,16 @@ namespace QuameLor.Tests
                 Assert.Contains("支付成功！", callback("c15key", "c15-n1"));
                 Assert.Equal("1", One("select count(*) from mx_paymentmoney where orderid=@v", order));
 
-                string tenpay = raw.GetAsync("/tenpaymd5/md5_pay.aspx?OrdersID=" + order + "&MerchantId=1234567890&MD5Key=k&TotalPrice=69.00").Result.Headers.Location.ToString();
-                Assert.Contains("pay_gate.cgi?cmdno=1&", tenpay);
-                Assert.Contains("&sp_billno=" + order + "&total_fee=6900&", tenpay);
+                // Tenpay: the merchant and key of the shop's Tenpay entry, the amount of the stored order
+                string tenpayId = Insert("insert into mx_terracemanage ([Tmname], [Tmgarden], [Tmaccount], [Tmkey], [Tmseller], [Tmexpenses], [Tmputoutid], [Tmputouttypeid], [Tmsetup], [Tmtaxis]) values (N'财付通', '1', '', 'k', '1234567890', N'在线支付', 1, 0, 1, 3)");
+                try
+                {
+                    string tenpay = raw.GetAsync("/tenpaymd5/md5_pay.aspx?OrdersID=" + order).Result.Headers.Location.ToString();
+                    Assert.Contains("pay_gate.cgi?cmdno=1&", tenpay);
+                    Assert.Contains("&bargainor_id=1234567890&", tenpay);
+                    Assert.Contains("&sp_billno=" + order + "&total_fee=6900&", tenpay);
+                }
+                finally { Execute("delete from mx_terracemanage where Tmid=@v", tenpayId); }
             }
         }
     }

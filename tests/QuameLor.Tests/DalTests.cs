@@ -86,6 +86,10 @@ namespace QuameLor.Tests
             dal.Add(new QuameLor.Model.Templates.LabelType { Name = "first", Description = "", CreatTime = DateTime.Now });
             int id = dal.Add(new QuameLor.Model.Templates.LabelType { Name = "second", Description = "", CreatTime = DateTime.Now });
             Assert.Equal("second", dal.GetModel(id).Name);
+            var operations = new QuameLor.SQLServerDAL.Order.OrdersOperation();
+            Func<int> log = () => operations.Add(new QuameLor.Model.Order.OrdersOperation { OrdersId = "DAL-OP", OperationMerber = "admin", OperationType = "已确认", OperationTime = DateTime.Now, OperationIP = "127.0.0.1" });
+            int firstLog = log();
+            Assert.Equal(firstLog + 1, log());
         }
 
         static DataTable PageList(int pageIndex, bool isCount)

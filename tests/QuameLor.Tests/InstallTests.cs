@@ -46,16 +46,20 @@ namespace QuameLor.Tests
         [Fact]
         public void AMembersCookieSignsTheMemberInOnALaterVisit()
         {
-            string name = DEncryptHelper.Encrypt("quamelor-member", "MEMBER_COOKIE_KEY"), value;
+            string name, value;
             using (var member = new Browser())
             {
                 member.SignUpAndSignInAsMember("cookie01");
-                member.Send(HttpMethod.Get, "/filehandle/loginVerifyCodeImg.ashx");
+                string code = member.ReadCheckCode("/filehandle/loginVerifyCodeImg.ashx");
                 HttpResponseMessage signIn = member.Send(HttpMethod.Post, "/filehandle/loginform.ashx", new FormUrlEncodedContent(new[] {
                     Field("ajax", "1"), Field("txtLoginName", "cookie01"), Field("txtLoginPassword", Browser.MemberPassword),
-                    Field("txtValidateCode", member.Cookie("loginCheckCode")) }));
-                // the site writes the cookie with its host and port as the domain, which a client keeps only by hand
-                value = signIn.Headers.GetValues("Set-Cookie").First(c => c.StartsWith(name + "=")).Split(';')[0].Substring(name.Length + 1);
+                    Field("txtValidateCode", code) }));
+                // the site writes the cookie (named by its key, new at each start) with its host and port as the domain,
+                // which a client keeps only by hand
+                string[] cookie = signIn.Headers.GetValues("Set-Cookie").First(c => c.IndexOf("expires=", StringComparison.OrdinalIgnoreCase) > 0).Split(';')[0].Split('=');
+                name = cookie[0];
+                value = cookie[1];
+                Assert.NotEqual(DEncryptHelper.Encrypt("quamelor-member", "MEMBER_COOKIE_KEY"), name);
             }
             using (var later = new Browser())
             {
@@ -74,7 +78,11 @@ namespace QuameLor.Tests
         public void TheRequestFilterAnswersAnSqlWordWithItsAlert()
         {
             using (var user = new Browser())
+            {
                 Assert.Contains("请输入安全字符,谢谢！", user.Get("/install/index.aspx?q=declare"));
+                // the admin pages' pass field passes only a signed-in admin
+                Assert.Contains("请输入安全字符,谢谢！", user.Get("/install/index.aspx?q=declare&shoppassed=1"));
+            }
         }
     }
 }

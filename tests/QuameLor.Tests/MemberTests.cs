@@ -38,8 +38,7 @@ namespace QuameLor.Tests
             using (var user = new Browser())
             {
                 user.SignUpAndSignInAsMember("m01taken");
-                user.Send(System.Net.Http.HttpMethod.Get, "/filehandle/loginVerifyCodeImg.ashx");
-                string code = user.Cookie("registerCheckCode");
+                string code = user.ReadCheckCode("/filehandle/loginVerifyCodeImg.ashx");
                 Func<string, string, string, string, string> signUp = (name, email, password, vcode) => user.Post("/filehandle/userregform.ashx",
                     "ajax", "1", "txtName", name, "txtEmail", email, "txtPassword", password, "txtValidateCode", vcode);
                 Assert.Equal("{error:{message:'验证码错误！'}}", signUp("m01new", "m01new@example.com", "Secret123", "?"));
@@ -52,13 +51,17 @@ namespace QuameLor.Tests
         }
 
         [Fact]
-        public void M01_M02_TheOlderPagesSignUpAndInWithTheCheckCodeCookie()
+        public void M01_M02_TheOlderPagesSignUpAndInWithTheCheckCode()
         {
             using (var user = new Browser())
             {
-                user.Get("/admin/plugin/check_code.aspx");
-                Assert.Equal("true", user.Get("/filehandle/JsonCheckVCode.ashx?VCode=" + user.Cookie("CheckCode")));
-                Assert.Contains("注册成功！", user.Post("/filehandle/UserNew.aspx", "txtValidate_Code", user.Cookie("CheckCode"),
+                string code = user.ReadCheckCode("/admin/plugin/check_code.aspx");
+                Assert.Null(user.Cookie("CheckCode"));
+                Assert.Equal("验证码错误", user.Get("/filehandle/JsonCheckVCode.ashx?VCode=XXXXX"));
+                Assert.Equal("true", user.Get("/filehandle/JsonCheckVCode.ashx?VCode=" + code));
+                // come from a link on another site, the new member lands on the shop
+                user.Cookies.Add(new System.Uri("http://127.0.0.1:" + TestStack.SitePort), new System.Net.Cookie("comeUrl", "http://other.example/"));
+                Assert.DoesNotContain("other.example", user.Post("/filehandle/UserNew.aspx", "txtValidate_Code", code,
                     "txtEmail", "old01@example.com", "txtPassWord", "Secret123"));
                 user.Get("/membercenter/UserLoginOut.aspx");
                 Assert.Contains("输入用户名或密码错误", user.Post("/filehandle/LoginForm.aspx", "txtLoginName", "old01@example.com", "txtLoginPassword", "Wrong123"));
@@ -84,9 +87,10 @@ namespace QuameLor.Tests
                 Assert.Equal("{checked:'1'}", user.Post("/filehandle/loginform.ashx", "ajax", "1", "check", "1"));
                 // the sign-in saved the login count without touching the password: signing in again works
                 user.Get("/membercenter/UserLoginOut.aspx");
-                user.Send(System.Net.Http.HttpMethod.Get, "/filehandle/loginVerifyCodeImg.ashx");
+                string code = user.ReadCheckCode("/filehandle/loginVerifyCodeImg.ashx");
+                Assert.Null(user.Cookie("loginCheckCode"));
                 Assert.StartsWith("{success:", user.Post("/filehandle/loginform.ashx", "ajax", "1", "txtLoginName", "m02",
-                    "txtLoginPassword", Browser.MemberPassword, "txtValidateCode", user.Cookie("loginCheckCode")));
+                    "txtLoginPassword", Browser.MemberPassword, "txtValidateCode", code));
                 Assert.Equal(2, Convert.ToInt32(One("select LoginTimes from mx_memberaccount where UserId=@v", "m02")));
             }
         }
@@ -108,6 +112,8 @@ namespace QuameLor.Tests
                 Assert.Contains("标识不正确!", user.Post(link.Substring(0, link.IndexOf("&g=")) + "&g=x", "txtRePwd1", "Fresh123", "txtRePwd2", "Fresh123"));
                 Assert.Contains("输入密码不一致", user.Post(link, "txtRePwd1", "Fresh123", "txtRePwd2", "Fresh124"));
                 Assert.Contains("密码修改成功!", user.Post(link, "txtRePwd1", "Fresh123", "txtRePwd2", "Fresh123"));
+                // the link in the mail serves once
+                Assert.Contains("标识不正确!", user.Post(link, "txtRePwd1", "Again123", "txtRePwd2", "Again123"));
 
                 user.SignInAsMember(name, "Fresh123");
                 Assert.Contains("您好，" + name + "。", Welcome(user));
@@ -124,6 +130,10 @@ namespace QuameLor.Tests
                 Assert.Contains("账号：m04", home);
                 Assert.Contains("会员等级：普通会员", home);
                 Assert.Equal("m04", user.Post("/membercenter/default.aspx", "Option", "getMemberName"));
+                // the session's other values stay on the server, such as the code of the picture
+                user.ReadCheckCode("/filehandle/loginVerifyCodeImg.ashx");
+                Assert.Equal("", user.Post("/membercenter/default.aspx", "Option", "getloginCheckCode"));
+                Assert.Equal("", user.Post("/product/shoppingcart.aspx", "Option", "getloginCheckCode"));
             }
         }
 
@@ -196,6 +206,7 @@ namespace QuameLor.Tests
                 Assert.Contains("等待付款", list);
                 string detail = user.Get("/membercenter/OrderDetail.aspx?q_orderId=" + id);
                 Assert.Contains("订单 MX-M07", detail);
+                Assert.DoesNotContain("订单 MX-M07", other.Get("/membercenter/OrderDetail.aspx?q_orderId=" + id));
                 Assert.Contains("北京-北京市-东城区", detail);
                 Assert.Contains("付款状态：未付款", detail);
                 Assert.Contains("<td>￥199.00+-20积分</td><td>1</td>", detail);
@@ -214,6 +225,7 @@ namespace QuameLor.Tests
                 string paid = user.Get("/membercenter/OrderDetail.aspx?q_orderId=" + shipped);
                 Assert.Contains("onclick=\"ConfirmOrder(" + shipped + ")\">我要签收</a>", paid);
                 Assert.Contains("付款状态：付款", paid);
+                Assert.Equal("err", other.Post("/membercenter/OrderDetail.aspx", "Option", "confirm", "id", shipped));
                 Assert.Equal("ok", user.Post("/membercenter/OrderDetail.aspx", "Option", "confirm", "id", shipped));
                 Assert.Contains("物流状态：已签收", user.Get("/membercenter/OrderDetail.aspx?q_orderId=" + shipped));
             }
@@ -276,9 +288,16 @@ namespace QuameLor.Tests
                 {
                     Assert.Contains("操作成功", admin.PostBack("/admin/systeminfo/site_setting.aspx", "btnSubmit",
                         "txtBbsPath", "http://127.0.0.1:" + TestStack.SitePort + "/Forum.DNT/", "ckbCloseBBS", ""));
+                    // the forum's notice counts only signed with the secret the shop was registered with
                     using (var user = new Browser())
                     {
                         user.Get("/filehandle/Forum.DNT.ashx?action=login&user_name=s03");
+                        Assert.Contains("登录</a>", Welcome(user));
+                        var notice = new System.Collections.Generic.Dictionary<string, string> { { "action", "login" }, { "user_name", "s03" } };
+                        var api = new System.Xml.XmlDocument();
+                        api.Load(site.SitePath("Forum.DNT/config/api.config"));
+                        string secret = api.SelectSingleNode("//Secret").InnerText;
+                        user.Get("/filehandle/Forum.DNT.ashx?action=login&user_name=s03&sig=" + DEncryptHelper.GetSignature(notice, secret, true));
                         Assert.Contains("您好，s03。", Welcome(user));
                     }
                     // sign-up registers the member with the forum first; the home page lists the forum's boards and topics

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
+using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -163,11 +165,55 @@ namespace QuameLor.Tests
             return c == null ? null : c.Value;
         }
 
-        /// <summary>Posts the sign-in form at /admin/ with the code the image sets in the CheckCode cookie (or the given one); returns the answer.</summary>
+        /// <summary>Gets the check image at path (its code is kept in the session) and reads it as a person does: each of
+        /// its five places is matched against the letters it can hold, drawn as ImagesHelper draws them.</summary>
+        public string ReadCheckCode(string path)
+        {
+            using (var image = new Bitmap(new MemoryStream(Send(HttpMethod.Get, path).Content.ReadAsByteArrayAsync().Result)))
+            {
+                var code = new StringBuilder();
+                for (int place = 0; place < 5; place++)
+                {
+                    bool[,] seen = Ink(image, 5 + place * 14);
+                    code.Append(Glyphs[place].OrderBy(g => Enumerable.Range(0, 14 * 24).Count(p => g.Value[p % 14, p / 14] != seen[p % 14, p / 14])).First().Key);
+                }
+                return code.ToString();
+            }
+        }
+
+        // each place's letters, drawn at each height the image may use
+        static readonly List<KeyValuePair<char, bool[,]>>[] Glyphs = Enumerable.Range(0, 5).Select(place =>
+            "23456789ABCDEFGHJKLMNPQRSTUVWXYZ".SelectMany(c => Enumerable.Range(1, 5).Select(y =>
+            {
+                using (var image = new Bitmap(80, 24))
+                using (var g = Graphics.FromImage(image))
+                using (var font = new Font(FontFamily.GenericSansSerif, 13, FontStyle.Bold, GraphicsUnit.Pixel))
+                {
+                    g.SmoothingMode = SmoothingMode.AntiAlias;
+                    g.Clear(Color.White);
+                    g.DrawString(c.ToString(), font, Brushes.DarkBlue, 5 + place * 14, y);
+                    return new KeyValuePair<char, bool[,]>(c, Ink(image, 5 + place * 14));
+                }
+            })).ToList()).ToArray();
+
+        // the blue of the letters in the 14 columns from x (the grey lines and frame are not blue)
+        static bool[,] Ink(Bitmap image, int x)
+        {
+            var ink = new bool[14, 24];
+            for (int dx = 0; dx < 14 && x + dx < image.Width; dx++)
+                for (int y = 0; y < 24; y++)
+                {
+                    Color p = image.GetPixel(x + dx, y);
+                    ink[dx, y] = p.B - p.R > 60;
+                }
+            return ink;
+        }
+
+        /// <summary>Posts the sign-in form at /admin/ with the code read from its image (or the given one); returns the answer.</summary>
         public string SignInAsAdmin(string name, string password, string code = null)
         {
-            Send(HttpMethod.Get, "/admin/plugin/check_code.aspx");
-            return Post("/admin/index.aspx", "txtUserLoginName", name, "txtUserLoginPwd", password, "txtCheckCode", code ?? Cookie("CheckCode"));
+            string read = ReadCheckCode("/admin/plugin/check_code.aspx");
+            return Post("/admin/index.aspx", "txtUserLoginName", name, "txtUserLoginPwd", password, "txtCheckCode", code ?? read);
         }
 
         /// <summary>Signs in at /admin/ as the installed admin; returns the admin home.</summary>
@@ -189,22 +235,22 @@ namespace QuameLor.Tests
         public const string MemberPassword = "Member123";
 
         /// <summary>Signs up on the sign-in page as a new member (e-mail: the name if it is one, else name@example.com;
-        /// password MemberPassword) with the code the image sets, which also signs the member in.</summary>
+        /// password MemberPassword) with the code read from the image, which also signs the member in.</summary>
         public void SignUpAndSignInAsMember(string name)
         {
             Get("/membercenter/UserLogin.aspx");
-            Send(HttpMethod.Get, "/filehandle/loginVerifyCodeImg.ashx");
+            string code = ReadCheckCode("/filehandle/loginVerifyCodeImg.ashx");
             Assert.Contains("注册成功！", Post("/filehandle/userregform.ashx", "txtName", name,
                 "txtEmail", name.Contains("@") ? name : name + "@example.com", "txtPassword", MemberPassword,
-                "txtValidateCode", Cookie("registerCheckCode")));
+                "txtValidateCode", code));
         }
 
-        /// <summary>Posts the sign-in form with the code the image sets (or the given one); returns the answer.</summary>
+        /// <summary>Posts the sign-in form with the code read from its image (or the given one); returns the answer.</summary>
         public string SignInAsMember(string name, string password, string code = null)
         {
-            Send(HttpMethod.Get, "/filehandle/loginVerifyCodeImg.ashx");
+            string read = ReadCheckCode("/filehandle/loginVerifyCodeImg.ashx");
             return Post("/filehandle/loginform.ashx", "txtLoginName", name, "txtLoginPassword", password,
-                "txtValidateCode", code ?? Cookie("loginCheckCode"));
+                "txtValidateCode", code ?? read);
         }
 
         /// <summary>Gets a WebForms page and posts it back (see Submit).</summary>

@@ -43,7 +43,15 @@ namespace QuameLor.SQLServerDAL.Order
 			parameters[3].Value = model.OperationTime;
 			parameters[4].Value = model.OperationIP;
 
-			return SQLServerHelper.ExecuteSql(strSql.ToString(),parameters);
+			object obj = SQLServerHelper.GetSingle(strSql.ToString(),parameters);
+			if (obj == null)
+			{
+				return 0;
+			}
+			else
+			{
+				return Convert.ToInt32(obj);
+			}
 		}
 		/// <summary>
 		/// 删除一条数据

@@ -20,11 +20,15 @@ namespace QuameLor.Web.admin
         protected Label lblCopyright;
         protected ContentPlaceHolder pageinfo;
         public SysParameter sp = new SysParameter();
+        protected void Page_Init(object sender, EventArgs e)
+        {
+            //每个请求（包括回发）在页面处理之前检查管理员登录
+            AdministrorManager.CheckAdmin();
+        }
         protected void Page_Load(object sender, EventArgs e)
         {
             if (!this.IsPostBack)
             {
-                AdministrorManager.CheckAdmin();
                 lblCopyright.Text = sp.WebRecord + "<br>" + sp.Copyright + " " + sp.Versions;
             }
         }

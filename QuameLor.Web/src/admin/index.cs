@@ -54,7 +54,7 @@ namespace QuameLor.Web.Admin
             if (this.admin == null)
             {
                 //登录操作
-                if (Request.Form["txtUserLoginName"] != null && Request.Form["txtUserLoginPwd"] != null && Request.Cookies["CheckCode"] != null)
+                if (Request.Form["txtUserLoginName"] != null && Request.Form["txtUserLoginPwd"] != null && Session["CheckCode"] != null)
                 {
                     QuameLor.BLL.Admin.AdminLoginLog adminLoginLog = new QuameLor.BLL.Admin.AdminLoginLog();
                     QuameLor.Model.Admin.AdminLoginLog adminLoginLogInfo = new QuameLor.Model.Admin.AdminLoginLog();
@@ -110,8 +110,7 @@ namespace QuameLor.Web.Admin
                     Response.Redirect("../admin");
                 }
                 //后台首页
-                Response.Cookies["CheckCode"].Expires = DateTime.Now.AddMilliseconds(-1);
-                Response.Cookies.Remove("CheckCode");
+                Session.Remove("CheckCode");
                 view.Assign("AdminInfo", admin);
                 view.Display("首页.html", false, true);
             }
@@ -174,14 +173,16 @@ namespace QuameLor.Web.Admin
         /// <returns></returns>
         private bool CheckForm()
         {
-            //效验Cookies
-            if (Request.Cookies["CheckCode"] == null)
+            //效验Cookies（验证码保存在 Session 中，每次提交后作废）
+            string checkCode = Convert.ToString(Session["CheckCode"]);
+            Session.Remove("CheckCode");
+            if (checkCode == string.Empty)
             {
                 message = "您的浏览器设置已被禁用 Cookies，您必须设置浏览器允许使用 Cookies 选项后才能使用本系统。";
                 return false;
             }
             //效验验证码
-            else if (!Request.Cookies["CheckCode"].Value.ToUpper().Equals(Request.Form["txtCheckCode"].Trim().ToUpper()))
+            else if (!checkCode.ToUpper().Equals(Request.Form["txtCheckCode"].Trim().ToUpper()))
             {
                 message = "验证码错误";
                 return false;

@@ -69,7 +69,11 @@ namespace QuameLor.Web.filehandle
                             {
                                 QuameLor.BLL.Member.MemberAccount bll = new BLL.Member.MemberAccount();
                                 QuameLor.Model.Member.MemberAccount model = bll.GetModel(upUserName);
-                                if(model != null)
+                                //论坛的通知须带有用该应用密钥算出的签名 sig
+                                Dictionary<string, string> signedParams = new Dictionary<string, string>();
+                                foreach (string key in context.Request.QueryString.AllKeys)
+                                    if (key != null && key != "sig") signedParams[key] = context.Request.QueryString[key];
+                                if(model != null && PageRequest.GetString("sig") == Common.Common.DEncryptHelper.GetSignature(signedParams, a.Secret, true))
                                 {
                                     switch (action)
                                         {

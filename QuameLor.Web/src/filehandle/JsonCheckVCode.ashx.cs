@@ -15,8 +15,8 @@ namespace QuameLor.Web.filehandle
             string sVCode = PageRequest.GetQueryString("VCode");
             if (sVCode != string.Empty)
             {
-                HttpCookie checkCode = HttpContext.Current.Request.Cookies["CheckCode"];
-                if (checkCode == null || checkCode.Value == null || !checkCode.Value.ToUpper().Equals(sVCode.ToUpper()))
+                object checkCode = HttpContext.Current.Session["CheckCode"];
+                if (checkCode == null || !checkCode.ToString().ToUpper().Equals(sVCode.ToUpper()))
                 {
                     context.Response.Write("验证码错误");
                 }

@@ -16,9 +16,9 @@ namespace QuameLor.Web.filehandle {
                 protected void Page_Load(object sender, EventArgs e) {
                         if (IsPostBack == false) {
                                 string Msg = string.Empty;
-                                // The CheckCode cookie is used to test that the browser keeps
-                                // cookies before the login goes ahead.
-                                if (System.Web.HttpContext.Current.Request.Cookies["CheckCode"] == null) {
+                                // The code of the check image, kept in the session, is used to test
+                                // that the browser keeps cookies before the login goes ahead.
+                                if (System.Web.HttpContext.Current.Session["CheckCode"] == null) {
                                         Msg = "您的浏览器设置已被禁用 Cookies，您必须设置浏览器允许使用 Cookies 选项后才能使用本网站。";
                                         QuameLor.Common.WebPage.Script.AlertAndGoBack(Msg);
                                 }
@@ -80,7 +80,7 @@ namespace QuameLor.Web.filehandle {
                 /// Returns true only for relative paths or http/https URLs whose host is either
                 /// this request's host or the host of siteHttp. Null or empty input gives false.
                 /// </summary>
-                private bool IsSiteUrl(string url, string siteHttp) {
+                internal static bool IsSiteUrl(string url, string siteHttp) {
                         if (string.IsNullOrEmpty(url)) {
                                 return false;
                         }
@@ -98,7 +98,7 @@ namespace QuameLor.Web.filehandle {
                                 return false;
                         }
                         // Hosts are compared ignoring case, so Shop.COM matches shop.com.
-                        if (string.Equals(target.Host, Request.Url.Host, StringComparison.OrdinalIgnoreCase)) {
+                        if (string.Equals(target.Host, HttpContext.Current.Request.Url.Host, StringComparison.OrdinalIgnoreCase)) {
                                 return true;
                         }
                         Uri site;

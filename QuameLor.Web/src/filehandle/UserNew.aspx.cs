@@ -20,7 +20,7 @@ namespace QuameLor.Web.filehandle
                 String jsMsg = string.Empty;
                 int ResultValue = 0;
 
-                if (System.Web.HttpContext.Current.Request.Cookies["CheckCode"] == null)
+                if (System.Web.HttpContext.Current.Session["CheckCode"] == null)
                 {
                     jsMsg = "您的浏览器设置已被禁用 Cookies，您必须设置浏览器允许使用 Cookies 选项后才能使用本网站。";
                     Script.AlertAndGoBack(jsMsg);
@@ -75,7 +75,7 @@ namespace QuameLor.Web.filehandle
                     Script.AlertAndGoBack("密码不能大于16位！");
                 }
 
-                if (!System.Web.HttpContext.Current.Request.Cookies["CheckCode"].Value.ToUpper().Equals(TxtValidate_Code.ToUpper()))
+                if (!System.Web.HttpContext.Current.Session["CheckCode"].ToString().ToUpper().Equals(TxtValidate_Code.ToUpper()))
                 {
                     Script.AlertAndGoBack("验证码错误！");
                 }
@@ -166,7 +166,8 @@ namespace QuameLor.Web.filehandle
                         System.Web.HttpContext.Current.Session["MemberID"] = ResultValue.ToString();
                         System.Web.HttpContext.Current.Session["MemberName"] = TxtEmail;
                     }
-                    if (System.Web.HttpContext.Current.Request.Cookies["comeUrl"] == null)
+                    if (System.Web.HttpContext.Current.Request.Cookies["comeUrl"] == null
+                        || !LoginForm.IsSiteUrl(System.Web.HttpContext.Current.Request.Cookies["comeUrl"].Value, sParameter.SiteHttp))
                     {
                         Script.AlertAndRedirect("注册成功！", sParameter.SiteHttp);
                     }

@@ -9,7 +9,7 @@ namespace QuameLor.Web.filehandle
     /// </summary>
     [WebService(Namespace = "http://tempuri.org/")]
     [WebServiceBinding(ConformsTo = WsiProfiles.BasicProfile1_1)]//设定 WebService 符合基本配置文件 1.1 标准。
-    public class loginVerifyCodeImg : IHttpHandler
+    public class loginVerifyCodeImg : IHttpHandler, System.Web.SessionState.IRequiresSessionState
     {
 
         /// <summary>
@@ -21,8 +21,8 @@ namespace QuameLor.Web.filehandle
             context.Response.Expires = -1;
             ImagesHelper imagesHelper = new ImagesHelper();
             string checkCode = DEncryptHelper.GetRandWord(5);
-            context.Response.Cookies.Add(new HttpCookie("loginCheckCode", checkCode));
-            context.Response.Cookies.Add(new HttpCookie("registerCheckCode", checkCode));
+            context.Session["loginCheckCode"] = checkCode;
+            context.Session["registerCheckCode"] = checkCode;
             imagesHelper.CreateCheckImage(checkCode); 
 
             imagesHelper = null;

@@ -29,7 +29,7 @@ namespace QuameLor.Web.filehandle
                 context.Response.End();
             }
 
-            if (HttpContext.Current.Request.Cookies["loginCheckCode"] == null)
+            if (HttpContext.Current.Session["loginCheckCode"] == null)
             {
                 msg = "您的浏览器设置已被禁用 Cookies，您必须设置浏览器允许使用 Cookies 选项后才能使用本网站。";
                 Script.AlertAndGoBack(msg);
@@ -70,7 +70,7 @@ namespace QuameLor.Web.filehandle
                     context.Response.Write("{error:{message:'您的登录密码不能为空！'}}");
                     context.Response.End();
                 }
-                if (!HttpContext.Current.Request.Cookies["loginCheckCode"].Value.ToUpper().Equals(txtValidateCode.ToUpper()))
+                if (!HttpContext.Current.Session["loginCheckCode"].ToString().ToUpper().Equals(txtValidateCode.ToUpper()))
                 {
                     context.Response.Write("{error:{message:'验证码错误！'}}");
                     context.Response.End();
@@ -107,7 +107,7 @@ namespace QuameLor.Web.filehandle
                         HttpContext.Current.Session["MemberGroup"] = model.UserGroup;
                         HttpContext.Current.Session["MemberPoints"] = model.Points;
                         Global.ProcessCookie(HttpContext.Current.Session["MemberID"].ToString(), HttpContext.Current.Session["MemberName"].ToString());
-                        if (HttpContext.Current.Request.Cookies["comeUrl"] == null)
+                        if (HttpContext.Current.Request.Cookies["comeUrl"] == null || !LoginForm.IsSiteUrl(HttpContext.Current.Request.Cookies["comeUrl"].Value, sp.SiteHttp))
                         {
                             context.Response.Write("{success:{redirect:'" + sp.SiteHttp + "',id:" + HttpContext.Current.Session["MemberID"].ToString() + "}}");
                             context.Response.End();
@@ -153,7 +153,7 @@ namespace QuameLor.Web.filehandle
                 {
                     Script.AlertAndGoBack("您的登录密码不能为空！");
                 }
-                if (!HttpContext.Current.Request.Cookies["loginCheckCode"].Value.ToUpper().Equals(txtValidateCode.ToUpper()))
+                if (!HttpContext.Current.Session["loginCheckCode"].ToString().ToUpper().Equals(txtValidateCode.ToUpper()))
                 {
                     Script.AlertAndGoBack("验证码错误！");
                 }
@@ -189,7 +189,7 @@ namespace QuameLor.Web.filehandle
                         HttpContext.Current.Session["MemberGroup"] = model.UserGroup;
                         HttpContext.Current.Session["MemberPoints"] = model.Points;
                         Global.ProcessCookie(HttpContext.Current.Session["MemberID"].ToString(), HttpContext.Current.Session["MemberName"].ToString());
-                        if (HttpContext.Current.Request.Cookies["comeUrl"] == null)
+                        if (HttpContext.Current.Request.Cookies["comeUrl"] == null || !LoginForm.IsSiteUrl(HttpContext.Current.Request.Cookies["comeUrl"].Value, sp.SiteHttp))
                         {
                             context.Response.Redirect(sp.SiteHttp);
                         }

@@ -26,7 +26,7 @@ namespace QuameLor.Web.filehandle
             string strErr = string.Empty;
             int intMemberId = 0;
 
-            if (HttpContext.Current.Request.Cookies["registerCheckCode"] == null)
+            if (HttpContext.Current.Session["registerCheckCode"] == null)
             {
                 strErr = "您的浏览器设置已被禁用 Cookies，您必须设置浏览器允许使用 Cookies 选项后才能使用本网站。";
                 Script.AlertAndGoBack(strErr);
@@ -130,7 +130,7 @@ namespace QuameLor.Web.filehandle
                     context.Response.End();
                     return;
                 }
-                if (!HttpContext.Current.Request.Cookies["registerCheckCode"].Value.ToUpper().Equals(vode.ToUpper()))
+                if (!HttpContext.Current.Session["registerCheckCode"].ToString().ToUpper().Equals(vode.ToUpper()))
                 {
                     context.Response.Write("{error:{message:'验证码错误！'}}");
                     context.Response.End();
@@ -200,7 +200,7 @@ namespace QuameLor.Web.filehandle
                 {
                     Script.AlertAndGoBack("密码不能大于30位！");
                 }
-                if (!HttpContext.Current.Request.Cookies["registerCheckCode"].Value.ToUpper().Equals(vode.ToUpper()))
+                if (!HttpContext.Current.Session["registerCheckCode"].ToString().ToUpper().Equals(vode.ToUpper()))
                 {
                     Script.AlertAndGoBack("验证码错误！");
                 }
@@ -364,9 +364,9 @@ namespace QuameLor.Web.filehandle
             intMemberId = bll.Add(member, memberInfo);
             if (intMemberId > 0)
             {
-                context.Response.Cookies.Remove("registerCheckCode");
-                context.Response.Cookies.Remove("loginCheckCode");
-                context.Response.Cookies.Remove("CheckCode");
+                context.Session.Remove("registerCheckCode");
+                context.Session.Remove("loginCheckCode");
+                context.Session.Remove("CheckCode");
                 if (!sysconfig.AdminValidate)
                 {
                     HttpContext.Current.Session["MemberID"] = intMemberId.ToString();
@@ -385,9 +385,12 @@ namespace QuameLor.Web.filehandle
                 }
                 else
                 {
-                    if (PageRequest.GetFormInt("ajax") == 1) context.Response.Write("{success:{redirect:'" + HttpContext.Current.Request.Cookies["comeUrl"].Value + "'}}");
+                    //只回到本站的地址
+                    HttpCookie comeUrl = HttpContext.Current.Request.Cookies["comeUrl"];
+                    string backUrl = comeUrl != null && LoginForm.IsSiteUrl(comeUrl.Value, sysconfig.SiteHttp) ? comeUrl.Value : sysconfig.SiteHttp;
+                    if (PageRequest.GetFormInt("ajax") == 1) context.Response.Write("{success:{redirect:'" + backUrl + "'}}");
                     else
-                        Script.AlertAndRedirect("注册成功！", HttpContext.Current.Request.Cookies["comeUrl"].Value);
+                        Script.AlertAndRedirect("注册成功！", backUrl);
                 }
             }
             else

@@ -48,6 +48,7 @@ namespace QuameLor.Web.membercenter
                         else
                         {
                             model.PassWord = pwd2;
+                            model.Signed = Guid.NewGuid().ToString();
                             bll.Update(model);
                             
                             Script.Alert("密码修改成功!");

@@ -111,7 +111,7 @@ namespace QuameLor.Web.membercenter
 
                 int _OrderId = QuameLor.Common.WebPage.PageRequest.GetQueryInt("q_orderId");                
                 model = bll.GetModel(_OrderId);
-                if (model != null)
+                if (model != null && model.UserId == MemberInfo.GetMemeberName())
                 {
                     //订单读取
                     Tv.Assign("OrderId", model.OrderId);
@@ -412,7 +412,7 @@ namespace QuameLor.Web.membercenter
         protected void ConfirmOrder(int orderId)
         {
             omodel = obll.GetModel(orderId);
-            if (omodel.OgisticsStatus == QuameLor.Web.UI.OrdersStatusEnum.OgisticsStatus.已发货.GetHashCode())
+            if (omodel.OgisticsStatus == QuameLor.Web.UI.OrdersStatusEnum.OgisticsStatus.已发货.GetHashCode() && omodel.UserId == MemberInfo.GetMemeberName())
             {
                 omodel.Id = orderId;
                 omodel.OgisticsStatus = QuameLor.Web.UI.OrdersStatusEnum.OgisticsStatus.已签收.GetHashCode();

@@ -129,19 +129,19 @@ namespace QuameLor.Web.order
         {
             QuameLor.Model.Member.ReceAddress re = new QuameLor.BLL.Member.ReceAddress().GetModelByID(QuameLor.Common.WebPage.PageRequest.GetQueryInt("address"));
             System.Text.StringBuilder str = new System.Text.StringBuilder();
-            if (re != null && !string.IsNullOrEmpty(re.Address))
+            if (re != null && !string.IsNullOrEmpty(re.Address) && re.UID == uid && (uid != 0 || re.UserId == userid))
             {
 
                 str.Append("<table width=\"99%\" border=\"0\" align=\"center\" cellpadding=\"0\" cellspacing=\"0\">");
                 str.Append("<tr><th>收货人</th><th>收货地址</th><th>邮政编码</th><th>固定电话</th><th>手机</th></tr>");
 
                 str.Append("<tr>");
-                str.Append("<td>" + re.UserName + "</td>");
+                str.Append("<td>" + HttpUtility.HtmlEncode(re.UserName) + "</td>");
 
-                str.Append("<td>" + new QuameLor.TemplateAction.Data.ShoppingCart().GetAddress(re.Province, re.City, re.Borough, " - ") + "<br>" + re.Address + "</td>");
-                str.Append("<td>" + re.Zip + "</td>");
-                str.Append("<td>" + re.Phone+ "</td>");
-                str.Append("<td>" + re.Mobile+ "</td>");
+                str.Append("<td>" + new QuameLor.TemplateAction.Data.ShoppingCart().GetAddress(re.Province, re.City, re.Borough, " - ") + "<br>" + HttpUtility.HtmlEncode(re.Address) + "</td>");
+                str.Append("<td>" + HttpUtility.HtmlEncode(re.Zip) + "</td>");
+                str.Append("<td>" + HttpUtility.HtmlEncode(re.Phone)+ "</td>");
+                str.Append("<td>" + HttpUtility.HtmlEncode(re.Mobile)+ "</td>");
                 str.Append("</tr>");
                 str.Append("</table>");
                 str.Append("<input type=\"hidden\" name=\"address\" value=\"" + re.ID + "\" />");

@@ -160,7 +160,7 @@ namespace QuameLor.Web.order {
              QuameLor.Model.Member.ReceAddress model = receAddress.GetModelByID(PageRequest.GetQueryInt("address"));
 
             StringBuilder addressSB = new StringBuilder();
-            if (model != null && !string.IsNullOrEmpty(model.Address))
+            if (model != null && !string.IsNullOrEmpty(model.Address) && model.UID == uid && (uid != 0 || model.UserId == userid))
             {
             addressSB.Append("<table width=\"99%\" border=\"0\" align=\"center\" cellpadding=\"0\" cellspacing=\"0\">");
             addressSB.Append("<tr><th>收货人</th><th>收货地址</th><th>邮政编码</th><th>固定电话</th><th>手机</th></tr>");

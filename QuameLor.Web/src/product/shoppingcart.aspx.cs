@@ -106,7 +106,7 @@ namespace QuameLor.Web.product
                             break;
                     }
                 }
-                else if (Option.StartsWith("get") && Option.Length > 3)
+                else if (Option.StartsWith("getMember") && Option.Length > 3)
                 {
                     if (Session[Option.Substring(3)] != null)
                         Response.Write(Session[Option.Substring(3)].ToString());
@@ -310,7 +310,7 @@ namespace QuameLor.Web.product
                 {
                     string temp = arr[i];
                     string[] teminfos = temp.Split(new string[] { "+" }, StringSplitOptions.None);
-                    if (teminfos.Length < 10 || teminfos[5] != "0")
+                    if (teminfos.Length < 10 || teminfos[5] != "0" || System.Convert.ToInt32(teminfos[9]) <= 0)
                         continue;
 
                     c.productid = teminfos[6];
@@ -352,6 +352,12 @@ namespace QuameLor.Web.product
                                 c.sumprice = (class_model.nowPrice * (decimal)System.Convert.ToInt32(c.quantity)).ToString();
                                 if (string.IsNullOrEmpty(c.ParvalueAndInte) || class_model.points != System.Convert.ToDecimal(c.ParvalueAndInte))
                                     c.ParvalueAndInte = class_model.points.ToString();
+                            }
+                            else
+                            {
+                                //商品自己的商城价，不取提交的价格
+                                c.proprice = pro_model.pro_ShopPrice.ToString();
+                                c.sumprice = (pro_model.pro_ShopPrice * (decimal)System.Convert.ToInt32(c.quantity)).ToString();
                             }
                         }
                         c.proimageurl = pro_model.pro_Thumbnail;

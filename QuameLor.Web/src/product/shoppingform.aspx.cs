@@ -375,7 +375,7 @@ namespace QuameLor.Web.product
                 {
                     string infos = info[i];
                     string[] product_sinfo = infos.Split(new string[] { "+" }, StringSplitOptions.None);
-                    if (product_sinfo.Length < 10 || product_sinfo[5] != "0") continue;
+                    if (product_sinfo.Length < 10 || product_sinfo[5] != "0" || Convert.ToInt32(product_sinfo[9]) <= 0) continue;
                     ct.productid = product_sinfo[6];
                     ct.proname = product_sinfo[1];
                     ct.yardage = product_sinfo[3];
@@ -413,6 +413,12 @@ namespace QuameLor.Web.product
                                 if (prc_m.nowPrice != Convert.ToDecimal(ct.proprice)) ct.proprice =prc_m.nowPrice + "";
                                 ct.sumprice = (prc_m.nowPrice * Convert.ToInt32(ct.quantity))+"";
                                 if (string.IsNullOrEmpty(ct.ParvalueAndInte) || prc_m.points != Convert.ToDecimal(ct.ParvalueAndInte)) ct.ParvalueAndInte = prc_m.points + "";
+                            }
+                            else
+                            {
+                                //商品自己的商城价，不取提交的价格
+                                ct.proprice = pro_Info.pro_ShopPrice + "";
+                                ct.sumprice = (pro_Info.pro_ShopPrice * Convert.ToInt32(ct.quantity)) + "";
                             }
                         }
 

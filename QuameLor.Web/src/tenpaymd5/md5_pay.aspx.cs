@@ -17,14 +17,17 @@ namespace tenpaymd5
             Md5Pay md5 = new Md5Pay();
             QuameLor.Web.UI.SysParameter syspar = new QuameLor.Web.UI.SysParameter();
             string strOrderNo = QuameLor.Common.WebPage.PageRequest.GetQueryString("OrdersID");
-            if (strOrderNo == "")
+            //商户号、密钥取自支付平台中启用的财付通，金额取自保存的订单
+            QuameLor.Model.SystemInfo.TerraceManage terrace = new QuameLor.BLL.SystemInfo.TerraceManage().GetAll().Find(t => t.Tmgarden == "1" && t.Tmname.Contains("财付通"));
+            QuameLor.Model.Order.Orders order = new QuameLor.BLL.Order.Orders().GetModel(strOrderNo);
+            if (strOrderNo == "" || terrace == null || order == null)
             {
                 QuameLor.Common.WebPage.Script.AlertAndGoBack("参数错误");
             }
-            md5.Bargainor_id = QuameLor.Common.WebPage.PageRequest.GetQueryString("MerchantId");  //商户号
-            md5.Key = QuameLor.Common.WebPage.PageRequest.GetQueryString("MD5Key");       //密钥
+            md5.Bargainor_id = terrace.Tmseller;  //商户号
+            md5.Key = terrace.Tmkey;       //密钥
             md5.Desc = md5.Desc = "订单" + strOrderNo;                           //商品描述
-            double dTotalPrice = Convert.ToDouble(QuameLor.Common.WebPage.PageRequest.GetQueryString("TotalPrice")) * 100;
+            double dTotalPrice = Convert.ToDouble(order.FactPrice) * 100;
             md5.Total_fee = long.Parse(Convert.ToString(dTotalPrice));                  //商品总金额
             md5.Sp_billno = strOrderNo;       //商家订单号
             md5.Attach = "";                     //商家数据包

@@ -37,7 +37,7 @@ namespace QuameLor.Web.admin.member
             string days = "0";
             MemberAccount bll = new MemberAccount();
             QuameLor.Model.Member.MemberAccount model = bll.GetModel(userId);
-            lblUserId.Text = model.UserId;
+            lblUserId.Text = HttpUtility.HtmlEncode(model.UserId);
             lblGroupName.Text = GetGroupName(Convert.ToInt32(model.UserGroup));
             lblCapital.Text = model.Capital.ToString();
             lblCoupons.Text = model.Coupons.ToString();

@@ -65,7 +65,7 @@ namespace QuameLor.Web.admin.order
 
             if (model != null)
             {
-                lblUserId.Text = model.UserId;
+                lblUserId.Text = HttpUtility.HtmlEncode(model.UserId);
                 lblUserName.Text = model.ConsigneeName;
                 lblOrderId.Text = model.OrderId;
 

@@ -339,7 +339,7 @@ namespace QuameLor.Web.admin.order
                         Ts.AddCol(Str + "<a href='order_order_info.aspx?OrderId=" + id + "'>" + orderId + "</a>");
                         // The user name is cut to 20 characters with "..." added, and the full
                         // name stays in the tooltip.
-                        Ts.AddCol("<span title='" + DataRead["UserId"].ToString() + "'>" + StringHelper.SubStringAndAppend(DataRead["UserId"].ToString(), 20, "...") + "</span>");
+                        Ts.AddCol("<span title='" + HttpUtility.HtmlEncode(DataRead["UserId"].ToString()) + "'>" + HttpUtility.HtmlEncode(StringHelper.SubStringAndAppend(DataRead["UserId"].ToString(), 20, "...")) + "</span>");
                         Ts.AddCol(DataRead["OrderDate"].ToString());
                         Ts.AddCol(string.Format("{0:c2}", DataRead["FactPrice"]));
                         Ts.AddCol(getOrderStatusSelect(status, id, orderId));

@@ -27,7 +27,7 @@ namespace QuameLor.Web.admin.plugin
         {
                 ImagesHelper h = new ImagesHelper();
                 string code = DEncryptHelper.GetRandWord(5);
-                Response.Cookies.Add(new HttpCookie("CheckCode", code));
+                Session["CheckCode"] = code;
                 h.CreateCheckImage(code);
                 h = null;
         }

@@ -78,13 +78,14 @@ namespace QuameLor.Web.admin.templates
         }
 
         /// <summary>
-        /// 获得模板文件的完整路径，文件必须位于模板目录之内
+        /// 获得模板文件的完整路径，目录必须位于 templates 之内，文件必须位于该目录之内
         /// </summary>
         private string GetTemplateFilePath(string dir, string filename)
         {
+            string rootDir = System.IO.Path.GetFullPath(Server.MapPath("~/templates")).TrimEnd('\\', '/') + "/";
             string baseDir = System.IO.Path.GetFullPath(Server.MapPath(dir)).TrimEnd('\\', '/') + "/";
             string fullPath = System.IO.Path.GetFullPath(baseDir + filename);
-            if (!fullPath.StartsWith(baseDir, StringComparison.OrdinalIgnoreCase))
+            if (!baseDir.StartsWith(rootDir, StringComparison.OrdinalIgnoreCase) || !fullPath.StartsWith(baseDir, StringComparison.OrdinalIgnoreCase))
             {
                 return null;
             }
