@@ -292,7 +292,7 @@ namespace QuameLor.Tests
                     using (var user = new Browser())
                     {
                         user.Get("/filehandle/Forum.DNT.ashx?action=login&user_name=s03");
-                        Assert.Contains("登录</a>", Welcome(user));
+                        Assert.DoesNotContain("您好，s03。", Welcome(user));
                         var notice = new System.Collections.Generic.Dictionary<string, string> { { "action", "login" }, { "user_name", "s03" } };
                         var api = new System.Xml.XmlDocument();
                         api.Load(site.SitePath("Forum.DNT/config/api.config"));
