@@ -19,7 +19,7 @@ namespace QuameLor.Web.membercenter
                 string option = Request.Form["Option"].Trim();
                 Response.ContentType = "text/plain";
                 Response.AddHeader("X-Content-Type-Options", "nosniff");
-                if (option.StartsWith("getMember") && option.Length > 3)
+                if (option.StartsWith("getMember") && option.Length > 9)
                 {
                     if (Session[option.Substring(3)] != null)
                         Response.Write(Session[option.Substring(3)].ToString());

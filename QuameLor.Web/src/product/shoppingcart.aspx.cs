@@ -106,7 +106,7 @@ namespace QuameLor.Web.product
                             break;
                     }
                 }
-                else if (Option.StartsWith("getMember") && Option.Length > 3)
+                else if (Option.StartsWith("getMember") && Option.Length > 9)
                 {
                     if (Session[Option.Substring(3)] != null)
                         Response.Write(Session[Option.Substring(3)].ToString());
