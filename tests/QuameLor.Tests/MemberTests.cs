@@ -196,7 +196,7 @@ namespace QuameLor.Tests
                 other.SignUpAndSignInAsMember("m07other");
                 // checkout has tests of its own: the order row is written here as checkout would leave it
                 Execute("insert into mx_orders(OrderId,UserId,OrderStatus,PaymentStatus,PaymentType,TotalPrice,FactPrice,ConsigneeName,ConsigneeProvince,ConsigneeAddress) " +
-                    "values ('MX-M07',@v,0,0,'2',59,69,'张三','1,4,7','长安街1号')", "m07");
+                    "values ('MX-M07',@v,0,0,'2',59,69,'张<b>三</b>','1,4,7','长安街1号')", "m07");
                 string id = One("select Id from mx_orders where UserId=@v", "m07");
                 // a line of 轻便跑步鞋, which gives 20 points, as checkout writes it
                 Execute("insert into mx_orderproduct(OrderId,ProId,ProName,ProPrice,ProNum,ParvalueAndInte) values(@v,3,'轻便跑步鞋',199,1,'-20')", id);
@@ -208,6 +208,9 @@ namespace QuameLor.Tests
                 Assert.Contains("订单 MX-M07", detail);
                 Assert.DoesNotContain("订单 MX-M07", other.Get("/membercenter/OrderDetail.aspx?q_orderId=" + id));
                 Assert.Contains("北京-北京市-东城区", detail);
+                // the consignee's name is shown as text (Mono's encoder also writes the Chinese as numeric entities)
+                Assert.Contains("&lt;b&gt;", detail);
+                Assert.DoesNotContain("<b>三</b>", detail);
                 Assert.Contains("付款状态：未付款", detail);
                 Assert.Contains("<td>￥199.00+-20积分</td><td>1</td>", detail);
                 using (var admin = Browser.SignedInAdmin())

@@ -86,7 +86,7 @@ namespace QuameLor.Web.admin.order
             if (model != null)
             {
                 lblUserId.Text = HttpUtility.HtmlEncode(model.UserId);
-                lblUserName.Text = model.ConsigneeName;
+                lblUserName.Text = HttpUtility.HtmlEncode(model.ConsigneeName);
                 lblOrderId.Text = model.OrderId;
                 lblMoneyPayed.Text = GetPayed(model.OrderId);
                 // Shown with four decimals, so 500 becomes 500.0000. The save handler does not

@@ -66,7 +66,7 @@ namespace QuameLor.Web.admin.order
             if (model != null)
             {
                 lblUserId.Text = HttpUtility.HtmlEncode(model.UserId);
-                lblUserName.Text = model.ConsigneeName;
+                lblUserName.Text = HttpUtility.HtmlEncode(model.ConsigneeName);
                 lblOrderId.Text = model.OrderId;
 
                 string paymentType = model.PaymentType;
