@@ -25,18 +25,18 @@ namespace QuameLor.Web
 
         void Profile_MigrateAnonymous(Object sender, ProfileMigrateEventArgs e)
         {
-            ProfileCommon anonProfile = new ProfileCommon();
-            ProfileCommon authProfile = anonProfile.GetProfile(e.AnonymousID);
+            ProfileCommon authProfile = (ProfileCommon)e.Context.Profile;
+            ProfileCommon anonProfile = authProfile.GetProfile(e.AnonymousID);
 
-            foreach (CartItemInfo line in authProfile.ShoppingCart.CartItems)
-                anonProfile.ShoppingCart.Add(line);
+            foreach (CartItemInfo line in anonProfile.ShoppingCart.CartItems)
+                authProfile.ShoppingCart.Add(line);
 
-            foreach (CartItemInfo line in authProfile.WishList.CartItems)
-                anonProfile.WishList.Add(line);
+            foreach (CartItemInfo line in anonProfile.WishList.CartItems)
+                authProfile.WishList.Add(line);
 
             ProfileManager.DeleteProfile(e.AnonymousID);
             AnonymousIdentificationModule.ClearAnonymousIdentifier();
-            anonProfile.Save();
+            authProfile.Save();
 
         }
 
@@ -144,7 +144,8 @@ namespace QuameLor.Web
                     string[] anySqlStr = SqlStr.Split('.');
                     foreach (string ss in anySqlStr)
                     {
-                        if (Str.ToLower().IndexOf(ss) >= 0)
+                        // 词前为字母时不算（如 color 中的 or）
+                        if (System.Text.RegularExpressions.Regex.IsMatch(Str.ToLower(), "(?<![a-z])" + System.Text.RegularExpressions.Regex.Escape(ss)))
                         {
                             ReturnValue = false;
                             break;

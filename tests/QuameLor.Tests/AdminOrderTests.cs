@@ -154,6 +154,9 @@ namespace QuameLor.Tests
                     Assert.Equal(page + "|1,2,4|1", One("select ConsigneeName+'|'+ConsigneeProvince+'|'+convert(varchar(9),Invoice) from mx_orders where OrderId=@v", order));
                 }
                 Assert.Equal("2", One("select count(*) from mx_ordersoperation where OperationType=N'修改订单' and OrdersId=@v", order));
+                // a product deleted since the order still shows as its order line
+                Execute("update mx_orderproduct set ProId=9999 where OrderId=@v", id);
+                Assert.Contains("纯棉圆领T恤(普通)", admin.Get(Order + "order_order_TelSend.aspx?OrderId=" + id));
             }
         }
 

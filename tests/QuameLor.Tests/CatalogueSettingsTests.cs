@@ -28,7 +28,10 @@ namespace QuameLor.Tests
             using (var user = Browser.SignedInAdmin())
             {
                 Assert.Contains(Ok, user.Upload(edit, "LinkButton1", new[] { "fuBrandImages", "logo.gif" }, "hfcid", "3", "txtName", "品牌甲", "txtSort", "1"));
-                Assert.Contains(Ok, user.PostBack(edit, "LinkButton1", "hfcid", "1,4", "txtName", "品牌乙", "txtSort", "2"));
+                string added = user.PostBack(edit, "LinkButton1", "hfcid", "1,4", "txtName", "品牌乙", "txtSort", "2");
+                // saved again on the same page: the brand is updated, not added twice
+                Assert.Contains(Ok, user.Submit(edit, added, "LinkButton1", null, "txtSort", "3"));
+                Assert.Equal("1|3", Row("select count(*),max(sort) from mx_productbrand where name=@v", "品牌乙"));
                 Assert.Contains("操作失败，只能上传", user.Upload(edit, "LinkButton1", new[] { "fuBrandImages", "logo.txt" }, "txtName", "品牌丙"));
                 Assert.Null(Row("select bid from mx_productbrand where name=@v", "品牌丙"));
                 string page = user.Get(list);
@@ -102,6 +105,7 @@ namespace QuameLor.Tests
                 Assert.Equal("胸围|S,80", Row("select p.name,s.name from mx_prosizeproperty p, mx_prosize s where p.cid=@v and s.cid=@v", to));
                 Assert.Contains("<td>尺码</td><td>属性移入类</td>", user.Post(list, "Option", "moveClass", "id", "1", "cid", from.ToString(), "tocid", moved.ToString()));
                 Assert.Equal("胸围|S,80", Row("select p.name,s.name from mx_prosizeproperty p, mx_prosize s where p.cid=@v and s.cid=@v", moved));
+                Assert.Equal("0|0", Row("select (select count(*) from mx_prosizeproperty where cid=@v),(select count(*) from mx_prosize where cid=@v)", from));
                 Assert.Null(Row("select id from mx_productproperty where cid=@v", from.ToString()));
 
                 user.Post(list, "Option", "delAll", "id", "1", "cid", to.ToString());
@@ -147,6 +151,10 @@ namespace QuameLor.Tests
                 Assert.Equal("S,82,61", Row("select name from mx_prosize where cid=@v", to));
                 Assert.Equal("2", Row("select count(*) from mx_prosizeproperty where cid=@v", to));
                 Assert.Equal("S,82,61", Row("select name from mx_prosize where cid=@v", cid));
+                int moved = NewClass("尺码移入类");
+                user.Post(list, "Option", "moveClass", "id", "1", "cid", to.ToString(), "tocid", moved.ToString());
+                Assert.Equal("2|S,82,61", Row("select count(*),max(s.name) from mx_prosizeproperty p, mx_prosize s where p.cid=@v and s.cid=@v", moved));
+                Assert.Equal("0|0", Row("select (select count(*) from mx_prosizeproperty where cid=@v),(select count(*) from mx_prosize where cid=@v)", to));
             }
         }
 
@@ -175,6 +183,7 @@ namespace QuameLor.Tests
                 Assert.Contains(">肩宽三</span>", user.Post(list, "Option", "moveClass", "id", "1", "cid", cid.ToString(), "tocid", to.ToString()));
                 Assert.Equal("尺码", Row("select filed from mx_productproperty where cid=@v", to.ToString()));
                 Assert.Null(Row("select id from mx_productproperty where cid=@v", cid.ToString()));
+                Assert.Equal("0|肩宽三", Row("select (select count(*) from mx_prosizeproperty where cid=@v),(select name from mx_prosizeproperty where cid=" + to + ")", cid));
             }
         }
 

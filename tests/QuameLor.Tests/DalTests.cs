@@ -92,6 +92,13 @@ namespace QuameLor.Tests
             Assert.Equal(firstLog + 1, log());
         }
 
+        [Fact]
+        public void GiftGroupsAreReadForThePackagesGroups()
+        {
+            SQLServerHelper.ExecuteSql("insert into mx_giftpackage(GiftName,Groupid) values (N'包','1');insert into mx_giftgroup(Groupcid) values ('3')");
+            Assert.Equal("3", Assert.Single(new QuameLor.SQLServerDAL.Product.ProductInfo().GetGiftInfo("")).Groupcid);
+        }
+
         static DataTable PageList(int pageIndex, bool isCount)
         {
             // the parameters as QuameLor.Controls PageCtrl.cs passes them

@@ -80,6 +80,8 @@ namespace QuameLor.Tests
             using (var user = new Browser())
             {
                 Assert.Contains("请输入安全字符,谢谢！", user.Get("/install/index.aspx?q=declare"));
+                // a word that only ends in one of them passes
+                Assert.DoesNotContain("请输入安全字符,谢谢！", user.Get("/install/index.aspx?q=" + Uri.EscapeDataString("color red")));
                 // the admin pages' pass field passes only a signed-in admin
                 Assert.Contains("请输入安全字符,谢谢！", user.Get("/install/index.aspx?q=declare&shoppassed=1"));
             }

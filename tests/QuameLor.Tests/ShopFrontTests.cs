@@ -52,6 +52,7 @@ namespace QuameLor.Tests
                 page = user.Get("/product/productclass.aspx?q_proId=1&price1=35&price2=50");
                 Assert.Contains(Striped, page);
                 Assert.DoesNotContain(Tee, page.Substring(page.IndexOf("class=\"filter\""), page.IndexOf("class=\"pager\"") - page.IndexOf("class=\"filter\"")));
+                Assert.Contains("共 1 件商品", page);
             }
         }
 
@@ -77,6 +78,10 @@ namespace QuameLor.Tests
                 Assert.Contains("S/165", page);
                 Assert.Contains("/uploadfiles/product/list/t001-2.jpg", page);
                 Assert.Contains("可机洗", page);
+                // the value of property 1 is its own, not that of a property whose id starts with 1
+                SQLServerHelper.ExecuteSql("update mx_product set pro_Property='1,纯棉|12,麻|' where pro_ID=1");
+                try { Assert.Contains("面料：纯棉（纯棉）", user.Get("/product/product_content.aspx?q_proId=1")); }
+                finally { SQLServerHelper.ExecuteSql("update mx_product set pro_Property='1,纯棉|' where pro_ID=1"); }
                 Assert.Contains("满额赠送：T恤两件套", page);
                 Assert.Contains("客服电话：010-00000000", page);
 

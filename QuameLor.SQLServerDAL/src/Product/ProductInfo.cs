@@ -1474,7 +1474,7 @@ namespace QuameLor.SQLServerDAL.Product
             if (giftid !=null)
             {
                     List<M.ProGiftGroup> list = new List<M.ProGiftGroup>();
-                    if (where != "")
+                    if (giftid.Count > 0)
                     {
                         M.ProGiftGroup pro = null;
                         StringBuilder strSql = new StringBuilder();

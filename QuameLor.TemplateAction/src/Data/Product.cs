@@ -422,6 +422,10 @@ namespace QuameLor.TemplateAction.Data
             conditionList.Add(FilterBrand(brand));
             conditionList.Add(FilterClassAll(q_proId));
             conditionList.Add(FilterProperty(PageRequest.GetString("property")));
+            // 价格区间在分页前筛选，取价与下面逐行的判断相同，记录数与页数也就只计符合的商品
+            string nowPrice = "round(case when pro_MarketPrice<>0 and pro_MarketPrice<pro_ShopPrice then pro_MarketPrice when pro_ShopPrice<=0 and pro_CostPrice<=0 then pro_MarketPrice when pro_CostPrice>0 then pro_CostPrice when pro_ShopPrice>0 then pro_ShopPrice else pro_MarketPrice end,0)";
+            if (price1 > 0) conditionList.Add(nowPrice + ">=" + price1);
+            if (price2 > 0) conditionList.Add(nowPrice + "<=" + price2);
             pager.Sql = "[select] * [from] mx_product [where] " + string.Join(" and ", conditionList.ToArray()) + " [order by] " + order;
             pager.GetRecordSetByPage();
 
@@ -1104,7 +1108,7 @@ namespace QuameLor.TemplateAction.Data
                             {
                                 foreach (string item in PropertyIdArr)
                                 {
-                                    if (!string.IsNullOrEmpty(item.Trim()) && item.StartsWith(prtmodel.ID.ToString()))
+                                    if (!string.IsNullOrEmpty(item.Trim()) && item.StartsWith(prtmodel.ID.ToString() + ","))
                                     {
                                         havadv = item.Substring(item.IndexOf(',') + 1);
                                     }
@@ -1332,6 +1336,7 @@ namespace QuameLor.TemplateAction.Data
             DataByPage all = comment.GetListByWhereAndOrder(" State=1 and pid =" + pimodel.pro_ID.ToString() + pager.Sql, pager.PageSize, pager.OrderBy);
             pager = all;
             List<ProComment> list = new List<ProComment>();
+            string sizes = null; // 偏小、合适、偏大所占的百分比，每个商品只算一次
             SqlDataReader dr = all.DataReader;
             try
             {
@@ -1355,10 +1360,14 @@ namespace QuameLor.TemplateAction.Data
                             model.title = dr["title"].ToString();
                             model.uid = Convert.ToInt32(dr["uid"].ToString());
                             model.userid = dr["userid"].ToString();
-                            int s5 = Convert.ToInt32((Convert.ToDecimal(comment.GetCountByLevel(pimodel.pro_ID, 1, "aboutsize")) / Convert.ToDecimal(comment.GetCounyByPid(pimodel.pro_ID))) * 100);
-                            int s4 = Convert.ToInt32((Convert.ToDecimal(comment.GetCountByLevel(pimodel.pro_ID, 1, "aboutsize")) / Convert.ToDecimal(comment.GetCounyByPid(pimodel.pro_ID))) * 100);
-                            int s3 = Convert.ToInt32((Convert.ToDecimal(comment.GetCountByLevel(pimodel.pro_ID, 1, "aboutsize")) / Convert.ToDecimal(comment.GetCounyByPid(pimodel.pro_ID))) * 100);
-                            model.CustomData = s3 + "," + s4 + "," + s5;
+                            if (sizes == null)
+                            {
+                                int s5 = Convert.ToInt32((Convert.ToDecimal(comment.GetCountByLevel(pimodel.pro_ID, 3, "aboutsize")) / Convert.ToDecimal(comment.GetCounyByPid(pimodel.pro_ID))) * 100);
+                                int s4 = Convert.ToInt32((Convert.ToDecimal(comment.GetCountByLevel(pimodel.pro_ID, 2, "aboutsize")) / Convert.ToDecimal(comment.GetCounyByPid(pimodel.pro_ID))) * 100);
+                                int s3 = Convert.ToInt32((Convert.ToDecimal(comment.GetCountByLevel(pimodel.pro_ID, 1, "aboutsize")) / Convert.ToDecimal(comment.GetCounyByPid(pimodel.pro_ID))) * 100);
+                                sizes = s3 + "," + s4 + "," + s5;
+                            }
+                            model.CustomData = sizes;
                             list.Add(model);
                         }
                         dr.Close();

@@ -31,9 +31,12 @@ namespace QuameLor.Web.admin.member
                         try
                         {
                             member.DeleteAll(id);
+                            Response.Write("ok");
                         }
-                        catch { }
-                        Response.Write("ok");
+                        catch
+                        {
+                            Response.Write("删除失败");
+                        }
                     }
                     if (option == "locked")
                     {

@@ -204,7 +204,7 @@ namespace QuameLor.Web.admin.order
                                     break;
                                 default: break;
                             }
-                           string proView = "../product/product_edit.aspx?cid=" + m.pro_CID + "&id=" + dr["ProId"].ToString();
+                           string proView = m == null ? "" : "../product/product_edit.aspx?cid=" + m.pro_CID + "&id=" + dr["ProId"].ToString();
 
                             _table.AddCol("<span id=\"tooltip_" + dr["ProId"].ToString() + "\" class=\"tooltip pic_tooltip\">" + HttpUtility.HtmlEncode(dr["ProName"].ToString()) + Type + "</span><div id=\"data_tooltip_" + dr["ProId"].ToString() + "\" style=\"display:none;\"><img src=\"" + HttpUtility.HtmlAttributeEncode(xt.PicHttp + dr["ProImg"].ToString()) + "\"></div>");
                                 if (dr["ParvalueAndInte"].ToString().Equals("0"))

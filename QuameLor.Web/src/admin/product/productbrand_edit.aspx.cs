@@ -144,7 +144,9 @@ namespace QuameLor.Web.admin.product {
                 return;
             }          
 
-            // An ID in ViewState means this brand is updated. Without one a new brand is added.
+            // An ID in ViewState means this brand is updated. Without one a new brand is added and
+            // its ID kept, so a second save updates it; the saved logo is kept for the next save.
+            this.ViewState["Images"] = model.Images;
             if (this.ViewState["ID"] != null) {
                 model.ID = int.Parse(this.ViewState["ID"].ToString());
                 bll.Update(model);
@@ -153,7 +155,7 @@ namespace QuameLor.Web.admin.product {
                 pnlMsg.CssClass = "actionOk";
             }
             else {
-                bll.Add(model);
+                this.ViewState["ID"] = bll.Add(model);
                 ltlMsg.Text = "操作成功，已保存该信息";
                 pnlMsg.Visible = true;
                 pnlMsg.CssClass = "actionOk";

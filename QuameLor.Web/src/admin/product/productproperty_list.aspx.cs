@@ -344,6 +344,7 @@ namespace QuameLor.Web.admin.product
                                         tm.State = Convert.ToInt32(dpList.DataReader["state"].ToString());
                                         bTargetSizeProperty.Add(tm);
                                     }
+                                    bTargetSizeProperty.DeleteClass(cid);
                                 }
                                 if (dpExists.DataReader != null) dpExists.DataReader.Close();
                                 dpExists.Dispose();
@@ -370,6 +371,7 @@ namespace QuameLor.Web.admin.product
                                             tm.State = Convert.ToInt32(dpSize.DataReader["state"].ToString());
                                             bTartgetSize.Add(tm);
                                         }
+                                        bTartgetSize.DeleteClass(cid);
                                     }
                                     if (dpSizeExists.DataReader != null) dpSizeExists.DataReader.Close();
                                     dpSizeExists.Dispose();
@@ -403,7 +405,7 @@ namespace QuameLor.Web.admin.product
         }
 
         /// <summary>
-        /// Same steps as moveClass without the final delete, so the source category keeps its
+        /// Same steps as moveClass without its deletes, so the source category keeps its
         /// attributes and size data.
         /// </summary>
         private void copyClass(int cid, int tocid)

@@ -359,6 +359,8 @@ namespace QuameLor.Web.admin.product
                                         itemPSTo.State = Convert.ToInt32(dataPS.DataReader["state"].ToString());
                                         BLLPS.Add(itemPSTo);
                                     }
+                                if (dataPSTo.DataReader == null)
+                                    BLLPS.DeleteClass(cid);
 
                                 //组产品类别编号:尺码大小值
                                 QuameLor.BLL.Product.ProSize BLLPSIZE = new QuameLor.BLL.Product.ProSize();
@@ -376,6 +378,8 @@ namespace QuameLor.Web.admin.product
                                             item1.State = Convert.ToInt32(dataPSIZE.DataReader["state"].ToString());
                                             BLLPSIZE.Add(item1);
                                         }
+                                    if (dataPSIZETo.DataReader == null)
+                                        BLLPSIZE.DeleteClass(cid);
                                 }
                             }
                         }

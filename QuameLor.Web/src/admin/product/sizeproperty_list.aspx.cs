@@ -301,6 +301,7 @@ namespace QuameLor.Web.admin.product
                                         nsize.State = Convert.ToInt32(sizeList.DataReader["state"].ToString());
                                         sizebll.Add(nsize);
                                     }
+                                    sizebll.DeleteClass(cid);
                                 }
                                 ProSize valuebll = new ProSize();
                                 DataByPage valueList = valuebll.GetList("cid=" + cid);
@@ -318,6 +319,7 @@ namespace QuameLor.Web.admin.product
                                             nvalue.State = Convert.ToInt32(valueList.DataReader["state"].ToString());
                                             valuebll.Add(nvalue);
                                         }
+                                        valuebll.DeleteClass(cid);
                                     }
                                 }
                             }
