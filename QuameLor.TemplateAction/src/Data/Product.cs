@@ -1362,9 +1362,10 @@ namespace QuameLor.TemplateAction.Data
                             model.userid = dr["userid"].ToString();
                             if (sizes == null)
                             {
-                                int s5 = Convert.ToInt32((Convert.ToDecimal(comment.GetCountByLevel(pimodel.pro_ID, 3, "aboutsize")) / Convert.ToDecimal(comment.GetCounyByPid(pimodel.pro_ID))) * 100);
-                                int s4 = Convert.ToInt32((Convert.ToDecimal(comment.GetCountByLevel(pimodel.pro_ID, 2, "aboutsize")) / Convert.ToDecimal(comment.GetCounyByPid(pimodel.pro_ID))) * 100);
-                                int s3 = Convert.ToInt32((Convert.ToDecimal(comment.GetCountByLevel(pimodel.pro_ID, 1, "aboutsize")) / Convert.ToDecimal(comment.GetCounyByPid(pimodel.pro_ID))) * 100);
+                                decimal count = Convert.ToDecimal(comment.GetCounyByPid(pimodel.pro_ID));
+                                int s5 = Convert.ToInt32((Convert.ToDecimal(comment.GetCountByLevel(pimodel.pro_ID, 3, "aboutsize")) / count) * 100);
+                                int s4 = Convert.ToInt32((Convert.ToDecimal(comment.GetCountByLevel(pimodel.pro_ID, 2, "aboutsize")) / count) * 100);
+                                int s3 = Convert.ToInt32((Convert.ToDecimal(comment.GetCountByLevel(pimodel.pro_ID, 1, "aboutsize")) / count) * 100);
                                 sizes = s3 + "," + s4 + "," + s5;
                             }
                             model.CustomData = sizes;

@@ -350,6 +350,7 @@ namespace QuameLor.Web.admin.product
                                 QuameLor.Common.DataBase.DataByPage dataPSTo = BLLPS.GetList("cid=" + tocid.ToString());
                                 QuameLor.Model.Product.ProSizeProperty itemPSTo;
                                 if (dataPSTo.DataReader == null)
+                                {
                                     while (dataPS.DataReader.Read()) //移動
                                     {
                                         itemPSTo = new QuameLor.Model.Product.ProSizeProperty();
@@ -359,8 +360,8 @@ namespace QuameLor.Web.admin.product
                                         itemPSTo.State = Convert.ToInt32(dataPS.DataReader["state"].ToString());
                                         BLLPS.Add(itemPSTo);
                                     }
-                                if (dataPSTo.DataReader == null)
                                     BLLPS.DeleteClass(cid);
+                                }
 
                                 //组产品类别编号:尺码大小值
                                 QuameLor.BLL.Product.ProSize BLLPSIZE = new QuameLor.BLL.Product.ProSize();
@@ -369,6 +370,7 @@ namespace QuameLor.Web.admin.product
                                 {
                                     QuameLor.Common.DataBase.DataByPage dataPSIZETo = BLLPSIZE.GetList("cid=" + tocid.ToString());
                                     if (dataPSIZETo.DataReader == null)
+                                    {
                                         while (dataPSIZE.DataReader.Read()) //移動
                                         {
                                             QuameLor.Model.Product.ProSize item1 = new QuameLor.Model.Product.ProSize();
@@ -378,8 +380,8 @@ namespace QuameLor.Web.admin.product
                                             item1.State = Convert.ToInt32(dataPSIZE.DataReader["state"].ToString());
                                             BLLPSIZE.Add(item1);
                                         }
-                                    if (dataPSIZETo.DataReader == null)
                                         BLLPSIZE.DeleteClass(cid);
+                                    }
                                 }
                             }
                         }
